@@ -1,5 +1,4 @@
 using System;
-using ALCommon;
 using System.Data.Common;
 
 namespace Welbeza.DataAccessLayer {

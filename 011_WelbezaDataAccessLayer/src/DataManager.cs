@@ -3,6 +3,7 @@ using System.Xml;
 using Microsoft.Win32;
 using System.Reflection;
 using System.Collections.Generic;
+using XMLRepository = Welbeza.DataAccessLayer;
 
 namespace Welbeza.DataAccessLayer
 {

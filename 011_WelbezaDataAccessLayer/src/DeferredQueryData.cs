@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.XPath;
 using System.Data;
-using ALCommon;
 using System.IO;
 using System.Text;
 

@@ -1,5 +1,4 @@
 using System;
-using ALCommon;
 
 
 namespace Welbeza.DataAccessLayer

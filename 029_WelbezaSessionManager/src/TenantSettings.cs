@@ -3,8 +3,6 @@ using System.Threading;
 using System.Xml;
 using System.Xml.XPath;
 
-using ALCommon;
-using DataAccessLayer;
 namespace Welbeza.SessionManager
 {
     #region TenantSettings
