@@ -123,6 +123,38 @@ namespace Welbeza
             }
         }
 
+        /// <summary>
+        /// Names of the tenant's main (MOM) and ODS databases, read from the Database / Initial
+        /// Catalog part of CONNECTIONSTRING and CONNECTIONSTRINGFORODS in the tenant configuration;
+        /// null where the configuration has no such connection string or part.
+        /// </summary>
+        public static void GetDatabaseName(string TenantName, out string MOMDatabaseName, out string ODSDatabaseName)
+        {
+            XmlNode objNode = null;
+            GetTenantSettingNode(TenantName, "CONFIGURATION/DATABASE", ref objNode);
+            MOMDatabaseName = GetDatabaseNameFromConnectionString(objNode, "CONNECTIONSTRING");
+            ODSDatabaseName = GetDatabaseNameFromConnectionString(objNode, "CONNECTIONSTRINGFORODS");
+        }
+
+        private static string GetDatabaseNameFromConnectionString(XmlNode DatabaseNode, string ConnectionStringNodeName)
+        {
+            XmlNode objNode = DatabaseNode == null ? null : DatabaseNode.SelectSingleNode(ConnectionStringNodeName);
+            if (objNode == null || String.IsNullOrEmpty(objNode.InnerText))
+            {
+                return null;
+            }
+            System.Data.Common.DbConnectionStringBuilder objBuilder = new System.Data.Common.DbConnectionStringBuilder();
+            objBuilder.ConnectionString = Decrypt(objNode.InnerText);
+            foreach (string sKey in new string[] { "Database", "Initial Catalog" })
+            {
+                if (objBuilder.ContainsKey(sKey))
+                {
+                    return Convert.ToString(objBuilder[sKey]);
+                }
+            }
+            return null;
+        }
+
         // Last ID handed out by GenerateUniqueID; shared by all callers of the process.
         private static long m_LastGeneratedID = DateTime.Now.Ticks;
 
@@ -130,9 +162,10 @@ namespace Welbeza
         /// Gives a number unique within this process (rising, seeded from the clock), used as a
         /// temporary reference ID for records that are not stored yet.
         /// </summary>
-        public static void GenerateUniqueID(ref ulong UniqueID)
+        public static bool GenerateUniqueID(ref ulong UniqueID)
         {
             UniqueID = (ulong)System.Threading.Interlocked.Increment(ref m_LastGeneratedID);
+            return true;
         }
 
         /// <summary>
@@ -232,5 +265,175 @@ namespace Welbeza
             }
             return Source.Insert(iPosition, Insert);
         }
+
+        /// <summary>
+        /// URL of one of the platform's web services, e.g. "ALInfrastructureWS": the program's
+        /// appSettings value of that name when it has one, else
+        /// {SOFTWARE\WELBEZA "WebServicesURL", default http://localhost/ALServices/}{Name}.asmx.
+        /// </summary>
+        public static string GetWebServiceURL(string WebServiceName)
+        {
+            string sURL = System.Configuration.ConfigurationManager.AppSettings[WebServiceName];
+            if (!string.IsNullOrEmpty(sURL))
+            {
+                return sURL;
+            }
+            string sBaseURL = RegistrySettings.ReadValue(@"SOFTWARE\WELBEZA", "WebServicesURL");
+            if (string.IsNullOrEmpty(sBaseURL))
+            {
+                sBaseURL = "http://localhost/ALServices/";
+            }
+            return sBaseURL.TrimEnd('/') + "/" + WebServiceName + ".asmx";
+        }
+
+        /// <summary>
+        /// First address of this machine's host name; an empty string when it cannot be resolved.
+        /// </summary>
+        public static string GetLocalMachineIPAddress()
+        {
+            try
+            {
+                System.Net.IPAddress[] arrAddresses = System.Net.Dns.GetHostAddresses(System.Net.Dns.GetHostName());
+                return arrAddresses.Length > 0 ? arrAddresses[0].ToString() : "";
+            }
+            catch
+            {
+                return "";
+            }
+        }
+
+        /// <summary>
+        /// A value under HKEY_LOCAL_MACHINE as a string; null when the key or value is missing.
+        /// </summary>
+        public static string ReadRegistryValue(string SubKey, string ValueName)
+        {
+            return RegistrySettings.ReadValue(SubKey, ValueName);
+        }
+    
+
+        /// <summary>
+        /// A setting of the tenant configuration: SettingPath is an XPath from the root (e.g.
+        /// "CONFIGURATION/FILESYSTEM/MOUNTPOINT") or below CONFIGURATION (e.g.
+        /// "AUDITSSETTINGS/AUDITSENABLED"); a bare name is found at any depth (e.g.
+        /// "LOGINFAILURECOUNT"). SettingValue is null when there is no such setting. Returns null,
+        /// or error XML when the configuration cannot be read.
+        /// </summary>
+        public string GetTenantSetting(string TenantName, string SettingPath, ref string SettingValue)
+        {
+            XmlNode objConfigNode = null;
+            XmlNode objSettingNode;
+            SettingValue = null;
+            try
+            {
+                GetTenantSettingNode(TenantName, "CONFIGURATION", ref objConfigNode);
+            }
+            catch (Exception ex)
+            {
+                return new OMError(OMErrorCodes.ReadError, "Tenant configuration of " + TenantName + " cannot be read", OMErrorObjectType.ObjectManager, "ALCommon", OMErrorType.Error, ex).Serialize();
+            }
+            if (objConfigNode == null)
+            {
+                return null;
+            }
+            objSettingNode = SettingPath.StartsWith("CONFIGURATION/") ? objConfigNode.OwnerDocument.SelectSingleNode(SettingPath) : objConfigNode.SelectSingleNode(SettingPath);
+            if (objSettingNode == null && SettingPath.IndexOf('/') < 0)
+            {
+                objSettingNode = objConfigNode.SelectSingleNode("descendant::" + SettingPath);
+            }
+            if (objSettingNode != null)
+            {
+                SettingValue = objSettingNode.InnerText;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Whether the tenant sends media work to a media server: tenant setting
+        /// MEDIASERVER/ISACTIVATED reads TRUE or YES.
+        /// </summary>
+        public static bool IsMediaServerActivated(string TenantName)
+        {
+            string sValue = null;
+            new ALCommon().GetTenantSetting(TenantName, "MEDIASERVER/ISACTIVATED", ref sValue);
+            return string.Compare(sValue, "TRUE", true) == 0 || string.Compare(sValue, "YES", true) == 0;
+        }
+        /// <summary>
+        /// Folder of the platform-wide configuration XML (Welbeza.xml):
+        /// {Installed Path}Configuration\XML\, ending with a separator.
+        /// </summary>
+        public static string GetConfigurationXMLPath()
+        {
+            return Path.Combine(GetInstallationDir(), "Configuration", "XML") + Path.DirectorySeparatorChar;
+        }
+        /// <summary>
+        /// The current date and time as the date elements the object manager reads.
+        /// </summary>
+        public static string CurrentDateTimeToXml()
+        {
+            return DateTimeToXml(DateTime.Now);
+        }
+        /// <summary>
+        /// Protocol of the links sent to users: registry SOFTWARE\WELBEZA "CommunicationProtocol",
+        /// default "http://".
+        /// </summary>
+        public static string GetCommunicationProtocol()
+        {
+            string sValue = RegistrySettings.ReadValue(@"SOFTWARE\WELBEZA", "CommunicationProtocol");
+            return string.IsNullOrEmpty(sValue) ? "http://" : sValue;
+        }
+        /// <summary>
+        /// Host of the links sent to users: registry SOFTWARE\WELBEZA "InternetAddress", default
+        /// "localhost".
+        /// </summary>
+        public static string GetInternetAddress()
+        {
+            string sValue = RegistrySettings.ReadValue(@"SOFTWARE\WELBEZA", "InternetAddress");
+            return string.IsNullOrEmpty(sValue) ? "localhost" : sValue;
+        }
+        /// <summary>
+        /// Name of a downloaded digital asset: the asset name made safe for a file name, with
+        /// "_{Counter}" when Counter is above 0 (a repeated name in one download), then the file
+        /// format as extension unless the name already ends with it. RenditionType and
+        /// TenantName are not part of the name.
+        /// </summary>
+        public static string GetDigitalAssetDownloadFileName(string AssetName, string FileFormat, int Counter, string RenditionType, string TenantName)
+        {
+            string sName = ReplaceSpecialChars(AssetName);
+            string sExtension = string.IsNullOrEmpty(FileFormat) ? "" : "." + FileFormat.ToLower();
+            if (sExtension.Length > 0 && sName.EndsWith(sExtension, StringComparison.OrdinalIgnoreCase))
+            {
+                sName = sName.Substring(0, sName.Length - sExtension.Length);
+            }
+            if (Counter > 0)
+            {
+                sName = sName + "_" + Counter;
+            }
+            return sName + sExtension;
+        }
+        /// <summary>
+        /// Appends a line to {Installed Path}{TenantName}\Logs\{SolutionName}\{PageName}.txt when
+        /// registry SOFTWARE\WELBEZA "EnableLog" is "1"; a failure to write is ignored.
+        /// </summary>
+        public static void WriteLog(string TenantName, string SolutionName, string PageName, string SessionID, string ContentToWrite)
+        {
+            if (RegistrySettings.ReadValue(@"SOFTWARE\WELBEZA", "EnableLog") != "1")
+            {
+                return;
+            }
+            try
+            {
+                string sFolder = Path.Combine(GetInstallationDir(), TenantName ?? "", "Logs", SolutionName ?? "");
+                Directory.CreateDirectory(sFolder);
+                lock (typeof(ALCommon))
+                {
+                    File.AppendAllText(Path.Combine(sFolder, PageName + ".txt"),
+                        string.Format("{0:yyyy-MM-dd HH:mm:ss.fff} Session {1}: {2}{3}", DateTime.Now, SessionID, ContentToWrite, Environment.NewLine));
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
     }
 }

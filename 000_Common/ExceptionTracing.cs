@@ -34,6 +34,14 @@ namespace Welbeza.Diagnostic
             WriteEntry(TenantName, "Error.log", String.Format("{0:yyyy-MM-dd HH:mm:ss.fff} {1}", DateTime.Now, ErrorXML));
         }
 
+        /// <summary>
+        /// Appends an OMError, as its serialized error XML, to the tenant's error log.
+        /// </summary>
+        public static void LogError(string TenantName, OMError ErrorObj)
+        {
+            LogError(TenantName, ErrorObj == null ? null : ErrorObj.Serialize());
+        }
+
         private static void WriteEntry(string TenantName, string FileName, string Entry)
         {
             try

@@ -132,6 +132,34 @@ namespace Welbeza
             return objDoc.OuterXml;
         }
 
+        /// <summary>
+        /// As Serialize(); when ErrorXMLAsElements is true and ErrorXML is well-formed XML, its
+        /// elements are placed directly under ERROR instead of as text in ERRORXML, so that a
+        /// reader finds, for example, ERROR/TRANSACTIONID.
+        /// </summary>
+        public string Serialize(bool ErrorXMLAsElements)
+        {
+            string sErrorXML = Serialize();
+            if (!ErrorXMLAsElements || String.IsNullOrEmpty(m_ErrorXML))
+            {
+                return sErrorXML;
+            }
+            XmlDocument objDoc = new XmlDocument();
+            objDoc.LoadXml(sErrorXML);
+            try
+            {
+                XmlDocumentFragment objFragment = objDoc.CreateDocumentFragment();
+                objFragment.InnerXml = m_ErrorXML;
+                objDoc.DocumentElement.RemoveChild(objDoc.DocumentElement.SelectSingleNode("ERRORXML"));
+                objDoc.DocumentElement.AppendChild(objFragment);
+            }
+            catch (XmlException)
+            {
+                return sErrorXML;
+            }
+            return objDoc.OuterXml;
+        }
+
         public override string ToString()
         {
             StringBuilder sbText = new StringBuilder();

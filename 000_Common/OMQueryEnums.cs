@@ -69,6 +69,7 @@ namespace Welbeza
         NotEqual,
         NOTEQUALS,
         NOTEQUALTO,
+        NotEqualTo,
         NOTIN,
         NotIn,
         NOTLIKE,

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
+using Welbeza;
 
 namespace Common
 {
@@ -135,6 +136,20 @@ namespace Common
                 }
             }
             return !ExpectOperand && Depth == 0;
+        }
+
+        /// <summary>
+        /// The OMPrivileges value of a privilege name (any case); 0 for a name that is none.
+        /// </summary>
+        public static int GetPrivilegeValueFromName(string PrivilegeName)
+        {
+            OMPrivileges Privilege;
+            if (!string.IsNullOrEmpty(PrivilegeName) && Enum.TryParse(PrivilegeName.Trim().ToUpper(), out Privilege)
+                && Enum.IsDefined(typeof(OMPrivileges), Privilege))
+            {
+                return (int)Privilege;
+            }
+            return 0;
         }
 
         private static bool IsFilterNumber(string Token)

@@ -9,10 +9,6 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
     
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.5420")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="ALArtworkProducerWSSoap", Namespace="Welbeza.WebServices")]
     public partial class ALArtworkProducerWS : System.Web.Services.Protocols.SoapHttpClientProtocol {
         public event DeleteSpreadsOnlyCompletedEventHandler DeleteSpreadsOnlyCompleted;
         

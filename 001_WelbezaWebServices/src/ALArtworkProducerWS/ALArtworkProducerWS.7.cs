@@ -52,11 +52,11 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
         private void OnDeleteArtworksOperationCompleted(object arg) {
             // When the field tested here is null, the completion is dropped. The result, any error
             // and the cancelled flag are then reported nowhere.
-            if ((this.oe != null)) {
+            if ((this.DeleteArtworksCompleted != null)) {
                 // The Results array inside these arguments has the same layout as in the blocking
                 // call: the return value first, then the out values.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oe(this, new DeleteArtworksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteArtworksCompleted(this, new DeleteArtworksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -95,9 +95,9 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
 
         private void OnGetAllArtworksOperationCompleted(object arg) {
             // A null field here discards the completion of GetAllArtworks, including any error.
-            if ((this.of != null)) {
+            if ((this.GetAllArtworksCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.of(this, new GetAllArtworksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetAllArtworksCompleted(this, new GetAllArtworksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -130,9 +130,9 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
         }
 
         private void OnGetArtworkDetails_NSearchOperationCompleted(object arg) {
-            if ((this.og != null)) {
+            if ((this.GetArtworkDetails_NSearchCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.og(this, new GetArtworkDetails_NSearchCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetArtworkDetails_NSearchCompleted(this, new GetArtworkDetails_NSearchCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -170,9 +170,9 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
 
         private void OnGetArtworksOperationCompleted(object arg) {
             // A null field here discards the completion of GetArtworks, including any error.
-            if ((this.oh != null)) {
+            if ((this.GetArtworksCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oh(this, new GetArtworksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetArtworksCompleted(this, new GetArtworksCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -206,9 +206,9 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
         }
 
         private void OnOpenIllustratorSessionOperationCompleted(object arg) {
-            if ((this.oi != null)) {
+            if ((this.OpenIllustratorSessionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oi(this, new OpenIllustratorSessionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.OpenIllustratorSessionCompleted(this, new OpenIllustratorSessionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -253,9 +253,9 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
         private void OnCreateArtwork_HTMLOperationCompleted(object arg) {
             // A null field here discards the completion of CreateArtwork_HTML, including any
             // error.
-            if ((this.oj != null)) {
+            if ((this.CreateArtwork_HTMLCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oj(this, new CreateArtwork_HTMLCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateArtwork_HTMLCompleted(this, new CreateArtwork_HTMLCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -285,9 +285,9 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
         }
 
         private void OnGetTagValuesForArtworkOperationCompleted(object arg) {
-            if ((this.ok != null)) {
+            if ((this.GetTagValuesForArtworkCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ok(this, new GetTagValuesForArtworkCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetTagValuesForArtworkCompleted(this, new GetTagValuesForArtworkCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -336,9 +336,9 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
 
         private void OnLogArtworkErrorOperationCompleted(object arg) {
             // A null field here discards the completion of LogArtworkError, including any error.
-            if ((this.ol != null)) {
+            if ((this.LogArtworkErrorCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ol(this, new LogArtworkErrorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.LogArtworkErrorCompleted(this, new LogArtworkErrorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -382,9 +382,9 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
         private void OnAutoPopulateOptionsOperationCompleted(object arg) {
             // A null field here discards the completion of AutoPopulateOptions, including any
             // error.
-            if ((this.om != null)) {
+            if ((this.AutoPopulateOptionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.om(this, new AutoPopulateOptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AutoPopulateOptionsCompleted(this, new AutoPopulateOptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -427,9 +427,9 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
         private void OnPopulateOptionsAndGenerateArtworkOperationCompleted(object arg) {
             // A null field here discards the completion of PopulateOptionsAndGenerateArtwork,
             // including any error.
-            if ((this.oo != null)) {
+            if ((this.PopulateOptionsAndGenerateArtworkCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oo(this, new PopulateOptionsAndGenerateArtworkCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.PopulateOptionsAndGenerateArtworkCompleted(this, new PopulateOptionsAndGenerateArtworkCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -476,9 +476,9 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
         private void OnGetPreviewForSectionOperationCompleted(object arg) {
             // A null field here discards the completion of GetPreviewForSection, including any
             // error.
-            if ((this.op != null)) {
+            if ((this.GetPreviewForSectionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.op(this, new GetPreviewForSectionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetPreviewForSectionCompleted(this, new GetPreviewForSectionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -513,9 +513,9 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
         private void OnGetCacheFolderPathOperationCompleted(object arg) {
             // A null field here discards the completion of GetCacheFolderPath, including any
             // error.
-            if ((this.oq != null)) {
+            if ((this.GetCacheFolderPathCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oq(this, new GetCacheFolderPathCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetCacheFolderPathCompleted(this, new GetCacheFolderPathCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -553,9 +553,9 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
         private void OnModifyArtworkForUpdatedTagElementsOperationCompleted(object arg) {
             // A null field here discards the completion of ModifyArtworkForUpdatedTagElements,
             // including any error.
-            if ((this.os != null)) {
+            if ((this.ModifyArtworkForUpdatedTagElementsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.os(this, new ModifyArtworkForUpdatedTagElementsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ModifyArtworkForUpdatedTagElementsCompleted(this, new ModifyArtworkForUpdatedTagElementsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -591,16 +591,16 @@ namespace Welbeza.WebServices.ALArtworkProducerWS {
         private void OnUpdateArtworksForMultipleAssetChangesOperationCompleted(object arg) {
             // A null field here discards the completion of UpdateArtworksForMultipleAssetChanges,
             // including any error.
-            if ((this.ot != null)) {
+            if ((this.UpdateArtworksForMultipleAssetChangesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ot(this, new UpdateArtworksForMultipleAssetChangesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateArtworksForMultipleAssetChangesCompleted(this, new UpdateArtworksForMultipleAssetChangesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
         private void OnUpdateTEGEForArtworkAndStampMediaJobOperationCompleted(object arg) {
-            if ((this.od != null)) {
+            if ((this.UpdateTEGEForArtworkAndStampMediaJobCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.od(this, new UpdateTEGEForArtworkAndStampMediaJobCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateTEGEForArtworkAndStampMediaJobCompleted(this, new UpdateTEGEForArtworkAndStampMediaJobCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -30,9 +30,9 @@ namespace Welbeza.WebServices.ALDAMWS {
         }
         
         private void OnDynmaicRenderingOperationCompleted(object arg) {
-            if ((this.agd != null)) {
+            if ((this.DynmaicRenderingCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.agd(this, new DynmaicRenderingCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DynmaicRenderingCompleted(this, new DynmaicRenderingCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -63,9 +63,9 @@ namespace Welbeza.WebServices.ALDAMWS {
         }
         
         private void OnGenerateLowResolutionFilesOperationCompleted(object arg) {
-            if ((this.age != null)) {
+            if ((this.GenerateLowResolutionFilesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.age(this, new GenerateLowResolutionFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GenerateLowResolutionFilesCompleted(this, new GenerateLowResolutionFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -108,9 +108,9 @@ namespace Welbeza.WebServices.ALDAMWS {
         }
         
         private void OnDynmaicRenderingWithProcessingRulesOperationCompleted(object arg) {
-            if ((this.agf != null)) {
+            if ((this.DynmaicRenderingWithProcessingRulesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.agf(this, new DynmaicRenderingWithProcessingRulesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DynmaicRenderingWithProcessingRulesCompleted(this, new DynmaicRenderingWithProcessingRulesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -7,10 +7,6 @@ namespace Welbeza.WebServices.ALStrategicPlannerWS {
     
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.5420")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="ALStrategicPlannerWSSoap", Namespace="Welbeza.WebServices")]
     public partial class ALStrategicPlannerWS : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         /// <remarks/>
