@@ -435,5 +435,107 @@ namespace Welbeza
             }
         }
 
+    
+
+        /// <summary>
+        /// Reads the tenant's Formats file (GetFormatXMLPath): returns the time-zone offset from
+        /// UTC in hours (Formats/TIMEZONEOFFSET, "0" when absent) and sets CultureCode to
+        /// Formats/LOCALE (en-US when absent).
+        /// </summary>
+        public static string GetFormatDetails(string TenantName, ref string CultureCode)
+        {
+            string strOffset = "0";
+            CultureCode = "en-US";
+            string strPath = GetFormatXMLPath(TenantName);
+            if (File.Exists(strPath))
+            {
+                XmlDocument objDoc = new XmlDocument();
+                objDoc.XmlResolver = null;
+                objDoc.Load(strPath);
+                XmlNode objOffset = objDoc.SelectSingleNode("Formats/TIMEZONEOFFSET");
+                XmlNode objLocale = objDoc.SelectSingleNode("Formats/LOCALE");
+                if (objOffset != null && objOffset.InnerText.Trim().Length > 0)
+                {
+                    strOffset = objOffset.InnerText.Trim();
+                }
+                if (objLocale != null && objLocale.InnerText.Trim().Length > 0)
+                {
+                    CultureCode = objLocale.InnerText.Trim();
+                }
+            }
+            return strOffset;
+        }
+
+        /// <summary>
+        /// The date in the Formats file's Formats/DATEFORMAT pattern, else the culture's short date.
+        /// </summary>
+        public static string FormatDateField(string FormatXMLPath, string Day, string Month, string Year, System.Globalization.CultureInfo Culture)
+        {
+            DateTime dtValue = new DateTime(Convert.ToInt32(Year), Convert.ToInt32(Month), Convert.ToInt32(Day));
+            string strPattern = null;
+            if (FormatXMLPath != null && File.Exists(FormatXMLPath))
+            {
+                XmlDocument objDoc = new XmlDocument();
+                objDoc.XmlResolver = null;
+                objDoc.Load(FormatXMLPath);
+                XmlNode objPattern = objDoc.SelectSingleNode("Formats/DATEFORMAT");
+                if (objPattern != null && objPattern.InnerText.Trim().Length > 0)
+                {
+                    strPattern = objPattern.InnerText.Trim();
+                }
+            }
+            return dtValue.ToString(strPattern ?? "d", Culture);
+        }
+
+        /// <summary>
+        /// The date and time in the given pattern and culture.
+        /// </summary>
+        public static string FormatDateTimeField(string FormatXMLPath, string Day, string Month, string Year, string Hour, string Minute, string Second, System.Globalization.CultureInfo Culture, string Pattern)
+        {
+            DateTime dtValue = new DateTime(Convert.ToInt32(Year), Convert.ToInt32(Month), Convert.ToInt32(Day), Convert.ToInt32(Hour), Convert.ToInt32(Minute), Convert.ToInt32(Second));
+            return dtValue.ToString(Pattern, Culture);
+        }
+
+        /// <summary>
+        /// An amount with two decimals in the culture's number format; text that is no number is
+        /// returned as it is.
+        /// </summary>
+        public static string FormatCurrencyField(string FormatXMLPath, string Value, System.Globalization.CultureInfo Culture)
+        {
+            decimal dValue;
+            if (decimal.TryParse(Value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out dValue))
+            {
+                return dValue.ToString("N2", Culture);
+            }
+            return Value;
+        }
+
+        /// <summary>
+        /// The culture name of the current thread.
+        /// </summary>
+        public static string GetCurrentCulture()
+        {
+            return System.Threading.Thread.CurrentThread.CurrentCulture.Name;
+        }
+
+        /// <summary>
+        /// "FIRSTNAME LASTNAME" of a USER element; its USERNAME when it has no name parts.
+        /// </summary>
+        public static string GetFormattedUserName(System.Xml.XPath.XPathNavigator UserNav)
+        {
+            if (UserNav == null)
+            {
+                return string.Empty;
+            }
+            System.Xml.XPath.XPathNavigator objFirst = UserNav.SelectSingleNode("FIRSTNAME");
+            System.Xml.XPath.XPathNavigator objLast = UserNav.SelectSingleNode("LASTNAME");
+            string strName = ((objFirst == null ? string.Empty : objFirst.Value) + " " + (objLast == null ? string.Empty : objLast.Value)).Trim();
+            if (strName.Length == 0)
+            {
+                System.Xml.XPath.XPathNavigator objUserName = UserNav.SelectSingleNode("USERNAME");
+                strName = objUserName == null ? string.Empty : objUserName.Value;
+            }
+            return strName;
+        }
     }
 }

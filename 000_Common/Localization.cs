@@ -18,6 +18,21 @@ namespace Welbeza
     {
         private const string DEFAULT_CULTURE = "en-US";
 
+        private readonly string m_TenantName;
+
+        public Localization(string TenantName)
+        {
+            m_TenantName = TenantName;
+        }
+
+        /// <summary>
+        /// The UI culture name of the current thread.
+        /// </summary>
+        public string CurrentUICulture
+        {
+            get { return Thread.CurrentThread.CurrentUICulture.Name; }
+        }
+
         /// <summary>
         /// The culture name of a language from the tenant LANGUAGELIST
         /// (LANGUAGE/NAME = Language, its CULTURE), en-US when the list does not name it.
@@ -64,6 +79,15 @@ namespace Welbeza
         }
 
         /// <summary>
+        /// The text, or DefaultValue when the resource set has no such key.
+        /// </summary>
+        public static string GetString(string ResourceName, string TenantName, string Key, string DefaultValue)
+        {
+            string strText = GetString(ResourceName, TenantName, Key);
+            return strText == Key ? DefaultValue : strText;
+        }
+
+        /// <summary>
         /// The text with each {Name} placeholder replaced by the argument of that name.
         /// </summary>
         public static string GetString(string ResourceName, string TenantName, string Key, StringDictionary ArgList)
@@ -91,7 +115,7 @@ namespace Welbeza
         /// A date/time text shown in the given culture's general date format; text that is no
         /// date is returned as it is.
         /// </summary>
-        public static string FormatDateTimeField(string Value, CultureInfo Culture)
+        public string FormatDateTimeField(string Value, CultureInfo Culture)
         {
             DateTime dtValue;
             if (DateTime.TryParse(Value, out dtValue))

@@ -1,9 +1,6 @@
 using System;
-using MetaData;
-using Welbeza.Services.PlatformRuntimeEngine;
 using System.Configuration;
 using Microsoft.Win32;
-using ALException = Welbeza.Services.PlatformRuntimeEngine.ExceptionBase;
 namespace Welbeza.Services.Engines
 {
     public class ALBaseEngine

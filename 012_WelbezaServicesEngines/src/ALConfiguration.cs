@@ -68,7 +68,7 @@ namespace Welbeza.Services.Engines
                     }
 
                     QMQueueObj = new OperationQueue(true);
-                    OperObj = new Welbeza.Framework.Operation("ENTITY", "CREATEDATA");
+                    OperObj = new Operation("ENTITY", "CREATEDATA");
 
 
                     OperObj.AddParameter("INPUTXML", NodeConfig.OuterXml);
@@ -143,7 +143,7 @@ namespace Welbeza.Services.Engines
                     }
 
                     QMQueueObj = new OperationQueue(true);
-                    OperObj = new Welbeza.Framework.Operation("ENTITY", "UPDATEDATA");
+                    OperObj = new Operation("ENTITY", "UPDATEDATA");
 
 
                     OperObj.AddParameter("INPUTXML", NodeConfig.OuterXml);
@@ -201,7 +201,7 @@ namespace Welbeza.Services.Engines
                 foreach (XmlNode NodeConfig in XmlDocObj.SelectNodes("CONFIGURATIONCOLLECTION/CONFIGURATION"))
                 {
                     QMQueueObj = new OperationQueue(true);
-                    OperObj = new Welbeza.Framework.Operation("ENTITY", "DELETE");
+                    OperObj = new Operation("ENTITY", "DELETE");
 
 
                     OperObj.AddParameter("ENTITYID", NodeConfig.SelectSingleNode("CONFIGURATIONID").InnerText);

@@ -1,9 +1,7 @@
 using System;
 using System.Web.Services;
-using Welbeza.Shared;
 using System.Text;
 using System.IO;
-using ALCommon;
 using System.Data;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Data.OleDb;

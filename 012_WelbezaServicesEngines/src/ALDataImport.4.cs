@@ -9,16 +9,9 @@ using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Excel;
 
 
-using Welbeza.BusinessObjects;
 
-using ALCommon;
-using ALDiagnostic;
-using ALDatabase;              
-using Welbeza.AccessControl;
 using System.Web.Services;
 
-using Welbeza.Base;
-using Base;
 
 namespace Welbeza.Services.Engines
 {

@@ -7,7 +7,6 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using System.Xml.XPath;
-using ALCommon;
 using Welbeza.Diagnostic;
 using Microsoft.Office.Interop.Excel;
 using Range = Microsoft.Office.Interop.Excel.Range;

@@ -5,7 +5,6 @@ using System.Xml.XPath;
 using Welbeza.Framework;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using Welbeza.Services.BusinessLogic.Engines;
 
 namespace Welbeza.Services.Engines
 {

@@ -21,6 +21,22 @@ namespace Welbeza.Services.Engines
      
     public partial class ALDataImport : ALBaseEngine
     {
+        #region private members
+        // State shared by the import steps of one ALDataImport instance.
+        private string str_ImportDataError = null;
+        private ALEngineError m_ALEngineErrorObj = new ALEngineError();
+        private string ClientLogPath = null;
+        private string str_CurrentCulture = null;
+        private XPathNavigator xpNav_FormatDtls = null;
+        private XPathNavigator xpNav_TrackChangesSolutionName = null;
+        private StringCollection CachedNHKeys = new StringCollection();
+        private int AnnualPlan_CurrentRow = 0;
+        private string str_AllowPlanWithSameFiscalYearAndBU = null;
+        private StringBuilder sb_Error = null;
+        private string strFolderPath = null;
+        private int m_i_NoOfDeletedRows = 0;
+        #endregion
+
         #region private bool AppendRelatedEntityFacetNodes(int i_RowNo, int i_ColCnt, string[] arr_str_ExcelFieldNames, XPathNodeIterator xpNodeItr_RelatedObjects, string str_ObjectType, DataTable dt, string SpecificFormatsXML, ref StringBuilder sb_OMXML, ref string ErrorXML)
         /// <summary>
         /// For each related entity or facet, appends its relation and field nodes to the given OM XML

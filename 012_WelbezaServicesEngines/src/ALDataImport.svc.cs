@@ -8,7 +8,6 @@ using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Serialization;
 using Microsoft.Office.Interop.Excel;
-using EngineCommonHelper;
 using Welbeza.Framework;
 
 namespace Welbeza.Services.Engines

@@ -2,10 +2,8 @@ using System;
 using System.Security;
 using System.Text;
 
-using MetaData;
 using Welbeza.Framework;
 using Welbeza.Diagnostic;
-using Welbeza.Services.PlatformRuntimeEngine;
 
 namespace Welbeza.Services.Engines
 {
@@ -96,8 +94,8 @@ namespace Welbeza.Services.Engines
             }
             catch (Exception ex)
             {
-                ALEngineErrorObj.AppendError("ENGINECOMMON_VERSION_SAVEVERSIONFAILED", this.GetType().ToString(), "SaveVersion", ex);
-                err = PlatformRuntimeEngine.ALEngineError.PrepareExceptionXML(ex);
+                ALEngineErrorObj.AppendError("ENGINECOMMON_VERSION_SAVEVERSIONFAILED", this.GetType().ToString(), "SaveVersion", ex, null);
+                err = ALEngineError.PrepareExceptionXML(ex);
                 ExceptionTracing.LogError(TenantName, err);
                 err = ALEngineErrorObj.ErrorCollectionXML;
                 xmlResult = err;
@@ -140,8 +138,8 @@ namespace Welbeza.Services.Engines
             catch (Exception ex)
             {
                 ALEngineErrorObj = new ALEngineError();
-                ALEngineErrorObj.AppendError("ENGINECOMMON_VERSION_DELETEVERSIONFAILED", this.GetType().ToString(), "DeleteVersion", ex);
-                exceptionXml = PlatformRuntimeEngine.ALEngineError.PrepareExceptionXML(ex);
+                ALEngineErrorObj.AppendError("ENGINECOMMON_VERSION_DELETEVERSIONFAILED", this.GetType().ToString(), "DeleteVersion", ex, null);
+                exceptionXml = ALEngineError.PrepareExceptionXML(ex);
                 ExceptionTracing.LogError(TenantName,exceptionXml);
                 exceptionXml = ALEngineErrorObj.ErrorCollectionXML;
                 return (exceptionXml);
@@ -216,8 +214,8 @@ namespace Welbeza.Services.Engines
             catch (Exception ex)
             {
                 ALEngineErrorObj = new ALEngineError();
-                ALEngineErrorObj.AppendError("ENGINECOMMON_VERSION_DELETEVERSIONFAILED", this.GetType().ToString(), "DeleteVersion", ex);
-                string exceptionXml = PlatformRuntimeEngine.ALEngineError.PrepareExceptionXML(ex);
+                ALEngineErrorObj.AppendError("ENGINECOMMON_VERSION_DELETEVERSIONFAILED", this.GetType().ToString(), "DeleteVersion", ex, null);
+                string exceptionXml = ALEngineError.PrepareExceptionXML(ex);
                 ExceptionTracing.LogError(TenantName, exceptionXml);
                 exceptionXml = ALEngineErrorObj.ErrorCollectionXML;
                 return (exceptionXml);

@@ -2,10 +2,7 @@ using System;
 
 
 using Welbeza.Framework;
-using MetaData;
-using Welbeza.Services.PlatformRuntimeEngine;
 using System.Xml;
-using ALException = Welbeza.Services.PlatformRuntimeEngine.ExceptionBase;
 using Welbeza.Diagnostic;
 namespace Welbeza.Services.Engines
 {
@@ -144,7 +141,7 @@ namespace Welbeza.Services.Engines
             }
             catch (Exception exc)
             {
-                errorXML = PlatformRuntimeEngine.ALEngineError.PrepareExceptionXML(exc);
+                errorXML = ALEngineError.PrepareExceptionXML(exc);
                 return errorXML;
             }
 
@@ -219,7 +216,7 @@ namespace Welbeza.Services.Engines
             }
             catch (Exception exc)
             {
-                errorXML = PlatformRuntimeEngine.ALEngineError.PrepareExceptionXML(exc);
+                errorXML = ALEngineError.PrepareExceptionXML(exc);
                 return errorXML;
             }
 
@@ -297,7 +294,7 @@ namespace Welbeza.Services.Engines
             }
             catch (Exception exc)
             {
-                errorXML = PlatformRuntimeEngine.ALEngineError.PrepareExceptionXML(exc);
+                errorXML = ALEngineError.PrepareExceptionXML(exc);
                 return errorXML;
             }
 
@@ -340,7 +337,7 @@ namespace Welbeza.Services.Engines
             }
             catch (Exception exc)
             {
-                errorXML = PlatformRuntimeEngine.ALEngineError.PrepareExceptionXML(exc);
+                errorXML = ALEngineError.PrepareExceptionXML(exc);
                 return errorXML;
             }
         }
@@ -367,7 +364,7 @@ namespace Welbeza.Services.Engines
 
                 if (NamedHierarchyNode.SelectNodes("NAMEDHIERARCHYID").Count == 0)
                 {
-                    Welbeza.Framework.UniqueID.Read(ref Id);
+                    Welbeza.UniqueID.Read(ref Id);
                     namedHierarchyIDNode = doc.CreateElement("NAMEDHIERARCHYID");
                     namedHierarchyIDNode.InnerText = Id.ToString();
                     NamedHierarchyNode.AppendChild(namedHierarchyIDNode);
@@ -378,7 +375,7 @@ namespace Welbeza.Services.Engines
                 {
                     if (cNode.SelectNodes("NAMEDHIERARCHYID").Count == 0)
                     {
-                        Welbeza.Framework.UniqueID.Read(ref Id);
+                        Welbeza.UniqueID.Read(ref Id);
                         namedHierarchyIDNode = doc.CreateElement("NAMEDHIERARCHYID");
                         namedHierarchyIDNode.InnerText = Id.ToString();
                         cNode.AppendChild(namedHierarchyIDNode);
@@ -433,7 +430,7 @@ namespace Welbeza.Services.Engines
             }
             catch (Exception exc)
             {
-                errorXML = PlatformRuntimeEngine.ALEngineError.PrepareExceptionXML(exc);
+                errorXML = ALEngineError.PrepareExceptionXML(exc);
                 return errorXML;
             }
         }
@@ -470,7 +467,7 @@ namespace Welbeza.Services.Engines
             }
             catch (Exception exc)
             {
-                errorXML = PlatformRuntimeEngine.ALEngineError.PrepareExceptionXML(exc);
+                errorXML = ALEngineError.PrepareExceptionXML(exc);
                 return errorXML;
             }
         }
@@ -521,7 +518,7 @@ namespace Welbeza.Services.Engines
 
                 if (err != null)
                 {
-                    return PlatformRuntimeEngine.ALEngineError.PrepareErrorXML(err);
+                    return ALEngineError.PrepareErrorXML(err);
                 }
 
                 return err; // No error
@@ -530,7 +527,7 @@ namespace Welbeza.Services.Engines
             {
                 OM = null;
                 NamedHierarchyXML = null;
-                err = PlatformRuntimeEngine.ALEngineError.PrepareExceptionXML(ex);
+                err = ALEngineError.PrepareExceptionXML(ex);
                 return err;
             }
         }
@@ -554,7 +551,7 @@ namespace Welbeza.Services.Engines
                 queue = new OperationQueue(false);
                 op = new Operation("NAMEDHIERARCHY", "ADDNAMEDHIERARCHYVALUE");
 
-                Welbeza.Framework.UniqueID.Read(ref id);
+                Welbeza.UniqueID.Read(ref id);
 
                 NHID = Convert.ToString(id);
                 op.AddParameter("PARENTNAMEDHIERARCHYID", ParentNHID);
@@ -576,7 +573,7 @@ namespace Welbeza.Services.Engines
             {
                 OM = null;
                 NHID = null;
-                err = PlatformRuntimeEngine.ALEngineError.PrepareExceptionXML(ex);
+                err = ALEngineError.PrepareExceptionXML(ex);
                 return err;
             }
         }
@@ -617,7 +614,7 @@ namespace Welbeza.Services.Engines
             {
                 OM = null;
                 NamedHierarchyXML = null;
-                err = PlatformRuntimeEngine.ALEngineError.PrepareExceptionXML(ex);
+                err = ALEngineError.PrepareExceptionXML(ex);
                 return err;
             }
         }

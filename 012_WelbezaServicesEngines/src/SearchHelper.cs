@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using Welbeza.Services.Language;
 using Welbeza.Framework;
 
 namespace Welbeza.Services.Engines

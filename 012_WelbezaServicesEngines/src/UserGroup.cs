@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using Welbeza.Framework;
-using Welbeza.Services.Language;
 using System.IO;
 using System.Xml.XPath;
 using Welbeza.Diagnostic;

@@ -3,11 +3,10 @@ using System.Xml;
 using System.Text;
 using System.Collections.Specialized;
 
-using Welbeza.Common;
 using Welbeza.DataAccessLayer;
 using Welbeza.Diagnostic;
 
-using CDEF = Welbeza.Common.ExceptionDefinition;
+using CDEF = Welbeza;
 
 namespace Welbeza.ObjectManager.AccessControl
 {

@@ -235,7 +235,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 // with both a bad type and a reserved name reports the type error.
                 if (!isEntityTypeExists(EntityTypeID))
                 {
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.CreateAccessorRoleFailed, "Entity Type Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
+                    OutputErrorObj = new OMError(OMErrorCodes.CreateAccessorRoleFailed, "Entity Type Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
                     // Every failure return sets blnIsException first, so the finally rolls back a
                     // transaction this call owns. Any new return path needs the same.
                     blnIsException = true;   
@@ -244,7 +244,7 @@ namespace Welbeza.ObjectManager.AccessControl
 
                 if (!isRelationshipTypeExists(RelationshipTypeID))
                 {
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.CreateAccessorRoleFailed, "Relationship Type Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
+                    OutputErrorObj = new OMError(OMErrorCodes.CreateAccessorRoleFailed, "Relationship Type Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
                     blnIsException = true;
                     return OutputErrorObj;
                 }
@@ -258,14 +258,14 @@ namespace Welbeza.ObjectManager.AccessControl
                 //which implies Everyone is standard system role and will be defined at the start of the system.
                 if (LocalXmlNodeAccessRelationName.InnerText.ToUpper() == "EVERYONE")
                 {
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.CreateAccessorRoleFailed, "Accessor Role Name cannot be EveryOne", OMErrorObjectType.AccessorRole, TAGNAME);
+                    OutputErrorObj = new OMError(OMErrorCodes.CreateAccessorRoleFailed, "Accessor Role Name cannot be EveryOne", OMErrorObjectType.AccessorRole, TAGNAME);
                     blnIsException = true;
                     return OutputErrorObj;
                 }
 
                 if (LocalXmlNodeAccessRelationName.InnerText.ToUpper() == "SYSTEM ADMINISTRATOR")
                 {
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.CreateAccessorRoleFailed, "Accessor Role Name cannot be System Administrator", OMErrorObjectType.AccessorRole, TAGNAME);
+                    OutputErrorObj = new OMError(OMErrorCodes.CreateAccessorRoleFailed, "Accessor Role Name cannot be System Administrator", OMErrorObjectType.AccessorRole, TAGNAME);
                     blnIsException = true;
                     return OutputErrorObj;                    
                 }
@@ -276,7 +276,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 // the same pair, so both paths test duplicates the same way.
                 if (OMCommonObj.IsDuplicate("ALOM_ACCESSORROLE", "ACCESSORROLEID", AccessorID.ToString(), OMFieldDataType.UnsignedLongInt, "ACCESSORROLENAME", LocalXmlNodeAccessRelationName.InnerText.ToUpper(), OMFieldDataType.VarChar))
                 {
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.CreateAccessorRoleFailed, "Accessor Role Name cannot be Duplicated", OMErrorObjectType.AccessorRole, TAGNAME);
+                    OutputErrorObj = new OMError(OMErrorCodes.CreateAccessorRoleFailed, "Accessor Role Name cannot be Duplicated", OMErrorObjectType.AccessorRole, TAGNAME);
                     blnIsException = true;
                     return OutputErrorObj;
                 }                    
@@ -290,7 +290,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if ((LocalErrorObj != null))
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.CreateAccessorRoleFailed, "Accessor Role Creation Failed", OMErrorObjectType.AccessorRole, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                    OutputErrorObj = new OMError(OMErrorCodes.CreateAccessorRoleFailed, "Accessor Role Creation Failed", OMErrorObjectType.AccessorRole, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                     return OutputErrorObj;
                 }
 
@@ -328,7 +328,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 
                 lstrbldMessage.AppendFormat("{0}{1}", "Exception in Accessor Role Create Function. Input Parameter InputXML: ", InputXML);
                 // If the Query throws an exception then create an Error object and then return it to the calling object.
-                OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.CreateAccessorRoleFailed, "Accessor Role Creation Failed", OMErrorObjectType.AccessorRole, "AccessoRole", OMErrorType.InternalException, e, lstrbldMessage.ToString());
+                OutputErrorObj = new OMError(OMErrorCodes.CreateAccessorRoleFailed, "Accessor Role Creation Failed", OMErrorObjectType.AccessorRole, "AccessoRole", OMErrorType.InternalException, e, lstrbldMessage.ToString());
 
                 // Log the error.
                 ExceptionTracing.LogError(TenantName,OutputErrorObj);
@@ -432,7 +432,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if ((LocalErrorObj != null))
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAssociatedRecordsFailed, "Accessor Role Deletion Failed", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                    OutputErrorObj = new OMError(OMErrorCodes.DeleteAssociatedRecordsFailed, "Accessor Role Deletion Failed", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                     return OutputErrorObj;
                 }
                 //Append query for AccessorRole
@@ -448,7 +448,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if ((LocalErrorObj != null))
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAssociatedRecordsFailed, "Authorization Records not Found", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                    OutputErrorObj = new OMError(OMErrorCodes.DeleteAssociatedRecordsFailed, "Authorization Records not Found", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                     return OutputErrorObj;
                 }
                 
@@ -503,7 +503,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     if ((LocalErrorObj != null))
                     {
                         blnIsException = true;
-                        OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAssociatedRecordsFailed, "Clause Deletion Failed", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                        OutputErrorObj = new OMError(OMErrorCodes.DeleteAssociatedRecordsFailed, "Clause Deletion Failed", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                         return OutputErrorObj;
                     }
                     //Append Query for ClauseDeletion
@@ -522,7 +522,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     if ((LocalErrorObj != null))
                     {
                         blnIsException = true;
-                        OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAssociatedRecordsFailed, "Authorization Records not Found", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                        OutputErrorObj = new OMError(OMErrorCodes.DeleteAssociatedRecordsFailed, "Authorization Records not Found", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                         return OutputErrorObj;
                     }
                     
@@ -562,7 +562,7 @@ namespace Welbeza.ObjectManager.AccessControl
                             if ((LocalErrorObj != null))
                             {
                                 blnIsException = true;
-                                OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAssociatedRecordsFailed, "Authorization Deletion Failed", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                                OutputErrorObj = new OMError(OMErrorCodes.DeleteAssociatedRecordsFailed, "Authorization Deletion Failed", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                                 return OutputErrorObj;
                             }
                             //Append Query for Authorization Deletion
@@ -596,7 +596,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if ((LocalErrorObj != null))
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Deletion Failed", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                    OutputErrorObj = new OMError(OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Deletion Failed", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                     return OutputErrorObj;
                 }
 
@@ -627,7 +627,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 
                 lstrbldMessage.AppendFormat("{0}{1}", "Exception in Accessor Role Delete Function. Input Parameter AccessorRoleID: ", AccessorRoleID.ToString());
                 // If the Query throws an exception then create an Error object and then return it to the calling object.
-                OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Deletion Failed", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
+                OutputErrorObj = new OMError(OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Deletion Failed", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
 
                 // Log the error.
                 ExceptionTracing.LogError(TenantName,OutputErrorObj);
@@ -706,7 +706,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if ((LocalErrorObj != null))
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Records not Found", OMErrorObjectType.AccessorRole, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                    OutputErrorObj = new OMError(OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Records not Found", OMErrorObjectType.AccessorRole, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                     return OutputErrorObj;
                 }
 
@@ -718,7 +718,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     if ((LocalErrorObj != null))
                     {
                         blnIsException = true;
-                        OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Records not Found", OMErrorObjectType.AccessorRole, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                        OutputErrorObj = new OMError(OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Records not Found", OMErrorObjectType.AccessorRole, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                         return OutputErrorObj;
                     }
                     if (isLocalTransaction)
@@ -757,7 +757,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 
                 lstrbldMessage.AppendFormat("Exception in Accessor Role DeleteAll Function");
                 // If the Query throws an exception then create an Error object and then return it to the calling object.
-                OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Deletion Failed", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
+                OutputErrorObj = new OMError(OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Deletion Failed", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
 
                 // Log the error.
                 ExceptionTracing.LogError(TenantName,OutputErrorObj);
@@ -826,7 +826,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if (!isEntityTypeExists(EntityTypeID))
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAccessorRoleFailed, "Entity Type Not Found", OMErrorObjectType.AccessorRole, "EntityType");
+                    OutputErrorObj = new OMError(OMErrorCodes.DeleteAccessorRoleFailed, "Entity Type Not Found", OMErrorObjectType.AccessorRole, "EntityType");
                     return OutputErrorObj;
                 }
 
@@ -845,7 +845,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if ((LocalErrorObj != null))
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Records not Found", OMErrorObjectType.AccessorRole, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                    OutputErrorObj = new OMError(OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Records not Found", OMErrorObjectType.AccessorRole, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                     return OutputErrorObj;
                 }
 
@@ -855,7 +855,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     if ((LocalErrorObj != null))
                     {
                         blnIsException = true;
-                        OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Records not Found", OMErrorObjectType.AccessorRole, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                        OutputErrorObj = new OMError(OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Records not Found", OMErrorObjectType.AccessorRole, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                         return OutputErrorObj;
                     }
                     if (isLocalTransaction)
@@ -892,7 +892,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 
                 lstrbldMessage.AppendFormat("{0}{1}", "Exception in Accessor Role DeleteAllForEntityType Function. Input Parameter EntityTypeID: ", EntityTypeID.ToString());
                 // If the Query throws an exception then create an Error object and then return it to the calling object.
-                OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Deletion Failed", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
+                OutputErrorObj = new OMError(OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Deletion Failed", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
 
                 // Log the error.
                 ExceptionTracing.LogError(TenantName,OutputErrorObj);
@@ -1001,7 +1001,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if (!isEntityTypeExists(Convert.ToUInt64(LocalXmlNodeEntityTypeID.InnerText)))
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Entity Type Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
+                    OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Entity Type Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
                     return OutputErrorObj;
                 }
 
@@ -1010,7 +1010,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 // always the stored one read from the database below, not this input value.
                 if (LocalXmlNode.SelectSingleNode("RELATIONSHIPTYPEID") != null && !isRelationshipTypeExists(Convert.ToUInt64(LocalXmlNode.SelectSingleNode("RELATIONSHIPTYPEID").InnerText)))
                 {
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.CreateAccessorRoleFailed, "Relationship Type Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
+                    OutputErrorObj = new OMError(OMErrorCodes.CreateAccessorRoleFailed, "Relationship Type Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
                     blnIsException = true;
                     return OutputErrorObj;
                 }
@@ -1031,7 +1031,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     OMCommon.OMCommon OMCommonObj=new OMCommon.OMCommon(OMDataManager);
                     if(OMCommonObj.IsDuplicate("ALOM_ACCESSORROLE","ACCESSORROLEID",AccessorID.ToString(),OMFieldDataType.UnsignedLongInt,"ACCESSORROLENAME",AccessRoleName,OMFieldDataType.VarChar))
                     {
-                        OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.CreateAccessorRoleFailed, "Accessor Role Name cannot be Duplicated", OMErrorObjectType.AccessorRole, TAGNAME);
+                        OutputErrorObj = new OMError(OMErrorCodes.CreateAccessorRoleFailed, "Accessor Role Name cannot be Duplicated", OMErrorObjectType.AccessorRole, TAGNAME);
                         blnIsException = true;
                         return OutputErrorObj;
                     }
@@ -1048,13 +1048,13 @@ namespace Welbeza.ObjectManager.AccessControl
                 if (OutputErrorObj != null ) //If AccessorRole Not Found.
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
+                    OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
                     return OutputErrorObj; 
                 }
                 else if (LocalData == null || LocalData=="")
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
+                    OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
                     return OutputErrorObj;                    
                 }
                 else
@@ -1096,7 +1096,7 @@ namespace Welbeza.ObjectManager.AccessControl
                             if (OutputErrorObj.ErrorMessage != "AccessorID Not Found")
                             {
                                 blnIsException = true;
-                                OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, OutputErrorObj.ErrorType, OutputErrorObj.ExceptionObject, OutputErrorObj.ErrorXML);
+                                OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, OutputErrorObj.ErrorType, OutputErrorObj.ExceptionObject, OutputErrorObj.ErrorXML);
                                 return OutputErrorObj; 
                             }
                         }
@@ -1104,7 +1104,7 @@ namespace Welbeza.ObjectManager.AccessControl
                         if (OutputErrorObj != null)
                         {
                             blnIsException = true;
-                            OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, OutputErrorObj.ErrorType, OutputErrorObj.ExceptionObject, OutputErrorObj.ErrorXML);
+                            OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, OutputErrorObj.ErrorType, OutputErrorObj.ExceptionObject, OutputErrorObj.ErrorXML);
                             return OutputErrorObj;
                         }
                         // The flag stops the accessor-type branch below from revoking a second
@@ -1128,7 +1128,7 @@ namespace Welbeza.ObjectManager.AccessControl
                             if (OutputErrorObj.ErrorMessage != "AccessorID Not Found")
                             {
                                 blnIsException = true;
-                                OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, OutputErrorObj.ErrorType, OutputErrorObj.ExceptionObject, OutputErrorObj.ErrorXML);
+                                OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, OutputErrorObj.ErrorType, OutputErrorObj.ExceptionObject, OutputErrorObj.ErrorXML);
                                 return OutputErrorObj; 
                             }
                         }
@@ -1136,7 +1136,7 @@ namespace Welbeza.ObjectManager.AccessControl
                         if (OutputErrorObj != null)
                         {
                             blnIsException = true;
-                            OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, OutputErrorObj.ErrorType, OutputErrorObj.ExceptionObject, OutputErrorObj.ErrorXML);
+                            OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, OutputErrorObj.ErrorType, OutputErrorObj.ExceptionObject, OutputErrorObj.ErrorXML);
                             return OutputErrorObj;
                         }
                         isAccessTypeChange = true;
@@ -1163,7 +1163,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if ((LocalErrorObj != null))
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                    OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                     return OutputErrorObj;
                 }
 
@@ -1180,7 +1180,7 @@ namespace Welbeza.ObjectManager.AccessControl
                         if (OutputErrorObj.ErrorMessage != "AccessorID Not Found")
                         {
                             blnIsException = true;
-                            OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, OutputErrorObj.ErrorType, OutputErrorObj.ExceptionObject, OutputErrorObj.ErrorXML);
+                            OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, OutputErrorObj.ErrorType, OutputErrorObj.ExceptionObject, OutputErrorObj.ErrorXML);
                             return OutputErrorObj; 
                         }
                     }
@@ -1193,7 +1193,7 @@ namespace Welbeza.ObjectManager.AccessControl
                         if (OutputErrorObj != null)
                         {
                             blnIsException = true;
-                            OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, OutputErrorObj.ErrorType, OutputErrorObj.ExceptionObject, OutputErrorObj.ErrorXML);
+                            OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, OutputErrorObj.ErrorType, OutputErrorObj.ExceptionObject, OutputErrorObj.ErrorXML);
                             return OutputErrorObj;
                         }
                     }
@@ -1230,7 +1230,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 }              
                 lstrbldMessage.AppendFormat("{0}{1}", "Exception in Accessor Role Update Function. Input Parameter InputXML: ", InputXML);
                 // If the Query throws an exception then create an Error object and then return it to the calling object.
-                OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
+                OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Accessor Role Update Failed", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
 
                 // Log the error.
                 ExceptionTracing.LogError(TenantName,OutputErrorObj);
@@ -1314,7 +1314,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if (ErrorObj != null)
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, ErrorObj.ErrorType, ErrorObj.ExceptionObject, null);
+                    OutputErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, ErrorObj.ErrorType, ErrorObj.ExceptionObject, null);
                     return OutputErrorObj;
                 }
 
@@ -1322,7 +1322,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if (OutputXML == null || OutputXML=="")
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleNotFound, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
+                    OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleNotFound, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
                     return OutputErrorObj;
                 }
                 else
@@ -1365,7 +1365,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 
                 lstrbldMessage.AppendFormat("{0}{1}", "Exception in Accessor Role Read Function. Input Parameter AccessorRoleID: ", AccessorRoleID.ToString());
                 // If the Query throws an exception then create an Error object and then return it to the calling object.
-                lclOMError = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
+                lclOMError = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
 
                 // Log the error.
                 ExceptionTracing.LogError(TenantName,lclOMError);
@@ -1440,7 +1440,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if (ErrorObj != null)
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, ErrorObj.ErrorType, ErrorObj.ExceptionObject, null);
+                    OutputErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, ErrorObj.ErrorType, ErrorObj.ExceptionObject, null);
                     return OutputErrorObj;
                 }
 
@@ -1448,7 +1448,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if (OutputXML == null || OutputXML=="")
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleNotFound, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
+                    OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleNotFound, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
                     return OutputErrorObj;
                 }
 
@@ -1487,7 +1487,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 
                 lstrbldMessage.AppendFormat("Exception in Accessor Role ReadAll Function.");
                 // If the Query throws an exception then create an Error object and then return it to the calling object.
-                lclOMError = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
+                lclOMError = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
 
                 // Log the error.
                 ExceptionTracing.LogError(TenantName,lclOMError);
@@ -1569,7 +1569,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if (ErrorObj != null)
                 {
                     blnIsException = true;
-                    lclOMError = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, ErrorObj.ErrorType, ErrorObj.ExceptionObject, null);
+                    lclOMError = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, ErrorObj.ErrorType, ErrorObj.ExceptionObject, null);
                     return lclOMError;
                 }
 
@@ -1577,7 +1577,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if (OutputXML == null || OutputXML=="")
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleNotFound, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
+                    OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleNotFound, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
                     return OutputErrorObj;
                 }
 
@@ -1616,7 +1616,7 @@ namespace Welbeza.ObjectManager.AccessControl
 
                 lstrbldMessage.AppendFormat("{0}{1}", "Exception in Accessor Role ReadRoleByName Function. Input Parameter Role Name: ", RoleName);
                 // If the Query throws an exception then create an Error object and then return it to the calling object.
-                OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
+                OutputErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
 
                 // Log the error.
                 ExceptionTracing.LogError(TenantName,OutputErrorObj);
@@ -1681,7 +1681,7 @@ namespace Welbeza.ObjectManager.AccessControl
         
                 if (!isEntityTypeExists(EntityTypeID))
                 {
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, "Entity Type Not Found", OMErrorObjectType.AccessorRole, "EntityType");
+                    OutputErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "Entity Type Not Found", OMErrorObjectType.AccessorRole, "EntityType");
                     blnIsException = true;
                     return OutputErrorObj;
                 }
@@ -1700,7 +1700,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if (ErrorObj != null)
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, ErrorObj.ErrorType, ErrorObj.ExceptionObject, null);
+                    OutputErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, ErrorObj.ErrorType, ErrorObj.ExceptionObject, null);
                     return OutputErrorObj;
                 }
 
@@ -1708,7 +1708,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if (OutputXML == null || OutputXML=="")
                 {
                     blnIsException = true;
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleNotFound, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
+                    OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleNotFound, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
                     return OutputErrorObj;
                 }
 
@@ -1746,7 +1746,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 
                 lstrbldMessage.AppendFormat("{0}{1}", "Exception in Accessor Role ReadAllRolesForEntityType Function. Input Parameter EntityTypeID: ", EntityTypeID.ToString());
                 // If the Query throws an exception then create an Error object and then return it to the calling object.
-                OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
+                OutputErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
 
                 // Log the error.
                 ExceptionTracing.LogError(TenantName,OutputErrorObj);
@@ -1889,14 +1889,14 @@ namespace Welbeza.ObjectManager.AccessControl
                 // If the query passes an Error Object then return the Error object.
                 if (ErrorObj != null)
                 {
-                    LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, string.Concat("Entity Type ", EntityTypeName, " not found."), OMErrorObjectType.AccessorRole, "EntityType", ErrorObj.ErrorType, ErrorObj.ExceptionObject, ErrorObj.ErrorXML);
+                    LocalErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, string.Concat("Entity Type ", EntityTypeName, " not found."), OMErrorObjectType.AccessorRole, "EntityType", ErrorObj.ErrorType, ErrorObj.ExceptionObject, ErrorObj.ErrorXML);
                     return LocalErrorObj;
                 }
 
                 // Process the records.
                 if (OutputXML == null || OutputXML=="")
                 {
-                    LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, string.Concat("Entity Type ", EntityTypeName, " not found."), OMErrorObjectType.AccessorRole, "EntityType");
+                    LocalErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, string.Concat("Entity Type ", EntityTypeName, " not found."), OMErrorObjectType.AccessorRole, "EntityType");
                     return LocalErrorObj;
                 }
                 else
@@ -1931,14 +1931,14 @@ namespace Welbeza.ObjectManager.AccessControl
                         ErrorObj = OMDataManager.DataProvider.ReadRecord("AccessorRole", "ALOM_ACCESSORROLE", null, ref OutputXML);
                         if (ErrorObj != null)
                         {
-                            LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, string.Concat("AccessorRole ", AccessorRoleName, " not found."), OMErrorObjectType.AccessorRole, TAGNAME, ErrorObj.ErrorType, ErrorObj.ExceptionObject, ErrorObj.ErrorXML);
+                            LocalErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, string.Concat("AccessorRole ", AccessorRoleName, " not found."), OMErrorObjectType.AccessorRole, TAGNAME, ErrorObj.ErrorType, ErrorObj.ExceptionObject, ErrorObj.ErrorXML);
                             return LocalErrorObj;
                         }
 
                         // Process the records.
                         if (OutputXML == null || OutputXML=="")
                         {
-                            LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleNotFound, string.Concat("AccessorRole ", AccessorRoleName, " not found."), OMErrorObjectType.AccessorRole, TAGNAME);
+                            LocalErrorObj = new OMError(OMErrorCodes.AccessorRoleNotFound, string.Concat("AccessorRole ", AccessorRoleName, " not found."), OMErrorObjectType.AccessorRole, TAGNAME);
                             return LocalErrorObj;
                         }
                         else 
@@ -1965,7 +1965,7 @@ namespace Welbeza.ObjectManager.AccessControl
                                 // Process the records.
                                 if (OutputXML == null || OutputXML=="")
                                 {
-                                    LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleNotFound, string.Concat("AccessorRole ", AccessorRoleName, " not found."), OMErrorObjectType.AccessorRole, TAGNAME);
+                                    LocalErrorObj = new OMError(OMErrorCodes.AccessorRoleNotFound, string.Concat("AccessorRole ", AccessorRoleName, " not found."), OMErrorObjectType.AccessorRole, TAGNAME);
                                     return LocalErrorObj;
                                 }
                                 else
@@ -1999,7 +1999,7 @@ namespace Welbeza.ObjectManager.AccessControl
                                     }
                                     else if (OutputXML == null || OutputXML=="")
                                     {
-                                        LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, "Entity Not found.", OMErrorObjectType.AccessorRole, "Entity");
+                                        LocalErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "Entity Not found.", OMErrorObjectType.AccessorRole, "Entity");
                                         return LocalErrorObj;
                                     }
                                 }
@@ -2008,7 +2008,7 @@ namespace Welbeza.ObjectManager.AccessControl
                             {
                                 if(OutputXML=="" || OutputXML==null)
                                 {
-                                    LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleNotFound, string.Concat("AccessorRole ", AccessorRoleName, " not found."), OMErrorObjectType.AccessorRole, TAGNAME);
+                                    LocalErrorObj = new OMError(OMErrorCodes.AccessorRoleNotFound, string.Concat("AccessorRole ", AccessorRoleName, " not found."), OMErrorObjectType.AccessorRole, TAGNAME);
 								    return LocalErrorObj;
 							    }
                             }
@@ -2018,7 +2018,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     {
                         if(OutputXML=="" || OutputXML==null)
                         {
-                            LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, string.Concat("Entity Type ", EntityTypeName, " not found."), OMErrorObjectType.AccessorRole, "EntityType");
+                            LocalErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, string.Concat("Entity Type ", EntityTypeName, " not found."), OMErrorObjectType.AccessorRole, "EntityType");
 						    return LocalErrorObj;
 					    }
                     }
@@ -2059,7 +2059,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 
                 lstrbldMessage.AppendFormat("{0}{1}{2}{3}", "Exception in AccessorRole: ReadObjectsForAccessorRole Function Input Parameters AccessorRoleName: ",AccessorRoleName , " EntityTypeName: ",EntityTypeName);
                 // If the Query throws an exception then create an Error object and then return it to the calling object.
-                LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
+                LocalErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
 
                 // Log the error.
                 ExceptionTracing.LogError(TenantName,LocalErrorObj);
@@ -2198,14 +2198,14 @@ namespace Welbeza.ObjectManager.AccessControl
                 // If the query passes an Error Object then return the Error object.
                 if (ErrorObj != null)
                 {
-                    LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, string.Concat("Entity Type ", EntityTypeName, " not found."), OMErrorObjectType.AccessorRole, "EntityType", ErrorObj.ErrorType, ErrorObj.ExceptionObject, ErrorObj.ErrorXML);
+                    LocalErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, string.Concat("Entity Type ", EntityTypeName, " not found."), OMErrorObjectType.AccessorRole, "EntityType", ErrorObj.ErrorType, ErrorObj.ExceptionObject, ErrorObj.ErrorXML);
                     return LocalErrorObj;
                 }
 
                 // Process the records.
                 if (OutputXML == null || OutputXML=="")
                 {
-                    LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, string.Concat("Entity Type ", EntityTypeName, " not found."), OMErrorObjectType.AccessorRole, "EntityType");
+                    LocalErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, string.Concat("Entity Type ", EntityTypeName, " not found."), OMErrorObjectType.AccessorRole, "EntityType");
                     return LocalErrorObj;
                 }
                 else
@@ -2250,14 +2250,14 @@ namespace Welbeza.ObjectManager.AccessControl
                         ErrorObj = OMDataManager.DataProvider.ReadRecord("AccessorRole", "ALOM_ACCESSORROLE", null, ref OutputXML);
                         if (ErrorObj != null)
                         {
-                            LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, "AccessorRole  not found.", OMErrorObjectType.AccessorRole, TAGNAME, ErrorObj.ErrorType, ErrorObj.ExceptionObject, ErrorObj.ErrorXML);
+                            LocalErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "AccessorRole  not found.", OMErrorObjectType.AccessorRole, TAGNAME, ErrorObj.ErrorType, ErrorObj.ExceptionObject, ErrorObj.ErrorXML);
                             return LocalErrorObj;
                         }
 
                         // Process the records.
                         if (OutputXML == null || OutputXML=="")
                         {
-                            LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleNotFound, "AccessorRole not found.", OMErrorObjectType.AccessorRole, TAGNAME);
+                            LocalErrorObj = new OMError(OMErrorCodes.AccessorRoleNotFound, "AccessorRole not found.", OMErrorObjectType.AccessorRole, TAGNAME);
                             return LocalErrorObj;
                         }
                         else 
@@ -2286,7 +2286,7 @@ namespace Welbeza.ObjectManager.AccessControl
                                 // Process the records.
                                 if (OutputXML == null || OutputXML=="")
                                 {
-                                    LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleNotFound, "AccessorRole not found.", OMErrorObjectType.AccessorRole, TAGNAME);
+                                    LocalErrorObj = new OMError(OMErrorCodes.AccessorRoleNotFound, "AccessorRole not found.", OMErrorObjectType.AccessorRole, TAGNAME);
                                     return LocalErrorObj;
                                 }
                                 else
@@ -2319,7 +2319,7 @@ namespace Welbeza.ObjectManager.AccessControl
                                     }
                                     else if (OutputXML == null || OutputXML=="")
                                     {
-                                        LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, "Entity Not found.", OMErrorObjectType.AccessorRole, "Entity");
+                                        LocalErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "Entity Not found.", OMErrorObjectType.AccessorRole, "Entity");
                                         return LocalErrorObj;
                                     }
                                 }
@@ -2328,7 +2328,7 @@ namespace Welbeza.ObjectManager.AccessControl
                             {
                                 if(OutputXML=="" || OutputXML==null)
                                 {
-                                    LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleNotFound, "AccessorRole  not found.", OMErrorObjectType.AccessorRole, TAGNAME);
+                                    LocalErrorObj = new OMError(OMErrorCodes.AccessorRoleNotFound, "AccessorRole  not found.", OMErrorObjectType.AccessorRole, TAGNAME);
 								    return LocalErrorObj;
 							    }
                             }
@@ -2338,7 +2338,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     {
                         if(OutputXML=="" || OutputXML==null)
                         {
-                            LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, string.Concat("Entity Type ", EntityTypeName, " not found."), OMErrorObjectType.AccessorRole, "EntityType");
+                            LocalErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, string.Concat("Entity Type ", EntityTypeName, " not found."), OMErrorObjectType.AccessorRole, "EntityType");
 						    return LocalErrorObj;
 					    }
                     }
@@ -2380,7 +2380,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 
                 lstrbldMessage.AppendFormat("{0}{1}", "Exception in AccessorRole: ReadObjectsForAccessorRole Function Input Parameters AccessorRoleNameArrList: ", AccessorRoleNameArrList.ToString());
                 // If the Query throws an exception then create an Error object and then return it to the calling object.
-                LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
+                LocalErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME, OMErrorType.InternalException, e, lstrbldMessage.ToString());
 
                 // Log the error.
                 ExceptionTracing.LogError(TenantName,LocalErrorObj);
@@ -2539,7 +2539,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     }
                     else
                     {
-                        LocalErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleNotFound, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
+                        LocalErrorObj = new OMError(OMErrorCodes.AccessorRoleNotFound, "Accessor Role Not Found", OMErrorObjectType.AccessorRole, TAGNAME);
                         return LocalErrorObj;
                     }
                     LocalXmlNode = null;
@@ -2726,7 +2726,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 // If the query returns an error then return the error object to the calling function.
                 if ((LocalErrorObj != null))
                 {
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAssociatedRecordsFailed, "Accessor Role Deletion Failed", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                    OutputErrorObj = new OMError(OMErrorCodes.DeleteAssociatedRecordsFailed, "Accessor Role Deletion Failed", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                     return OutputErrorObj;
                 }
                 lstrbldQuery.AppendFormat("{0}", LocalQuery);
@@ -2743,7 +2743,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 // If the Query returns an Error Object then pass the Error Object to the main class with appropriate values.
                 if ((LocalErrorObj != null))
                 {
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAssociatedRecordsFailed, "Authorization Records not Found", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                    OutputErrorObj = new OMError(OMErrorCodes.DeleteAssociatedRecordsFailed, "Authorization Records not Found", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                     return OutputErrorObj;
                 }
                 // The clause select and the clause delete both use ACCESSORID in the role list and
@@ -2786,7 +2786,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     // If the query returns an error then return the error object to the calling function.
                     if ((LocalErrorObj != null))
                     {
-                        OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAssociatedRecordsFailed, "Clause Deletion Failed", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                        OutputErrorObj = new OMError(OMErrorCodes.DeleteAssociatedRecordsFailed, "Clause Deletion Failed", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                         return OutputErrorObj;
                     }
                     lstrbldQuery.AppendFormat(";{0}", LocalQuery);
@@ -2803,7 +2803,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     // If the Query returns an Error Object then pass the Error Object to the main class with appropriate values.
                     if ((LocalErrorObj != null))
                     {
-                        OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAssociatedRecordsFailed, "Authorization Records not Found", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                        OutputErrorObj = new OMError(OMErrorCodes.DeleteAssociatedRecordsFailed, "Authorization Records not Found", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                         return OutputErrorObj;
                     }
                 
@@ -2838,7 +2838,7 @@ namespace Welbeza.ObjectManager.AccessControl
 
                             if ((LocalErrorObj != null))
                             {
-                                OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAssociatedRecordsFailed, "Authorization Deletion Failed", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                                OutputErrorObj = new OMError(OMErrorCodes.DeleteAssociatedRecordsFailed, "Authorization Deletion Failed", OMErrorObjectType.AccessorRoleOp, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                                 return OutputErrorObj;
                             }
                             lstrbldQuery.AppendFormat(";{0}", LocalQuery);
@@ -2862,7 +2862,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 }
 				if (LocalErrorObj != null)
 				{
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Deletion Failed", OMErrorObjectType.EntityFacetRep, TAGNAME, OMErrorType.InternalException, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                    OutputErrorObj = new OMError(OMErrorCodes.DeleteAccessorRoleFailed, "Accessor Role Deletion Failed", OMErrorObjectType.EntityFacetRep, TAGNAME, OMErrorType.InternalException, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                     return OutputErrorObj;
                 }
 // Return an OMError object for success scenario.
@@ -2923,7 +2923,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     LocalErrorObj = objAuth.RevokeAuthorizationOnInstance(ObjectID);
                     if (LocalErrorObj != null)
                     {
-                        OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Authorization Deletion failed", OMErrorObjectType.AccessorRole, "Authorization", LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, null);
+                        OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Authorization Deletion failed", OMErrorObjectType.AccessorRole, "Authorization", LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, null);
                         return OutputErrorObj;
                     }
                 }
@@ -3005,7 +3005,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 // If the query passes an Error Object then return the Error object.
                 if (LocalErrorObj != null)
                 {
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Clause Not Found", OMErrorObjectType.AccessorRole, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, null);
+                    OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Clause Not Found", OMErrorObjectType.AccessorRole, TAGNAME, LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, null);
                     return OutputErrorObj;
                 }
 
@@ -3013,7 +3013,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 // The Update caller only reaches this method when there are objects to grant on.
                 if (ClauseOutputXML == "" || ClauseOutputXML == null)
                 {
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Clause Not Found", OMErrorObjectType.AccessorRole, "Authorization");
+                    OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Clause Not Found", OMErrorObjectType.AccessorRole, "Authorization");
                     return OutputErrorObj;
                 }
 
@@ -3042,7 +3042,7 @@ namespace Welbeza.ObjectManager.AccessControl
                             LocalErrorObj = objAuth.ApplyAuthorizationByClause(Convert.ToUInt64(LocalXmlNode.InnerText), InputObjectTypeID, Convert.ToUInt64(ObjectIDList[i].ToString()));
                             if (LocalErrorObj != null)
                             {
-                                OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "Authorization Creation Failed", OMErrorObjectType.AccessorRole, "Authorization", LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                                OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "Authorization Creation Failed", OMErrorObjectType.AccessorRole, "Authorization", LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                                 return OutputErrorObj;
                             }
                         }
@@ -3132,12 +3132,12 @@ namespace Welbeza.ObjectManager.AccessControl
                     // The message text "AccessorID Not Found" is what Update compares against to
                     // treat a failed or empty assembly read as "no objects". Both returns here use
                     // it on purpose, and changing it changes Update's behaviour.
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "AccessorID Not Found", OMErrorObjectType.AccessorRole, "Assembly", LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
+                    OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "AccessorID Not Found", OMErrorObjectType.AccessorRole, "Assembly", LocalErrorObj.ErrorType, LocalErrorObj.ExceptionObject, LocalErrorObj.ErrorXML);
                     return OutputErrorObj;
                 }
                 if (AssemblyOutputXML == "" || AssemblyOutputXML == null)
                 {
-                    OutputErrorObj = new OMError(Errors.ObjectManager.OMErrorCodes.AccessorRoleUpdateFailed, "AccessorID Not Found", OMErrorObjectType.AccessorRole, "Assembly");
+                    OutputErrorObj = new OMError(OMErrorCodes.AccessorRoleUpdateFailed, "AccessorID Not Found", OMErrorObjectType.AccessorRole, "Assembly");
                     return OutputErrorObj;
                 }
                 LOutputXML = new XmlDocument();

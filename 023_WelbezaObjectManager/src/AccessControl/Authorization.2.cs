@@ -3,7 +3,6 @@ using System.Xml;
 using Welbeza.Diagnostic ;
 using Welbeza.DataAccessLayer ;
 using System.Text;
-using Welbeza.XMLManager;
 
 namespace Welbeza.ObjectManager.AccessControl
 {

@@ -84,7 +84,7 @@ namespace Welbeza.ObjectManager.AccessControl
 
                 // A returned error means the lookup failed. An empty result with no error means
                 // the entity type has no rule, and the default-rule branch is taken.
-                omError = GetRuleForObjectTypeID(EntityTypeID.ToString(), out strAccessRuleXML);
+                omError = GetRuleForObjectTypeID(EntityTypeID.ToString(), ref strAccessRuleXML);
 
                 //If Entity AccessRule Type based AccessRule is not found.
                 if (omError != null)
@@ -105,7 +105,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if (strAccessRuleXML == null || strAccessRuleXML == "")
                 {
                     //Get DefaultRuleID
-                    omError = GetRuleByName("Default Rule", out RuleID);
+                    omError = GetRuleByName("Default Rule", ref RuleID);
 
                     //If Default AccessRule Type based AccessRule is not found.
                     if (omError != null)
@@ -118,7 +118,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     }
 
                     //Get all the AccessRuleClause associated with the Default rule for a particular ObjectType
-                    omError = GetClauseForRule(RuleID.ToString(), FacetTypeID.ToString(), out strClauseXML);
+                    omError = GetClauseForRule(RuleID.ToString(), FacetTypeID.ToString(), ref strClauseXML);
 
                     //If Clause is not found
                     if (omError != null)
@@ -196,7 +196,7 @@ namespace Welbeza.ObjectManager.AccessControl
                             // XMLNode_ClauseID holds the ACCESSRULEID here. It is reused for the
                             // clause ID further down.
                             XMLNode_ClauseID = Node_Rule.SelectSingleNode("ACCESSRULEID");
-                            omError = GetClauseForRule(XMLNode_ClauseID.InnerText, FacetTypeID.ToString(), out strClauseXML);
+                            omError = GetClauseForRule(XMLNode_ClauseID.InnerText, FacetTypeID.ToString(), ref strClauseXML);
 
                             //If Clause is not found
                             if (omError != null)
@@ -371,7 +371,7 @@ namespace Welbeza.ObjectManager.AccessControl
 
                 // The container type's rules are looked up first. A lookup error stops the call
                 // before anything is written.
-                omError = GetRuleForObjectTypeID(ContainerTypeID.ToString(), out strAccessRuleXML);
+                omError = GetRuleForObjectTypeID(ContainerTypeID.ToString(), ref strAccessRuleXML);
 
                 //Validate the existance of ContainerEntity AccessRule Type Based AccessRule
                 if (omError != null)
@@ -407,7 +407,7 @@ namespace Welbeza.ObjectManager.AccessControl
 
 
                 //Validate the existance of ContainsEntity AccessRule Type Based AccessRule
-                omError = GetRuleForObjectTypeID(ContainsTypeID.ToString(), out strAccessRuleXML);
+                omError = GetRuleForObjectTypeID(ContainsTypeID.ToString(), ref strAccessRuleXML);
 
                 if (omError != null)
                 {
@@ -440,7 +440,7 @@ namespace Welbeza.ObjectManager.AccessControl
                         {
                             Node_Rule = (XmlNode)Node;
                             XMLNode_ClauseID = Node_Rule.SelectSingleNode("ACCESSRULEID");
-                            omError = AccessRuleClauseBLL.ReadAllClausesByRule(Convert.ToUInt64(XMLNode_ClauseID.InnerText),  out ClauseXML);
+                            omError = AccessRuleClauseBLL.ReadAllClausesByRule(Convert.ToUInt64(XMLNode_ClauseID.InnerText),  ref ClauseXML);
 
                             //If Clause Not found
                             if (omError != null)
@@ -515,7 +515,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     // The default rule's clauses are filtered by the contained type's ID but
                     // applied to both objects, so the container also receives clauses chosen for
                     // the contained type.
-                    omError = GetRuleByName("Default Rule", out RuleID);
+                    omError = GetRuleByName("Default Rule", ref RuleID);
 
                     //If Default AccessRule Type based AccessRule is not found.
                     if (omError != null)
@@ -528,7 +528,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     }
 
                     //Get all the AccessRuleClause associated with the Default rule for a particular ObjectType
-                    omError = GetClauseForRule(RuleID.ToString(), ContainsTypeID.ToString(), out ClauseXML);
+                    omError = GetClauseForRule(RuleID.ToString(), ContainsTypeID.ToString(), ref ClauseXML);
 
                     //If Clause is not found
                     if (omError != null)
@@ -695,7 +695,7 @@ namespace Welbeza.ObjectManager.AccessControl
 
                 ObjectsDS = new ArrayList(); 
                 //Get PrivilegeValue by Name
-                GetPrivilegeValueFromName(Privilege, out PrivilegeValue);
+                GetPrivilegeValueFromName(Privilege, ref PrivilegeValue);
 
                 //Quotes in the privilege name are doubled before it goes into the statement
                 PrivilegeText = (Privilege == null) ? null : Privilege.Replace("'", "''");
@@ -954,7 +954,7 @@ namespace Welbeza.ObjectManager.AccessControl
 
                 //Get the Result Data Set
                 omError = OMDataManager.DataProvider.ExecuteQuery(sqlQuery_1, "Authorization",
-                    out OutputXML);
+                    ref OutputXML);
 
                 //Omerror Handling
                 if (omError != null)
@@ -1057,7 +1057,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     Entity EntityBLL = new Entity(OMDataManager);
 
                     //GetEntityTypeDetails
-                    omError = EntityBLL.getEntityTypeDetailsFromDB(ObjectTypeName, out XMLDoc_TypesDetail);
+                    omError = EntityBLL.getEntityTypeDetailsFromDB(ObjectTypeName, ref XMLDoc_TypesDetail);
                     // The type details are checked before omError, so a missing document returns
                     // false even when an error was also reported.
                     if (XMLDoc_TypesDetail != null)
@@ -1075,7 +1075,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     Facet FacetBLL = new Facet(OMDataManager);
 
                     //GetFacetTypeDetails
-                    omError = FacetBLL.getFacetTypeDetailsFromDB(ObjectTypeName, out XMLDoc_TypesDetail);
+                    omError = FacetBLL.getFacetTypeDetailsFromDB(ObjectTypeName, ref XMLDoc_TypesDetail);
                     if (XMLDoc_TypesDetail != null)
                     {
                         TempTable = XMLDoc_TypesDetail.SelectSingleNode("FACETTYPE/TABLENAME").InnerText;
@@ -1103,7 +1103,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     return false;
                 }
 
-                omError = OMDataManager.DataProvider.ReadRecord("TYPEXML", TempTable, null, out RecordXML);
+                omError = OMDataManager.DataProvider.ReadRecord("TYPEXML", TempTable, null, ref RecordXML);
 
                 //Validate error while reading the record
                 if (omError != null)

@@ -4,6 +4,7 @@ using System.Xml;
 using System.Text;
 using Welbeza.Diagnostic;
 using Welbeza.DataAccessLayer ;
+using Common;
 
 
 namespace Welbeza.ObjectManager.AccessControl
@@ -66,7 +67,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     // callers cannot tell it apart from a missing type.
                     if (OMErrorObj != null)
                         return null;
-                    OMErrorObj = OMDataManager.DataProvider.ReadRecord("ROOT", "ALOM_ENTITYTYPE", null, out OutputXml);
+                    OMErrorObj = OMDataManager.DataProvider.ReadRecord("ROOT", "ALOM_ENTITYTYPE", null, ref OutputXml);
 
                     //Tracing..
 					if ( OMDataManager.TraceEnabled )
@@ -97,7 +98,7 @@ namespace Welbeza.ObjectManager.AccessControl
                                                                OMConjunction.And);
                     if (OMErrorObj != null)
                         return null;
-                    OMErrorObj = OMDataManager.DataProvider.ReadRecord("ROOT", "ALOM_FACETTYPE", null, out OutputXml);
+                    OMErrorObj = OMDataManager.DataProvider.ReadRecord("ROOT", "ALOM_FACETTYPE", null, ref OutputXml);
 
                     // Tracing
 					if ( OMDataManager.TraceEnabled )
@@ -249,7 +250,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 PrivilegeValue = NSearchCommon.GetPrivilegeValueFromName(Privilege);
                 // The accessor's group IDs come back as one comma-separated string, which may be
                 // null.
-                OMErrorObj = GetGroupIDList(out GroupIDList, AccessorID);
+                OMErrorObj = GetGroupIDList(ref GroupIDList, AccessorID);
 
                 if (OMErrorObj != null)
                     return OMErrorObj;
@@ -319,7 +320,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 if (OMErrorObj != null)
                     return OMErrorObj;
 
-                OMErrorObj = OMDataManager.DataProvider.ReadAllRecord("Authorization", "ALOM_AUTHORIZATION", null, out OutputXml);
+                OMErrorObj = OMDataManager.DataProvider.ReadAllRecord("Authorization", "ALOM_AUTHORIZATION", null, ref OutputXml);
                 if (OMErrorObj != null)
                 {
                     // A failed read is reported as code 52, carrying the underlying error's type,
@@ -438,7 +439,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 // The IDs are unsigned integers, so the concatenated text holds only digits.
                 strQuery += " where      OBJECTID=" + ObjectID + " and ACCESSORID="+ AccessorID;
                 
-                OMErrorObj = OMDataManager.DataProvider.ExecuteQuery(strQuery, "AUTHORIZATION", out OutputXml);
+                OMErrorObj = OMDataManager.DataProvider.ExecuteQuery(strQuery, "AUTHORIZATION", ref OutputXml);
                 string Output = OutputXml;
 
                 if (OMErrorObj != null)
@@ -460,7 +461,7 @@ namespace Welbeza.ObjectManager.AccessControl
 
                     if (MyMinPrivilegeNode.InnerText != "" && MyMaxPrivilegeNode.InnerText != "")
                     {
-                       GetPrivilegeValueFromName(Privilege, out PrivilegeValue);
+                       GetPrivilegeValueFromName(Privilege, ref PrivilegeValue);
 
                         // Since min is never above max, both bounds hold only when every matching
                         // row carries exactly the requested value. For example, rows holding 2 and
@@ -514,7 +515,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 strQuery += " (SELECT Accessorroleid FROM alom_accessorrole";
                 strQuery += " WHERE accessorrolename = 'EveryOne'))";
 
-                OMErrorObj = OMDataManager.DataProvider.ExecuteQuery(strQuery, "AUTHORIZATION", out OutputXml);
+                OMErrorObj = OMDataManager.DataProvider.ExecuteQuery(strQuery, "AUTHORIZATION", ref OutputXml);
 
                 
                 if (OMErrorObj != null)
@@ -547,7 +548,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     MyDataSet.LoadXml(OutputXml);
                     MyAuthorizationNode = MyDataSet.SelectSingleNode("AUTHORIZATIONCOLLECTION/AUTHORIZATION");
                     MyMaxPrivilegeNode = MyAuthorizationNode.SelectSingleNode("MAXPRIVILEGEVALUE");
-                    GetPrivilegeValueFromName(Privilege, out PrivilegeValue);
+                    GetPrivilegeValueFromName(Privilege, ref PrivilegeValue);
 
                     // For the EveryOne group, access is granted when the requested value is at
                     // least the highest stored value, and the value is not 4. For example, with a
@@ -692,7 +693,7 @@ namespace Welbeza.ObjectManager.AccessControl
 
                 // The object must resolve to assembly info; its TYPE element supplies the object
                 // type name that is stored with the record.
-                ErrorObj = GetAssemblyInfo(ObjectID, AccessorID, out AssemblyInfo);
+                ErrorObj = GetAssemblyInfo(ObjectID, AccessorID, ref AssemblyInfo);
 
                 if (ErrorObj != null)
                 {
@@ -720,13 +721,13 @@ namespace Welbeza.ObjectManager.AccessControl
                 UniqueIDUser = 0ul;
                 // The privilege value is worked out once and used for both the accessor's record
                 // and any group expansion.
-                GetPrivilegeValueFromName(Privilege, out PrivilegeValue);
+                GetPrivilegeValueFromName(Privilege, ref PrivilegeValue);
 
 
 
                 // This unique ID becomes the new record's key. In the group path it is reused as
                 // the group ID that ties the group's records together.
-                ErrorObj = UniqueID.Read(out UniqueIDUser);
+                ErrorObj = UniqueID.Read(ref UniqueIDUser);
                 if(ErrorObj != null)
                 {
                     IsException = true;
@@ -742,7 +743,7 @@ namespace Welbeza.ObjectManager.AccessControl
                                             UserEntityTypeID.ToString(),
                                             UniqueIDGroup,
                                             Privilege,
-                                            PrivilegeValue, out AuthorizationInputXml);
+                                            PrivilegeValue, ref AuthorizationInputXml);
 
                 // The accessor's own record is created before any group expansion. A later failure
                 // in the group path undoes it only through the rollback in finally.
@@ -765,7 +766,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     // The group ID is the ID of the record just created, so the members' records
                     // can point back to it.
                     UniqueIDGroup = UniqueIDUser;
-                    ErrorObj = GetEntityTypeIDForEntity("USER", out UserEntityTypeID);
+                    ErrorObj = GetEntityTypeIDForEntity("USER", ref UserEntityTypeID);
                     if (ErrorObj != null)
                     {
                         IsException = true;
@@ -776,7 +777,7 @@ namespace Welbeza.ObjectManager.AccessControl
                                                      ErrorObj.ErrorXML);
                         return CustomErrorObj;
                     }
-                    ErrorObj = GetEntityTypeIDForEntity("GROUP", out GroupEntityTypeID);
+                    ErrorObj = GetEntityTypeIDForEntity("GROUP", ref GroupEntityTypeID);
                     if (ErrorObj != null)
                     {
                         IsException = true;
@@ -799,7 +800,7 @@ namespace Welbeza.ObjectManager.AccessControl
                                                  Privilege, 
                                                  PrivilegeValue,
                                                  UniqueIDGroup, 
-                                                 out IsUserApplied);
+                                                 ref IsUserApplied);
 
                     if (ErrorObj != null)
                     {
@@ -813,7 +814,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 {
                     // For a user, a further unique ID is read, and the call fails if that read
                     // fails.
-                    ErrorObj = UniqueID.Read(out UniqueIDGroup);
+                    ErrorObj = UniqueID.Read(ref UniqueIDGroup);
                     if(ErrorObj != null)
                     {
                         IsException = true;

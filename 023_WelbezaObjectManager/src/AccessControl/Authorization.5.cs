@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Welbeza.UniqueIDGenerator;
 using Welbeza.DataAccessLayer;
-using Welbeza.NotificationManager;
 
 namespace Welbeza.ObjectManager.AccessControl
 {
@@ -36,10 +34,10 @@ namespace Welbeza.ObjectManager.AccessControl
             System.Xml.XmlNode ruleIDNode = null;
             string clauseXML = null;
             ulong accessorID;
-            ulong authorizationEntryID;
+            ulong authorizationEntryID = 0;
             ulong groupAuthorizationEntryID;
-            ulong userEntityTypeID;
-            ulong groupEntityTypeID;
+            ulong userEntityTypeID = 0;
+            ulong groupEntityTypeID = 0;
             int privilegeValue;
             System.Text.StringBuilder sb = null;
             System.Text.StringBuilder methodExecutionInfo = null;
@@ -73,7 +71,7 @@ namespace Welbeza.ObjectManager.AccessControl
                 accessRuleClause = new AccessRuleClause(OMDataManager);
                 // Marks the read as coming from inside the object manager.
                 accessRuleClause.InternalCall = true; 
-                omError = accessRuleClause.Read(ClauseID, out clauseXML);
+                omError = accessRuleClause.Read(ClauseID, ref clauseXML);
 
                 // A failed read keeps the reader's error type, exception and error XML so the
                 // caller sees the original cause under the create-failed code.
@@ -137,7 +135,7 @@ namespace Welbeza.ObjectManager.AccessControl
 
                         // The entry for the accessor itself is written first, because its ID
                         // becomes the parent ID for the members' entries in the GROUP branch.
-                        omError = CreateAuthorzationInfo(ObjectID, accessorID, objectTypeNode.InnerText, accessorTypeNode.InnerText, ClauseID, groupAuthorizationEntryID, privilegeNameNode.InnerText, privilegeValue, out authorizationEntryID);
+                        omError = CreateAuthorzationInfo(ObjectID, accessorID, objectTypeNode.InnerText, accessorTypeNode.InnerText, ClauseID, groupAuthorizationEntryID, privilegeNameNode.InnerText, privilegeValue, ref authorizationEntryID);
 
                         if (omError != null)
                         {
@@ -153,14 +151,14 @@ namespace Welbeza.ObjectManager.AccessControl
                             // Both the USER and GROUP entity type IDs are looked up before
                             // expanding the group, because the group may hold users and nested
                             // groups.
-                            omError = GetEntityTypeIDForEntity("USER", out userEntityTypeID);
+                            omError = GetEntityTypeIDForEntity("USER", ref userEntityTypeID);
                             if (omError != null)
                             {
                                 rollBack = true;
                                 lError = new OMError(OMErrorCodes.AL_ERROR_ACCCONTROL_AUTHZ_CREATE_FAILED, "EntityTypeID Not Found", OMErrorObjectType.Authorization, "EntityType", omError.ErrorType, omError.ExceptionObject, omError.ErrorXML);
                                 return lError;
                             }
-                            omError = GetEntityTypeIDForEntity("GROUP", out groupEntityTypeID);
+                            omError = GetEntityTypeIDForEntity("GROUP", ref groupEntityTypeID);
                             if (omError != null)
                             {
                                 rollBack = true;
@@ -170,7 +168,7 @@ namespace Welbeza.ObjectManager.AccessControl
 
                             // authorizationApplied is set by the helper but not read afterwards in
                             // this method.
-                            omError = ApplyAuthForGroup(ObjectID, accessorID, ClauseID, userEntityTypeID, groupEntityTypeID, objectTypeNode.InnerText, accessorTypeNode.InnerText, privilegeNameNode.InnerText, privilegeValue, groupAuthorizationEntryID, out authorizationApplied);
+                            omError = ApplyAuthForGroup(ObjectID, accessorID, ClauseID, userEntityTypeID, groupEntityTypeID, objectTypeNode.InnerText, accessorTypeNode.InnerText, privilegeNameNode.InnerText, privilegeValue, groupAuthorizationEntryID, ref authorizationApplied);
 
                             if (omError != null)
                             {
@@ -294,7 +292,7 @@ namespace Welbeza.ObjectManager.AccessControl
 
                 accessRule = new AccessRule(OMDataManager);
                 accessRule.InternalCall = true; 
-                omError = accessRule.Read(RuleID, out ruleXML);
+                omError = accessRule.Read(RuleID, ref ruleXML);
 
                 // Unlike the clause read, any non-null error from reading the rule is treated as a
                 // failure and passed on with its original details.
@@ -360,7 +358,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     {
                         // A rule with no clauses falls back to the rule stored under "Default
                         // Rule". This overload does not filter that lookup by object type.
-                        omError = accessRule.ReadRuleByName("Default Rule", out ruleXML);
+                        omError = accessRule.ReadRuleByName("Default Rule", ref ruleXML);
 
                         if (omError != null)
                         {
@@ -507,7 +505,7 @@ namespace Welbeza.ObjectManager.AccessControl
                         accessRule = new AccessRule(OMDataManager);
                         // Unlike the ID-based overload, this fallback lookup is scoped to the
                         // object type.
-                        omError = accessRule.ReadRuleByName("Default Rule", ObjectTypeID, out ruleXML);
+                        omError = accessRule.ReadRuleByName("Default Rule", ObjectTypeID, ref ruleXML);
 
                         if (omError != null)
                         {
@@ -596,7 +594,7 @@ namespace Welbeza.ObjectManager.AccessControl
             {
                 accessRule = new AccessRule(OMDataManager);
 
-                lError = accessRule.ReadRuleByName("Default Rule", out ruleXML);
+                lError = accessRule.ReadRuleByName("Default Rule", ref ruleXML);
 
                 if (lError != null)
                 {
@@ -656,7 +654,7 @@ namespace Welbeza.ObjectManager.AccessControl
             try
             {
                 accessRule = new AccessRule(OMDataManager);
-                lError = accessRule.ReadDefaultAndOtherRuleForEntity(ObjectTypeID, out ruleXML);
+                lError = accessRule.ReadDefaultAndOtherRuleForEntity(ObjectTypeID, ref ruleXML);
 
                 if (lError != null)
                 {
@@ -722,7 +720,7 @@ namespace Welbeza.ObjectManager.AccessControl
             ulong accessorID;
             ulong accessorClauseID;
             ulong parentAccessorID = 0;
-            ulong authorizationID;
+            ulong authorizationID = 0;
             string privilegeName = null;
             string accessorType = null;
             string objectType = null;
@@ -802,7 +800,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     else if (objectType == "ENTITY")
                     {
                         ETFTManagement.EntityType entityType = new ETFTManagement.EntityType(OMDataManager);
-                        lError = entityType.Read(objectTypeName, out errorXML);
+                        lError = entityType.Read(objectTypeName, ref errorXML);
                         // A null errorXML with no error means the type was not found, and the
                         // returned lError is then null, so the caller gets null back.
                         if (lError != null || errorXML == null)
@@ -814,7 +812,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     else if (objectType == "FACET")
                     {
                         ETFTManagement.FacetType facetType = new ETFTManagement.FacetType(OMDataManager);
-                        lError = facetType.Read(objectTypeName, out errorXML);
+                        lError = facetType.Read(objectTypeName, ref errorXML);
                         if (lError != null || errorXML == null)
                         {
                             rollBack = true;
@@ -841,12 +839,12 @@ namespace Welbeza.ObjectManager.AccessControl
                         {
                             privilegeNode = priNode.SelectSingleNode("PRIVILEGENAME");
                             privilegeName = privilegeNode.InnerText;
-                            GetPrivilegeValueFromName(privilegeName, out privilegeValue);
+                            GetPrivilegeValueFromName(privilegeName, ref privilegeValue);
                         }
                         else
                         {
                             privilegeValue = Convert.ToInt32(privilegeNode.InnerText);
-                            GetPrivilegeNameFromValue(privilegeValue, out privilegeName);
+                            GetPrivilegeNameFromValue(privilegeValue, ref privilegeName);
                         }
 
                         accessorTypeNodePointer = priNode.SelectSingleNode("ACCESSORTYPE");
@@ -879,10 +877,10 @@ namespace Welbeza.ObjectManager.AccessControl
 
                         // A fresh unique ID is read for every entry, so one input entry becomes
                         // one authorization record.
-                        UniqueID.Read(out authorizationID);
+                        UniqueID.Read(ref authorizationID);
                         // InputXML is reused as the output variable, so from here on it holds the
                         // generated record XML, not the caller's input.
-                        CreateAuthorizationInputXML(authorizationID, objectID, accessorID, objectType, accessorType, accessorClauseID.ToString(), parentAccessorID, privilegeName, privilegeValue, out InputXML);
+                        CreateAuthorizationInputXML(authorizationID, objectID, accessorID, objectType, accessorType, accessorClauseID.ToString(), parentAccessorID, privilegeName, privilegeValue, ref InputXML);
                         lError = CreateAuthorizationRecord(InputXML);
                         if (lError != null)
                         {

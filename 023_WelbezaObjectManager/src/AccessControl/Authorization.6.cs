@@ -5,9 +5,7 @@ using System.Xml;
 using System.Data;
 using System.Data.SqlClient;
 using System.Transactions;
-using Welbeza.Exceptions;
 using Welbeza.ObjectManager;
-using Welbeza.ObjectManager.FacetManagement;
 using Welbeza.DataAccessLayer;
 using Welbeza.Diagnostic;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Globalization;
 using System.Xml;
 using Welbeza.DataAccessLayer;
-using Welbeza.FileSystemManager;
 using Welbeza.Diagnostic;
 
 namespace Welbeza.ObjectManager.AccessControl

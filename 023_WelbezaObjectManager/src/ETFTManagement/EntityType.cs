@@ -3,7 +3,6 @@ using System.Data;
 using System.Xml;
 using Welbeza.ObjectManager.AccessControl;
 using Welbeza.ObjectManager.NamedHierarchy;
-using RelationshipType = Welbeza.ObjectManager.NamedHierarchy.RelationshipType;
 using System.Text;
 using System.Collections;
 using System.IO;
@@ -327,7 +326,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                             // Reset before each lookup so one field's path cannot be taken for the
                             // next.
                             strXsdPath = null;
-                            iXmlRepsoitory.RetrieveXSDPath(TypeNameNode.InnerText.Trim().ToUpper(), item.SelectSingleNode("FIELDNAME").InnerText.Trim().ToUpper(), ref strXsdPath);
+                            iXmlRepsoitory.RetrieveXSDPath(TypeNameNode.InnerText.Trim().ToUpper(), item.SelectSingleNode("FIELDNAME").InnerText.Trim().ToUpper(), out strXsdPath);
                             if(strXsdPath !=null && strXsdPath.Trim().Length>0)
                             {
                                 abcSchemaInclude = new XmlSchemaInclude();
@@ -1092,7 +1091,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
                 // The ENTITYTYPE document becomes the first statement of the batch. It is
                 // collected here and executed only inside the lock below.
-                ReturnOMError = OMDataManager.DataProvider.PrepareInsertQuery("ALOM_ENTITYTYPE", OutputXMLDocument.InnerXml, ref InsertQuery);
+                ReturnOMError = OMDataManager.DataProvider.PrepareInsertQuery("ALOM_ENTITYTYPE", OutputXMLDocument.InnerXml, out InsertQuery);
                 // Appended before the error check; on error the builder is dropped with the
                 // method's return.
                 sbInsertStatement.Append(InsertQuery);
@@ -1171,7 +1170,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     generateSchemaXML(InputXMLDocument, FieldNode, ref SchemaNode);
 
                     //Create Schema
-                    ReturnOMError = OMDataManager.DataProvider.PrepareInsertQuery("ALOM_SCHEMA", SchemaNode.OuterXml, ref InsertQuery);
+                    ReturnOMError = OMDataManager.DataProvider.PrepareInsertQuery("ALOM_SCHEMA", SchemaNode.OuterXml, out InsertQuery);
                     if (ReturnOMError == null)
                     {
                         // Every FIELD must carry ISNAMEDHIERARCHY, or this throws and Create
@@ -1222,7 +1221,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
                 // Prepared before taking the lock, so a failure here returns before any collected
                 // statement executes.
-                ReturnOMError = OMDataManager.DataProvider.PrepareCreateTableQuery(CreateTableXML, ref SQLXML);
+                ReturnOMError = OMDataManager.DataProvider.PrepareCreateTableQuery(CreateTableXML, out SQLXML);
                 if (ReturnOMError != null)
                 {
                     ReturnOMError = new OMError(OMErrorCodes.EntityTypeCreationFailed, "Table Creation Failed", OMErrorObjectType.EntityType,
@@ -2066,7 +2065,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     {
                         FieldName = item.SelectSingleNode("FIELDNAME").InnerText.Trim().ToUpper();
 
-                        objOMError = iXmlRepsoitory.RetrieveXSDPath(ObjectTypeName, FieldName, ref strXsdPath);
+                        objOMError = iXmlRepsoitory.RetrieveXSDPath(ObjectTypeName, FieldName, out strXsdPath);
                         if (strXsdPath !=null && strXsdPath.Length > 0)
                         {
                             // The "//" search finds the TYPE wherever the wrapping placed it.

@@ -504,7 +504,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     return OMErrorObj;
                 }
 
-                OMErrorObj = OMDataManager.DataProvider.ReadRecord("FACETTYPE", "ALOM_FACETTYPE", null, out FacetTypeClob);
+                OMErrorObj = OMDataManager.DataProvider.ReadRecord("FACETTYPE", "ALOM_FACETTYPE", null, ref FacetTypeClob);
                 if (OMErrorObj != null)
                 {
                     FinalOMErrorObj = new OMError(OMErrorCodes.TypeDeletionFailed, "FacetType Read Failed", OMErrorObjectType.OMObjectTypeWise, "FacetType", OMErrorObj.ErrorType, OMErrorObj.ExceptionObject, null);
@@ -616,7 +616,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     return OMErrorObj;
                 }
 
-                OMErrorObj = OMDataManager.DataProvider.ReadRecord("FACETTYPE", "ALOM_FACETTYPE", null, out FacetTypeClob);
+                OMErrorObj = OMDataManager.DataProvider.ReadRecord("FACETTYPE", "ALOM_FACETTYPE", null, ref FacetTypeClob);
                 if (OMErrorObj != null)
                 {
                     FinalOMErrorObj = new OMError(OMErrorCodes.TypeReadFailed, "FacetType Read Failed", OMErrorObjectType.OMObjectTypeWise, "FacetType", OMErrorObj.ErrorType, OMErrorObj.ExceptionObject, null);
@@ -656,7 +656,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 }
 
                 //Read the Field Information
-                OMErrorObj = OMDataManager.DataProvider.ReadAllRecord("FIELD", "ALOM_SCHEMA", null, out FieldNodeListClob);
+                OMErrorObj = OMDataManager.DataProvider.ReadAllRecord("FIELD", "ALOM_SCHEMA", null, ref FieldNodeListClob);
                 if (OMErrorObj != null)
                 {
                     FinalOMErrorObj = new OMError(OMErrorCodes.TypeReadFailed, "Field Read Failed", OMErrorObjectType.OMObjectTypeWise, "FacetType", OMErrorObj.ErrorType, OMErrorObj.ExceptionObject, null);
@@ -688,7 +688,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     BlockedNodeNames = new StringCollection();
                     BlockedNodeNames.Add("ALOM_FACETTYPE");
                     BlockedNodeNames.Add("ALOM_SCHEMA");
-                    OMCommonObj.GenerateOutputXML(BlockedNodeNames, "", TypeNode.OuterXml.ToString(), out OutputXML);
+                    OMCommonObj.GenerateOutputXML(BlockedNodeNames, "", TypeNode.OuterXml.ToString(), ref OutputXML);
                 }
                 else
                 {
@@ -775,7 +775,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     return OMErrorObj;
                 }
 
-                OMErrorObj = OMDataManager.DataProvider.ReadRecord("FACETTYPE", "ALOM_FACETTYPE", null, out FacetTypeClob);
+                OMErrorObj = OMDataManager.DataProvider.ReadRecord("FACETTYPE", "ALOM_FACETTYPE", null, ref FacetTypeClob);
                 if (OMErrorObj != null)
                 {
                     FinalOMErrorObj = new OMError(OMErrorCodes.TypeReadFailed, "FacetType Read Failed", OMErrorObjectType.OMObjectTypeWise, "FacetType", OMErrorObj.ErrorType, OMErrorObj.ExceptionObject, null);
@@ -813,7 +813,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 }
 
                 //Read the Field Information
-                OMErrorObj = OMDataManager.DataProvider.ReadAllRecord("FIELD", "ALOM_SCHEMA", null, out FieldNodeListClob);
+                OMErrorObj = OMDataManager.DataProvider.ReadAllRecord("FIELD", "ALOM_SCHEMA", null, ref FieldNodeListClob);
                 if (OMErrorObj != null)
                 {
                     FinalOMErrorObj = new OMError(OMErrorCodes.TypeReadFailed, "Field Read Failed", OMErrorObjectType.OMObjectTypeWise, "FacetType", OMErrorObj.ErrorType, OMErrorObj.ExceptionObject, null);
@@ -844,7 +844,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     BlockedNodeNames = new StringCollection();
                     BlockedNodeNames.Add("ALOM_FACETTYPE");
                     BlockedNodeNames.Add("ALOM_SCHEMA");
-                    OMCommonObj.GenerateOutputXML(BlockedNodeNames, "", TypeNode.OuterXml.ToString(), out OutputXML);
+                    OMCommonObj.GenerateOutputXML(BlockedNodeNames, "", TypeNode.OuterXml.ToString(), ref OutputXML);
                 }
                 else
                 {
@@ -920,7 +920,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     IsLocallyCreated = true;
                 }
 
-                OMErrorObj = OMDataManager.DataProvider.ReadAllRecord("FACETTYPE", "ALOM_FACETTYPE", null, out FacetTypeClob);
+                OMErrorObj = OMDataManager.DataProvider.ReadAllRecord("FACETTYPE", "ALOM_FACETTYPE", null, ref FacetTypeClob);
                 if (OMErrorObj != null)
                 {
                     FinalOMErrorObj = new OMError(OMErrorCodes.TypeReadFailed, "FacetType Read Failed", OMErrorObjectType.OMObjectTypeWise, "FacetType", OMErrorObj.ErrorType, OMErrorObj.ExceptionObject, null);
@@ -965,7 +965,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     BlockedNodeNames = new StringCollection();
                     BlockedNodeNames.Add("ALOM_FACETTYPE");
                     // Only ALOM_FACETTYPE is listed, since no field rows are read in this method.
-                    OMCommonObj.GenerateOutputXML(BlockedNodeNames, "", FacetTypeCollectionNode.OuterXml.ToString(), out OutputXML);
+                    OMCommonObj.GenerateOutputXML(BlockedNodeNames, "", FacetTypeCollectionNode.OuterXml.ToString(), ref OutputXML);
                 }
                 else
                 {
@@ -1060,7 +1060,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     return OMErrorObj;
                 }
 
-                OMErrorObj = OMDataManager.DataProvider.ReadAllRecord("FACETTYPE", "ALOM_FACETTYPE", null, out FacetTypeClob);
+                OMErrorObj = OMDataManager.DataProvider.ReadAllRecord("FACETTYPE", "ALOM_FACETTYPE", null, ref FacetTypeClob);
                 if (OMErrorObj != null)
                 {
                     FinalOMErrorObj = new OMError(OMErrorCodes.TypeReadFailed, "FacetType Read Failed", OMErrorObjectType.OMObjectTypeWise, "FacetType", OMErrorObj.ErrorType, OMErrorObj.ExceptionObject, null);
@@ -1101,7 +1101,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     OMCommonObj.InternalCall = true;
                     BlockedNodeNames = new StringCollection();
                     BlockedNodeNames.Add("ALOM_FACETTYPE");
-                    OMCommonObj.GenerateOutputXML(BlockedNodeNames, "", FacetTypeCollectionNode.OuterXml.ToString(), out OutputXML);
+                    OMCommonObj.GenerateOutputXML(BlockedNodeNames, "", FacetTypeCollectionNode.OuterXml.ToString(), ref OutputXML);
                 }
                 else
                 {
@@ -1528,7 +1528,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     return OMErrorObj;
                 }
 
-                OMErrorObj = OMDataManager.DataProvider.ReadRecord("FACETTYPE", "ALOM_FACETTYPE", null, out FacetTypeClob);
+                OMErrorObj = OMDataManager.DataProvider.ReadRecord("FACETTYPE", "ALOM_FACETTYPE", null, ref FacetTypeClob);
                 if (OMErrorObj != null)
                 {
                     FinalOMErrorObj = new OMError(OMErrorCodes.TypeNotFound, "FacetType Read Failed", OMErrorObjectType.OMObjectTypeWise, "FacetType", OMErrorObj.ErrorType, OMErrorObj.ExceptionObject, null);
@@ -1612,7 +1612,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     return false;
                 }
 
-                OMErrorObj = OMDataManager.DataProvider.ReadRecord("FACETTYPE", "ALOM_FACETTYPE", null, out FacetTypeClob);
+                OMErrorObj = OMDataManager.DataProvider.ReadRecord("FACETTYPE", "ALOM_FACETTYPE", null, ref FacetTypeClob);
                 if ((OMErrorObj != null) || (FacetTypeClob == null) || (FacetTypeClob == ""))
                 {
                     return false;
@@ -2146,7 +2146,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     return OMErrorObj;
                 }
                 //Read the Field Information
-                OMErrorObj = OMDataManager.DataProvider.ReadAllRecord("FIELD", "ALOM_SCHEMA", null, out FieldNodeListClob);
+                OMErrorObj = OMDataManager.DataProvider.ReadAllRecord("FIELD", "ALOM_SCHEMA", null, ref FieldNodeListClob);
                 if ((OMErrorObj != null) || (FieldNodeListClob == null) || (FieldNodeListClob == ""))
                 {
                     return null;
@@ -2226,7 +2226,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 RelationshipsTypeObj = new RelationshipType(OMDataManager);
                 RelationshipsTypeObj.InternalCall = true;
 
-                OMTempErrorObj = RelationshipsTypeObj.ReadAllByContainerType(FacetTypeID, "FACET", "", out XMLDocument);
+                OMTempErrorObj = RelationshipsTypeObj.ReadAllByContainerType(FacetTypeID, "FACET", "", ref XMLDocument);
                 if ((OMTempErrorObj != null) && (OMTempErrorObj.ErrorType != OMErrorType.OMNoException))
                 {
                     return OMTempErrorObj;
@@ -2263,7 +2263,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 }
 
                 XMLDocument = null;
-                OMTempErrorObj = RelationshipsTypeObj.ReadAllByContainsType(FacetTypeID, "FACET", "", out XMLDocument);
+                OMTempErrorObj = RelationshipsTypeObj.ReadAllByContainsType(FacetTypeID, "FACET", "", ref XMLDocument);
                 if ((OMTempErrorObj != null) && (OMTempErrorObj.ErrorType != OMErrorType.OMNoException))
                 {
                     return OMTempErrorObj;

@@ -4,17 +4,10 @@ using System.Collections.Specialized;
 using System.Text;
 using System.Xml;
 using System.Transactions;
-using Welbeza.ObjectManager.EntityManagement;
-using Welbeza.ObjectManager.FacetManagement;
 using Welbeza.ObjectManager.OMCommon;
-using Welbeza.XMLManager;
 using Welbeza.Diagnostic;
 using Welbeza.DataAccessLayer;
-using Welbeza.AssetManagement;
-using Welbeza.FileSystemManager;
 using Welbeza.ObjectManager.EntityFacetManagement;
-using Welbeza.ObjectManager.XMLCOMMON;
-using Welbeza.ObjectManager.XMLConverter;
 
 
 namespace Welbeza.ObjectManager.ETFTManagement

@@ -254,7 +254,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                 // exact XML passed to CreateRecord, after CreateRecord has succeeded.
                 if (OMDataManager.DataProvider.IsQueryExecutionDeferred == true)
                 {
-                    ErrorReturn = OMDataManager.DataProvider.obj_DeferredQueryData.AddRecordInAssemblyTable(DeferredQueryDataOperationType.INSERT, AssemblyDoc.InnerXml);
+                    ErrorReturn = OMDataManager.DataProvider.obj_DeferredQueryData.AddRecordInAssemblyTable(DeferredQueryDataOperationType.NEW, AssemblyDoc.InnerXml);
                     if (ErrorReturn != null)
                     {
                         return ErrorReturn;
@@ -443,7 +443,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                 // itself is deleted.
                 if (OMDataManager.DataProvider.IsQueryExecutionDeferred == true)
                 {
-                    outErr = OMDataManager.DataProvider.obj_DeferredQueryData.AddRecordInAssemblyTable(DeferredQueryDataOperationType.DELETE, OutputXML);
+                    outErr = OMDataManager.DataProvider.obj_DeferredQueryData.AddRecordInAssemblyTable(DeferredQueryDataOperationType.DELETED, OutputXML);
                     if (outErr != null)
                     {
                         return outErr;
@@ -822,7 +822,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                                 {
                                     // The queued DELETE carries the whole ASSEMBLY element as
                                     // read, so it holds the same fields the stored row had.
-                                    ErrorReturn = OMDataManager.DataProvider.obj_DeferredQueryData.AddRecordInAssemblyTable(DeferredQueryDataOperationType.DELETE, XMLNodeAssembly.OuterXml);
+                                    ErrorReturn = OMDataManager.DataProvider.obj_DeferredQueryData.AddRecordInAssemblyTable(DeferredQueryDataOperationType.DELETED, XMLNodeAssembly.OuterXml);
                                     if (ErrorReturn != null)
                                     {
                                         return ErrorReturn;
@@ -1011,7 +1011,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                             ContainerID = Convert.ToUInt64(XMLNodeAssembly.SelectSingleNode("CONTAINERID").InnerText);
                             if (OMDataManager.DataProvider.IsQueryExecutionDeferred == true)
                             {
-                                ErrorReturn = OMDataManager.DataProvider.obj_DeferredQueryData.AddRecordInAssemblyTable(DeferredQueryDataOperationType.DELETE, XMLNodeAssembly.OuterXml);
+                                ErrorReturn = OMDataManager.DataProvider.obj_DeferredQueryData.AddRecordInAssemblyTable(DeferredQueryDataOperationType.DELETED, XMLNodeAssembly.OuterXml);
                                 if (ErrorReturn != null)
                                 {
                                     return ErrorReturn;

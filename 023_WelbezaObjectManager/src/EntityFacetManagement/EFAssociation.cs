@@ -931,7 +931,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                 // They are left out by association id with NOT IN.
                 if (OMDataManager.DataProvider.IsQueryExecutionDeferred == true)
                 {
-                    loOMError = OMDataManager.DataProvider.obj_DeferredQueryData.GetAssociationIdForDeletedRecords(DeferredQueryDataTableName.AssoEntityFacet, "FACETID=" + FacetID, ref lsAssocIds);
+                    loOMError = OMDataManager.DataProvider.obj_DeferredQueryData.GetAssociationIdForDeletedRecords(DeferredQueryDataTableName.ASSOCIATION, "FACETID=" + FacetID, ref lsAssocIds);
                     if (loOMError != null)
                         return loOMError;
                     // With no pending deletions, the FACETID clause must end the chain with None.
@@ -1074,7 +1074,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                 // PARENTID 0.
                 if (OMDataManager.DataProvider.IsQueryExecutionDeferred == true)
                 {
-                    loOMError = OMDataManager.DataProvider.obj_DeferredQueryData.GetAssociationIdForDeletedRecords(DeferredQueryDataTableName.AssoEntityFacet, "ENTITYID=" + EntityID, ref lsAssocIds);
+                    loOMError = OMDataManager.DataProvider.obj_DeferredQueryData.GetAssociationIdForDeletedRecords(DeferredQueryDataTableName.ASSOCIATION, "ENTITYID=" + EntityID, ref lsAssocIds);
                     if (loOMError != null)
                         return loOMError;
                     if (string.IsNullOrEmpty(lsAssocIds) == false)

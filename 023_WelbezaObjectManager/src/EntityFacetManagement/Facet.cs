@@ -11,7 +11,6 @@ using System.Xml.XPath;
 using System.Transactions;
 using Welbeza.ObjectManager.ETFTManagement;
 using Welbeza.Diagnostic;
-using Welbeza.DataAccessLayer.Common;
 using Welbeza.DataAccessLayer;
 using Welbeza.ObjectManager.OMCommon;
 using System.Collections.Generic;
@@ -1775,7 +1774,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                 switch (ObjectType)
                 {
-                    case AreaNames.Entity:
+                    case nameof(AreaNames.Entity):
                         // Relation children of the related object are stripped off before it is
                         // stored. They are handled by ManageRelatedObjects afterwards.
                         omError = ExtractDataForCreateOrUpdateObject(xmlNode_RelatedObject.OuterXml, ref assembleXml);
@@ -1889,7 +1888,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                         else
                         {
                             //to get the primary key for create/update document of entity if not in modified state
-                            omError = GetTypeIdPrimaryKeyOfRelatedObject(AreaNames.Entity, xmlNode_RelatedObject.Name, assembleXml, ref str_CreatedObjectTypeId, ref str_CreatedObjectPrimaryKey);
+                            omError = GetTypeIdPrimaryKeyOfRelatedObject(AreaNames.Entity.ToString(), xmlNode_RelatedObject.Name, assembleXml, ref str_CreatedObjectTypeId, ref str_CreatedObjectPrimaryKey);
                             if (omError != null)
                             {
                                 return omError;
@@ -1898,7 +1897,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                         break;
 
-                    case AreaNames.Facet:
+                    case nameof(AreaNames.Facet):
 
                         omError = ExtractDataForCreateOrUpdateObject(xmlNode_RelatedObject.OuterXml, ref assembleXml);
                         if (omError != null)
@@ -2076,7 +2075,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                         else
                         {
                             //to get the primary key for create/update document of facet if not in modified state
-                            omError = GetTypeIdPrimaryKeyOfRelatedObject(bIsContainerEntity && (!bIsContainerTypeMatching) ? AreaNames.Entity : AreaNames.Facet, xmlNode_RelatedObject.Name, assembleXml, ref str_CreatedObjectTypeId, ref str_CreatedObjectPrimaryKey);
+                            omError = GetTypeIdPrimaryKeyOfRelatedObject(bIsContainerEntity && (!bIsContainerTypeMatching) ? AreaNames.Entity.ToString() : AreaNames.Facet.ToString(), xmlNode_RelatedObject.Name, assembleXml, ref str_CreatedObjectTypeId, ref str_CreatedObjectPrimaryKey);
                             if (omError != null)
                             {
                                 return omError;
@@ -2173,7 +2172,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                 switch (ObjectType)
                 {
-                    case AreaNames.Entity:
+                    case nameof(AreaNames.Entity):
                         if (!disassociate)
                         {
                             assemblyDoc = new XmlDocument();
@@ -2281,7 +2280,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                         }
                         break;
 
-                    case AreaNames.Facet:
+                    case nameof(AreaNames.Facet):
                         if (RelationshipInfoNode.SelectSingleNode("CONTAINERTYPE").InnerText.CompareTo(AreaNames.Entity) == 0)
                         {
                             bIsContainerEntity = true;
@@ -2560,12 +2559,12 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                 // definition is then read by name through Entity or through this class.
                 switch (str_ObjectType.ToUpper())
                 {
-                    case AreaNames.Entity:
+                    case nameof(AreaNames.Entity):
                         bIsEntity = true;
                         EntityObj = new Entity(OMDataManager);
                         omError = EntityObj.getEntityTypeDetailsFromDB(str_ObjectTypeName, ref xmlDoc_Type);
                         break;
-                    case AreaNames.Facet:
+                    case nameof(AreaNames.Facet):
                         omError = getFacetTypeDetailsFromDB(str_ObjectTypeName, ref xmlDoc_Type);
                         break;
                     default:

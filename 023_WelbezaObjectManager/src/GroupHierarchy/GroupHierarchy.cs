@@ -4,10 +4,7 @@ using System.Text;
 using System.Xml;
 
 using Welbeza.DataAccessLayer;
-using Welbeza.DataAccessLayer.ObjectView.QueryObjects;
-using Welbeza.OperationManager.Application;
 using Welbeza.Diagnostic;
-using Welbeza.Message;
 
 namespace Welbeza.ObjectManager.GroupHierarchy
 {
@@ -1163,7 +1160,7 @@ namespace Welbeza.ObjectManager.GroupHierarchy
         {
             OMError omError = null;
             StringBuilder tempStrBuilder = null;
-            QueryProcessor QueryProcessorObj = new QueryProcessor();
+            QueryProcessor QueryProcessorObj = null;
             string QueryResultXML = null;
             bool blDataProvider = false;
             System.Text.StringBuilder QueryText = null;

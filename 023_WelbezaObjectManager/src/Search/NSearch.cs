@@ -2858,7 +2858,7 @@ namespace Welbeza.ObjectManager.Search
                                     {
                                         SchemaId = Convert.ToUInt64(Node.SelectSingleNode(HierarchyObj.m_PrimaryKeyName).InnerText);
 
-                                        OMErrorObj_Temp = IXMLRepositoryObj.Load(HierarchyObj.m_ObjectTypeName, SchemaId, CustomFieldCollection.m_FieldName, ref FieldValue);
+                                        OMErrorObj_Temp = IXMLRepositoryObj.Load(HierarchyObj.m_ObjectTypeName, SchemaId, CustomFieldCollection.m_FieldName, out FieldValue);
                                         if (CustomFieldCollection.m_Alias != null && CustomFieldCollection.m_Alias != "")
                                             NewElement = XMLDocumentTemp.CreateElement(CustomFieldCollection.m_Alias);
                                         else
@@ -2918,7 +2918,7 @@ namespace Welbeza.ObjectManager.Search
                                     {
                                         SchemaId = Convert.ToUInt64(Node.ParentNode.SelectSingleNode(HierarchyObj.m_PrimaryKeyName).InnerText);
 
-                                        OMErrorObj_Temp = IXMLRepositoryObj.Load(HierarchyObj.m_ObjectTypeName, SchemaId, CustomFieldCollection.m_FieldName, ref FieldValue);
+                                        OMErrorObj_Temp = IXMLRepositoryObj.Load(HierarchyObj.m_ObjectTypeName, SchemaId, CustomFieldCollection.m_FieldName, out FieldValue);
 
                                         NewElement = XMLDocumentTemp.CreateElement(CustomFieldCollection.m_FieldName);
 

@@ -1,4 +1,3 @@
-using Welbeza.Common;
 using Welbeza.DataAccessLayer;
 using System;
 using System.Text;
@@ -165,7 +164,7 @@ namespace Welbeza.ObjectManager.Search
                 {
                     return null;
                 }
-                OMError = OMDataManager.DataProvider.ReadAllRecord("SCHEMA", "ALOM_SCHEMA", null, out strSchema);
+                OMError = OMDataManager.DataProvider.ReadAllRecord("SCHEMA", "ALOM_SCHEMA", null, ref strSchema);
 
                 if ((OMError != null) || strSchema == null || strSchema == "")
                 {
@@ -408,7 +407,7 @@ namespace Welbeza.ObjectManager.Search
 
         public OMError SearchTargetObjectForQueryString(XmlNode ObjectTypeNode, ref string TEQuery)
         {
-            OMError Error = OMDataManager.DataProvider.SearchTargetObjectForQueryString(ObjectTypeNode, m_DummyQuery, m_DummyFieldname, out  TEQuery);
+            OMError Error = OMDataManager.DataProvider.SearchTargetObjectForQueryString(ObjectTypeNode, m_DummyQuery, m_DummyFieldname, ref  TEQuery);
             if (Error != null)
             {
                 return Error;

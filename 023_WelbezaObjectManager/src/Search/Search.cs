@@ -9,18 +9,12 @@ using Microsoft.VisualBasic;
 using Microsoft.Win32;
 using System.Data;
 using System.Data.SqlClient;
-using Welbeza.ObjectManager.ALCommon;
-using Welbeza.ObjectManager.Filestructure;
-using Welbeza.ObjectManager.Filestructure.ALSchema;
 using Welbeza.ObjectManager.AccessControl;
 using Welbeza.ObjectManager.Search;
 using Welbeza.ObjectManager.OMCommon;
-using Welbeza.ALException;
-using Welbeza.Common;
 using Welbeza.DataAccessLayer;
-using Welbeza.FileSystemManager;
+using Welbeza.FileAccessLayer;
 using Welbeza.Diagnostic;
-using Welbeza.SystemFramework;
 
 
 namespace Welbeza.ObjectManager.Search

@@ -180,13 +180,13 @@ namespace Welbeza
                 if (ContainType == "ENTITY")
                 {
                     etODS = new EntityType(UserID, CurrentLanguage, TenantName, OMDataManager);
-                    omError = etODS.Read(Convert.ToUInt64(containerType), out TypeOutPutXML);
+                    omError = etODS.Read(Convert.ToUInt64(containerType), ref TypeOutPutXML);
                     etODS = null;
                 }
                 else if (ContainType == "FACET")
                 {
                     ftODS = new FacetType(UserID, CurrentLanguage, TenantName, OMDataManager);
-                    omError = ftODS.Read(Convert.ToUInt64(containerType), out TypeOutPutXML);
+                    omError = ftODS.Read(Convert.ToUInt64(containerType), ref TypeOutPutXML);
                     ftODS = null;
                 }
                 if (ContainType.ToUpper() == "FACET" && RelInfoForODS.ToUpper() == "ENTITY")
@@ -629,7 +629,7 @@ namespace Welbeza
                 strObjectType = xmlDoc.CreateNavigator().SelectSingleNode("TYPE/OBJECTTYPE").Value;
                 ((XmlElement)xmlDoc.SelectSingleNode("TYPE/TABLENAME")).InnerXml = TableName;
                 ((XmlElement)xmlDoc.SelectSingleNode("TYPE/TYPENAME")).InnerXml = strTypeName;
-                if (ALCommon.GenerateUniqueID(out ObjectTypeID))
+                if (ALCommon.GenerateUniqueID(ref ObjectTypeID))
                 {
                     ((XmlElement)xmlDoc.SelectSingleNode("TYPE/TYPEID")).InnerXml = ObjectTypeID.ToString();
                 }
@@ -646,7 +646,7 @@ namespace Welbeza
                         }
                         else
                         {
-                            if (ALCommon.GenerateUniqueID(out SchemaID))
+                            if (ALCommon.GenerateUniqueID(ref SchemaID))
                             {
                                 ((XmlElement)fieldIndex.SelectSingleNode("SCHEMAID")).InnerXml = SchemaID.ToString();
                             }
@@ -680,7 +680,7 @@ namespace Welbeza
                 {
                     if (fieldIndex.SelectSingleNode("ISNAMEDHIERARCHY").InnerText == "TRUE")
                     {
-                        UniqueID.Read(out uid);
+                        UniqueID.Read(ref uid);
                         SchemaID = Convert.ToUInt64(fieldIndex.SelectSingleNode("SCHEMAID").InnerText);
                         NHID = Convert.ToUInt64(fieldIndex.SelectSingleNode("NAMEDHIERARCHYID").InnerText);
                         ObjectManager.NamedHierarchy.AssoFieldNamedHierarchy objAO = new ObjectManager.NamedHierarchy.AssoFieldNamedHierarchy(OMDataManager);
@@ -718,7 +718,7 @@ namespace Welbeza
             {
                 ForignKeyFieldNameForODS = "FIELD" + (PrimaryFieldNumber + 1).ToString();
             }
-            if (ALCommon.GenerateUniqueID(out PrimaryFldID))
+            if (ALCommon.GenerateUniqueID(ref PrimaryFldID))
             {
                 strBuilder = new StringBuilder(16);
                 if (addNewField)
@@ -793,13 +793,13 @@ namespace Welbeza
                 if (ObjectType == "ENTITY")
                 {
                     etODS = new EntityType(UserID, CurrentLanguage, TenantName, OMDataManager);
-                    omerr = etODS.Read(Convert.ToUInt64(RelationType), out TypeXML);
+                    omerr = etODS.Read(Convert.ToUInt64(RelationType), ref TypeXML);
                     etODS = null;
                 }
                 else if (ObjectType == "FACET")
                 {
                     ftODS = new FacetType(UserID, CurrentLanguage, TenantName, OMDataManager);
-                    omerr = ftODS.Read(Convert.ToUInt64(RelationType), out TypeXML);
+                    omerr = ftODS.Read(Convert.ToUInt64(RelationType), ref TypeXML);
                     ftODS = null;
                 }
                 if (omerr != null)
@@ -843,12 +843,12 @@ namespace Welbeza
                     if (ObjectType == "ENTITY")
                     {
                         etODS = new EntityType(UserID, CurrentLanguage, TenantName, OMDataManager);
-                        omerr = etODS.Read(ODSObjectTypeName, out TypeXML);
+                        omerr = etODS.Read(ODSObjectTypeName, ref TypeXML);
                     }
                     else if (ObjectType == "FACET")
                     {
                         ftODS = new FacetType(UserID, CurrentLanguage, TenantName, OMDataManager);
-                        omerr = ftODS.Read(ODSObjectTypeName, out TypeXML);
+                        omerr = ftODS.Read(ODSObjectTypeName, ref TypeXML);
                     }
                     if (omerr != null)
                     { 
@@ -869,7 +869,7 @@ namespace Welbeza
                         doc.SelectSingleNode("RELATIONSHIPTYPE/CONTAINERTYPEID").InnerXml = RelationType;
                         doc.SelectSingleNode("RELATIONSHIPTYPE/RELATIONSHIPNAME").InnerXml = ("ODS_" + strRelationshipDisplayName + "_" + xpIter.Current.GetAttribute("ODSRelationshipFor", ""));
                         doc.SelectSingleNode("RELATIONSHIPTYPE/RELATIONSHIPDISPLAYNAME").InnerText = (RelationshipNodeName + " " + xpIter.Current.GetAttribute("ODSRelationshipFor", ""));                        
-                        if (ALCommon.GenerateUniqueID(out RelationshipTypeID))
+                        if (ALCommon.GenerateUniqueID(ref RelationshipTypeID))
                         {
                             doc.SelectSingleNode("RELATIONSHIPTYPE/RELATIONSHIPTYPEID").InnerXml = RelationshipTypeID.ToString();
                         }
@@ -893,7 +893,7 @@ namespace Welbeza
                     doc.SelectSingleNode("RELATIONSHIPTYPE/CONTAINSTYPEID").InnerXml = TypeID;
                     doc.SelectSingleNode("RELATIONSHIPTYPE/CONTAINERTYPEID").InnerXml = RelationType;
                     doc.SelectSingleNode("RELATIONSHIPTYPE/RELATIONSHIPNAME").InnerXml = "ODS_" + strRelationshipDisplayName;                    
-                    if (ALCommon.GenerateUniqueID(out RelationshipTypeID))
+                    if (ALCommon.GenerateUniqueID(ref RelationshipTypeID))
                     {
                         doc.SelectSingleNode("RELATIONSHIPTYPE/RELATIONSHIPTYPEID").InnerXml = RelationshipTypeID.ToString();
                     }
@@ -945,7 +945,7 @@ namespace Welbeza
                         }
                         else
                         {
-                            objET.generateEntityTypeXML(xnode, TableName, out InsertStatement);
+                            objET.generateEntityTypeXML(xnode, TableName, ref InsertStatement);
                             omError = OMDataManager.DataProvider.PrepareInsertQuery("ALOM_ENTITYTYPE", InsertStatement.InnerXml, out strQuery);
                             if (omError == null)
                             {
@@ -970,7 +970,7 @@ namespace Welbeza
                         }
                         else
                         {
-                            objFT.generateFacetTypeXML(xnode, TableName, out FacetTypeInsertStatement);
+                            objFT.generateFacetTypeXML(xnode, TableName, ref FacetTypeInsertStatement);
                             omError = OMDataManager.DataProvider.PrepareInsertQuery("ALOM_FACETTYPE", FacetTypeInsertStatement.InnerXml, out strQuery);
                             if (omError == null)
                             {
@@ -1026,7 +1026,7 @@ namespace Welbeza
                     foreach (XmlNode schemaIndex in schemaNodeList)
                     {
                         OutputXNode = null;
-                        objFT.generateSchemaXML(xmldoc, schemaIndex, out OutputXNode);
+                        objFT.generateSchemaXML(xmldoc, schemaIndex, ref OutputXNode);
                         omerror = OMDataManager.DataProvider.PrepareInsertQuery("ALOM_SCHEMA", OutputXNode.OuterXml, out strError);
                         if (omerror == null)
                         {
@@ -1090,7 +1090,7 @@ namespace Welbeza
                             omError = OMDataManager.DataProvider.AddClause("ENTITYTYPEID", OMFieldDataType.Integer, OMOperator.Equals, ObjectTypeID, OMConjunction.And);
                             if (omError == null)
                             {
-                                omError = OMDataManager.DataProvider.ReadRecord("ENTITYTYPE", "ALOM_ENTITYTYPE", null, out strOutput);
+                                omError = OMDataManager.DataProvider.ReadRecord("ENTITYTYPE", "ALOM_ENTITYTYPE", null, ref strOutput);
                                 if ((omError == null) && (!string.IsNullOrEmpty(strQuery)))
                                 {
                                     xpDoc = new XPathDocument(new System.IO.StringReader(strOutput));
@@ -1104,7 +1104,7 @@ namespace Welbeza
                             omError = OMDataManager.DataProvider.AddClause("FACETTYPEID", OMFieldDataType.Integer, OMOperator.Equals, ObjectTypeID, OMConjunction.And);
                             if (omError == null)
                             {
-                                omError = OMDataManager.DataProvider.ReadRecord("FACETTYPE", "ALOM_FACETTYPE", null, out strOutput);
+                                omError = OMDataManager.DataProvider.ReadRecord("FACETTYPE", "ALOM_FACETTYPE", null, ref strOutput);
                                 if ((omError == null) && (!string.IsNullOrEmpty(strQuery)))
                                 {
                                     xpDoc = new XPathDocument(new System.IO.StringReader(strOutput));
@@ -1759,11 +1759,11 @@ namespace Welbeza
                 {
                     case "ENTITY":
                         etMOM = new EntityType(UserID,CurrentLanguage,TenantName,OMDataManager);
-                        omError = etMOM.Read(MOMObjectTypeName,out MetadataXML);
+                        omError = etMOM.Read(MOMObjectTypeName,ref MetadataXML);
                         break;
                     case "FACET":
                         ftMOM = new FacetType(UserID,CurrentLanguage,TenantName,OMDataManager);
-                        omError = ftMOM.Read(MOMObjectTypeName,out MetadataXML);
+                        omError = ftMOM.Read(MOMObjectTypeName,ref MetadataXML);
                         break;
                 }
                 if (omError != null)
@@ -1811,7 +1811,7 @@ namespace Welbeza
                         ProcessedRelationships = ProcessedRelationships + MOMRelationshipName + ", ";
                         if (MomRelationshipName != MOMRelationshipName)
                         {
-                            omError = RelationshipTypeObj.ReadByRelationShipName(MOMRelationshipName, out RelationshipsMOMObjectTypeName);
+                            omError = RelationshipTypeObj.ReadByRelationShipName(MOMRelationshipName, ref RelationshipsMOMObjectTypeName);
                             if (omError != null)
                             {
                                 if (omError.ErrorType == OMErrorType.SystemError || omError.ErrorType == OMErrorType.UserWarning)
@@ -1832,7 +1832,7 @@ namespace Welbeza
                     ODSRelationshipName = xpNav.GetAttribute("ODSRelationshipName", "");
                     if (NewRelationshipNameForODSObject != ODSRelationshipName)
                     {
-                        omError = RelationshipTypeObj.ReadByRelationShipName(ODSRelationshipName, out RelationshipsMOMObjectTypeName);
+                        omError = RelationshipTypeObj.ReadByRelationShipName(ODSRelationshipName, ref RelationshipsMOMObjectTypeName);
                         if (omError != null)
                         {
                             if (omError.ErrorType == OMErrorType.SystemError || omError.ErrorType == OMErrorType.UserWarning)
@@ -2043,13 +2043,13 @@ namespace Welbeza
                 if (ObjectName == "ENTITY")
                 {
                     etODS = new EntityType(UserID, CurrentLanguage, TenantName, OMDataManager);
-                    omerr = etODS.Read(ODSTypeName, out ODSTableTypeXML);
+                    omerr = etODS.Read(ODSTypeName, ref ODSTableTypeXML);
                     etODS = null;
                 }
                 else if (ObjectName == "FACET")
                 {
                     ftODS = new FacetType(UserID, CurrentLanguage, TenantName, OMDataManager);
-                    omerr = ftODS.Read(ODSTypeName, out ODSTableTypeXML);                    
+                    omerr = ftODS.Read(ODSTypeName, ref ODSTableTypeXML);                    
                 }
                 if (omerr != null)
                 {
@@ -2508,7 +2508,7 @@ namespace Welbeza
             if (ObjectType.ToUpper() == "FACET")
             {
                 ftODS = new FacetType(OMDataManager);
-                omError = ftODS.Read(ODSTypeName, out ObjectTypeDetails);
+                omError = ftODS.Read(ODSTypeName, ref ObjectTypeDetails);
                 if (omError != null)
                 {
                     return omError;
@@ -2517,7 +2517,7 @@ namespace Welbeza
             else if (ObjectType.ToUpper() == "ENTITY")
             {
                 etODS = new EntityType(OMDataManager);
-                omError = etODS.Read(ODSTypeName, out ObjectTypeDetails);
+                omError = etODS.Read(ODSTypeName, ref ObjectTypeDetails);
                 if (omError != null)
                 {
                     return omError;
@@ -2676,13 +2676,13 @@ namespace Welbeza
             if (ODSType.ToUpper() == "FACET")
             {
                 objFT = new FacetType(OMDataManager);
-                omError = objFT.Read(ODSObjectName, out ObjectTypeDetails);
+                omError = objFT.Read(ODSObjectName, ref ObjectTypeDetails);
             }
 
             else
             {
                 objET = new EntityType(OMDataManager);
-                omError = objET.Read(ODSObjectName, out ObjectTypeDetails);
+                omError = objET.Read(ODSObjectName, ref ObjectTypeDetails);
             }
 
             if (omError == null)
@@ -2716,7 +2716,7 @@ namespace Welbeza
                                     {
                                         xFieldNode.AppendChild(xTableNode); 
                                         xmlSchemaNode = xFieldNode.SelectSingleNode("SCHEMAID");
-                                        ALCommon.GenerateUniqueID(out SchemaGenID);
+                                        ALCommon.GenerateUniqueID(ref SchemaGenID);
                                         xmlSchemaNode.InnerText = SchemaGenID.ToString();
                                         UpdtTypeId = ALCommon.GetInnerValue(ref ObjectTypeDetails, "<TYPEID>", "</TYPEID>");
                                         xFieldNode.SelectSingleNode("OBJECTTYPEID").InnerText = UpdtTypeId;
@@ -2786,11 +2786,11 @@ namespace Welbeza
                     {
                         if (ODSType.ToUpper() == "FACET")
                         {
-                            objFT.generateSchemaXML(xDoc, fieldIndex, out xmlSchemaNode);
+                            objFT.generateSchemaXML(xDoc, fieldIndex, ref xmlSchemaNode);
                         }
                         else
                         {
-                            objET.generateSchemaXML(xDoc, fieldIndex, out xmlSchemaNode);
+                            objET.generateSchemaXML(xDoc, fieldIndex, ref xmlSchemaNode);
                         }
                         
                        schemaValues = fieldIndex.SelectSingleNode("SCHEMAID").InnerText;
@@ -2912,7 +2912,7 @@ namespace Welbeza
                 {
                     case "ENTITYTYPE":
                         objET = new EntityType(OMDataManager);
-                        omError = objET.Read(Convert.ToUInt64(ObjectTypeID), out ObjectTypeDetails);
+                        omError = objET.Read(Convert.ToUInt64(ObjectTypeID), ref ObjectTypeDetails);
                         if (omError != null)
                         {
                             break;
@@ -2924,7 +2924,7 @@ namespace Welbeza
                         }
                         RelationshipType RelationshipTypeObj = null;
                         RelationshipTypeObj = new RelationshipType(OMDataManager);
-                        omError = RelationshipTypeObj.ReadAllByContainerType(Convert.ToUInt64(ObjectTypeID), "ENTITY", "", out AssociationXML);
+                        omError = RelationshipTypeObj.ReadAllByContainerType(Convert.ToUInt64(ObjectTypeID), "ENTITY", "", ref AssociationXML);
                         if (omError != null)
                         {
                             break;
@@ -2934,7 +2934,7 @@ namespace Welbeza
                         {
                             break;
                         }
-                        omError = RelationshipTypeObj.ReadAllByContainsType(Convert.ToUInt64(ObjectTypeID), "ENTITY", "", out AssociationXML);
+                        omError = RelationshipTypeObj.ReadAllByContainsType(Convert.ToUInt64(ObjectTypeID), "ENTITY", "", ref AssociationXML);
                         if (omError != null)
                         {
                             break;
@@ -2943,18 +2943,18 @@ namespace Welbeza
                         break;
                     case "FACETTYPE":
                         objFT = new FacetType(OMDataManager);
-                        omError = objFT.Read(Convert.ToUInt64(ObjectTypeID), out ObjectTypeDetails);
+                        omError = objFT.Read(Convert.ToUInt64(ObjectTypeID), ref ObjectTypeDetails);
                         if (omError == null)
                         {
                             RelationshipType objRelationType = null;
                             objRelationType = new RelationshipType(OMDataManager);
-                            omError = objRelationType.ReadAllByContainerType(Convert.ToUInt64(ObjectTypeID), "FACET", "", out AssociationXML);
+                            omError = objRelationType.ReadAllByContainerType(Convert.ToUInt64(ObjectTypeID), "FACET", "", ref AssociationXML);
                             if (omError == null)
                             {
                                 omError = DeleteRelations(AssociationXML);
                                 if (omError == null)
                                 {
-                                    omError = objRelationType.ReadAllByContainsType(Convert.ToUInt64(ObjectTypeID), "FACET", "", out AssociationXML);
+                                    omError = objRelationType.ReadAllByContainsType(Convert.ToUInt64(ObjectTypeID), "FACET", "", ref AssociationXML);
                                     if ((omError != null) && (omError.ErrorCode == OMErrorCodes.RelationshipTypeReadingFailed))
                                     {
                                         omError = null;
@@ -2992,7 +2992,7 @@ namespace Welbeza
                             if (enumerator.Value.ToString() == "FACET")
                             {
                                 objFT = new FacetType(OMDataManager);
-                                omError = objFT.Read(Convert.ToUInt64(enumerator.Key),out ObjectTypeDetails);
+                                omError = objFT.Read(Convert.ToUInt64(enumerator.Key),ref ObjectTypeDetails);
                                 if (omError != null)
                                 {
                                     return omError;
@@ -3011,7 +3011,7 @@ namespace Welbeza
                             else
                             {
                                 objET = new EntityType(OMDataManager);
-                                omError = objET.Read(Convert.ToUInt64(enumerator.Key), out ObjectTypeDetails);
+                                omError = objET.Read(Convert.ToUInt64(enumerator.Key), ref ObjectTypeDetails);
                                 if (omError != null)
                                 {
                                     return omError;
