@@ -48,6 +48,15 @@ namespace Welbeza
         }
 
         /// <summary>
+        /// Full path of the tenant's default configuration XML (the tenant configuration itself,
+        /// where settings such as STARTDAYOFWEEK are kept).
+        /// </summary>
+        public static string GetTenantXMLPath_Default(string TenantName)
+        {
+            return GetTenantXMLPath(TenantName);
+        }
+
+        /// <summary>
         /// Loads the tenant configuration and returns the node that the XPath names, for example
         /// "CONFIGURATION"; the node is null when the file has no such node.
         /// </summary>

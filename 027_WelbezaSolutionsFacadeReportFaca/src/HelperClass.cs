@@ -36,7 +36,7 @@ namespace Welbeza.Solutions.Facade.ReportFacade
             strDateFormatFilePath = ALCommon.GetFormatXMLPath(this.m_TenantName);
 
             //2. Get the entry LanguageCode
-            ALCommon.GetFormatDetails(this.m_TenantName, out strLanguageCode);
+            ALCommon.GetFormatDetails(this.m_TenantName, ref strLanguageCode);
 
             //3. Create instance of CulturreInfo class. Instantiate object with the entry LanguageCode.
             objCultureInfo = new CultureInfo(strLanguageCode);

@@ -3,12 +3,6 @@ using System.Xml;
 using CrystalDecisions.Shared;
 using CrystalDecisions.CrystalReports.Engine;
 
-using Welbeza.Solutions.Facade.UGM;
-using Welbeza.Solutions.Facade.DAM;
-using Welbeza.Solutions.Facade.Common.UGM;
-using Welbeza.Solutions.Facade.Common;
-using Welbeza.Solutions.Facade.Common.DAM;
-using Welbeza.Solutions.Facade.Common.InvoiceManagement;
 using Welbeza.Solutions.Facade.ReportFacade;
 using System.Globalization;
 

@@ -11,7 +11,6 @@ namespace Welbeza.Solutions.Facade.ReportFacade
     using System.Web;
     using System.Globalization;
     using System.Text;
-    using Welbeza.CustomControls.HelperClasses;
     /// <summary>
     /// Summary description for StrategicPlannerReportData.
     /// </summary>

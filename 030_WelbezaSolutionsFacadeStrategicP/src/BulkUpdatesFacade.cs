@@ -699,7 +699,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
             XPathNavigator xpNavBFRXML = null;
             XPathNavigator xpNavPlanXML = null;
             SPErrorObject objErrorObject;
-            SP_ProceassingStatusClass objSPStatus = null;
+            SP_ProceassingStatusClass objSPStatus = default(SP_ProceassingStatusClass);
             string UserName = null;
             try
             {

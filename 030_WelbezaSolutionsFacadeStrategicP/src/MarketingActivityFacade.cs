@@ -1,11 +1,5 @@
 using System;
 using Welbeza.Solutions.Facade.CommonFacade;
-using Welbeza.Solutions.Facade.StrategicPlannerFacade.DataCenter;
-using SolutionsMsgFactory = Welbeza.Solutions.SolutionsMessageFactory.SolutionMsgFactory;
-using Welbeza.Efika.SandBox.InfraWrapper;
-using Welbeza.Efika.Common.DataCenter.MVWWrapper;
-using XmlHelper = Welbeza.Efika.Common.XmlAccess.XmlHelper;
-using GenericLogger = Welbeza.Solutions.Facade.CommonFacade.Helper;
 using System.Xml.XPath;
 
 

@@ -7,18 +7,11 @@ using System.Security;
 using System.Xml.Serialization;
 
 using Welbeza.Solutions.Facade.CommonFacade;
-using Welbeza.WorkflowWrapper;
-using Welbeza.ActiveLibrary.DataEngines;
-using Welbeza.ActiveLibrary.Interfaces;
-using Welbeza.ActiveLibrary.WorkflowEntity;
 using Welbeza.Solutions.Facade.UGMFacade;
 using Welbeza.Solutions.Facade.InfrastructureFacade;
 using Welbeza.Solutions.Facade.NotificationFacade;
 using Welbeza.Solutions.Facade.TMSFacade;
 using Welbeza.Solutions.Facade.CurrencyConversionFacade;
-using ALCC_PredefinedSearch;
-using ALCCHelperClasses;
-using SandBox;
 
 using Welbeza.WebServices.ALStrategicPlannerWS;
 namespace Welbeza.Solutions.Facade.StrategicPlannerFacade

@@ -11,7 +11,6 @@ using System.Xml.XPath;
 using System.Xml.Xsl;
 using Welbeza.Solutions.Facade.NotificationFacade;
 using System.IO;
-using Welbeza.Data;
 using System.Data;
 
 namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
@@ -452,7 +451,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                     UserFacade objUser = new UserFacade(SessionID, UserID, TenantName, CurrentLanguage);
                     // UserID must hold a decimal number that fits in UInt64; otherwise
                     // Convert.ToUInt64 throws before anything is sent.
-                    objUser.GetUser(Convert.ToUInt64(UserID), "", "", ref strMsg);
+                    objUser.GetUser(Convert.ToUInt64(UserID), "", "", out strMsg);
                     string CreatorName = GetUserDetails(strMsg);
 
                     sbMsgXML = new System.Text.StringBuilder();
@@ -585,7 +584,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                 {
                     //Get Sender Details
                     UserFacade objUser = new UserFacade(SessionID, UserID, TenantName, CurrentLanguage);
-                    objUser.GetUser(Convert.ToUInt64(UserID), "", "", ref strMsg);
+                    objUser.GetUser(Convert.ToUInt64(UserID), "", "", out strMsg);
                     string CreatorName = GetUserDetails(strMsg);
 
                     //send notification

@@ -8,10 +8,8 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
     using System.Data;
     using System.Collections.Generic;
     using System.Text;
-    using SandBox;
     using System.Xml;
     using System.Globalization;
-    using Welbeza.CustomControls.HelperClasses;
     public partial class StrategicPlanner_Helper : CF.BaseFacade
     {
 

@@ -1,14 +1,11 @@
 using System;
 using System.IO;
 using Welbeza.Solutions.Facade.CommonFacade;
-using Welbeza.Solutions.Facade.Common;
 using System.Collections;
 using System.Xml;
 using System.Xml.XPath;
 using System.Text;
-using ALProceduresWrapper;
 using System.Data;
-using ALProcedures;
 
 namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
 {

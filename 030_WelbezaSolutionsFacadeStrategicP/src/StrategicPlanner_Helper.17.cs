@@ -10,12 +10,8 @@ using System.Data;
 using System.Security;
 
 using Welbeza.Solutions.Facade.CommonFacade; //for BaseFacade
-using Welbeza.Services.WS.Common.Service.ABS;
 
-using SOA.Welbeza.General.ALDataTypes;
-using SOA.Welbeza.TransMgmt.ALConstants;
 
-using VPS.Sys.Transport;
 
 namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
 {

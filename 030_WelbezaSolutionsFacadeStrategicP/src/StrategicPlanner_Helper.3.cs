@@ -9,9 +9,6 @@ using Welbeza.Solutions.Facade;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.TMSFacade;
 using Welbeza.Solutions.Facade.UGMFacade;
-using Welbeza.Solutions.Facade.SandBox;
-using WELBEZA_FW.ALCC.BusinessObject;
-using WELBEZA_FW.ALCC.OperationsExtension;
 
 
 using Welbeza.Solutions.Facade.NotificationFacade;
@@ -20,20 +17,6 @@ using Welbeza.Solutions.Facade.InfrastructureFacade;
 using Welbeza.Solutions.Facade.ResourceManagementFacade;
 namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
 {
-  public enum ActivityDeleteConditions
-  {
-    ACCESSDENIED = 0,
-    ESTIMATESPRESENT = 1,
-    COMMITMENTSPRESENT = 2,
-    MARKETINGACTIVITY_UNDERREVIEW = 3,
-    MARKETINGACTIVITY_SUBMITTEDFORAPPROVAL = 4,
-    INVOICESPRESENT = 5,
-    SUBACTIVITIESPRESENT = 6,
-    DELETEOK = 7,
-    PLANLOCKED = 8,
-    UNKNOWNERROR = 9
-  }
-
 
   /// <summary>
   /// Weblogic for SP Module
@@ -257,7 +240,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
               t_Config = new SearchConfiguration(SessionID, UserID, TenantName, CurrentLanguage);
               t_Config.Session = Session;
               t_Config.TimeStampReference = false;
-              Status = t_Config.GetHierarchialData(t_StrBuilder.ToString(), out bulkUpdateXML);
+              Status = t_Config.GetHierarchialData(t_StrBuilder.ToString(), ref bulkUpdateXML);
               if (Status == null)
               {
 

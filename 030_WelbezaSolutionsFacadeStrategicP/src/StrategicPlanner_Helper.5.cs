@@ -8,18 +8,11 @@ using System.Data.SqlClient;
 using System.Security;
 using System.Xml.XPath;
 using System.Xml.Xsl;
-using Welbeza.Infra.AL_Undo;
 using Welbeza;
-using Welbeza.Solutions.WSReferences.CSWSRef1;
-using Welbeza.Solutions.WSReferences.CurrencyWSRef1;
-using Welbeza.Solutions.WSReferences.WMBreftoCSProxyRef_ASMX;
-using Welbeza.Solutions.WSReferences.WMBreftoTMSWSRef;
-using Welbeza.Solutions.WSReferences.SolutionCommonProxyForTMS;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.TMSFacade;
 using Welbeza.Solutions.Facade.UGMFacade;
 using Welbeza.Solutions.Facade.NotificationFacade;
-using Welbeza.Solutions.Facade.InfraAdminFacade;
 #endregion
 namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
 {

@@ -6,9 +6,7 @@ using System.IO;
 using System.Xml;
 
 using Welbeza.Solutions.Facade.CommonFacade;
-using Welbeza.Solutions.Exceptions;
 using Welbeza;
-using ICMExceptionHandling;
 using Welbeza.WebServices.ALStrategicPlannerWS;
 
 namespace Welbeza.Solutions.Facade.StrategicPlannerFacade

@@ -40,7 +40,6 @@ using System.Text;
 
 using Welbeza.Solutions.Facade.CommonFacade;
 
-using Welbeza.CustomControls.HelperClasses;
 
 using System.Text.RegularExpressions;
 

@@ -9,7 +9,6 @@ using Welbeza.Solutions.Facade.UGMFacade;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.TMSFacade;
 using Welbeza.Solutions.Facade.NotificationFacade;
-using Welbeza.Solutions.Facade.Infrastructure;
 
 namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
 {

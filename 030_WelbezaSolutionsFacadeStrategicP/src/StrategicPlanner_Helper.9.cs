@@ -3,8 +3,6 @@ using System.IO;
 using System.Text;
 using System.Collections.Generic;
 using Welbeza.Solutions.Facade.CommonFacade;
-using Welbeza.WebServices;
-using Welbeza.WebServices.MaximoSecurityWS;
 using Welbeza.WebServices.ALStrategicPlannerWS;
 using System.Xml.XPath;
 using System.Web;

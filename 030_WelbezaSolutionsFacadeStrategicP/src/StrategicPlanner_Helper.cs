@@ -3,7 +3,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.XPath;
 using System.IO;
-using WebService;
 using System.Xml.Linq;
 
 using Welbeza;
@@ -162,7 +161,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
 				objField = new NHFacade(this.SessionID, this.UserID, this.TenantName, this.CurrentLanguage);
 				// The value list is loaded without obsolete entries, as both flags are false;
 				// FetchObsoleteValues is not consulted here.
-				objField.GetNamedHierarchyValues(NamedHierarchyName, false, false, ref NamedHierarchyValuesXML);
+				objField.GetNamedHierarchyValues(NamedHierarchyName, false, false, out NamedHierarchyValuesXML);
 
 
 				xmlDocument = new XPathDocument(new StringReader(NamedHierarchyValuesXML));

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml;
 using ALCommonFacade=Welbeza.Solutions.Facade.CommonFacade;
-using Welbeza.WebServices;
 using Welbeza.WebServices.ALStrategicPlannerWS;
 using System.Xml.Xsl;
 using System.Xml.XPath;

@@ -384,7 +384,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
 
             // Prepare and send the string for chart format
             string strCultureCode = null;
-            ALCommon.GetFormatDetails(TenantName, out strCultureCode);                        
+            ALCommon.GetFormatDetails(TenantName, ref strCultureCode);                        
             CultureInfo ci = new CultureInfo(strCultureCode);
             string nodeXml = @"<NumberFormatting " +
                                "DecimalSeparator='" + ci.NumberFormat.NumberDecimalSeparator + "' " +
@@ -838,7 +838,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
                 int CurrentYear = DateTime.Now.Year;
                 year = CurrentYear.ToString();
             }
-            ALCommon.GetFormatDetails(TenantName, out strCultureCode);
+            ALCommon.GetFormatDetails(TenantName, ref strCultureCode);
             ci = new CultureInfo(strCultureCode);
 
              serviceObj = new CommonService(Sessionobj);
@@ -1005,7 +1005,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
             strResDetails = sbSearch.ToString();
 
             searchObj = new SearchConfiguration(SessionID, UserID, TenantName, Language);
-            strSearchStatus = searchObj.GetHierarchialData(strResDetails, out searchOutputXML);
+            strSearchStatus = searchObj.GetHierarchialData(strResDetails, ref searchOutputXML);
 
             if (string.IsNullOrEmpty(strSearchStatus))
             {
@@ -1445,7 +1445,8 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
 
             searchObj = new SearchConfiguration(SessionID, UserID, TenantName, Language);
 
-            strSearchStatus = searchObj.GetHierarchialData(sb_Search.ToString(), out str_SearchOutputXML);
+            str_SearchOutputXML = null;
+            strSearchStatus = searchObj.GetHierarchialData(sb_Search.ToString(), ref str_SearchOutputXML);
             return strSearchStatus;
         }
 
@@ -1532,7 +1533,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
                                         </SEARCH>", ActivityIDList);
 
             searchObj = new SearchConfiguration(SessionID, UserID, TenantName, Language);
-            strSearchStatus = searchObj.GetHierarchialData(sb_Search.ToString(), out str_SearchOutputXML);
+            strSearchStatus = searchObj.GetHierarchialData(sb_Search.ToString(), ref str_SearchOutputXML);
 
             if (strSearchStatus == null)
             {

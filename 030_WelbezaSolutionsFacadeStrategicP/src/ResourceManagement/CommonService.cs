@@ -14,7 +14,7 @@ using Welbeza.Solutions.Facade.TMSFacade;
 using Welbeza.Solutions.Facade.UGMFacade;
 using Welbeza.Solutions.Facade.CurrencyConversionFacade;
 using System.IO;
-using SolutionCommon = ALSolutionCommon;
+using SolutionCommon = Welbeza.ALSolutionCommon;
 
 #endregion //References
 
@@ -226,7 +226,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
             StringBuilder sb_BUFilterSet;
             StringBuilder sb_FilterSet;
             String strSearchOP_BU;
-            String strErrorXML_BU;
+            String strErrorXML_BU = null;
             XPathDocument xDoc_SearchOP = null;
             XPathNavigator xpNav_SearchOPXml = null;
             string fromDateXML = null;
@@ -455,7 +455,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
                                     </SEARCH>", sb_BUFilterSet.ToString(), sb_FilterSet.ToString());
 
             objSearchConfiguration = new SearchConfiguration(SessionID, UserID, TenantName, Language);
-            strSearchOP_BU = objSearchConfiguration.GetHierarchialData(sb_SearchIP.ToString(), out strErrorXML_BU);
+            strSearchOP_BU = objSearchConfiguration.GetHierarchialData(sb_SearchIP.ToString(), ref strErrorXML_BU);
             string PlanIDList = "";
             // An empty return string means the search succeeded. The result XML then arrives in
             // the out parameter strErrorXML_BU, not in strSearchOP_BU. Any other return means
@@ -484,7 +484,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
 
                     // The out parameter replaces personalizationXML with what the infrastructure
                     // service returns, and that value is appended to the chart.
-                    strSearchOP_BU = objIS_General.UpdateUserPersonalizationForControl(ScreenName, ControlID, Helper.GetColumnNameForSolution(SolutionName), out personalizationXML);
+                    strSearchOP_BU = objIS_General.UpdateUserPersonalizationForControl(ScreenName, ControlID, Helper.GetColumnNameForSolution(SolutionName), ref personalizationXML);
                     str_PersonalizationXML = personalizationXML;
                 }
                 else
@@ -526,7 +526,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
             SearchConfiguration objSearchConfiguration;
             StringBuilder sb_SearchIP;
             string strSearchOP;
-            string strErrorXML;
+            string strErrorXML = null;
             XPathDocument xDoc_SearchOP;
             XPathNavigator xpNav_SearchOPXml;
             StringBuilder sb_TreeXML = null;
@@ -594,7 +594,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
 
             objSearchConfiguration = new SearchConfiguration(SessionID, UserID, TenantName, Language);
 
-            strSearchOP = objSearchConfiguration.GetHierarchialData(sb_SearchIP.ToString(), out strErrorXML);
+            strSearchOP = objSearchConfiguration.GetHierarchialData(sb_SearchIP.ToString(), ref strErrorXML);
 
             if (string.IsNullOrEmpty(strSearchOP))
             {
@@ -605,7 +605,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
                 ulong iTreeNodeID = 0;
                 // The root node gets a generated unique id as its Value, so it cannot collide with
                 // a category id.
-                ALCommon.GenerateUniqueID(out iTreeNodeID);
+                ALCommon.GenerateUniqueID(ref iTreeNodeID);
                 sb_TreeXML.Append("<TreeNode Value='" + iTreeNodeID + "' NodeData='RESCATLIST'>");
                 sb_ResCatXML = new StringBuilder("<RESOURCECATLIST>");
                 prepareResourceCatTreeNodes(xpNav_SearchOPXml, ref sb_TreeXML, ref sb_ResCatXML, 0, SelResCatIDList, null, isResCatHeadCheckReqd);
@@ -1141,7 +1141,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
 
             // The out parameter replaces the XML built above with the service's result, which the
             // method returns.
-            objIS_General.UpdateUserPersonalizationForControl(str_ScreenName, str_CtrlID, Helper.GetColumnNameForSolution(SolutionName), out personalizationXML);           
+            objIS_General.UpdateUserPersonalizationForControl(str_ScreenName, str_CtrlID, Helper.GetColumnNameForSolution(SolutionName), ref personalizationXML);           
 
             return personalizationXML;
 

@@ -9,7 +9,6 @@ using System.Xml.XPath;
 using System.Runtime.CompilerServices;
 using System.Diagnostics;
 using System.Security;
-using Welbeza.ALCommon;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.ResourceManagementFacade;
 using FluorineFx;

@@ -16,7 +16,6 @@ using Welbeza.Solutions.Facade.InfrastructureFacade;
 using Welbeza.Solutions.Facade.ResourceManagementFacade;
 using Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement;
 using Welbeza.Solutions.Facade.UGMFacade;
-using Welbeza.Solutions.SolutionCommon;
 
 #endregion
 
@@ -509,7 +508,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
                     if (!string.IsNullOrEmpty(completeGroupsList))
                     {
                         groupFacade = new GroupFacade(this.SessionID, this.UserID, this.TenantName, this.Language);
-                        errorCode = groupFacade.GetHierarchyForUser(UserID, ref groupsForUser);
+                        errorCode = groupFacade.GetHierarchyForUser(UserID, out groupsForUser);
                         if (string.IsNullOrEmpty(errorCode))
                         {
                             groupDataDoc = new XPathDocument(new StringReader(groupsForUser));

@@ -1,0 +1,38 @@
+using System;
+
+namespace Welbeza.Solutions.Facade.UGMFacade
+{
+    /// <summary>
+    /// Group queries of the user and group management web service (key ALUGMWS).
+    /// </summary>
+    public class GroupFacade : Welbeza.Solutions.Facade.CommonFacade.BaseFacade
+    {
+        public GroupFacade(string SessionID, string UserID, string TenantName, string CurrentLanguage)
+            : base(SessionID, UserID, TenantName, CurrentLanguage)
+        {
+        }
+
+        private Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALUGMWS.ALUGMWS CreateService()
+        {
+            Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALUGMWS.ALUGMWS objService = new Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALUGMWS.ALUGMWS();
+            Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALUGMWS.ALServiceHeader objHeader = new Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALUGMWS.ALServiceHeader();
+            objHeader.SessionID = Convert.ToUInt64(SessionID);
+            objHeader.UserID = Convert.ToUInt64(UserID);
+            objHeader.TenantName = TenantName;
+            objHeader.Language = CurrentLanguage;
+            objHeader.SolutionName = SolutionName;
+            objService.ALServiceHeaderValue = objHeader;
+            string strURL = GetWebServiceURL("ALUGMWS");
+            if (strURL != null)
+            {
+                objService.Url = strURL;
+            }
+            return objService;
+        }
+
+        public string GetHierarchyForUser(string UserID, out string HierarchyXML)
+        {
+            return CreateService().GetHierarchyForUser(UserID, out HierarchyXML);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+
+namespace Welbeza.Solutions.Facade.InfrastructureFacade
+{
+    /// <summary>
+    /// User personalization calls of the infrastructure web service (key ALInfrastructureWS).
+    /// </summary>
+    public class InfrastructureFacadeClass : Welbeza.Solutions.Facade.CommonFacade.BaseFacade
+    {
+        public InfrastructureFacadeClass(string SessionID, string UserID, string TenantName, string CurrentLanguage)
+            : base(SessionID, UserID, TenantName, CurrentLanguage)
+        {
+        }
+
+        private Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALInfrastructureWS.ALInfrastructureWS CreateService()
+        {
+            Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALInfrastructureWS.ALInfrastructureWS objService = new Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALInfrastructureWS.ALInfrastructureWS();
+            Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALInfrastructureWS.ALServiceHeader objHeader = new Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALInfrastructureWS.ALServiceHeader();
+            objHeader.SessionID = Convert.ToUInt64(SessionID);
+            objHeader.UserID = Convert.ToUInt64(UserID);
+            objHeader.TenantName = TenantName;
+            objHeader.Language = CurrentLanguage;
+            objHeader.SolutionName = SolutionName;
+            objService.ALServiceHeaderValue = objHeader;
+            string strURL = GetWebServiceURL("ALInfrastructureWS");
+            if (strURL != null)
+            {
+                objService.Url = strURL;
+            }
+            return objService;
+        }
+
+        public string UpdateUserPersonalizationForControl(string ScreenName, string ControlID, string ColumnName, ref string PersonalizationXML)
+        {
+            return CreateService().UpdateUserPersonalizationForControl(ScreenName, ControlID, ColumnName, ref PersonalizationXML);
+        }
+    }
+}

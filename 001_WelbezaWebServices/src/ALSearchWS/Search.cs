@@ -1,0 +1,37 @@
+#pragma warning disable 1591
+
+namespace Welbeza.WebServices.ALSearchWS {
+    using System.Web.Services;
+    using System.Diagnostics;
+    using System.Web.Services.Protocols;
+    using System.Xml.Serialization;
+    using System.ComponentModel;
+    
+    
+    // Client for the ALSearchWS web service (class Search), in the style wsdl.exe generates, with only
+    // the operations callers use (GetHierarchialData for the campaign-manager facade, 006); other
+    // parts add the operations they call beside it (the class is partial).
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.5420")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Web.Services.WebServiceBindingAttribute(Name="SearchSoap", Namespace="Welbeza.WebServices")]
+    public partial class Search : System.Web.Services.Protocols.SoapHttpClientProtocol {
+        
+        /// <remarks/>
+        public Search() {
+            this.Url = "http://localhost/ALSearchWS/ALSearchWS.asmx";
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("Welbeza.WebServices/GetHierarchialData", RequestElementName="GetHierarchialData", RequestNamespace="Welbeza.WebServices", ResponseElementName="GetHierarchialDataResponse", ResponseNamespace="Welbeza.WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute("GetHierarchialDataResult")]
+        public string GetHierarchialData(string SearchXML, ref string ResultXML) {
+            object[] results = this.Invoke("GetHierarchialData", new object[] {
+                        SearchXML,
+                        ResultXML});
+            ResultXML = ((string)(results[1]));
+            return ((string)(results[0]));
+        }
+    }
+}
