@@ -546,5 +546,45 @@ namespace Welbeza
             }
             return strName;
         }
+
+        /// <summary>
+        /// Set while an imported XPDL package has been declared; a process-manager warning is
+        /// filed as a warning then, else as an error.
+        /// </summary>
+        public static bool isPackageDecalared;
+
+        /// <summary>
+        /// The user name format of the installation: Welbeza.xml setting USERNAMEFORMAT, a text
+        /// naming FIRSTNAME, MIDDLEINITIAL, LASTNAME and LOGINNAME; "FIRSTNAME LASTNAME" when not set.
+        /// </summary>
+        public static string GetUserNameFormat()
+        {
+            string strPath = GetConfigurationXMLPath() + "Welbeza.xml";
+            if (File.Exists(strPath))
+            {
+                XmlDocument objDoc = new XmlDocument();
+                objDoc.Load(strPath);
+                XmlNode objNode = objDoc.SelectSingleNode("Welbeza/Settings/add[@name='USERNAMEFORMAT']/@value");
+                if (objNode != null && !string.IsNullOrEmpty(objNode.Value))
+                    return objNode.Value;
+            }
+            return "FIRSTNAME LASTNAME";
+        }
+
+        /// <summary>
+        /// A user's display name in the given format (see GetUserNameFormat): each name part
+        /// replaces its token, repeated spaces are closed up; the login name when the result is empty.
+        /// </summary>
+        public static string FormatUserName(string FirstName, string LastName, string MiddleInitial, string LoginName, string Format)
+        {
+            if (string.IsNullOrEmpty(Format))
+                Format = "FIRSTNAME LASTNAME";
+            string strName = Format.Replace("FIRSTNAME", FirstName ?? string.Empty)
+                .Replace("MIDDLEINITIAL", MiddleInitial ?? string.Empty)
+                .Replace("LASTNAME", LastName ?? string.Empty)
+                .Replace("LOGINNAME", LoginName ?? string.Empty);
+            strName = System.Text.RegularExpressions.Regex.Replace(strName, @"\s+", " ").Trim();
+            return strName.Length == 0 ? (LoginName ?? string.Empty) : strName;
+        }
     }
 }

@@ -68,6 +68,68 @@ namespace Welbeza
         }
 
         /// <summary>
+        /// {Installed Path}{Tenant}[\{Solution}]\Configuration\, ending with a separator.
+        /// </summary>
+        public static string GetConfigurationPath(string TenantName, string SolutionName)
+        {
+            List<string> lstParts = new List<string>();
+            lstParts.Add(GetInstallationDir() ?? string.Empty);
+            lstParts.Add(TenantName);
+            if (!string.IsNullOrEmpty(SolutionName))
+                lstParts.Add(SolutionName);
+            lstParts.Add("Configuration");
+            return Path.Combine(lstParts.ToArray()) + Path.DirectorySeparatorChar;
+        }
+
+        /// <summary>
+        /// The form configuration file of a solution:
+        /// {Installed Path}{Tenant}\{Solution}\Configuration\XML\{ConfigurationName}.xml.
+        /// </summary>
+        public static string GetFormConfigurationXMLPath(string TenantName, string SolutionName, string ConfigurationName)
+        {
+            return GetConfigurationXMLPath(TenantName, SolutionName, null, ConfigurationName);
+        }
+
+        /// <summary>
+        /// A user's data folder, {Installed Path}{Tenant}\Data\{UserID}\, ending with a separator.
+        /// </summary>
+        public static string GetDataFolderPath(string TenantName, string UserID)
+        {
+            return Path.Combine(GetInstallationDir() ?? string.Empty, TenantName, "Data", UserID ?? string.Empty) + Path.DirectorySeparatorChar;
+        }
+
+        /// <summary>
+        /// The tenant's download folder, {Installed Path}{Tenant}\Download\, created when missing,
+        /// ending with a separator.
+        /// </summary>
+        public static string GetDownloadFilePath(string TenantName)
+        {
+            string strPath = Path.Combine(GetInstallationDir() ?? string.Empty, TenantName, "Download");
+            Directory.CreateDirectory(strPath);
+            return strPath + Path.DirectorySeparatorChar;
+        }
+
+        /// <summary>
+        /// The query text of a page URL, encrypted (ALCommon.Encrypt) and URL-encoded, to go in
+        /// a single Param argument.
+        /// </summary>
+        public string EncryptURL(string URLParameters)
+        {
+            return System.Web.HttpUtility.UrlEncode(ALCommon.Encrypt(URLParameters));
+        }
+
+        /// <summary>
+        /// Undoes EncryptURL; text that is not URL-encoded is taken as it is.
+        /// </summary>
+        public string DecryptURL(string URLParameters)
+        {
+            string strValue = URLParameters ?? string.Empty;
+            if (strValue.IndexOf('%') >= 0)
+                strValue = System.Web.HttpUtility.UrlDecode(strValue);
+            return ALCommon.Decrypt(strValue);
+        }
+
+        /// <summary>
         /// &lt;ERROR&gt;&lt;CODE&gt;code&lt;/CODE&gt;&lt;MESSAGE&gt;message&lt;/MESSAGE&gt;&lt;/ERROR&gt;
         /// </summary>
         public static string PrepareErrorXML(string ErrorCode, string ErrorMessage)

@@ -59,5 +59,10 @@ namespace Welbeza.Solutions.Facade.CommonFacade
         {
             return CreateService().GetFile(ref FileCollectionXML);
         }
+
+        /// <summary>
+        /// The local folder the caller wants fetched files in (e.g. the tenant's download folder).
+        /// </summary>
+        public string GetFilePath { get; set; }
     }
 }

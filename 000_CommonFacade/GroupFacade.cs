@@ -34,5 +34,26 @@ namespace Welbeza.Solutions.Facade.UGMFacade
         {
             return CreateService().GetHierarchyForUser(UserID, out HierarchyXML);
         }
+
+        /// <summary>
+        /// The ancestors of the groups of a GROUPIDLIST XML; the service's reply comes back in AncestorsXML.
+        /// </summary>
+        public string GetGroupAncestors(string GroupIDListXML, ref string AncestorsXML)
+        {
+            return CreateService().GetGroupAncestors(GroupIDListXML, ref AncestorsXML);
+        }
+
+        public string IsGroupExists(string GroupName, ref bool GroupExists)
+        {
+            return CreateService().IsGroupExists(GroupName, ref GroupExists);
+        }
+
+        /// <summary>
+        /// Creates the group of a GROUP XML; the created group (with its ID) comes back in GroupXML.
+        /// </summary>
+        public string CreateGroup(ref string GroupXML)
+        {
+            return CreateService().CreateGroup(ref GroupXML);
+        }
     }
 }

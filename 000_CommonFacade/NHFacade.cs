@@ -49,5 +49,10 @@ namespace Welbeza.Solutions.Facade.TMSFacade
         {
             return CreateService().prepareTreeXMLFromNamedHierarchy(NamedHierarchyValuesXML, SelectedValues, out TreeXML);
         }
+
+        public string GetAssociatedNamedHierarchy(string SchemaID, ref string NamedHierarchyXML)
+        {
+            return CreateService().GetAssociatedNamedHierarchy(SchemaID, ref NamedHierarchyXML);
+        }
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Xml.XPath;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using System.Reflection;
@@ -89,7 +89,7 @@ namespace DataMigrationCommonWorkSpaceForHotFix
                           // still restored for the next. ExecuteXMLMigration keys it by the
                           // backup-side path of each file entry.
                           RestoredFileList = new Dictionary<string, string>();
-                          XMLHotFixesListFile = HotFixCommon.GetMigrationConfigurationFilePath("BRALAVELHotFixesList");
+                          XMLHotFixesListFile = HotFixCommon.GetMigrationConfigurationFilePath("SASMOMHotFixesList");
                           xdTmpDoc = new XmlDocument();
                           xdTmpDoc.Load(XMLHotFixesListFile);
                           xpathMigrationList = xdTmpDoc.CreateNavigator();

@@ -319,7 +319,7 @@ namespace UpdateTenantFoldersForHotFix
                                                     strFilePath = DestinationPath.Substring(HotFixCommon.GetInstallationDir().Length);
                                                     strFilePath = HotFixCommon.GetInstallationDir() + strFilePath.Replace(TenantName, "ClientTemplate");
                                                     
-                                                    if (SourcefLocation == strFilePath)
+                                                    if (SourcefLocation.Replace('\\', Path.DirectorySeparatorChar) == strFilePath.Replace('\\', Path.DirectorySeparatorChar))
                                                     {
                                                         ObjFileInfo = new FileInfo(DestinationPath);
                                                         if(!Directory.Exists(ObjFileInfo.DirectoryName)) 
@@ -342,7 +342,7 @@ namespace UpdateTenantFoldersForHotFix
                                              // the comparison, so XML destinations under the base
                                              // path are matched; the comparison ignores case.
                                              string strToBeCmp = SourcefLocation.Replace(HotFixCommon.GetInstallationDir(), HotFixCommon.GetBasePath());
-                                             if(string.Compare(strToBeCmp, strTemplateFilePath, true) == 0)
+                                             if(string.Compare(strToBeCmp.Replace('\\', Path.DirectorySeparatorChar), strTemplateFilePath.Replace('\\', Path.DirectorySeparatorChar), true) == 0)
                                              {
                                                 ObjFileInfo = new FileInfo(DestinationPath);
                                                 if (!Directory.Exists(ObjFileInfo.DirectoryName))

@@ -110,7 +110,9 @@ namespace HotFixCommonWorkSpace
         public enum ErrorType
         {
             Error,
-            Exception
+            Exception,
+            ErrorTypeMajor,
+            ErrorTypeCritical
         }
         ////Variable holding ERROR and EXCEPTION type.
         public enum ERRORTYPE
@@ -123,7 +125,7 @@ namespace HotFixCommonWorkSpace
         #region "GET TENANT LIST"
 
         //FUNCTION RETURNS XML STRING AS TENANTLIST
-        public static string GetTenantList(out string[] tenantList)
+        public static string GetTenantList(ref string[] tenantList)
         {
 
             ALINFRAWS.InfrastructureService objWelbezaWS = null;
@@ -237,7 +239,7 @@ namespace HotFixCommonWorkSpace
         #region "READ WELBEZA REGISTRY"
         //GIVEN A SPECIFIC REGISTRY KEY,RETRIVES THE REGISTRY VALUE FROM THE REGISTRY UNDER 
         //THE REGISTRY PATH "SOFTWARE\\Welbeza" AND SETS THE VALUE INTO THE OUT PARAM.RETURNS THE ERROR MESSAGE.
-        public static string ReadWelbezaRegistry(string KeyName, out string KeyValue)
+        public static string ReadWelbezaRegistry(string KeyName, ref string KeyValue)
         {
             //local variable which holds the reference of Microsoft Registry DLL in order to access Registry Keys.
             RegistryKey objRegistry = null;
@@ -281,7 +283,7 @@ namespace HotFixCommonWorkSpace
         #region "READ NONWELBEZA REGISTRY"
         //GIVEN A SPECIFIC REGISTRY PATH,KEY NAME , RETRIVES THE REGISTRY VALUE FROM THE REGISTRY UNDER 
         //THE GIVEN REGISTRY PATH AND SETS THE VALUE INTO THE OUT PARAM. RETURNS THE ERROR MESSAGE.
-        public static string ReadNonAssetlnikRegistry(string RegistryPath, string KeyName, out string KeyValue)
+        public static string ReadNonMirarexRegistry(string RegistryPath, string KeyName, ref string KeyValue)
         {
             //local variable which holds the reference of Microsoft Registry DLL in order to access Registry Keys.
             RegistryKey objRegistry = null;
@@ -333,7 +335,7 @@ namespace HotFixCommonWorkSpace
             string InstalledPath = null;
 
             //local variable that holds the result string passed, by the functions when called.
-            ResultString = ReadWelbezaRegistry("Installed Path", out InstalledPath);
+            ResultString = ReadWelbezaRegistry("Installed Path", ref InstalledPath);
             if (!string.IsNullOrEmpty(ResultString))
             {
                 return null;
@@ -386,7 +388,7 @@ namespace HotFixCommonWorkSpace
                     ComponentsInstalled = new Hashtable(ComponentList_Array.Length);
                     foreach (string Component in ComponentList_Array)
                     {
-                        ResultString = ReadWelbezaRegistry(Component, out ComponentName);
+                        ResultString = ReadWelbezaRegistry(Component, ref ComponentName);
                         if (string.IsNullOrEmpty(ResultString))
                         {
                             ComponentsInstalled.Add(Component, ComponentName);
@@ -696,7 +698,7 @@ namespace HotFixCommonWorkSpace
         #endregion
 
         #region "GET INSTALLATIONVERSION"
-        public static void getInstallationVersion(out string MajorNum, out string MinorNum, out string UpdateNum, out string HotFixNum)
+        public static void getInstallationVersion(ref string MajorNum, ref string MinorNum, ref string UpdateNum, ref string HotFixNum)
         {
             string Installeddir = null;
             string sSASMOMHotFixesList = null;
@@ -986,10 +988,10 @@ namespace HotFixCommonWorkSpace
             try
             {
                 //READING THE INSTALLED COMPONENTS FROM REGISTRY.
-                ReadWelbezaRegistry("WebServicesInstalled", out WebServicesInstalled);
-                ReadWelbezaRegistry("SolutionsInstalled", out SolutionsInstalled);
-                ReadWelbezaRegistry("BusinessEventsServer Installed", out BusinessEventsInstalled);
-                ReadWelbezaRegistry("MediaServer Installed", out MediaServerInstalled);
+                ReadWelbezaRegistry("WebServicesInstalled", ref WebServicesInstalled);
+                ReadWelbezaRegistry("SolutionsInstalled", ref SolutionsInstalled);
+                ReadWelbezaRegistry("BusinessEventsServer Installed", ref BusinessEventsInstalled);
+                ReadWelbezaRegistry("MediaServer Installed", ref MediaServerInstalled);
 
                 //ONLY WEBSERVICES ARE INSTALLED.
                 if (WebServicesInstalled == "1" && SolutionsInstalled == "0" && BusinessEventsInstalled == "0" && MediaServerInstalled == "0")

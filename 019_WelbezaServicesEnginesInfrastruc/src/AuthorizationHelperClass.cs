@@ -3,7 +3,6 @@ using System.Text;
 using System.IO;
 using System.Xml;
 using System.Xml.XPath;
-using Welbeza.Data;
 using Welbeza.Framework;
 
 namespace Welbeza.Services.Engines.InfrastructureEngine
@@ -57,7 +56,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                 objOMInterface = new OMInterface(this.UserID, this.Language, TenantName);
 
                 /// Instance OperationQueue and Operation objects
-                objOperationQueue = new OperationQueue();
+                objOperationQueue = new OperationQueue(false);
                 // The entity and action names must match what the object model accepts. Any other
                 // pair is rejected by the engine, not here.
                 objOperation = new Operation("AUTHORIZATION", "CREATE");
@@ -129,7 +128,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                 objOMInterface = new OMInterface(this.UserID, this.Language, this.TenantName);
 
                 /// Instance OperationQueue and Operation objects
-                objOperationQueue = new OperationQueue();
+                objOperationQueue = new OperationQueue(false);
                 objOperation = new Operation("AUTHORIZATION", "REVOKE");
 
                 /// Set input xml for Operation object
@@ -179,7 +178,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                 objOMInterface = new OMInterface(this.UserID, this.Language, this.TenantName);
 
                 /// Instance OperationQueue and Operation objects
-                objOperationQueue = new OperationQueue();
+                objOperationQueue = new OperationQueue(false);
                 objOperation = new Operation("AUTHORIZATION", "UPDATE");
 
                 /// Set input xml for Operation object
@@ -225,7 +224,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                 objOMInterface = new OMInterface(this.UserID, this.Language, this.TenantName);
 
                 /// Instance OperationQueue and Operation objects
-                objOperationQueue = new OperationQueue();
+                objOperationQueue = new OperationQueue(false);
                 objOperation = new Operation("AUTHORIZATION", "READALLPRIVILEGE");
 
                 /// Set input xml for Operation object

@@ -64,7 +64,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                                                 </SEARCH>", System.Security.SecurityElement.Escape(ConfigName), this.Language, this.TenantName, this.UserID.ToString(),this.SessionID.ToString());
 
                 om = new OMInterface(this.UserID, this.Language, this.TenantName);
-                errorXML = om.GetHierarchialData(searchXML.ToString(), out outputXML);
+                errorXML = om.GetHierarchialData(searchXML.ToString(), ref outputXML);
 
                 if (errorXML == null && !String.IsNullOrEmpty(outputXML)) 
                 {

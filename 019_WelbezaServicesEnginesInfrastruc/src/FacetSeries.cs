@@ -5,7 +5,6 @@ using System.Xml;
 using System.Xml.XPath;
 using System.Web.Services;
 using Welbeza;
-using Welbeza_TSA_BusinessLogic_Layer;
 using Welbeza.WebServices.ALMSOfficeProcessorWS;
 using Welbeza.WebServices.ALTMSWS;
 using System.IO;

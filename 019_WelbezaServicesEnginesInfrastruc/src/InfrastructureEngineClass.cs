@@ -8,7 +8,6 @@ using System.Xml.XPath;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using Welbeza.Services.Engines.TMSEngine;
-using Welbeza.Services.Engines.SearchEngine;
 using Welbeza.Services.Engines.NotificationEngine;
 using Welbeza.Services.Engines.InfrastructureEngine;
 using Welbeza.Framework;
@@ -1702,7 +1701,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
         public string GenerateImportExcelTemplateForEntity(string EntityConfigXML, out string FileCollectionXML)
         {
             Welbeza.WebServices.ALMSOfficeProcessorWS.ALMSOfficeProcessorWS WebServiceMSOfficeProcessor;
-            ALServiceHeader WSHeader;
+            Welbeza.WebServices.ALTMSWS.ALServiceHeader WSHeader;
             ALTMSWS WebServiceTMS;
             string outputXML = null;
 
@@ -1796,7 +1795,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                 strNodeToInsert = "<MSOFFICEPROCESSORNETWORKPATH>" + strMSOfficeProcessorNetworkPath + "</MSOFFICEPROCESSORNETWORKPATH>";
                 strEntityConfigXMLForFacetSeriesTemplate = ALCommon.InsertBefore(ref strEntityConfigXMLForFacetSeriesTemplate, "</ENTITYCONFIGFOREXCEL>", ref strNodeToInsert);
 
-                WSHeader = new ALServiceHeader();
+                WSHeader = new Welbeza.WebServices.ALTMSWS.ALServiceHeader();
                 WSHeader.UserID = UserID;
                 WSHeader.Language = Language;
                 WSHeader.SessionID = SessionID;

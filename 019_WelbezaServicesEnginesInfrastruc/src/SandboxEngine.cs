@@ -324,7 +324,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                                         </SEARCH>");
 
             searchQueue=new WelbezaSearch(UserID,Language,TenantName);
-            errorXML =searchQueue.GetHierarchialData(strbuf.ToString(),out outputXML);
+            errorXML =searchQueue.GetHierarchialData(strbuf.ToString(),ref outputXML);
             if(String.IsNullOrEmpty(errorXML)) {
                 outputDS=new XPathDocument(new System.IO.StringReader(outputXML));
                 outputNav=outputDS.CreateNavigator();

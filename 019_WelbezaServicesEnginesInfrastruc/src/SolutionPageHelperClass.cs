@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.IO;
 using System.Xml.XPath;
-using Welbeza.Data;
 using Welbeza.Framework;
 
 namespace Welbeza.Services.Engines.InfrastructureEngine
@@ -59,7 +58,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                 objOMInterface = new OMInterface(this.UserID, this.Language, TenantName);
 
                 /// Instance OperationQueue and Operation objects
-                objOperationQueue = new OperationQueue();
+                objOperationQueue = new OperationQueue(false);
                 objOperation = new Operation("ENTITY", "CREATEDATA");
 
                 /// Set input xml for Operation object
@@ -134,7 +133,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                     objOMInterface = new OMInterface(this.UserID, this.Language, TenantName);
 
                     /// Instance OperationQueue and Operation objects
-                    objOperationQueue = new OperationQueue();
+                    objOperationQueue = new OperationQueue(false);
                     objOperation = new Operation("ENTITY", "DELETE");
 
                     /// Set input xml for Operation object

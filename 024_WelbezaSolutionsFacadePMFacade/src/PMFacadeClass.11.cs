@@ -8,8 +8,6 @@ using System.Xml;
 
 using Welbeza;
 using Welbeza.Solutions.Facade.CommonFacade;
-using Welbeza.Solutions.Facade.ProcedureManagerFacade;
-using Welbeza.Solutions.Facade.UserGroupMgmtFacade;
 
 
 namespace Welbeza.Solutions.Facade.PMFacade

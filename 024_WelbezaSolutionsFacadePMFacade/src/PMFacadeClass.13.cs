@@ -6,7 +6,6 @@ using System.Net;
 using System.Web.Services.Protocols;
 using System.Collections.Specialized;
 using System.Linq;
-using Welbeza.Models;
 using System.Threading;
 using System.Web.Services;
 
@@ -1356,26 +1355,5 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
    }
 
-   /// <summary>
-   /// Builds an XPath string literal for an arbitrary value so that input text cannot break or
-   /// alter the query it is placed in. A null value becomes the empty literal.
-   /// </summary>
-   private static string ToXPathLiteral(string value)
-   {
-       if (value == null)
-           return "''";
-       // With no single quote, the value is wrapped in single quotes. For example, A1 becomes
-       // 'A1'.
-       if (!value.Contains("'"))
-           return "'" + value + "'";
-       // With a single quote but no double quote, the value is wrapped in double quotes. For
-       // example, O'Neil becomes "O'Neil".
-       if (!value.Contains("\""))
-           return "\"" + value + "\"";
-       // With both kinds of quote, no single literal can hold the value, so it is split at each
-       // single quote and rejoined with concat. For example, a'b"c becomes concat('a',"'",'b"c'),
-       // which XPath evaluates back to a'b"c.
-       return "concat('" + value.Replace("'", "',\"'\",'") + "')";
-   }
    }
 }

@@ -12,20 +12,7 @@ using Welbeza;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.UGMFacade;
 using Welbeza.Solutions.Facade.TMSFacade;
-using Welbeza.WebServices.ALWorkFlowWS;
-using Welbeza.WebServices.ALProcessResourceWS;
-using Welbeza.WebServices.ALEAIWebServiceDesigner;
-using Welbeza.WebServices.ALProcessCalendarWS;
-using Welbeza.WebServices.ALLookupWS;
-using Welbeza.WebServices.ALMemberWS;
-using Welbeza.WebServices.ALTemplateWS;
-using Welbeza.WebServices.ALProxyGenerator;
 using Welbeza.WebServices.ALProcessManagerWS;
-using Welbeza.WebServices.ALFormGenerator;
-using Welbeza.WebServices.ALIntegrationWS;
-using Welbeza.WebServices.ALTenantWS;
-using Welbeza.WebServices.ALProcessWS;
-using Welbeza.WebServices.ALEntityWS;
 
 namespace Welbeza.Solutions.Facade.PMFacade
 {

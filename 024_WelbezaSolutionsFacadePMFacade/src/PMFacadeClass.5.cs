@@ -11,7 +11,6 @@ using System.Collections.Specialized;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.TMSFacade;
 using Welbeza.WebServices.ALProcessManagerWS;
-using Welbeza.WebServices.ALProcessManagerValidationWS;
 using Welbeza.Solutions.Facade.UGMFacade;
 
 namespace Welbeza.Solutions.Facade.PMFacade

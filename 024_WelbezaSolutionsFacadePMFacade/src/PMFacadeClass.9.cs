@@ -740,7 +740,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
             objUser = new Welbeza.Solutions.Facade.UGMFacade.UserFacade(this.SessionID, this.UserID, this.TenantName, this.CurrentLanguage);
 
             // Throws if the user ID is not a non-negative integer.
-            strMessage = objUser.GetUser(Convert.ToUInt64(str_UserID), strInputXML, null, ref outputXML);
+            strMessage = objUser.GetUser(Convert.ToUInt64(str_UserID), strInputXML, null, out outputXML);
 
             if (String.IsNullOrEmpty(strMessage))
             {

@@ -10,7 +10,7 @@ using System.Data;
 using System.Web;
 using System.Web.Services;
 using System.Xml.Linq;
-using ALSolutionCommon = Welbeza.Solutions.Facade.CommonFacade.ALSolutionCommon;
+using ALSolutionCommon = Welbeza.ALSolutionCommon;
 namespace Welbeza.Solutions.Facade.PMFacade
 {
     public partial class PMFacadeClass : Welbeza.Solutions.Facade.CommonFacade.BaseFacade

@@ -292,7 +292,7 @@ namespace Welbeza.Services.Engines.ReportEngine
                 oUserPersonalization = new UserPersonalization(SessionID, UserID, Language, TenantName);
                 // The saved filter is stored per user under the key "RPT_" plus the report id, for
                 // example "RPT_42".
-                _errorXML = oUserPersonalization.GetUserPersonalization("ADHOCREPORTFILTERPERSONALIZATION", "RPT_" + AdHocReportID, ref _filterXML);
+                _errorXML = oUserPersonalization.GetUserPersonalization("ADHOCREPORTFILTERPERSONALIZATION", "RPT_" + AdHocReportID, out _filterXML);
                 if (!String.IsNullOrEmpty(_errorXML))
                 {
                     ALEngineErrorObj.AppendError("ERR_ADHOCREPORT_REPORTENGINE_READPERSONALIZATION_FAILED", this.GetType().ToString(), "AdHocReportExportToExcelForView", null, _errorXML);

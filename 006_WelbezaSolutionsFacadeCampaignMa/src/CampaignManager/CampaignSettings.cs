@@ -1,6 +1,5 @@
 using System.Xml.XPath;
 using Welbeza.Solutions.Facade.CampaignManagerFacade.Common;
-using WelbeZa_Common;
 
 namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
 {

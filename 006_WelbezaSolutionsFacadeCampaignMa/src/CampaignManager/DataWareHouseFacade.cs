@@ -5,7 +5,6 @@ using System.Text;
 using System.Collections;
 using System.Xml.Xsl;
 
-using Welbeza.Solutions.Common;
 using Welbeza.Solutions.Facade.CampaignManagerFacade.Common;
 using Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess;
 

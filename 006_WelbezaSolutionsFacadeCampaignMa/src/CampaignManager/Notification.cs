@@ -321,7 +321,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                                                                           SelectList);
 
             searchConfigObj = new SearchConfiguration(SessionID, UserID, TenantName, CurrentLanguage);
-            OutputXML = searchConfigObj.GetHierarchialData(sb_SearchInputXML.ToString(), out SearchOutputXML);
+            OutputXML = searchConfigObj.GetHierarchialData(sb_SearchInputXML.ToString(), ref SearchOutputXML);
 
             return OutputXML;
         }

@@ -10,8 +10,6 @@ using Welbeza.Solutions.Facade.CampaignManagerFacade.Common;
 using Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess;
 using Welbeza.Solutions.Facade.CommonFacade;
 
-using ALCommon;
-using SolutionCommon;
 
 
 namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager

@@ -5,11 +5,9 @@ using System.Xml;
 using System.Xml.Xsl;
 using System.Text;
 
-using Welbeza.Solutions.SolutionCommon;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.CampaignManagerFacade.Common;
 using Welbeza.Solutions.Facade.CampaignManagerFacade.DataAccess;
-using Welbeza.Solutions.Facade.CampaignManagerFacade.DBAccess;
 using Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess;
 
 #endregion Namespaces

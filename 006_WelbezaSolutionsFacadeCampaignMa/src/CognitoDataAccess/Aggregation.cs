@@ -1,6 +1,5 @@
 using System;
 using System.Security;
-using ENTERPRISEAPPBLOCKS = Welbeza.WebServices.EnterpriseAppBlocks;
 using ALICMService = Welbeza.WebServices.ALICMService;
 using Welbeza.Solutions.Facade.CampaignManagerFacade.Common;
 using Welbeza.Solutions.Facade.CommonFacade;

@@ -5,7 +5,6 @@ using System.Xml.XPath;
 using System.IO;
 using System.Security;
 
-using Welbeza.Communication.Client;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.CampaignManagerFacade.Common;
 using Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager;

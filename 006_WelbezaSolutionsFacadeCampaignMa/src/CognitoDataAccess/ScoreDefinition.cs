@@ -7,10 +7,6 @@ using Welbeza.WebServices.ALICMService;
 
 using Geek = Welbeza.Solutions.Facade.CampaignManagerFacade.Common;
 using ALSolutioncommon = Welbeza.Solutions.Facade.CommonFacade;
-using ALCommon = Welbeza.Solutions.Facade.Common.mCommon;
-using ALCache = Welbeza.Solutions.Facade.CommonFacade.mCache;
-using ALCP = Welbeza.Solutions.Facade.Common.CodeProjectDLM.ArrayListFacade;
-using ALUtil = Welbeza.Solutions.Facade.Common.mUtility;
 using Welbeza.Solutions.Facade.CommonFacade;
 
 namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess

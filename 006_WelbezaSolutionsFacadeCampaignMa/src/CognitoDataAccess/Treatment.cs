@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager.TreatmentFacade;
+using static Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager.TreatmentFacade;
 using System.Data.OleDb;
 using System.IO;
 using System.Text.RegularExpressions;

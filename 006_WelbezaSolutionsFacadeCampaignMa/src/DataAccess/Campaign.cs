@@ -4,9 +4,7 @@ using System.Data.SqlClient;
 using System.Xml.Schema;
 using System.Security;
 
-using Welbeza.ALCommon;
 using Welbeza.Solutions.Facade;
-using Welbeza.Solutions.Facade.NotificationService;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.CampaignManagerFacade.Common;
 

@@ -35,7 +35,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.DataAccess
             : base(SessionID, UserID, TenantName, CurrentLanguage)
         {
             // Get the directory where the process is installed.
-            InstallationDir = Welbeza.ALSolutions.ALSolutionCommon.GetInstallationDir();
+            InstallationDir = Welbeza.ALSolutionCommon.GetInstallationDir();
             // The helper carries the same session identity, and the request header sent on every
             // proxy call comes from it.
             HelperObj = new Helper(SessionID, UserID, TenantName, CurrentLanguage);

@@ -1,0 +1,1352 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Xml;
+using Npgsql;
+using NpgsqlTypes;
+
+namespace Welbeza.DataAccessLayer
+{
+    /// <summary>
+    /// QueryProcessor plug-in for PostgreSQL (DATABASETYPE POSTGRESQL, ASSEMBLYNAME
+    /// PostgreSQLQueryProcessor). DataManager loads it from {Installed Path}Binaries\PostgreSQLQueryProcessor.dll.
+    /// Clause values never go into the SQL text: each one becomes a named parameter (@pN) whose value
+    /// this processor keeps until the statement that names it runs, so that a prepared statement
+    /// (PrepareInsertQuery, PrepareDeleteQuery, m_Clause read by a caller) still carries its values.
+    /// Parameters are sent untyped, so PostgreSQL reads them as it would read a quoted literal.
+    /// Inside a transaction every statement runs under a savepoint, so a failed statement leaves the
+    /// transaction usable, as it is on SQL Server; Close without Commit rolls the work back.
+    /// Rows come back as XML: ReadRecord gives &lt;OBJECTTYPE&gt;&lt;COLUMN&gt;value&lt;/COLUMN&gt;...&lt;/OBJECTTYPE&gt;,
+    /// ReadAllRecord and ExecuteQuery the same rows inside &lt;OBJECTTYPECOLLECTION&gt;, with element names
+    /// upper-cased; no row gives an empty string.
+    /// </summary>
+    public class PostgreSQLQueryProcessor : QueryProcessor
+    {
+        private NpgsqlConnection m_Connection;
+        private NpgsqlTransaction m_Transaction;
+        private string m_ConnectionString;
+        private int m_ParameterCounter;
+        private int m_SavepointCounter;
+        private Dictionary<string, string> m_ParameterValues = new Dictionary<string, string>();
+        private Dictionary<string, Dictionary<string, string>> m_ColumnTypes = new Dictionary<string, Dictionary<string, string>>();
+        private Dictionary<string, List<ulong>> m_DeletedInstances = new Dictionary<string, List<ulong>>();
+        private static readonly Regex s_ParameterName = new Regex(@"@p\d+\b");
+        private static readonly Regex s_TrailingConjunction = new Regex(@"\s*\b(AND|OR)\s*$", RegexOptions.IgnoreCase);
+
+        public PostgreSQLQueryProcessor()
+        {
+            m_Clause = "";
+            m_SortClause = "";
+            m_ClauseForCache = "";
+            m_SortClauseForCache = "";
+            obj_DeferredQueryData = new DeferredQueryData();
+        }
+
+        #region Connection and transaction
+
+        public override void InitializeDatabaseSetup(string ConnectionString)
+        {
+            InitializeDatabaseSetup(ConnectionString, true);
+        }
+
+        public override void InitializeDatabaseSetup(string ConnectionString, bool TransactionFlag)
+        {
+            m_ConnectionString = ConnectionString;
+            // The object manager runs its operations inside a TransactionScope and also commits and
+            // rolls back through this provider; the connection keeps out of the ambient
+            // transaction so that Commit and RollBack here are what decide.
+            NpgsqlConnectionStringBuilder objBuilder = new NpgsqlConnectionStringBuilder(ConnectionString);
+            objBuilder.Enlist = false;
+            m_Connection = new NpgsqlConnection(objBuilder.ConnectionString);
+            m_Connection.Open();
+            if (TransactionFlag)
+            {
+                m_Transaction = m_Connection.BeginTransaction();
+            }
+            TransactionObj = m_Transaction;
+        }
+
+        public override void InitializeCache(string ConnectionString, string[] TableNames)
+        {
+            foreach (string sTableName in TableNames)
+            {
+                DataTable objTable = new DataTable(sTableName);
+                using (NpgsqlConnection objConnection = new NpgsqlConnection(ConnectionString))
+                using (NpgsqlDataAdapter objAdapter = new NpgsqlDataAdapter("SELECT * FROM " + sTableName, objConnection))
+                {
+                    objAdapter.Fill(objTable);
+                }
+                foreach (DataColumn objColumn in objTable.Columns)
+                {
+                    objColumn.ColumnName = objColumn.ColumnName.ToUpper();
+                }
+                CacheManager.AddCacheItem((TenantName + "_" + sTableName).ToUpper(), objTable);
+            }
+        }
+
+        public override void Commit()
+        {
+            if (m_Transaction != null)
+            {
+                m_Transaction.Commit();
+                m_Transaction = m_Connection.BeginTransaction();
+                TransactionObj = m_Transaction;
+            }
+        }
+
+        public override void RollBack()
+        {
+            if (m_Transaction != null)
+            {
+                m_Transaction.Rollback();
+                m_Transaction = m_Connection.BeginTransaction();
+                TransactionObj = m_Transaction;
+            }
+        }
+
+        public override void Close()
+        {
+            if (DataReaderObj != null && !DataReaderObj.IsClosed)
+            {
+                DataReaderObj.Close();
+            }
+            if (m_Transaction != null)
+            {
+                m_Transaction.Dispose();
+                m_Transaction = null;
+                TransactionObj = null;
+            }
+            if (m_Connection != null)
+            {
+                m_Connection.Close();
+            }
+        }
+
+        #endregion
+
+        #region Clauses
+
+        public override OMError AddClause(string FieldName, OMFieldDataType FieldDataType, OMOperator Operator, string FieldValue, OMConjunction Conjunction)
+        {
+            try
+            {
+                if (String.IsNullOrEmpty(m_Clause))
+                {
+                    m_Clause = "";
+                    m_ClauseForCache = "";
+                }
+                string sField = ChangeFieldNameIncaseItIsReserved(FieldName);
+                string sSql;
+                string sCache;
+                switch (Operator)
+                {
+                    case OMOperator.IN:
+                    case OMOperator.In:
+                    case OMOperator.OMIn:
+                    case OMOperator.Inside:
+                    case OMOperator.NOT_IN:
+                    case OMOperator.NOTIN:
+                    case OMOperator.NotIn:
+                        string sIn = (Operator == OMOperator.NOT_IN || Operator == OMOperator.NOTIN || Operator == OMOperator.NotIn) ? " NOT IN " : " IN ";
+                        List<string> lstNames = new List<string>();
+                        List<string> lstLiterals = new List<string>();
+                        foreach (string sItem in SplitList(FieldValue))
+                        {
+                            lstNames.Add(NewParameter(sItem));
+                            lstLiterals.Add(GetStringValue(sItem, "="));
+                        }
+                        sSql = sField + sIn + "(" + String.Join(",", lstNames.ToArray()) + ")";
+                        sCache = sField + sIn + "(" + String.Join(",", lstLiterals.ToArray()) + ")";
+                        break;
+                    case OMOperator.IN_SQL:
+                        // The caller gives the bracketed list or sub-query as SQL text.
+                        sSql = sField + " IN " + FieldValue;
+                        sCache = sSql;
+                        break;
+                    case OMOperator.BETWEEN:
+                        string[] arrBounds = Regex.Split(FieldValue, @"\s+AND\s+", RegexOptions.IgnoreCase);
+                        sSql = sField + " BETWEEN " + NewParameter(TrimQuotes(arrBounds[0])) + " AND " + NewParameter(TrimQuotes(arrBounds[arrBounds.Length - 1]));
+                        sCache = sField + " >= " + GetStringValue(TrimQuotes(arrBounds[0]), "=") + " AND " + sField + " <= " + GetStringValue(TrimQuotes(arrBounds[arrBounds.Length - 1]), "=");
+                        break;
+                    default:
+                        string sOperator = GetOperator(Operator);
+                        if (FieldValue == null)
+                        {
+                            sSql = sField + (sOperator == "<>" ? " IS NOT NULL" : " IS NULL");
+                        }
+                        else
+                        {
+                            sSql = sField + " " + sOperator + " " + NewParameter(FieldValue);
+                        }
+                        sCache = sField + " " + sOperator + " " + GetStringValue(FieldValue, sOperator);
+                        break;
+                }
+                string sConjunction = GetConjunction(Conjunction);
+                m_Clause = m_Clause + " " + sSql + sConjunction;
+                m_ClauseForCache = m_ClauseForCache + " " + sCache + sConjunction;
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.QueryBuilderFailed, "AddClause failed", ex, FieldName);
+            }
+        }
+
+        public override OMError AddBracket(string Bracket)
+        {
+            m_Clause = (m_Clause ?? "") + " " + Bracket;
+            m_ClauseForCache = (m_ClauseForCache ?? "") + " " + Bracket;
+            return null;
+        }
+
+        public override OMError AddConjuction(OMConjunction Conjunction)
+        {
+            m_Clause = (m_Clause ?? "") + GetConjunction(Conjunction);
+            m_ClauseForCache = (m_ClauseForCache ?? "") + GetConjunction(Conjunction);
+            return null;
+        }
+
+        public override OMError AddSortClause(string FieldName, string TableName, string SortOrder)
+        {
+            return AddSortClause(FieldName, TableName, SortOrder, null);
+        }
+
+        public override OMError AddSortClause(string FieldName, string TableName, string SortOrder, string TableAlias)
+        {
+            string sField = String.IsNullOrEmpty(TableAlias) ? ChangeFieldNameIncaseItIsReserved(FieldName) : TableAlias + "." + ChangeFieldNameIncaseItIsReserved(FieldName);
+            string sOrder = String.IsNullOrEmpty(SortOrder) ? "ASC" : SortOrder.ToUpper();
+            m_SortClause = String.IsNullOrEmpty(m_SortClause) ? sField + " " + sOrder : m_SortClause + ", " + sField + " " + sOrder;
+            m_SortClauseForCache = String.IsNullOrEmpty(m_SortClauseForCache) ? FieldName.ToUpper() + " " + sOrder : m_SortClauseForCache + ", " + FieldName.ToUpper() + " " + sOrder;
+            return null;
+        }
+
+        public override string GetClauseForDataTables()
+        {
+            return m_ClauseForCache ?? "";
+        }
+
+        #endregion
+
+        #region Records
+
+        public override OMError CreateRecord(string TableName, string InputXML)
+        {
+            string sQuery = null;
+            OMError objError = PrepareInsertQuery(TableName, InputXML, out sQuery);
+            if (objError != null)
+            {
+                return objError;
+            }
+            return Execute(sQuery);
+        }
+
+        public override OMError ReadRecord(string ObjectTypeName, string TableName, string FieldListXML, ref string OutputXML)
+        {
+            return Read(ObjectTypeName, TableName, FieldListXML, true, ref OutputXML);
+        }
+
+        public override OMError ReadAllRecord(string ObjectTypeName, string TableName, string FieldListXML, ref string OutputXML)
+        {
+            return Read(ObjectTypeName, TableName, FieldListXML, false, ref OutputXML);
+        }
+
+        public override OMError UpdateRecord(string TableName, string InputXML)
+        {
+            try
+            {
+                Dictionary<string, string> objColumns = GetColumnTypes(TableName);
+                XmlDocument objDoc = new XmlDocument();
+                objDoc.XmlResolver = null;
+                objDoc.LoadXml(InputXML);
+                List<string> lstSet = new List<string>();
+                foreach (XmlNode objNode in objDoc.DocumentElement.ChildNodes)
+                {
+                    if (!IsColumnNode(objNode, objColumns))
+                    {
+                        continue;
+                    }
+                    lstSet.Add(ChangeFieldNameIncaseItIsReserved(objNode.Name) + " = " + NewParameter(GetColumnValue(objNode, objColumns)));
+                }
+                string sWhere = TakeWhereClause();
+                if (lstSet.Count == 0)
+                {
+                    return null;
+                }
+                return Execute("UPDATE " + TableName + " SET " + String.Join(", ", lstSet.ToArray()) + sWhere);
+            }
+            catch (Exception ex)
+            {
+                ClearClauses();
+                return NewError(OMErrorCodes.RecordUpdationFailed, "Record Updation Failed", ex, InputXML);
+            }
+        }
+
+        public override OMError UpdateRecords<TInputParam, TOutputParam>(TInputParam InputParam, ref TOutputParam OutputParam)
+        {
+            return new OMError(OMErrorCodes.RecordUpdationFailed, "Batch update is not supported by the PostgreSQL query processor", OMErrorObjectType.SQL, "PostgreSQLQueryProcessor", OMErrorType.SystemError);
+        }
+
+        public override OMError DeleteRecord(string TableName)
+        {
+            string sQuery = null;
+            OMError objError = PrepareDeleteQuery(TableName, ref sQuery);
+            if (objError != null)
+            {
+                return objError;
+            }
+            return Execute(sQuery);
+        }
+
+        public override OMError DoesRecordExist(string TableName, ref bool RecordExists)
+        {
+            try
+            {
+                string sQuery = "SELECT 1 FROM " + TableName + TakeWhereClause() + " LIMIT 1";
+                RecordExists = false;
+                using (NpgsqlCommand objCommand = CreateCommand(sQuery))
+                {
+                    object objResult = RunStatement(objCommand, c => c.ExecuteScalar());
+                    RecordExists = objResult != null && objResult != DBNull.Value;
+                }
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.RecordReadFailed, "Record Read Failed", ex, TableName);
+            }
+        }
+
+        public override OMError ReadFromCache(bool CaseSensitive, string TableName, string ObjectTypeName, string FieldListXML, out string OutputXML)
+        {
+            OutputXML = null;
+            try
+            {
+                string sKey = (TenantName + "_" + TableName).ToUpper();
+                DataTable objTable = CacheManager.GetCacheItem(sKey) as DataTable;
+                if (objTable == null)
+                {
+                    string sRead = null;
+                    OMError objError = ReadAllRecord(ObjectTypeName, TableName, FieldListXML, ref sRead);
+                    OutputXML = sRead;
+                    return objError;
+                }
+                objTable.CaseSensitive = CaseSensitive;
+                DataRow[] arrRows = objTable.Select(s_TrailingConjunction.Replace(m_ClauseForCache ?? "", ""), m_SortClauseForCache ?? "");
+                ClearClauses();
+                List<string> lstFields = GetFieldList(FieldListXML);
+                StringBuilder sbOutput = new StringBuilder();
+                foreach (DataRow objRow in arrRows)
+                {
+                    sbOutput.Append("<" + ObjectTypeName.ToUpper() + ">");
+                    foreach (DataColumn objColumn in objTable.Columns)
+                    {
+                        if (lstFields.Count == 0 || lstFields.Contains(objColumn.ColumnName))
+                        {
+                            AppendElement(sbOutput, objColumn.ColumnName, objRow[objColumn]);
+                        }
+                    }
+                    sbOutput.Append("</" + ObjectTypeName.ToUpper() + ">");
+                }
+                OutputXML = arrRows.Length == 0 ? "" : "<" + ObjectTypeName.ToUpper() + "COLLECTION>" + sbOutput + "</" + ObjectTypeName.ToUpper() + "COLLECTION>";
+                return null;
+            }
+            catch (Exception ex)
+            {
+                ClearClauses();
+                return NewError(OMErrorCodes.RecordReadFailed, "Record Read Failed", ex, TableName);
+            }
+        }
+
+        public override void RemoveFromCache(string TableName)
+        {
+            CacheManager.RemoveCacheItem((TenantName + "_" + TableName).ToUpper());
+            m_ColumnTypes.Remove(TableName.ToUpper());
+        }
+
+        public override OMError ReadTypeDetails(string ObjectType, string ObjectTypeName, ref XmlNode TypeNode)
+        {
+            string sTypeTable = ObjectType.ToUpper() == "FACET" ? "ALOM_FACETTYPE" : "ALOM_ENTITYTYPE";
+            string sTypeElement = ObjectType.ToUpper() == "FACET" ? "FACETTYPE" : "ENTITYTYPE";
+            string sOutput = null;
+            ClearClauses();
+            OMError objError = AddClause(sTypeElement + "NAME", OMFieldDataType.String, OMOperator.EQUAL, ObjectTypeName, OMConjunction.NONE);
+            if (objError == null)
+            {
+                objError = ReadRecord(sTypeElement, sTypeTable, null, ref sOutput);
+            }
+            if (objError != null)
+            {
+                return objError;
+            }
+            if (String.IsNullOrEmpty(sOutput))
+            {
+                return new OMError(OMErrorCodes.TypeNotFound, "Type Not Found", OMErrorObjectType.ObjectType, ObjectTypeName, OMErrorType.User);
+            }
+            XmlDocument objDoc = new XmlDocument();
+            objDoc.LoadXml(sOutput);
+            TypeNode = objDoc.DocumentElement;
+            return null;
+        }
+
+        public override OMError GetObjectTypeSchemaDetails(string TableName, out string PrimaryKeyName, out ulong TypeId, out string EntityTypeName, out string Utilities, out Hashtable FieldInformation)
+        {
+            PrimaryKeyName = null;
+            TypeId = 0;
+            EntityTypeName = null;
+            Utilities = null;
+            FieldInformation = new Hashtable();
+            string sOutput = null;
+            ClearClauses();
+            OMError objError = AddClause("TABLENAME", OMFieldDataType.String, OMOperator.EQUAL, TableName, OMConjunction.NONE);
+            if (objError == null)
+            {
+                objError = ReadRecord("ENTITYTYPE", "ALOM_ENTITYTYPE", null, ref sOutput);
+            }
+            if (objError != null)
+            {
+                return objError;
+            }
+            if (String.IsNullOrEmpty(sOutput))
+            {
+                return new OMError(OMErrorCodes.TypeNotFound, "Type Not Found", OMErrorObjectType.ObjectType, TableName, OMErrorType.User);
+            }
+            XmlDocument objDoc = new XmlDocument();
+            objDoc.LoadXml(sOutput);
+            PrimaryKeyName = objDoc.SelectSingleNode("ENTITYTYPE/PRIMARYKEY").InnerText;
+            TypeId = Convert.ToUInt64(objDoc.SelectSingleNode("ENTITYTYPE/ENTITYTYPEID").InnerText);
+            EntityTypeName = objDoc.SelectSingleNode("ENTITYTYPE/ENTITYTYPENAME").InnerText;
+            XmlNode objUtilities = objDoc.SelectSingleNode("ENTITYTYPE/UTILITIES");
+            Utilities = objUtilities == null ? null : objUtilities.InnerText;
+
+            objError = AddClause("OBJECTTYPEID", OMFieldDataType.BIG_INT, OMOperator.EQUAL, TypeId.ToString(), OMConjunction.NONE);
+            if (objError == null)
+            {
+                objError = ReadAllRecord("FIELD", "ALOM_SCHEMA", null, ref sOutput);
+            }
+            if (objError != null)
+            {
+                return objError;
+            }
+            if (!String.IsNullOrEmpty(sOutput))
+            {
+                objDoc.LoadXml(sOutput);
+                foreach (XmlNode objField in objDoc.SelectNodes("FIELDCOLLECTION/FIELD"))
+                {
+                    FieldInformation objInfo = new FieldInformation();
+                    objInfo.FieldType = objField.SelectSingleNode("FIELDTYPE") == null ? null : objField.SelectSingleNode("FIELDTYPE").InnerText;
+                    objInfo.FieldSize = objField.SelectSingleNode("FIELDSIZE") == null ? null : objField.SelectSingleNode("FIELDSIZE").InnerText;
+                    FieldInformation[objField.SelectSingleNode("FIELDNAME").InnerText] = objInfo;
+                }
+            }
+            return null;
+        }
+
+        #endregion
+
+        #region Deferred queries
+
+        public override OMError ExecuteDeferredQueries()
+        {
+            // Creates and deletes are written straight away by CreateRecord and DeleteRecord, so
+            // the deferred tables only have to be emptied here.
+            return obj_DeferredQueryData.PerformCleanup();
+        }
+
+        public override string DisposeDeferredQueryDataTablesIfAny()
+        {
+            OMError objError = obj_DeferredQueryData.DisposeDataTables();
+            return objError == null ? null : objError.Serialize();
+        }
+
+        public override void AddInstanceIdToDeletedInstanceDictionary(ulong InstanceID, string ObjectType)
+        {
+            string sKey = (ObjectType ?? "").ToUpper();
+            if (!m_DeletedInstances.ContainsKey(sKey))
+            {
+                m_DeletedInstances[sKey] = new List<ulong>();
+            }
+            m_DeletedInstances[sKey].Add(InstanceID);
+        }
+
+        public override bool IsInstanceAlreadyDeleted(ulong InstanceID, string ObjectType)
+        {
+            List<ulong> lstIDs;
+            return m_DeletedInstances.TryGetValue((ObjectType ?? "").ToUpper(), out lstIDs) && lstIDs.Contains(InstanceID);
+        }
+
+        #endregion
+
+        #region Statements
+
+        public override OMError Execute(string Query)
+        {
+            long lRows;
+            return Execute(Query, out lRows);
+        }
+
+        public override OMError Execute(string Query, out long RowsAffected)
+        {
+            RowsAffected = 0;
+            try
+            {
+                using (NpgsqlCommand objCommand = CreateCommand(Query))
+                {
+                    RowsAffected = RunStatement(objCommand, c => (object)c.ExecuteNonQuery()) is int iRows ? iRows : 0;
+                }
+                if (Regex.IsMatch(Query, @"\b(CREATE|ALTER|DROP)\s+TABLE\b", RegexOptions.IgnoreCase))
+                {
+                    m_ColumnTypes.Clear();
+                }
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.ExecError, "Query Execution Failed", ex, Query);
+            }
+        }
+
+        public override OMError ExecuteQuery(string Query, ref ArrayList Values)
+        {
+            try
+            {
+                if (Values == null)
+                {
+                    Values = new ArrayList();
+                }
+                ArrayList lstValues = Values;
+                using (NpgsqlCommand objCommand = CreateCommand(Query))
+                {
+                    RunStatement(objCommand, c =>
+                    {
+                        using (NpgsqlDataReader objReader = c.ExecuteReader())
+                        {
+                            while (objReader.Read())
+                            {
+                                lstValues.Add(objReader.GetValue(0));
+                            }
+                        }
+                        return null;
+                    });
+                }
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.ExecError, "Query Execution Failed", ex, Query);
+            }
+        }
+
+        public override OMError ExecuteQuery(string Query, string ObjectTypeName, ref string OutputXML)
+        {
+            try
+            {
+                OutputXML = RunSelect(Query, ObjectTypeName, null, false);
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.ExecError, "Query Execution Failed", ex, Query);
+            }
+        }
+
+        public override OMError RetrieveResult(string Query)
+        {
+            try
+            {
+                if (DataReaderObj != null && !DataReaderObj.IsClosed)
+                {
+                    DataReaderObj.Close();
+                }
+                NpgsqlCommand objCommand = CreateCommand(Query);
+                DataReaderObj = objCommand.ExecuteReader();
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.ExecError, "Query Execution Failed", ex, Query);
+            }
+        }
+
+        public override OMError PrepareInsertQuery(string TableName, string InputXML, out string Query)
+        {
+            Query = null;
+            try
+            {
+                Dictionary<string, string> objColumns = GetColumnTypes(TableName);
+                XmlDocument objDoc = new XmlDocument();
+                objDoc.XmlResolver = null;
+                objDoc.LoadXml(InputXML);
+                List<string> lstColumns = new List<string>();
+                List<string> lstValues = new List<string>();
+                foreach (XmlNode objNode in objDoc.DocumentElement.ChildNodes)
+                {
+                    if (!IsColumnNode(objNode, objColumns) || lstColumns.Contains(ChangeFieldNameIncaseItIsReserved(objNode.Name)))
+                    {
+                        continue;
+                    }
+                    lstColumns.Add(ChangeFieldNameIncaseItIsReserved(objNode.Name));
+                    lstValues.Add(NewParameter(GetColumnValue(objNode, objColumns)));
+                }
+                Query = "INSERT INTO " + TableName + " (" + String.Join(", ", lstColumns.ToArray()) + ") VALUES (" + String.Join(", ", lstValues.ToArray()) + ");";
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.RecordCreationFailed, "Record Creation Failed", ex, InputXML);
+            }
+        }
+
+        public override OMError PrepareDeleteQuery(string TableName, ref string Query)
+        {
+            try
+            {
+                Query = "DELETE FROM " + TableName + TakeWhereClause() + ";";
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.RecordDeletionFailed, "Record Deletion Failed", ex, TableName);
+            }
+        }
+
+        public override OMError PrepareCreateTableQuery(string TypeXML, out string Query)
+        {
+            Query = null;
+            try
+            {
+                XmlDocument objDoc = new XmlDocument();
+                objDoc.XmlResolver = null;
+                objDoc.LoadXml(TypeXML);
+                XmlNode objType = objDoc.SelectSingleNode("//TYPE") ?? objDoc.DocumentElement;
+                string sTableName = objType.SelectSingleNode("TABLENAME").InnerText;
+                XmlNode objPrimaryKey = objType.SelectSingleNode("PRIMARYKEY");
+                List<string> lstColumns = new List<string>();
+                List<string> lstNames = new List<string>();
+                if (objPrimaryKey != null && objPrimaryKey.InnerText != "")
+                {
+                    lstColumns.Add(ChangeFieldNameIncaseItIsReserved(objPrimaryKey.InnerText) + " BIGINT NOT NULL PRIMARY KEY");
+                    lstNames.Add(objPrimaryKey.InnerText.ToUpper());
+                }
+                foreach (XmlNode objField in objType.SelectNodes("FIELDCOLLECTION/FIELD"))
+                {
+                    string sName = objField.SelectSingleNode("FIELDNAME").InnerText;
+                    if (lstNames.Contains(sName.ToUpper()))
+                    {
+                        continue;
+                    }
+                    lstNames.Add(sName.ToUpper());
+                    lstColumns.Add(GetColumnDefinition(objField));
+                }
+                Query = "CREATE TABLE " + sTableName + " (" + String.Join(", ", lstColumns.ToArray()) + ");";
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.TableCreationFailed, "Table Creation Failed", ex, TypeXML);
+            }
+        }
+
+        public override OMError UpdateTable(string TypeXML)
+        {
+            try
+            {
+                XmlDocument objDoc = new XmlDocument();
+                objDoc.XmlResolver = null;
+                objDoc.LoadXml(TypeXML);
+                XmlNode objType = objDoc.DocumentElement;
+                string sTableName = objType.SelectSingleNode("//TABLENAME").InnerText;
+                StringBuilder sbQuery = new StringBuilder();
+                foreach (XmlNode objField in objType.SelectNodes("//FIELDCOLLECTION/FIELD"))
+                {
+                    XmlAttribute objOperation = objField.Attributes["OperationType"];
+                    string sOperation = objOperation == null ? "" : objOperation.Value.ToUpper();
+                    string sName = ChangeFieldNameIncaseItIsReserved(objField.SelectSingleNode("FIELDNAME").InnerText);
+                    if (sOperation == "ADD" || sOperation == "NEW" || sOperation == "INSERT" || sOperation == "CREATE")
+                    {
+                        sbQuery.Append("ALTER TABLE " + sTableName + " ADD COLUMN " + GetColumnDefinition(objField) + ";");
+                    }
+                    else if (sOperation == "DELETE" || sOperation == "REMOVE" || sOperation == "DROP")
+                    {
+                        sbQuery.Append("ALTER TABLE " + sTableName + " DROP COLUMN " + sName + ";");
+                    }
+                    else if (sOperation == "UPDATE" || sOperation == "MODIFY")
+                    {
+                        sbQuery.Append("ALTER TABLE " + sTableName + " ALTER COLUMN " + sName + " TYPE " + GetColumnDefinition(objField).Substring(sName.Length + 1) + ";");
+                    }
+                }
+                if (sbQuery.Length == 0)
+                {
+                    return null;
+                }
+                return Execute(sbQuery.ToString());
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.TableUpdationFailed, "Table Updation Failed", ex, TypeXML);
+            }
+        }
+
+        public override OMError DropTable(string TableName)
+        {
+            return Execute("DROP TABLE IF EXISTS " + TableName + ";");
+        }
+
+        public override OMError Replace(string NewValue, string OldValue, string TableNames)
+        {
+            // Replaces a whole field value in every text column of the named tables
+            // (comma-separated).
+            StringBuilder sbQuery = new StringBuilder();
+            foreach (string sTable in TableNames.Split(','))
+            {
+                if (sTable.Trim() == "")
+                {
+                    continue;
+                }
+                foreach (KeyValuePair<string, string> objColumn in GetColumnTypes(sTable.Trim()))
+                {
+                    if (objColumn.Value.Contains("char") || objColumn.Value == "text")
+                    {
+                        sbQuery.AppendFormat("UPDATE {0} SET {1} = {2} WHERE {1} = {3};", sTable.Trim(), objColumn.Key, NewParameter(NewValue), NewParameter(OldValue));
+                    }
+                }
+            }
+            return sbQuery.Length == 0 ? null : Execute(sbQuery.ToString());
+        }
+
+        public override OMError PrepareODSPopulationStoredProcedures(string ODSObjectTypeName, string MetaDataXML, string MOMMetaDataXML, string RelationshipsInfoForMOMObjectsXML, string RelationshipsInfoForODSObjectXML, out string CreateStoredProcedureXML, out string CreateStoredProcedureRelXML)
+        {
+            CreateStoredProcedureXML = null;
+            CreateStoredProcedureRelXML = null;
+            return NotSupported("PrepareODSPopulationStoredProcedures");
+        }
+
+        public override OMError PrepareQueryToDropODSStoredProcedures(string MetaDataXML, out string DeleteStoredProcedureXML, out string DeleteStoredProcedureRelXML)
+        {
+            DeleteStoredProcedureXML = null;
+            DeleteStoredProcedureRelXML = null;
+            return NotSupported("PrepareQueryToDropODSStoredProcedures");
+        }
+
+        public override string GetDataTypesAndTheirSizes()
+        {
+            return "<DATATYPES><STRING>255</STRING><TEXT>4000</TEXT><ENGLISH_TEXT>4000</ENGLISH_TEXT><XML>0</XML><FILE>255</FILE>"
+                + "<INTEGER>0</INTEGER><BIGINT>0</BIGINT><BOOLEAN>0</BOOLEAN><DATETIME>0</DATETIME><DECIMAL>18</DECIMAL>"
+                + "<FLOAT>0</FLOAT><CURRENCY>18</CURRENCY></DATATYPES>";
+        }
+
+        #endregion
+
+        #region Search
+
+        public override OMError PrepareDynamicSQL<TSearchCommon>(ref TSearchCommon NSearchCommonObj, ref StringBuilder DynamicSQL, ref List<string> DynamicSQLs, ref List<string> StatementValuePlaceholders)
+        {
+            return NotSupported("PrepareDynamicSQL");
+        }
+
+        public override OMError PrepareDynamicSQL_Scalar<TSearchCommon>(ref TSearchCommon NSearchCommonObj, ref StringBuilder DynamicSQL)
+        {
+            return NotSupported("PrepareDynamicSQL_Scalar");
+        }
+
+        public override OMError ExecuteDynamicSQL<TSearchCommon>(string DynamicSQL, string ConnectionString, TSearchCommon NSearchCommonObj, ref string OutputSearchResult)
+        {
+            try
+            {
+                OutputSearchResult = RunSelectOnConnection(DynamicSQL, ConnectionString, "SEARCHRESULT");
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.SearchError, "Search Failed", ex, DynamicSQL);
+            }
+        }
+
+        public override OMError ExecutePagingDynamicSQL<TSearchCommon>(string DynamicSQL, string ConnectionString, TSearchCommon NSearchCommonObj, ref string OutputSearchResult)
+        {
+            return ExecuteDynamicSQL(DynamicSQL, ConnectionString, NSearchCommonObj, ref OutputSearchResult);
+        }
+
+        public override OMError ExecuteDynamicSQLs<TSearchCommon>(List<string> DynamicSQLs, Dictionary<string, string> ConnectionStrings, TSearchCommon NSearchCommonObj, ref List<string> OutputResults)
+        {
+            if (OutputResults == null)
+            {
+                OutputResults = new List<string>();
+            }
+            foreach (string sSql in DynamicSQLs)
+            {
+                string sConnection = ConnectionStrings != null && ConnectionStrings.ContainsKey(sSql) ? ConnectionStrings[sSql] : m_ConnectionString;
+                string sResult = null;
+                OMError objError = ExecuteDynamicSQL(sSql, sConnection, NSearchCommonObj, ref sResult);
+                if (objError != null)
+                {
+                    return objError;
+                }
+                OutputResults.Add(sResult);
+            }
+            return null;
+        }
+
+        public override OMError ExecuteDynamicSQLsEx<TSearchCommon>(List<string> DynamicSQLs, Dictionary<string, string> ConnectionStrings, TSearchCommon NSearchCommonObj, ref List<string> OutputResults)
+        {
+            return ExecuteDynamicSQLs(DynamicSQLs, ConnectionStrings, NSearchCommonObj, ref OutputResults);
+        }
+
+        public override OMError ExecuteDynamicSQL_Scalar(string DynamicSQL, string ConnectionString, ref DataSet Result)
+        {
+            try
+            {
+                Result = new DataSet();
+                using (NpgsqlConnection objConnection = new NpgsqlConnection(String.IsNullOrEmpty(ConnectionString) ? m_ConnectionString : ConnectionString))
+                using (NpgsqlDataAdapter objAdapter = new NpgsqlDataAdapter(DynamicSQL, objConnection))
+                {
+                    objAdapter.Fill(Result);
+                }
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.SearchError, "Search Failed", ex, DynamicSQL);
+            }
+        }
+
+        public override OMError SearchTargetObjectForQueryString(XmlNode ObjectTypeNode, string DummyQuery, string DummyFieldName, ref string DummyFieldSQLs)
+        {
+            return NotSupported("SearchTargetObjectForQueryString");
+        }
+
+        public override OMError SearchTargetObjectForQueryStringInFile(XmlNode ObjectTypeNode, string SimpleSearchString, string FileRelationships, ref string DummyFieldSQLs)
+        {
+            return NotSupported("SearchTargetObjectForQueryStringInFile");
+        }
+
+        public override OMError SearchSubFacetsForQueryString(XmlNode SubFacetTypeNode, string ObjectType, ulong ObjectTypeID, string DummyQuery, string DummyFieldName, string SimpleSearchString, ref string DummyFieldSQLs)
+        {
+            return NotSupported("SearchSubFacetsForQueryString");
+        }
+
+        public override OMError SearchSubFacetsForQueryStringInFile(XmlNode SubFacetTypeNode, ulong ObjectTypeID, string SimpleSearchString, ref string DummyFieldSQLs)
+        {
+            return NotSupported("SearchSubFacetsForQueryStringInFile");
+        }
+
+        #endregion
+
+        #region Text helpers of the database dialect
+
+        public override string ReplaceSingleQuote(string Value)
+        {
+            return Value == null ? null : Value.Replace("'", "''");
+        }
+
+        public override string ReplaceEscapeCharacters(string FieldValue, string Operator)
+        {
+            if (FieldValue == null)
+            {
+                return null;
+            }
+            if (Operator != null && Operator.ToUpper().Contains("LIKE"))
+            {
+                return FieldValue.Replace("\\", "\\\\").Replace("_", "\\_").Replace("[", "\\[");
+            }
+            return FieldValue;
+        }
+
+        public override string TruncateData(string Value, int FieldSize)
+        {
+            if (Value == null || FieldSize <= 0 || Value.Length <= FieldSize)
+            {
+                return Value;
+            }
+            return Value.Substring(0, FieldSize);
+        }
+
+        public override string ConvertDate(string DateValue)
+        {
+            DateTime dtValue;
+            if (DateTime.TryParse(DateValue, out dtValue))
+            {
+                return "'" + dtValue.ToString("yyyy-MM-dd HH:mm:ss") + "'";
+            }
+            return "'" + ReplaceSingleQuote(DateValue) + "'";
+        }
+
+        public override string GetStringValue(string Value, string Operator)
+        {
+            if (Value == null)
+            {
+                return "NULL";
+            }
+            return "'" + ReplaceSingleQuote(Value) + "'";
+        }
+
+        public override string ChangeFieldNameIncaseItIsReserved(string FieldName)
+        {
+            switch ((FieldName ?? "").ToUpper())
+            {
+                case "USER":
+                case "ORDER":
+                case "GROUP":
+                case "TABLE":
+                case "DEFAULT":
+                case "CHECK":
+                case "COLUMN":
+                case "DESC":
+                case "ASC":
+                case "FROM":
+                case "SELECT":
+                case "WHERE":
+                case "END":
+                case "LIMIT":
+                case "OFFSET":
+                case "ANALYSE":
+                case "ANALYZE":
+                case "ONLY":
+                case "PRIMARY":
+                case "REFERENCES":
+                case "TO":
+                case "WINDOW":
+                    return "\"" + FieldName.ToLower() + "\"";
+                default:
+                    return FieldName;
+            }
+        }
+
+        #endregion
+
+        #region Helpers
+
+        private OMError Read(string ObjectTypeName, string TableName, string FieldListXML, bool FirstRowOnly, ref string OutputXML)
+        {
+            string sQuery = null;
+            try
+            {
+                List<string> lstFields = GetFieldList(FieldListXML);
+                string sSelect = lstFields.Count == 0 ? "*" : String.Join(", ", lstFields.ConvertAll(f => ChangeFieldNameIncaseItIsReserved(f)).ToArray());
+                string sWhere = TakeWhereClause();
+                sQuery = "SELECT " + sSelect + " FROM " + TableName + sWhere;
+                if (!String.IsNullOrEmpty(m_SortClause))
+                {
+                    sQuery = sQuery + " ORDER BY " + m_SortClause;
+                }
+                m_SortClause = "";
+                m_SortClauseForCache = "";
+                if (FirstRowOnly)
+                {
+                    sQuery = sQuery + " LIMIT 1";
+                }
+                OutputXML = RunSelect(sQuery, ObjectTypeName, null, FirstRowOnly);
+                return null;
+            }
+            catch (Exception ex)
+            {
+                ClearClauses();
+                return NewError(OMErrorCodes.RecordReadFailed, "Record Read Failed", ex, sQuery ?? TableName);
+            }
+        }
+
+        private string RunSelect(string Query, string ObjectTypeName, string ConnectionString, bool FirstRowOnly)
+        {
+            StringBuilder sbOutput = new StringBuilder();
+            int iRows = 0;
+            string sElement = (ObjectTypeName ?? "RECORD").ToUpper();
+            using (NpgsqlCommand objCommand = CreateCommand(Query))
+            {
+                RunStatement(objCommand, c =>
+                {
+                    using (NpgsqlDataReader objReader = c.ExecuteReader())
+                    {
+                        iRows = WriteRows(objReader, sElement, sbOutput);
+                    }
+                    return null;
+                });
+            }
+            if (iRows == 0)
+            {
+                return "";
+            }
+            if (FirstRowOnly)
+            {
+                return sbOutput.ToString();
+            }
+            return "<" + sElement + "COLLECTION>" + sbOutput + "</" + sElement + "COLLECTION>";
+        }
+
+        private string RunSelectOnConnection(string Query, string ConnectionString, string ObjectTypeName)
+        {
+            if (String.IsNullOrEmpty(ConnectionString) || ConnectionString == m_ConnectionString)
+            {
+                return RunSelect(Query, ObjectTypeName, null, false);
+            }
+            StringBuilder sbOutput = new StringBuilder();
+            int iRows;
+            using (NpgsqlConnection objConnection = new NpgsqlConnection(ConnectionString))
+            {
+                objConnection.Open();
+                using (NpgsqlCommand objCommand = new NpgsqlCommand(Query, objConnection))
+                using (NpgsqlDataReader objReader = objCommand.ExecuteReader())
+                {
+                    iRows = WriteRows(objReader, ObjectTypeName, sbOutput);
+                }
+            }
+            return iRows == 0 ? "" : "<" + ObjectTypeName + "COLLECTION>" + sbOutput + "</" + ObjectTypeName + "COLLECTION>";
+        }
+
+        private static int WriteRows(IDataReader Reader, string ElementName, StringBuilder Output)
+        {
+            int iRows = 0;
+            while (Reader.Read())
+            {
+                iRows++;
+                Output.Append("<" + ElementName + ">");
+                for (int i = 0; i < Reader.FieldCount; i++)
+                {
+                    AppendElement(Output, Reader.GetName(i).ToUpper(), Reader.GetValue(i));
+                }
+                Output.Append("</" + ElementName + ">");
+            }
+            return iRows;
+        }
+
+        private static void AppendElement(StringBuilder Output, string Name, object Value)
+        {
+            string sValue;
+            if (Value == null || Value == DBNull.Value)
+            {
+                sValue = "";
+            }
+            else if (Value is DateTime)
+            {
+                sValue = ((DateTime)Value).ToString("yyyy-MM-ddTHH:mm:ss");
+            }
+            else if (Value is bool)
+            {
+                sValue = ((bool)Value) ? "1" : "0";
+            }
+            else
+            {
+                sValue = Convert.ToString(Value, System.Globalization.CultureInfo.InvariantCulture);
+            }
+            Output.Append("<" + Name + ">" + System.Security.SecurityElement.Escape(sValue) + "</" + Name + ">");
+        }
+
+        /// <summary>
+        /// Command on the open connection and transaction, carrying the values of every @pN the
+        /// text names.
+        /// </summary>
+        private NpgsqlCommand CreateCommand(string Query)
+        {
+            NpgsqlCommand objCommand = new NpgsqlCommand(Query, m_Connection, m_Transaction);
+            List<string> lstAdded = new List<string>();
+            foreach (Match objMatch in s_ParameterName.Matches(Query))
+            {
+                string sName = objMatch.Value.Substring(1);
+                string sValue;
+                if (!lstAdded.Contains(sName) && m_ParameterValues.TryGetValue(sName, out sValue))
+                {
+                    NpgsqlParameter objParameter = new NpgsqlParameter(sName, NpgsqlDbType.Unknown);
+                    objParameter.Value = sValue == null ? (object)DBNull.Value : sValue;
+                    objCommand.Parameters.Add(objParameter);
+                    lstAdded.Add(sName);
+                }
+            }
+            return objCommand;
+        }
+
+        /// <summary>
+        /// Runs one statement; inside a transaction it runs under a savepoint, so that its failure
+        /// undoes only itself.
+        /// </summary>
+        private object RunStatement(NpgsqlCommand Command, Func<NpgsqlCommand, object> Action)
+        {
+            if (m_Transaction == null)
+            {
+                return Action(Command);
+            }
+            string sSavepoint = "sp" + (++m_SavepointCounter);
+            m_Transaction.Save(sSavepoint);
+            try
+            {
+                object objResult = Action(Command);
+                m_Transaction.Release(sSavepoint);
+                return objResult;
+            }
+            catch
+            {
+                m_Transaction.Rollback(sSavepoint);
+                throw;
+            }
+        }
+
+        private string NewParameter(string Value)
+        {
+            string sName = "p" + (++m_ParameterCounter);
+            m_ParameterValues[sName] = Value;
+            return "@" + sName;
+        }
+
+        /// <summary>
+        /// " WHERE clause" from the collected clauses (or ""), and clears them for the next query.
+        /// </summary>
+        private string TakeWhereClause()
+        {
+            string sClause = s_TrailingConjunction.Replace(m_Clause ?? "", "").Trim();
+            ClearClauses();
+            return sClause == "" ? "" : " WHERE " + sClause;
+        }
+
+        private void ClearClauses()
+        {
+            m_Clause = "";
+            m_ClauseForCache = "";
+        }
+
+        private static string GetOperator(OMOperator Operator)
+        {
+            switch (Operator)
+            {
+                case OMOperator.NOTEQUAL:
+                case OMOperator.NotEqual:
+                case OMOperator.NOTEQUALS:
+                case OMOperator.NOTEQUALTO:
+                    return "<>";
+                case OMOperator.GREATERTHAN:
+                    return ">";
+                case OMOperator.GREATERTHANEQUALTO:
+                    return ">=";
+                case OMOperator.LESSTHAN:
+                    return "<";
+                case OMOperator.LESSTHANEQUALTO:
+                    return "<=";
+                case OMOperator.LIKE:
+                case OMOperator.Like:
+                    return "LIKE";
+                case OMOperator.NOTLIKE:
+                    return "NOT LIKE";
+                default:
+                    return "=";
+            }
+        }
+
+        private static string GetConjunction(OMConjunction Conjunction)
+        {
+            switch (Conjunction)
+            {
+                case OMConjunction.AND:
+                case OMConjunction.And:
+                case OMConjunction.OMAnd:
+                    return " AND";
+                case OMConjunction.OR:
+                case OMConjunction.Or:
+                    return " OR";
+                default:
+                    return "";
+            }
+        }
+
+        /// <summary>
+        /// Items of an IN list such as (1,2,3) or 'A','B'; quotes around an item are removed.
+        /// </summary>
+        private static List<string> SplitList(string Value)
+        {
+            List<string> lstItems = new List<string>();
+            string sList = (Value ?? "").Trim();
+            if (sList.StartsWith("(") && sList.EndsWith(")"))
+            {
+                sList = sList.Substring(1, sList.Length - 2);
+            }
+            StringBuilder sbItem = new StringBuilder();
+            bool bInQuote = false;
+            for (int i = 0; i < sList.Length; i++)
+            {
+                char c = sList[i];
+                if (c == '\'')
+                {
+                    if (bInQuote && i + 1 < sList.Length && sList[i + 1] == '\'')
+                    {
+                        sbItem.Append('\'');
+                        i++;
+                        continue;
+                    }
+                    bInQuote = !bInQuote;
+                    continue;
+                }
+                if (c == ',' && !bInQuote)
+                {
+                    lstItems.Add(sbItem.ToString().Trim());
+                    sbItem.Length = 0;
+                    continue;
+                }
+                sbItem.Append(c);
+            }
+            if (sbItem.ToString().Trim() != "" || lstItems.Count > 0)
+            {
+                lstItems.Add(sbItem.ToString().Trim());
+            }
+            return lstItems;
+        }
+
+        private static string TrimQuotes(string Value)
+        {
+            string sValue = Value.Trim();
+            if (sValue.Length >= 2 && sValue.StartsWith("'") && sValue.EndsWith("'"))
+            {
+                sValue = sValue.Substring(1, sValue.Length - 2).Replace("''", "'");
+            }
+            return sValue;
+        }
+
+        private static List<string> GetFieldList(string FieldListXML)
+        {
+            List<string> lstFields = new List<string>();
+            if (String.IsNullOrEmpty(FieldListXML))
+            {
+                return lstFields;
+            }
+            XmlDocument objDoc = new XmlDocument();
+            objDoc.XmlResolver = null;
+            objDoc.LoadXml(FieldListXML);
+            foreach (XmlNode objNode in objDoc.SelectNodes("//FIELDNAME"))
+            {
+                lstFields.Add(objNode.InnerText.ToUpper());
+            }
+            return lstFields;
+        }
+
+        /// <summary>
+        /// Columns of a table (lower-case name to data type), read once from information_schema.
+        /// </summary>
+        private Dictionary<string, string> GetColumnTypes(string TableName)
+        {
+            Dictionary<string, string> objColumns;
+            if (m_ColumnTypes.TryGetValue(TableName.ToUpper(), out objColumns))
+            {
+                return objColumns;
+            }
+            objColumns = new Dictionary<string, string>();
+            using (NpgsqlCommand objCommand = new NpgsqlCommand("SELECT column_name, data_type FROM information_schema.columns WHERE table_schema = current_schema() AND table_name = @table", m_Connection, m_Transaction))
+            {
+                objCommand.Parameters.AddWithValue("table", TableName.ToLower());
+                Dictionary<string, string> objFound = objColumns;
+                RunStatement(objCommand, c =>
+                {
+                    using (NpgsqlDataReader objReader = c.ExecuteReader())
+                    {
+                        while (objReader.Read())
+                        {
+                            objFound[objReader.GetString(0).ToLower()] = objReader.GetString(1);
+                        }
+                    }
+                    return null;
+                });
+            }
+            if (objColumns.Count == 0)
+            {
+                throw new ApplicationException("Table " + TableName + " does not exist.");
+            }
+            m_ColumnTypes[TableName.ToUpper()] = objColumns;
+            return objColumns;
+        }
+
+        /// <summary>
+        /// A child element that holds a value (no child elements) and names a column of the table.
+        /// Input documents carry type details (FIELDCOLLECTION and the like) beside the columns.
+        /// </summary>
+        private static bool IsColumnNode(XmlNode Node, Dictionary<string, string> Columns)
+        {
+            if (Node.NodeType != XmlNodeType.Element || !Columns.ContainsKey(Node.Name.ToLower()))
+            {
+                return false;
+            }
+            foreach (XmlNode objChild in Node.ChildNodes)
+            {
+                if (objChild.NodeType == XmlNodeType.Element)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The element's text; an empty value of a column that is not text is stored as NULL, and
+        /// TRUE/FALSE go to a numeric column as 1/0.
+        /// </summary>
+        private static string GetColumnValue(XmlNode Node, Dictionary<string, string> Columns)
+        {
+            string sType = Columns[Node.Name.ToLower()];
+            string sValue = Node.InnerText;
+            bool bText = sType.Contains("char") || sType == "text";
+            if (!bText && sValue.Trim() == "")
+            {
+                return null;
+            }
+            if (!bText && sType != "boolean" && (sValue.ToUpper() == "TRUE" || sValue.ToUpper() == "FALSE"))
+            {
+                return sValue.ToUpper() == "TRUE" ? "1" : "0";
+            }
+            return sValue;
+        }
+
+        private string GetColumnDefinition(XmlNode Field)
+        {
+            string sName = ChangeFieldNameIncaseItIsReserved(Field.SelectSingleNode("FIELDNAME").InnerText);
+            XmlNode objType = Field.SelectSingleNode("FIELDTYPE");
+            XmlNode objSize = Field.SelectSingleNode("FIELDSIZE");
+            int iSize = 0;
+            if (objSize != null)
+            {
+                Int32.TryParse(objSize.InnerText, out iSize);
+            }
+            string sSqlType;
+            switch (objType == null ? "STRING" : objType.InnerText.ToUpper())
+            {
+                case "INTEGER":
+                case "INT":
+                    sSqlType = "INTEGER";
+                    break;
+                case "BIGINT":
+                case "BIG_INT":
+                case "LONG":
+                    sSqlType = "BIGINT";
+                    break;
+                case "BOOLEAN":
+                    sSqlType = "SMALLINT";
+                    break;
+                case "DATETIME":
+                case "DATE":
+                    sSqlType = "TIMESTAMP";
+                    break;
+                case "DECIMAL":
+                case "CURRENCY":
+                    sSqlType = "NUMERIC";
+                    break;
+                case "FLOAT":
+                    sSqlType = "DOUBLE PRECISION";
+                    break;
+                case "STRING":
+                case "FILE":
+                    sSqlType = iSize > 0 ? "VARCHAR(" + iSize + ")" : "TEXT";
+                    break;
+                default:
+                    sSqlType = "TEXT";
+                    break;
+            }
+            return sName + " " + sSqlType;
+        }
+
+        private OMError NotSupported(string MethodName)
+        {
+            return new OMError(OMErrorCodes.ExecError, MethodName + " is not supported by the PostgreSQL query processor", OMErrorObjectType.SQL, "PostgreSQLQueryProcessor", OMErrorType.SystemError);
+        }
+
+        private OMError NewError(OMErrorCodes ErrorCode, string Message, Exception ExceptionObject, string ErrorXML)
+        {
+            return new OMError(ErrorCode, Message + ": " + ExceptionObject.Message, OMErrorObjectType.SQL, "PostgreSQLQueryProcessor", OMErrorType.SystemError, ExceptionObject, ErrorXML);
+        }
+
+        #endregion
+    }
+}

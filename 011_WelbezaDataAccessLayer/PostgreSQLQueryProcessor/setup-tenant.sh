@@ -1,0 +1,80 @@
+#!/bin/bash
+# Lays out a tenant of the platform on this machine, pointing at the local PostgreSQL:
+#   - the tenant's database (welbeza_<tenant>, role welbeza) made afresh from schema.sql;
+#   - the install folder (WELBEZA_HOME, default /opt/welbeza/) with Binaries/ holding the
+#     PostgreSQLQueryProcessor plug-in, Npgsql and XMLManager.dll;
+#   - the registry value HKLM\SOFTWARE\WELBEZA "Installed Path" (Mono's registry);
+#   - the tenant list Configuration/XML/Welbeza.xml;
+#   - the tenant configuration {Installed Path}<tenant>/Configuration/XML/TenantConfiguration.xml,
+#     its connection strings written with ALCommon.Encrypt.
+# Usage: setup-tenant.sh TENANT   (run as root, PostgreSQL running; builds the plug-in first)
+set -euo pipefail
+TENANT="${1:?usage: setup-tenant.sh TENANT}"
+HERE="$(cd "$(dirname "$0")" && pwd)"
+ROOT="$(cd "$HERE/../.." && pwd)"
+INSTALL="${WELBEZA_HOME:-/opt/welbeza/}"
+[[ "$INSTALL" == */ ]] || INSTALL="$INSTALL/"
+DB="welbeza_$(echo "$TENANT" | tr 'A-Z' 'a-z' | tr -c 'a-z0-9_\n' '_')"
+DBUSER=welbeza
+DBPASS=welbeza
+CONN="Host=localhost;Port=5432;Database=$DB;Username=$DBUSER;Password=$DBPASS"
+
+# 1. Database
+su postgres -c "psql -q -v ON_ERROR_STOP=1" <<SQL
+DO \$\$ BEGIN
+  IF NOT EXISTS (SELECT 1 FROM pg_roles WHERE rolname = '$DBUSER') THEN
+    CREATE ROLE $DBUSER LOGIN PASSWORD '$DBPASS';
+  END IF;
+END \$\$;
+DROP DATABASE IF EXISTS $DB;
+CREATE DATABASE $DB OWNER $DBUSER;
+SQL
+PGPASSWORD=$DBPASS psql -q -v ON_ERROR_STOP=1 -h localhost -U $DBUSER -d "$DB" -f "$HERE/schema.sql"
+
+# 2. Binaries
+dotnet build -nologo -v q "$HERE/PostgreSQLQueryProcessor.csproj" >/dev/null
+dotnet build -nologo -v q "$ROOT/011_WelbezaDataAccessLayer/XMLManager/XMLManager.csproj" >/dev/null
+mkdir -p "${INSTALL}Binaries" "${INSTALL}Configuration/XML" "${INSTALL}Temp" "${INSTALL}$TENANT/Configuration/XML"
+cp "$HERE"/bin/Debug/PostgreSQLQueryProcessor.dll "$HERE"/bin/Debug/Npgsql.dll "$HERE"/bin/Debug/System.*.dll "$HERE"/bin/Debug/Microsoft.*.dll \
+   "$ROOT"/011_WelbezaDataAccessLayer/XMLManager/bin/Debug/XMLManager.dll "${INSTALL}Binaries/"
+# DataManager names the plug-in as {Installed Path}Binaries\NAME.dll; Mono takes that backslash as
+# part of the file name, so the same files are also given that name in the install folder.
+for f in PostgreSQLQueryProcessor.dll XMLManager.dll; do
+  cp "${INSTALL}Binaries/$f" "${INSTALL}Binaries\\$f"
+done
+
+# 3. Registry value and encrypted connection string (through the project's own ALCommon)
+COMMON="$ROOT/000_Common/bin/Debug/Welbeza.Common.dll"
+[ -f "$COMMON" ] || dotnet build -nologo -v q "$ROOT/000_Common/Welbeza.Common.csproj" >/dev/null
+csharp -e "Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\\WELBEZA\").SetValue(\"Installed Path\", \"$INSTALL\");" >/dev/null
+ENC="$(csharp -r:"$COMMON" -e "print(Welbeza.ALCommon.Encrypt(\"$CONN\"));" | tail -1)"
+
+# 4. Tenant configuration
+cat > "${INSTALL}$TENANT/Configuration/XML/TenantConfiguration.xml" <<XML
+<CONFIGURATION>
+  <DATABASE>
+    <DATABASETYPE>POSTGRESQL</DATABASETYPE>
+    <ASSEMBLYNAME>PostgreSQLQueryProcessor</ASSEMBLYNAME>
+    <CONNECTIONSTRING>$ENC</CONNECTIONSTRING>
+    <CONNECTIONSTRINGFORSP>$ENC</CONNECTIONSTRINGFORSP>
+    <RETRYSLEEPDURATION>1000</RETRYSLEEPDURATION>
+  </DATABASE>
+  <SESSION Timeout="43200" />
+  <TRACING>FALSE</TRACING>
+  <FULLTEXTSEARCH><LOGICALOPERATOR>AND</LOGICALOPERATOR></FULLTEXTSEARCH>
+</CONFIGURATION>
+XML
+
+# 5. Tenant list: every tenant that has a configuration in the install folder
+{
+  echo "<Welbeza>"
+  echo "  <Settings />"
+  echo "  <Tenants>"
+  for c in "${INSTALL}"*/Configuration/XML/TenantConfiguration.xml; do
+    t="${c#"$INSTALL"}"; t="${t%%/*}"
+    echo "    <Tenant Name=\"$t\" />"
+  done
+  echo "  </Tenants>"
+  echo "</Welbeza>"
+} > "${INSTALL}Configuration/XML/Welbeza.xml"
+echo "tenant $TENANT ready: ${INSTALL}$TENANT/Configuration/XML/TenantConfiguration.xml, database $DB"

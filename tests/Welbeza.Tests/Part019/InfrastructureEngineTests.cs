@@ -1,0 +1,92 @@
+using System;
+using Welbeza.Services.Engines.InfrastructureEngine;
+using Welbeza.Services.Engines.NotificationEngine;
+using Welbeza.SessionManager;
+using Welbeza.Tests.Part011;
+using Xunit;
+
+namespace Welbeza.Tests.Part019
+{
+    [Collection(TestInstallation.Collection)]
+    public class InfrastructureEngineTests
+    {
+        readonly TestInstallation m_Install;
+        public InfrastructureEngineTests(TestInstallation install) { m_Install = install; }
+
+        string Tenant(string accountPolicies)
+        {
+            string tenant = "Infra" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            m_Install.WriteTenantConfiguration(tenant, "<CONFIGURATION><ACCOUNTPOLICIES>" + accountPolicies + "</ACCOUNTPOLICIES>" +
+                "<PASSWORDPOLICIES><MINIMUMLENGTH>6</MINIMUMLENGTH><REQUIREDIGIT>yes</REQUIREDIGIT><EXCLUDENAMES>yes</EXCLUDENAMES></PASSWORDPOLICIES></CONFIGURATION>");
+            return tenant;
+        }
+
+        [Fact]
+        public void AccountLocksWhenFailuresReachTheTenantsCount()
+        {
+            var settings = new TenantSettings(Tenant("<ENABLEACCOUNTLOCKING>true</ENABLEACCOUNTLOCKING><LOGINFAILURECOUNT>3</LOGINFAILURECOUNT><AUTOUNLOCKHOURS>2</AUTOUNLOCKHOURS>"));
+
+            Assert.False(SessionManagerInterfaceClass.IsLockDue(settings, 2));
+            Assert.True(SessionManagerInterfaceClass.IsLockDue(settings, 3));
+            Assert.False(SessionManagerInterfaceClass.IsUnlockDue(settings, "2024-01-01T10:00:00", new DateTime(2024, 1, 1, 11, 0, 0)));
+            Assert.True(SessionManagerInterfaceClass.IsUnlockDue(settings, "2024-01-01T10:00:00", new DateTime(2024, 1, 1, 12, 0, 0)));
+        }
+
+        [Fact]
+        public void NoLockWhenTheTenantTurnsLockingOff()
+        {
+            var settings = new TenantSettings(Tenant("<ENABLEACCOUNTLOCKING>false</ENABLEACCOUNTLOCKING><LOGINFAILURECOUNT>3</LOGINFAILURECOUNT>"));
+            Assert.False(SessionManagerInterfaceClass.IsLockDue(settings, 10));
+        }
+
+        [Fact]
+        public void NewPasswordMustKeepThePolicies()
+        {
+            var settings = new TenantSettings(Tenant(""));
+            Assert.Equal("PASSWORD_TOO_SHORT", SessionManagerInterfaceClass.CheckPasswordPolicies(settings, "ab1"));
+            Assert.Equal("PASSWORD_DIGIT_REQUIRED", SessionManagerInterfaceClass.CheckPasswordPolicies(settings, "abcdefg"));
+            Assert.Equal("PASSWORD_CONTAINS_NAME", SessionManagerInterfaceClass.CheckPasswordPolicies(settings, "jsmith99", "JSmith"));
+            Assert.Null(SessionManagerInterfaceClass.CheckPasswordPolicies(settings, "s3cretpw", "JSmith"));
+        }
+
+        [Fact]
+        public void ConnectWithoutDatabaseReturnsErrorXml()
+        {
+            var engine = new InfrastructureEngineClass(0, 0, "English", Tenant("<LOGINFAILURECOUNT>3</LOGINFAILURECOUNT>"));
+            ulong sessionID = 0;
+            string userXml = null;
+
+            string error = engine.Connect("jsmith", "pw", "127.0.0.1", "WEB", "test", ref sessionID, ref userXml);
+
+            Assert.False(string.IsNullOrEmpty(error));
+            Assert.Equal(0UL, sessionID);
+            Assert.Null(userXml);
+        }
+
+        [Fact]
+        public void NotificationXmlCarriesChannelMessageAndLink()
+        {
+            var helper = new NotificationHelper(7, "English", "T");
+            var email = new EmailChannel(PriorityType.High, false);
+            string xml = null;
+
+            helper.Init("7451", null);
+            email.AddRecipient("TO", "42", false);
+            helper.AddChannel(email);
+            helper.AddSubject("<SUBJECT>Locked</SUBJECT>");
+            helper.AddMessage("<MESSAGE>Account locked</MESSAGE>");
+            helper.AddLink("LOGINLINK", "http://localhost/T/Default.aspx?a=1%26b=2");
+
+            Assert.Null(helper.GetNotificationXML(ref xml));
+            Assert.Contains("<NOTIFICATIONTYPEID>7451</NOTIFICATIONTYPEID><SENDERID>7</SENDERID>", xml);
+            Assert.Contains("<EMAIL PRIORITY=\"HIGH\" READRECEIPT=\"FALSE\"><RECIPIENT TYPE=\"TO\" ISGROUP=\"FALSE\">42</RECIPIENT></EMAIL>", xml);
+            Assert.Contains("<MESSAGE>Account locked</MESSAGE>", xml);
+        }
+
+        [Fact]
+        public void StoredPasswordsDecryptBack()
+        {
+            Assert.Equal("s3cret", Encryption.Decrypt(Encryption.Encrypt("s3cret")));
+        }
+    }
+}
