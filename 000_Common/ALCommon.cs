@@ -30,6 +30,14 @@ namespace Welbeza
         }
 
         /// <summary>
+        /// A tenant's own folder under the installation folder, ending with a separator.
+        /// </summary>
+        public static string GetTenantPath(string TenantName)
+        {
+            return Path.Combine(GetInstallationDir(), TenantName) + Path.DirectorySeparatorChar;
+        }
+
+        /// <summary>
         /// Folder that holds a tenant's configuration files, ending with a separator so that
         /// callers can append a file name.
         /// </summary>
@@ -228,6 +236,41 @@ namespace Welbeza
         }
 
         /// <summary>
+        /// The values as the list an IN filter takes: ('A','B'), each value quoted with its
+        /// single quotes doubled; null or empty entries are skipped.
+        /// </summary>
+        public static string PrepareFilterValueForINClause(string[] Values)
+        {
+            StringBuilder sbValues = new StringBuilder("(");
+            bool bFirst = true;
+            if (Values != null)
+            {
+                foreach (string strValue in Values)
+                {
+                    if (string.IsNullOrEmpty(strValue))
+                    {
+                        continue;
+                    }
+                    if (!bFirst)
+                    {
+                        sbValues.Append(",");
+                    }
+                    sbValues.Append("'").Append(strValue.Replace("'", "''")).Append("'");
+                    bFirst = false;
+                }
+            }
+            return sbValues.Append(")").ToString();
+        }
+
+        /// <summary>
+        /// The text as UTF-8 bytes, e.g. to read an XML string through a MemoryStream.
+        /// </summary>
+        public static byte[] RetByte(string Value)
+        {
+            return Encoding.UTF8.GetBytes(Value ?? string.Empty);
+        }
+
+        /// <summary>
         /// The date as the DAY, MONTH, YEAR, HOUR, MINUTE and SECOND elements the object manager
         /// reads for a date field.
         /// </summary>
@@ -354,6 +397,25 @@ namespace Welbeza
                 SettingValue = objSettingNode.InnerText;
             }
             return null;
+        }
+
+        /// <summary>
+        /// Whether the media server is installed on this machine (registry SOFTWARE\WELBEZA
+        /// "MediaServer Installed" is "1").
+        /// </summary>
+        public static bool IsMediaServerInstalled()
+        {
+            return RegistrySettings.ReadValue(@"SOFTWARE\WELBEZA", "MediaServer Installed") == "1";
+        }
+
+        /// <summary>
+        /// The components installed on this machine, as the installer wrote them to the registry.
+        /// </summary>
+        public static InstallationDetails GetInstallationDetails()
+        {
+            InstallationDetails objDetails = new InstallationDetails();
+            objDetails.IsSolutionMachine = RegistrySettings.ReadValue(@"SOFTWARE\WELBEZA", "SolutionsInstalled") == "1";
+            return objDetails;
         }
 
         /// <summary>
@@ -585,6 +647,72 @@ namespace Welbeza
                 .Replace("LOGINNAME", LoginName ?? string.Empty);
             strName = System.Text.RegularExpressions.Regex.Replace(strName, @"\s+", " ").Trim();
             return strName.Length == 0 ? (LoginName ?? string.Empty) : strName;
+        }
+    
+
+        /// <summary>
+        /// Joins an instance constructed for one tenant, user, session and language; the
+        /// parameterless form is kept for the callers that pass the tenant per call.
+        /// </summary>
+        public ALCommon()
+        {
+        }
+
+        public ALCommon(string TenantName, string UserID, string SessionID, string Language)
+        {
+            m_TenantName = TenantName;
+            m_UserID = UserID;
+            m_SessionID = SessionID;
+            m_Language = Language;
+        }
+
+        private string m_TenantName;
+        private string m_UserID;
+        private string m_SessionID;
+        private string m_Language;
+
+        /// <summary>
+        /// The AL prime: the mark that stands between the parts of one stored multi-value entry
+        /// (e.g. a hierarchy path); reports show it as a hyphen.
+        /// </summary>
+        public static string GetAlPrime()
+        {
+            return "\u2032";
+        }
+
+        /// <summary>
+        /// The separator placed between the values of a multi-value field when it is shown.
+        /// </summary>
+        public static string GetTokenSeperator()
+        {
+            return ", ";
+        }
+
+        /// <summary>
+        /// Splits a stored multi-value text at the AL delimiter "$AL$" into Values and joins the
+        /// values with Separator into Output. When RemoveEmpty is set, empty values are left out.
+        /// </summary>
+        public void ConvertDelimiterSeparatorToSeparator(string Input, string Separator, ref string Output, ref string[] Values, bool RemoveEmpty, string TenantName)
+        {
+            if (Input == null)
+            {
+                Output = null;
+                Values = new string[0];
+                return;
+            }
+            Values = Input.Split(new string[] { "$AL$" }, RemoveEmpty ? StringSplitOptions.RemoveEmptyEntries : StringSplitOptions.None);
+            Output = string.Join(Separator ?? string.Empty, Values);
+        }
+
+        /// <summary>
+        /// The session's download folder, {Installed Path}{Tenant}\Download\{SessionID}\, created
+        /// when missing, ending with a separator.
+        /// </summary>
+        public static string GetDownloadFilePath(string TenantName, string SessionID)
+        {
+            string strPath = Path.Combine(GetInstallationDir() ?? string.Empty, TenantName ?? string.Empty, "Download", SessionID ?? string.Empty);
+            Directory.CreateDirectory(strPath);
+            return strPath + Path.DirectorySeparatorChar;
         }
     }
 }

@@ -26,6 +26,19 @@ namespace Welbeza
         }
 
         /// <summary>
+        /// The tenant's formatting types (its Formats.xml) as one XML text, as charts take it;
+        /// empty when the tenant has no such file.
+        /// </summary>
+        public string FormattingTypesXML
+        {
+            get
+            {
+                string strPath = ALCommon.GetFormatXMLPath(m_TenantName);
+                return File.Exists(strPath) ? File.ReadAllText(strPath) : string.Empty;
+            }
+        }
+
+        /// <summary>
         /// The UI culture name of the current thread.
         /// </summary>
         public string CurrentUICulture
@@ -154,6 +167,49 @@ namespace Welbeza
                 }
             }
             return Key;
+        }
+    
+
+        /// <summary>
+        /// A whole number in the culture's number format without decimals; text that is no
+        /// number is returned as it is.
+        /// </summary>
+        public string FormatNumericField(string Value, CultureInfo Culture)
+        {
+            decimal dValue;
+            if (decimal.TryParse(Value, NumberStyles.Number, CultureInfo.InvariantCulture, out dValue))
+            {
+                return dValue.ToString("N0", Culture);
+            }
+            return Value;
+        }
+
+        /// <summary>
+        /// A decimal number in the culture's number format, keeping its decimals; text that is no
+        /// number is returned as it is.
+        /// </summary>
+        public string FormatFloatField(string Value, CultureInfo Culture)
+        {
+            decimal dValue;
+            if (decimal.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out dValue))
+            {
+                return dValue.ToString("#,##0.##########", Culture);
+            }
+            return Value;
+        }
+
+        /// <summary>
+        /// An amount with two decimals in the culture's number format; text that is no number is
+        /// returned as it is.
+        /// </summary>
+        public string FormatCurrencyField(string Value, CultureInfo Culture)
+        {
+            decimal dValue;
+            if (decimal.TryParse(Value, NumberStyles.Number, CultureInfo.InvariantCulture, out dValue))
+            {
+                return dValue.ToString("N2", Culture);
+            }
+            return Value;
         }
     }
 }

@@ -130,6 +130,28 @@ namespace Welbeza
         }
 
         /// <summary>
+        /// A page URL made fit for a redirect: its query text is replaced by a single Param
+        /// argument holding that text encrypted (ALCommon.Encrypt), as the pages read it back
+        /// with ALCommon.Decrypt; a URL without a query is returned as it is.
+        /// </summary>
+        public string EncodeURLForResponseRedirects(string URL)
+        {
+            int iQueryStart = string.IsNullOrEmpty(URL) ? -1 : URL.IndexOf('?');
+            if (iQueryStart < 0 || iQueryStart == URL.Length - 1)
+                return URL;
+            return URL.Substring(0, iQueryStart) + "?Param=" + ALCommon.Encrypt(URL.Substring(iQueryStart + 1));
+        }
+
+        /// <summary>
+        /// Writes an error that a facade method logs instead of returning (file, method and error
+        /// XML) to the common error log.
+        /// </summary>
+        public static void DumpErrorInfo(string FileName, string MethodName, string ErrorXML)
+        {
+            Welbeza.Diagnostic.ExceptionTracing.LogError(null, "[" + FileName + "] " + MethodName + ": " + ErrorXML);
+        }
+
+        /// <summary>
         /// &lt;ERROR&gt;&lt;CODE&gt;code&lt;/CODE&gt;&lt;MESSAGE&gt;message&lt;/MESSAGE&gt;&lt;/ERROR&gt;
         /// </summary>
         public static string PrepareErrorXML(string ErrorCode, string ErrorMessage)

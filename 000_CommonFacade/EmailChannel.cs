@@ -34,6 +34,16 @@ namespace Welbeza.Solutions.Facade.NotificationFacade
                 SecurityElement.Escape(RecipientType), IsGroup.ToString().ToUpper(), SecurityElement.Escape(RecipientID)));
         }
 
+        /// <summary>
+        /// Adds a plain e-mail address (not a user or group of the system) as a recipient of the
+        /// given type (TO, CC, BCC).
+        /// </summary>
+        public void AddRecipient(string RecipientType, string EmailID)
+        {
+            RecipientList.Add(string.Format("<RECIPIENT TYPE=\"{0}\" ISEMAILID=\"TRUE\">{1}</RECIPIENT>",
+                SecurityElement.Escape(RecipientType), SecurityElement.Escape(EmailID)));
+        }
+
         public string Xml
         {
             get

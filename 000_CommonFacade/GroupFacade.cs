@@ -55,5 +55,13 @@ namespace Welbeza.Solutions.Facade.UGMFacade
         {
             return CreateService().CreateGroup(ref GroupXML);
         }
+
+        /// <summary>
+        /// The IDs of the top-level groups, comma separated, as a value list for an IN filter.
+        /// </summary>
+        public string GetFirstLevelgroups(ref string GroupIDList)
+        {
+            return CreateService().GetFirstLevelgroups(ref GroupIDList);
+        }
     }
 }

@@ -34,5 +34,14 @@ namespace Welbeza.Solutions.Facade.InfrastructureFacade
         {
             return CreateService().UpdateUserPersonalizationForControl(ScreenName, ControlID, ColumnName, ref PersonalizationXML);
         }
+
+        /// <summary>
+        /// Whether the facade's session (SessionID of this facade) is still valid.
+        /// </summary>
+        public string IsSessionValid(out bool IsValid)
+        {
+            IsValid = false;
+            return CreateService().IsSessionValid(ref IsValid);
+        }
     }
 }

@@ -18,6 +18,7 @@ namespace Welbeza.Solutions.Facade.NotificationFacade
         private string TenantName;
         private string NotificationTypeID;
         private string SenderID;
+        private string ProcessDefinitionID;
         private StringBuilder Channels = new StringBuilder();
         private StringBuilder Links = new StringBuilder();
         private string Message;
@@ -39,6 +40,16 @@ namespace Welbeza.Solutions.Facade.NotificationFacade
             this.NotificationTypeID = NotificationTypeID;
             this.SenderID = SenderID;
             return null;
+        }
+
+        /// <summary>
+        /// Starts a notification of the given type about a process definition; the definition is
+        /// carried in the NOTIFICATION XML (PROCESSDEFINITIONID).
+        /// </summary>
+        public string Init(string NotificationTypeID, string SenderID, string ProcessDefinitionID)
+        {
+            this.ProcessDefinitionID = ProcessDefinitionID;
+            return Init(NotificationTypeID, SenderID);
         }
 
         public string AddChannel(EmailChannel Channel)
@@ -80,6 +91,8 @@ namespace Welbeza.Solutions.Facade.NotificationFacade
                     SecurityElement.Escape(TenantName), SecurityElement.Escape(Language), UserID, SessionID);
                 sbXml.AppendFormat("<NOTIFICATIONTYPEID>{0}</NOTIFICATIONTYPEID>", SecurityElement.Escape(NotificationTypeID));
                 sbXml.AppendFormat("<SENDERID>{0}</SENDERID>", SecurityElement.Escape(SenderID ?? string.Empty));
+                if (!String.IsNullOrEmpty(ProcessDefinitionID))
+                    sbXml.AppendFormat("<PROCESSDEFINITIONID>{0}</PROCESSDEFINITIONID>", SecurityElement.Escape(ProcessDefinitionID));
                 sbXml.AppendFormat("<CHANNELS>{0}</CHANNELS>", Channels);
                 sbXml.AppendFormat("<SUBJECTXML>{0}</SUBJECTXML>", Subject);
                 sbXml.AppendFormat("<MESSAGEXML>{0}</MESSAGEXML>", Message);

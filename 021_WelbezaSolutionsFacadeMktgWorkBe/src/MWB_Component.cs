@@ -423,7 +423,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                             </TARGETENTITY>
                                        </SEARCH>");
                 objSearchConfig = new SearchConfiguration(SessionID, UserID, TenantName, CurrentLanguage);
-                str_ErrorXML = objSearchConfig.GetHierarchialData(str_GetData.ToString(), out str_ReturnXML);
+                str_ErrorXML = objSearchConfig.GetHierarchialData(str_GetData.ToString(), ref str_ReturnXML);
                 if (!string.IsNullOrEmpty(str_ErrorXML))
                 {
                     str_ErrorXML = ALSolutionCommon.PrepareErrorXML(Localization.GetString("ALResource", TenantName, "ERR_MWB_Facade_ErrorWhileGettingComponentFacetData"));
@@ -1287,7 +1287,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                                 </RELATIONSHIP>
                                             </TARGETENTITY>
                                         </SEARCH>");
-                str_ReturnXML = objSearch.GetHierarchialData(str_GetData.ToString(), out str_PackageDefinitionId);
+                str_ReturnXML = objSearch.GetHierarchialData(str_GetData.ToString(), ref str_PackageDefinitionId);
 
                 if (string.IsNullOrEmpty(str_ReturnXML))
                 {
@@ -1355,7 +1355,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                             }
                         }
 
-                        str_ErrorXML = objSearch.GetHierarchialData(str_SearchCriteria, out SearchOutXML);
+                        str_ErrorXML = objSearch.GetHierarchialData(str_SearchCriteria, ref SearchOutXML);
                     }
                 }
                 else
@@ -2146,7 +2146,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                             </TARGETENTITY>
                                        </SEARCH>");
                 objSearch = new SearchConfiguration(SessionID, UserID, TenantName, CurrentLanguage);
-                str_ErrorXML = objSearch.GetHierarchialData(str_GetData.ToString(), out str_ReturnXML);
+                str_ErrorXML = objSearch.GetHierarchialData(str_GetData.ToString(), ref str_ReturnXML);
                 return str_ErrorXML;
             }
             catch (Exception Ex)

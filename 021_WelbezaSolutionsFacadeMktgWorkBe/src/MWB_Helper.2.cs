@@ -10,19 +10,13 @@ using System.Xml.XPath;
 using System.Xml.Schema;
 
 using Welbeza.Solutions.Facade.CommonFacade;
-using Welbeza.Solutions.Workflow;
 
-using LockAPI;
-using ALWE = Welbeza.Solutions.Workflow;
-using SC = Welbeza.Solutions.Common;
-using PM = Welbeza.Solutions.Facade.PerformanceManagementFacade;
-using UGM = Welbeza.Solutions.Facade.UserGroupManagementFacade;
 using INF = Welbeza.Solutions.Facade.InfrastructureFacade;
 using NF = Welbeza.Solutions.Facade.NotificationFacade;
 
 namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 {
-    public class MWB_Helper : BaseFacade
+    public partial class MWB_Helper : BaseFacade
     {
         public string getUserName(XPathNavigator ParentNav)
         {

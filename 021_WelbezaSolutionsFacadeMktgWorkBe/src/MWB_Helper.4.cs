@@ -6,11 +6,8 @@ using System.Collections.Specialized;
 using System.Runtime.InteropServices;
 using System.Xml.XPath;
 using Welbeza;
-using Welbeza.AL;
 using Common;
-using CommonFacade;
 using Welbeza.Solutions.Facade.CommonFacade;
-using Welbeza.Solutions.CommonAdapter;
 
 
 namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade

@@ -1,6 +1,5 @@
 using System;
 using FluorineFx;
-using FluorineFx.Messaging.Api.Event;
 using System.Text;
 using System.Xml.XPath;
 using System.Data;
@@ -10,7 +9,6 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Xsl;
 using System.IO;
-using Welbeza.Solutions.Framework.DAL;
 
 
 namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
@@ -179,7 +177,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                 if (xp_Duration != null)
                 {
                     str_Duration = xp_Duration.Value;
-                    return pmfacade.ConvertMinutesToDays(Convert.ToInt64(str_Duration), ref l_DurationInMins);
+                    return pmfacade.ConvertMinutesToDays(Convert.ToInt64(str_Duration), out l_DurationInMins);
                 }
                 else
                 {
@@ -363,7 +361,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             sbData = new StringBuilder(100);
             pmfacade = new PMFacade.PMFacadeClass(SessionID, UserID, TenantName, CurrentLanguage);
 
-            str_Process = pmfacade.GetProcessDefinitionByID(str_PackageDefinitionID, str_ProcessDefinitionID, ref str_ProcessNode);
+            str_Process = pmfacade.GetProcessDefinitionByID(str_PackageDefinitionID, str_ProcessDefinitionID, out str_ProcessNode);
             // The facets are read only when the lookup returns an empty result string together
             // with a process node; a non-empty result is handed back unchanged to the caller as
             // the outcome.

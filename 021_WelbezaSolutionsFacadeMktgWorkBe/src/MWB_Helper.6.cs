@@ -10,17 +10,9 @@ using System.Web;
 using FluorineFx;
 
 using Welbeza;
-using Welbeza.UGM;
-using Welbeza.UGMClient;
-using Welbeza.PM;
-using Welbeza.PMClient;
-using Welbeza.Infrastructure;
-using Welbeza.Infrastructure.Client;
-using Welbeza.SolutionCommon;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.PMFacade;
 using Welbeza.Solutions.Facade.NotificationFacade;
-using AL_WSReferences;
 using System.Xml.Linq;
 
 namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
@@ -384,7 +376,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             try
             {
                 PMFacade_Obj = new PMFacadeClass(base.SessionID, base.UserID, base.TenantName, base.CurrentLanguage);
-                sStatus = PMFacade_Obj.GetProcessDefinitionByID(PackageDefinitionID, ProcessDefinitionID, ref sOutputXML);
+                sStatus = PMFacade_Obj.GetProcessDefinitionByID(PackageDefinitionID, ProcessDefinitionID, out sOutputXML);
                 // A null status from GetProcessDefinitionByID is treated as success. Any other
                 // value is passed back to the caller unchanged.
                 if (sStatus == null)

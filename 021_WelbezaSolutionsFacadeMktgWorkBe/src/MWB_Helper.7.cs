@@ -8,7 +8,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.XPath;
 using Welbeza.Solutions;
-using Welbeza.Solutions.Common.Helper;
 using Welbeza.Solutions.Facade.PMFacade;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.UGMFacade;

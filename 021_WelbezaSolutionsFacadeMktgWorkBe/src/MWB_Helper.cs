@@ -8,7 +8,6 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 	using System.Web;
 	using System.Xml;
 	using System.Xml.XPath;
-	using EFTSFacade;
 
 	#endregion "Using References"
 

@@ -2,13 +2,8 @@
 using System;
 using System.Linq;
 using System.Security;
-using Welbeza.Solutions.Facade.Common.Error;
-using Welbeza.Solutions.Facade.Common.Localization;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.UGMFacade;
-using Welbeza.Solutions.Common.Exception;
-using Welbeza.Solutions.Common.Utilities;
-using Welbeza.Solutions.CommonFacadeExtension.Controls;
 #endregion NameSpaces
 namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 {
@@ -16,7 +11,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
     /// This Class is used as facade to do all the functionality in the workbench tab
     /// This is enhaced from the Marketing workbench facade. 
     /// </summary>    
-    public class MktgWorkBenchFacadeClass : BaseFacade
+    public partial class MktgWorkBenchFacadeClass : BaseFacade
     {
         #region private Methods
 

@@ -5,8 +5,6 @@ using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.PMFacade;
 using Welbeza.Solutions.Facade.UGMFacade;
 using Welbeza.Solutions.Facade.NotificationFacade;
-using Welbeza.Solutions.Facade.CommonFacadeExtension;
-using WelbeZaALLib.ALDataExchange;
 using Welbeza.Solutions.Facade.InfrastructureFacade;
 
 
@@ -107,7 +105,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         // workflow process and activity. That is why both IDs had to be read
                         // before this point.
                         errorMsg = notificationHelper.AddLink("TaskScreenURL", mwb_Helper.GetEmailScreenURL("MarketingWorkbench", workflowProcessId, "RESPONSE", activityID));
-                        errorMsg = notificationHelper.GetNotificationXML(ref notification);
+                        errorMsg = notificationHelper.GetNotificationXML(out notification);
                         // Every call from AddSubject onward assigns errorMsg again. So only the
                         // result of GetNotificationXML decides whether the notification is
                         // stamped. An error text from AddSubject, AddMessage or AddLink is
@@ -145,7 +143,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                             stringBuilder2.Append("<SUBJECT>" + xmlNode.OuterXml + "</SUBJECT>");
                             errorMsg = notificationHelper.AddSubject(stringBuilder2.ToString());
                             errorMsg = notificationHelper.AddMessage(stringBuilder.ToString());
-                            errorMsg = notificationHelper.GetNotificationXML(ref notification);
+                            errorMsg = notificationHelper.GetNotificationXML(out notification);
                             // This is the same check as for the first notice: only a null error
                             // and a non-null notification XML lead to stamping.
                             if (errorMsg == null && notification != null)

@@ -3,19 +3,7 @@
 using System;
 using System.Text;
 using Welbeza.Solutions.Facade.CommonFacade;
-using Welbeza.Solutions.Common.BusinessObjects;
-using Welbeza.Solutions.Common.DataAccessLayer.Helper;
-using Welbeza.Solutions.Common.Exceptions;
-using Welbeza.Solutions.Common.Security;
-using Welbeza.Solutions.Common.Xml;
-using Welbeza.Solutions.Common.Util;
-using Welbeza.Solutions.Common.Communications;
-using Welbeza.Solutions.Common.Customization;
-using Welbeza.Solutions.Common.ServiceProxies;
 
-using AL_WSReferences.AL_AccessLogs;
-using AL_WSReferences.AL_Security;
-using AL_WSReferences.AL_ServiceBroker;
 using System.Linq;
 
 #endregion

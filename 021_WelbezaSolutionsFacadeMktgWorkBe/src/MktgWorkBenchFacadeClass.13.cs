@@ -11,8 +11,6 @@ using System.Xml.Xsl;
 using System.Text;
 using System.Collections;
 using Welbeza.Solutions.Facade.CommonFacade;
-using WelbeZaSolutions;
-using Welbeza.Technology.SolutionFramework.Facade.InfrastructureFacade;
 
 #endregion
 
@@ -320,7 +318,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             // A new SearchConfiguration is built for each call from this facade's session, user,
             // tenant and language.
             obj_SearchConfig = new SearchConfiguration(this.SessionID, this.UserID, this.TenantName, this.CurrentLanguage);
-            str_SearchOut = obj_SearchConfig.GetHierarchialData(str_SearchXML, out str_FaultInXml);
+            str_SearchOut = obj_SearchConfig.GetHierarchialData(str_SearchXML, ref str_FaultInXml);
 
             // A null return means the search succeeded, and the hierarchical data is then in the
             // out parameter. Any other return value is passed back to the caller unchanged.
@@ -398,7 +396,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                             </SEARCH>";
 
             obj_SearchConfig = new SearchConfiguration(this.SessionID, this.UserID, this.TenantName, this.CurrentLanguage);
-            str_SearchOut = obj_SearchConfig.GetHierarchialData(str_SearchXML, out str_FaultInXml);
+            str_SearchOut = obj_SearchConfig.GetHierarchialData(str_SearchXML, ref str_FaultInXml);
 
             // A null or empty return is treated as success here, and the data is then read from
             // the out parameter.
@@ -550,8 +548,8 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             StringBuilder sb_EmailXML = null;
             StringBuilder emSubject = null;
             MWB_Helper mwbH = null;
-            Welbeza.NotificationHelper obj_NotificationHelper = null;
-            Welbeza.EmailChannel objEC = null;
+            Welbeza.Solutions.Facade.NotificationFacade.NotificationHelper obj_NotificationHelper = null;
+            Welbeza.Solutions.Facade.NotificationFacade.EmailChannel objEC = null;
             Welbeza.Solutions.Facade.NotificationFacade.NotificationFacadeClass notificationFacade = null;
             String NotificationXML = null;
             string operation = null;
@@ -630,11 +628,11 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         ATTRIBUTEID = OldActivityID;
                     }
                     // Generate Notification data
-                    obj_NotificationHelper = new Welbeza.
+                    obj_NotificationHelper = new Welbeza.Solutions.Facade.NotificationFacade.
                     NotificationHelper(Convert.ToUInt64(this.UserID), Convert.ToUInt64(this.SessionID), this.CurrentLanguage, this.TenantName);
                     // The UserID and SessionID must be numeric, or Convert.ToUInt64 throws.
                     obj_NotificationHelper.Init("5003", this.UserID);
-                    objEC = new Welbeza.EmailChannel(Welbeza.PriorityType.Normal, false);
+                    objEC = new Welbeza.Solutions.Facade.NotificationFacade.EmailChannel(Welbeza.Solutions.Facade.NotificationFacade.PriorityType.Normal, false);
                     objEC.AddRecipient("TO", aParameters[1], false);
                     obj_NotificationHelper.AddChannel(objEC);
                     sb_EmailXML = new StringBuilder(500);

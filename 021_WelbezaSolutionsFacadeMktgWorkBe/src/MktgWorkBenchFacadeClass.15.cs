@@ -5,7 +5,6 @@ using System.Xml.XPath;
 using System.Xml.Linq;
 using System.Xml.Schema;
 using System.IO;
-using Welbeza.ServiceProxy.Webservice;
 using Welbeza.Solutions.Facade.CommonFacade;
 
 namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade

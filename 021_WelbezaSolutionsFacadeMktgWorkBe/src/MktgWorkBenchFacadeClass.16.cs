@@ -7,25 +7,9 @@ using System.Xml.XPath;
 using Welbeza;
 
 using Welbeza.Solutions.Facade.CommonFacade;
-using Welbeza.Solutions.Facade.ProfileManagementFacade;
-using Welbeza.Solutions.Facade.AdminFacade;
-using Welbeza.SecurityService;
 
-using WSResource = Welbeza.AL_WSReferences.ALWSResource;
-using WSMarketingSM = Welbeza.AL_WSReferences.ALWSMarketingSM;
-using WSMarketingDefinitionSM = Welbeza.AL_WSReferences.ALWSMarketingDefinitionSM;
-using WSWorkFlowUtilSM = Welbeza.AL_WSReferences.ALWSWorkFlowUtilSM;
 
-using WSProcess = Welbeza.AL_WSReferences.ALWSProcess;
-using WSWorkFlowProcess = Welbeza.AL_WSReferences.ALWSWorkFlowProcess;
-using WSWorkFlowActivity = Welbeza.AL_WSReferences.ALWSWorkFlowActivity;
-using WSWorkFlowFilter = Welbeza.AL_WSReferences.ALWSWorkFlowFilter;
-using WSProcessDefinition = Welbeza.AL_WSReferences.ALWSProcessDefinition;
-using WSWorkFlowRestrictions = Welbeza.AL_WSReferences.ALWSWorkFlowRestrictions;
-using WSWorkFlowProcessDefinition = Welbeza.AL_WSReferences.ALWSWorkFlowProcessDefinition;
-using WSWorkFlowActivityDefinition = Welbeza.AL_WSReferences.ALWSWorkFlowActivityDefinition;
 
-using WSWorkbenchResource = Welbeza.AL_WSReferences.ALWSWorkbenchResource;
 namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 {
     public partial class MktgWorkBenchFacadeClass : BaseFacade

@@ -5,10 +5,8 @@ using System.Text;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.PMFacade;
 using Welbeza.Solutions.Facade.InfrastructureFacade;
-using Welbeza.Solutions.Facade.CommonFacadeExtension;
 
 using FluorineFx;
-using FluorineFx.Data;
 using Welbeza.Solutions.Facade.NotificationFacade;
 namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade 
 {
@@ -124,7 +122,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 // Gantt. The converted number is written back over DURATION inside
                                 // the activity node, so the embedded InnerXml carries days, not
                                 // minutes.
-                                taskProcessduration = PMFacadeClass.ConvertMinutesToDays(Convert.ToInt64(duration), ref daysPerHour);//convert it from minute to days.
+                                taskProcessduration = PMFacadeClass.ConvertMinutesToDays(Convert.ToInt64(duration), out daysPerHour);//convert it from minute to days.
                                 if (taskProcessduration == 0)
                                     taskProcessduration = 1;
                                 xmlNodeFinalRec.SelectSingleNode("descendant::ACTIVITYINFORMATION/DURATION").InnerText = taskProcessduration.ToString();
@@ -212,7 +210,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 // and ACTIVITYINFORMATIONID 0.
                                 duration = _XMLNodeListItem.SelectSingleNode("PROCESS_INFORMATION/WORKFLOWPROCESSINFO/DURATION").InnerText;
                                 taskProcessInfoId = _XMLNodeListItem.SelectSingleNode("PROCESS_INFORMATION/WORKFLOWPROCESSINFO/WORKFLOWPROCESSINFOID").InnerText;
-                                taskProcessduration = PMFacadeClass.ConvertMinutesToDays(Convert.ToInt64(duration), ref daysPerHour);
+                                taskProcessduration = PMFacadeClass.ConvertMinutesToDays(Convert.ToInt64(duration), out daysPerHour);
                                 if (taskProcessduration == 0)
                                     taskProcessduration = 1;
                                                                 
@@ -300,7 +298,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                         // The info id is read from the process and is the same for
                                         // every activity of this sub-flow.
                                         taskProcessInfoId = _XMLNodeListItem.SelectSingleNode("PROCESS_INFORMATION/WORKFLOWPROCESSINFO/WORKFLOWPROCESSINFOID").InnerText;
-                                        taskProcessduration = PMFacadeClass.ConvertMinutesToDays(Convert.ToInt64(duration), ref daysPerHour);
+                                        taskProcessduration = PMFacadeClass.ConvertMinutesToDays(Convert.ToInt64(duration), out daysPerHour);
                                         if (taskProcessduration == 0)
                                             taskProcessduration = 1;
                                         xmlActivityNodeItem.SelectSingleNode("descendant::ACTIVITYINFORMATION/DURATION").InnerText = taskProcessduration.ToString();
@@ -372,7 +370,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 // the same as the discussion or tracking fallback.
                                 duration = _XMLNodeListItem.SelectSingleNode("PROCESS_INFORMATION/WORKFLOWPROCESSINFO/DURATION").InnerText;
                                 taskProcessInfoId = _XMLNodeListItem.SelectSingleNode("PROCESS_INFORMATION/WORKFLOWPROCESSINFO/WORKFLOWPROCESSINFOID").InnerText;
-                                taskProcessduration = PMFacadeClass.ConvertMinutesToDays(Convert.ToInt64(duration), ref daysPerHour);
+                                taskProcessduration = PMFacadeClass.ConvertMinutesToDays(Convert.ToInt64(duration), out daysPerHour);
                                 if (taskProcessduration == 0)
                                     taskProcessduration = 1;
                                 

@@ -533,7 +533,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
                 // On success OutputXML holds a WORKFLOWPROCESSCOLLECTION. Its first
                 // WORKFLOWPROCESS node is passed to the overload below.
-                AlertXML = objSearchHelper.GetHierarchialData(sbSearchXML.ToString(), out OutputXML);
+                AlertXML = objSearchHelper.GetHierarchialData(sbSearchXML.ToString(), ref OutputXML);
 
                 // A search alert or an empty result is treated as not denied.
                 if (string.IsNullOrEmpty(AlertXML) && !(string.IsNullOrEmpty(OutputXML)))
@@ -945,7 +945,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                 }
                 // ProjectListXML is both input template and output. It is overwritten with the
                 // search result.
-                AlertString = Sr_SearchConfiguration.GetHierarchialData(TempXML, out ProjectListXML);
+                AlertString = Sr_SearchConfiguration.GetHierarchialData(TempXML, ref ProjectListXML);
                 return AlertString;
             }
             catch (System.Exception ex)

@@ -7,7 +7,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.XPath;
 
-using Welbeza.ALCommon;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.WebServices.ALMarketingWorkBenchWS;
 
@@ -136,7 +135,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                             // The final path and ID are replaced only when section creation
                             // succeeds. On failure the fixed values stay in the out parameters and
                             // the creation error is returned.
-                            strResult = objPMFacade.CreateSectionOnPath(strErrorDescription, out ui64_NewSectionID);
+                            strResult = objPMFacade.CreateSectionOnPath(strErrorDescription, ref ui64_NewSectionID);
 
                             if (string.IsNullOrEmpty(strResult))
                             {
@@ -258,7 +257,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
                                 // The primary key comes from the facet type fields. A facet whose
                                 // field lookup fails or returns nothing is left out of the list.
-                                str_Result = PMFacadeClassObj.GetFacetTypeFields(str_FacetTypeID, out str_ResultXml);
+                                str_Result = PMFacadeClassObj.GetFacetTypeFields(str_FacetTypeID, ref str_ResultXml);
                                 if (string.IsNullOrEmpty(str_Result) && !string.IsNullOrEmpty(str_ResultXml))
                                 {
                                     sr = new StringReader(str_ResultXml);
@@ -318,7 +317,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                                 </INPUTXML>", str_FacetName);
                         str_Result = strTypeHierrachyBuilder.ToString();
 
-                        str_Result = PMFacadeClassObj.GetFacetTypeFields(str_FacetTypeID, out str_ResultXml);
+                        str_Result = PMFacadeClassObj.GetFacetTypeFields(str_FacetTypeID, ref str_ResultXml);
                         if (string.IsNullOrEmpty(str_Result) && !string.IsNullOrEmpty(str_ResultXml))
                         {
                             sr = new StringReader(str_ResultXml);

@@ -13,9 +13,8 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 {
     #region Class - MktgWorkBenchFacadeClass
 
-    public class MktgWorkBenchFacadeClass : BaseFacade
+    public partial class MktgWorkBenchFacadeClass : BaseFacade
     {
-        ALMarketingWorkBenchWS ALMktWorkbenchWSObj;
 
         #region Method - CreateProject()
 
@@ -169,7 +168,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                     
                 }
 
-                ProcessProjectResult = objSwornOfficialSearch.GetHierarchialData(ProcessProject, out DeliverableListXML);
+                ProcessProjectResult = objSwornOfficialSearch.GetHierarchialData(ProcessProject, ref DeliverableListXML);
 
                 return ProcessProjectResult;
 
@@ -340,7 +339,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
                 if (sm_ReturnResult == null)
                 {
-                    sm_ReturnResult = objFormMgmnt.GetFormInputXML(Mode, SearchCriteriaDataXML, out FormInputXML, out RelatedObjectList);
+                    sm_ReturnResult = objFormMgmnt.GetFormInputXML(Mode, SearchCriteriaDataXML, ref FormInputXML, ref RelatedObjectList);
                 }
 
                 return sm_ReturnResult;

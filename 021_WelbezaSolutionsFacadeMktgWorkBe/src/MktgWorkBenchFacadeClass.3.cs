@@ -75,7 +75,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                             </TARGETENTITY>
                                         </SEARCH>");
 
-                    strOutputXML = objSearchConfig.GetHierarchialData(sbInputXML.ToString() ,out strProcessID);
+                    strOutputXML = objSearchConfig.GetHierarchialData(sbInputXML.ToString() ,ref strProcessID);
 
                     if(string.IsNullOrEmpty(strOutputXML) && !string.IsNullOrEmpty(strProcessID))
                     {
@@ -241,7 +241,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                             </SEARCH>
                                         ");
                 
-                strOutputXML = objSearchConfig.GetHierarchialData(sbInputXML.ToString(),out strActvityID);
+                strOutputXML = objSearchConfig.GetHierarchialData(sbInputXML.ToString(),ref strActvityID);
 
                 if(string.IsNullOrEmpty(strOutputXML) && !string.IsNullOrEmpty(strActvityID))
                 {
@@ -409,7 +409,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                 str_ReturnActivityIDs=null;
                 objSearchConfig = new Welbeza.Solutions.Facade.CommonFacade.SearchConfiguration(SessionID, UserID, TenantName, CurrentLanguage);
                 pmFacade = new Welbeza.Solutions.Facade.PMFacade.PMFacadeClass(SessionID, UserID, TenantName, CurrentLanguage);
-                strContributorFilePath = Welbeza.Solutions.Facade.CommonFacade.ALSolutionCommon.GetTempPath(SessionID);
+                strContributorFilePath = Welbeza.ALSolutionCommon.GetTempPath(SessionID);
                 strContributorFile = GetContributorFileFullPath(strContributorFilePath, str_ContributorFileName);
 
                 if ((!string.IsNullOrEmpty(str_ActivityID)) && (!string.IsNullOrEmpty(str_TaskType)))
@@ -430,7 +430,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                     else
                         strActvityID=str_ActivityID;
                     strSearchInputXML = getTaskSearchInputXmlForNewActivity(strActvityID);
-                    strOutputXML = objSearchConfig.GetHierarchialData(strSearchInputXML, out strSearchOutputXML);
+                    strOutputXML = objSearchConfig.GetHierarchialData(strSearchInputXML, ref strSearchOutputXML);
 
                     if (string.IsNullOrEmpty(strOutputXML) && !string.IsNullOrEmpty(strSearchOutputXML))
                     {
@@ -680,7 +680,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                     strActvityID=str_ActivityID;
                 sbInputXML.Append(@"<ACTIVITY>
                                         <ACTIVITYID>" + strActvityID + @"</ACTIVITYID>
-                                        <INSTRUCTIONS>" + Welbeza.Solutions.Facade.CommonFacade.ALSolutionCommon.TrimAndReplaceSpecialChars(str_Instructions) + @"</INSTRUCTIONS>
+                                        <INSTRUCTIONS>" + Welbeza.ALSolutionCommon.TrimAndReplaceSpecialChars(str_Instructions) + @"</INSTRUCTIONS>
                                     </ACTIVITY>");
                     
                 strActivityXML=sbInputXML.ToString();

@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Xml;
-using FluorineFx.Util;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.PMFacade;
-using Welbeza.Solutions.Infrastructure.CommonServices;
 using System.Xml.XPath;
 using System.Data;
-using Welbeza.Solutions.ALWorkFlow.Services;
-using Welbeza.Solutions.ALVisualWorkflow;
 using AL_WSREF = Welbeza.WebServices;
 using System.Xml.Linq;
 using Welbeza.WebServices.ALMarketingWorkBenchWS;
@@ -21,14 +17,9 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
     /// Facade over the marketing workbench: grid data comes from nested GetHierarchialData searches
     /// merged as XML, and schedule work goes to the remote workbench web service.
     /// </summary>
-    public class MktgWorkBenchFacadeClass : BaseFacade
+    public partial class MktgWorkBenchFacadeClass : BaseFacade
     {
         #region Declarations
-        /// <summary>
-        /// This field starts null and no shown line assigns it, so the three workbench calls below
-        /// depend on it being set before they run.
-        /// </summary>
-        AL_WSREF.ALMarketingWorkBenchWS.ALMarketingWorkBenchWS ALMktWorkbenchWSObj = null;
         #endregion Declarations
 
         #region Public Methods
@@ -724,7 +715,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
                         // The groups are looked up for the first activity's ID, and
                         // str_GroupIDList is filled by ref.
-                        _ErrorXml = _PMFacade_ptr.GetGroupsIDsByResourceName(_ResourceType, _XPathDoc.CreateNavigator().SelectSingleNode("ACTIVITYCOLLECTION/ACTIVITY/ACTIVITYID").Value, ref str_GroupIDList);
+                        _ErrorXml = _PMFacade_ptr.GetGroupsIDsByResourceName(_ResourceType, _XPathDoc.CreateNavigator().SelectSingleNode("ACTIVITYCOLLECTION/ACTIVITY/ACTIVITYID").Value, out str_GroupIDList);
                         // When the lookup returns no groups, the result falls back to EVERYONE.
                         if(string.IsNullOrEmpty(str_GroupIDList))
                         {
@@ -746,17 +737,5 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
         #endregion Public Methods
 
-        /// <summary>
-        /// Builds an XPath string literal for any value. Without apostrophes it uses single quotes,
-        /// without double quotes it uses double quotes, and otherwise it uses concat. For example,
-        /// a'b" becomes concat('a',"'",'b"').
-        /// </summary>
-        private static string ToXPathLiteral(string value)
-        {
-            if (value == null) value = string.Empty;
-            if (!value.Contains("'")) return "'" + value + "'";
-            if (!value.Contains("\"")) return "\"" + value + "\"";
-            return "concat('" + value.Replace("'", "',\"'\",'") + "')";
-        }
     }
 }

@@ -761,7 +761,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 strOut = obj_Notifier.AddSubject(strXMLManagerSubject.ToString());
                                 strOut = obj_Notifier.AddMessage(strXMLManagerMessage.ToString());
                                 strOut = obj_Notifier.AddLink("TaskScreenURL", strScreenURL);
-                                strOut = obj_Notifier.GetNotificationXML(ref strMSGNotificationXML);
+                                strOut = obj_Notifier.GetNotificationXML(out strMSGNotificationXML);
 
                                 // The notification is stamped only when building its XML reported
                                 // no error and actually produced XML.
@@ -801,7 +801,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
                                 strOut = obj_Notifier.AddSubject(strXMLManagerSubject.ToString());
                                 strOut = obj_Notifier.AddMessage(strXMLManagerMessage.ToString());
-                                strOut = obj_Notifier.GetNotificationXML(ref strMSGNotificationXML);
+                                strOut = obj_Notifier.GetNotificationXML(out strMSGNotificationXML);
 
                                 if (strOut == null && strMSGNotificationXML != null)
                                 {

@@ -3,14 +3,12 @@ using System.Text;
 using System.Xml;
 using System.Xml.XPath;
 using System.IO;
-using ALWebService;
 using Welbeza;
 using System.Data.SqlClient;
 using System.Data;
 
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.PMFacade;
-using Welbeza.Solutions.Facade.MetadataRepositoryFacade;
 using Welbeza.Solutions.Facade.InfrastructureFacade;
 using Welbeza.Solutions.Facade.NotificationFacade;
 using Welbeza.Solutions.Facade.UGMFacade;
@@ -298,7 +296,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                             }
                             str_return = notificationHelper.AddSubject(stbSubject.ToString());
                             str_return = notificationHelper.AddMessage(stbGraphicsXml.ToString());
-                            str_return = notificationHelper.GetNotificationXML(ref str_ProcessNtfnXML);
+                            str_return = notificationHelper.GetNotificationXML(out str_ProcessNtfnXML);
                             
                             // A null return means no error. The notification is stamped only when
                             // XML was actually produced.

@@ -1,22 +1,13 @@
 using System;
 using System.Xml;
 using System.Collections;
-using Welbeza.Solutions.BusinessObjects.TaskReviewers;
-using Welbeza.Solutions.Facade.ContractManagementFacade;
 using Welbeza.Solutions.Facade.CommonFacade;
-using ALCC;
-using Welbeza.Solutions.BusinessObjects.ContractAssetWorkBench;
 using Welbeza.Solutions.Facade.UGMFacade;
 using System.Text;
-using WFA;
-using Welbeza.Solutions.BusinessObjects.MarketingWorkbenchXMLReaderWriter;
 using Welbeza.Solutions.Facade.PMFacade;
-using ALContractManagement;
-using Welbeza.NotificationHelper;
 using Welbeza.Solutions.Facade.NotificationFacade;
 using System.Xml.XPath;
 using Welbeza.Solutions.Facade.InfrastructureFacade;
-using ALInfrastructure;
 using System.Data;
 
 namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
@@ -484,13 +475,13 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                     // A new helper is created for each reviewer, so each notification has exactly
                     // one recipient. UserID and SessionID must be numeric text, because
                     // Convert.ToUInt64 throws on any other value.
-                    objNotificationHelper = new NotificationHelper.NotificationHelper(Convert.ToUInt64(UserID), Convert.ToUInt64(SessionID), CurrentLanguage, TenantName);
+                    objNotificationHelper = new NotificationHelper(Convert.ToUInt64(UserID), Convert.ToUInt64(SessionID), CurrentLanguage, TenantName);
                     // The template code and the sending user are set before the channel and
                     // content are added.
                     objNotificationHelper.Init("5003",UserID);
 
                     // Each e-mail is sent at normal priority.
-                    objEmailChannel = new EmailChannel(Welbeza.PriorityType.Normal, false);
+                    objEmailChannel = new EmailChannel(PriorityType.Normal, false);
                     // The recipient is given by user ID, not by e-mail address.
                     objEmailChannel.AddRecipient("TO", str_ApproverUserID, false);
 

@@ -16,14 +16,12 @@ using System.Linq;
 
 using Welbeza.WebServices.ALMarketingWorkBenchWS;
 using Welbeza.WebServices.ALSearchWS;
-using Welbeza.CustomControls.HelperClasses;
 
 using Welbeza.Solutions.Facade.UGMFacade;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.PMFacade;
 using Welbeza.Solutions.Facade.InfrastructureFacade;
 using Welbeza.Solutions.Facade.NotificationFacade; 
-using Welbeza.Solutions.Facade.CommonFacadeExtension;
 
 
 #endregion
@@ -444,7 +442,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                 // The generated unique ID is used as ACTIVITYID and is also handed back through
                 // str_NewActivityID, so callers can wire transitions to it. The error string from
                 // the ID request is what this method returns.
-                str_Error = pMFacadeClass.GetUniqueID(out ull_UniqueId);
+                str_Error = pMFacadeClass.GetUniqueID(ref ull_UniqueId);
                 str_NewActivityID = ull_UniqueId.ToString();
 
                 //Create Activity
@@ -863,7 +861,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             string str_Language = null;
 
 
-            format = ALCommon.GetFormatDetails(TenantName, out str_Language);
+            format = ALCommon.GetFormatDetails(TenantName, ref str_Language);
             Formats frmt = new Formats(format);
             CultureInfo ci = new CultureInfo(str_Language);
 
@@ -894,7 +892,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             string str_Language = null;
 
 
-            format = ALCommon.GetFormatDetails(TenantName, out str_Language);
+            format = ALCommon.GetFormatDetails(TenantName, ref str_Language);
             Formats frmt = new Formats(format);
             CultureInfo ci = new CultureInfo(str_Language);
 
@@ -922,7 +920,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             
             // Only the language returned by GetFormatDetails is used here. It builds the
             // CultureInfo passed to the formatter along with the tenant's format file.
-            ALCommon.GetFormatDetails(TenantName, out str_Language);
+            ALCommon.GetFormatDetails(TenantName, ref str_Language);
 
             ci = new CultureInfo(str_Language);            
 
@@ -949,7 +947,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             string str_Language = null;
             CultureInfo ci;
 
-            ALCommon.GetFormatDetails(TenantName, out str_Language);
+            ALCommon.GetFormatDetails(TenantName, ref str_Language);
 
             ci = new CultureInfo(str_Language);
 

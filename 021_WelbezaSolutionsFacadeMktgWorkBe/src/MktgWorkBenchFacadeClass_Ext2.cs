@@ -17,21 +17,11 @@ using System.Resources;
 
 #region WelbeZa Assemblies
 using Welbeza;
-using Welbeza.MetadataContainer;
 using Welbeza.Solutions.Facade.CommonFacade;
-using Welbeza.Solutions.Facade.CommonFacadeExtension;
-using ALVE = Welbeza.Solutions.Facade.ALVisualEditor;
 using ALCommon = Welbeza;
-using Welbeza.ALSE.DataAccess;
-using Welbeza.Solutions.Facade.ALSEarchings;
-using Welbeza.Solutions.Facade.SolutionCommon;
-using Welbeza.Solutions.Facade.Infrastructure;
 using Welbeza.Solutions.Facade.NotificationFacade;
 using Welbeza.Solutions.Facade.PMFacade;
-using Welbeza.Solutions.Facade.ALVisualWorkflow;
-using Welbeza.Solutions.Facade.Common;
 using Welbeza.Solutions.Facade.UGMFacade;
-using ALFluorineFx = Welbeza.Solutions.Facade.FluorineFx;
 #endregion
 namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 {

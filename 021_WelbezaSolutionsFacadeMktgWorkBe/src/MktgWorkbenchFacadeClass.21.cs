@@ -4,7 +4,6 @@ using Welbeza;
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.WebServices.ALMarketingWorkBenchWS;
 using System.Text;
-using Welbeza.Solutions.Common;
 
 
 namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
@@ -238,24 +237,6 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             {
                 throw e;
             }
-        }
-
-        /// <summary>
-        /// Turns a value into an XPath string literal so that it can be put into a query without
-        /// changing the query. A value with no apostrophe goes in single quotes. One with an
-        /// apostrophe but no double quote goes in double quotes: O'Neil becomes "O'Neil". One with
-        /// both is split with concat, so a'b"c becomes concat('a', "'", 'b"c'). Null is treated as
-        /// an empty string.
-        /// </summary>
-        private static string ToXPathLiteral(string value)
-        {
-            if (value == null)
-                value = String.Empty;
-            if (value.IndexOf('\'') < 0)
-                return "'" + value + "'";
-            if (value.IndexOf('"') < 0)
-                return "\"" + value + "\"";
-            return "concat('" + value.Replace("'", "', \"'\", '") + "')";
         }
 
         private static string ToJavaScriptStringContent(string value)

@@ -235,6 +235,11 @@ namespace Welbeza.WebServices.ALMarketingWorkBenchWS {
             return ((string)(results[0]));
         }
         
+        /// <remarks>CreateTask without additional information (sent as absent).</remarks>
+        public string CreateTask(string InputXML, string PackageDefinitionID, string ProcessDefinitionID, string ParentDeliverableID, string PredecessorListXML, ref string OutPutXML) {
+            return this.CreateTask(InputXML, PackageDefinitionID, ProcessDefinitionID, ParentDeliverableID, PredecessorListXML, null, ref OutPutXML);
+        }
+        
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("ALServiceHeaderValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("Welbeza.WebServices/CreateTasksForDeliverable", RequestElementName="CreateTasksForDeliverable", RequestNamespace="Welbeza.WebServices", ResponseElementName="CreateTasksForDeliverableResponse", ResponseNamespace="Welbeza.WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]

@@ -94,7 +94,7 @@ namespace Welbeza.WebServices.ALReportWS {
         [System.Web.Services.Protocols.SoapHeaderAttribute("ALServiceHeaderValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("Welbeza.WebServices/UpdateReportScheduleInstanceForNextRun", RequestElementName="UpdateReportScheduleInstanceForNextRun", RequestNamespace="Welbeza.WebServices", ResponseElementName="UpdateReportScheduleInstanceForNextRunResponse", ResponseNamespace="Welbeza.WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute("UpdateReportScheduleInstanceForNextRunResult")]
-        public string UpdateReportScheduleInstanceForNextRun(string ScheduleDetailsID, string LastExecutedScheduleInstanceID, string ScheduleInstanceStatus, string ErrorXml, string NotificationID) {
+        public string UpdateReportScheduleInstanceForNextRun(string ScheduleDetailsID, string LastExecutedScheduleInstanceID, string ScheduleInstanceStatus, string ErrorXml, ulong NotificationID) {
             object[] results = this.Invoke("UpdateReportScheduleInstanceForNextRun", new object[] {
                         ScheduleDetailsID,
                         LastExecutedScheduleInstanceID,
