@@ -319,6 +319,20 @@ namespace Welbeza
         }
 
         /// <summary>
+        /// Source with Insert placed right after the last occurrence of Marker; Source as it is
+        /// when Marker does not occur.
+        /// </summary>
+        public static string InsertAfter(ref string Source, string Marker, ref string Insert)
+        {
+            int iPosition = Source.LastIndexOf(Marker, StringComparison.Ordinal);
+            if (iPosition < 0)
+            {
+                return Source;
+            }
+            return Source.Insert(iPosition + Marker.Length, Insert);
+        }
+
+        /// <summary>
         /// URL of one of the platform's web services, e.g. "ALInfrastructureWS": the program's
         /// appSettings value of that name when it has one, else
         /// {SOFTWARE\WELBEZA "WebServicesURL", default http://localhost/ALServices/}{Name}.asmx.
@@ -565,6 +579,20 @@ namespace Welbeza
         {
             DateTime dtValue = new DateTime(Convert.ToInt32(Year), Convert.ToInt32(Month), Convert.ToInt32(Day), Convert.ToInt32(Hour), Convert.ToInt32(Minute), Convert.ToInt32(Second));
             return dtValue.ToString(Pattern, Culture);
+        }
+
+        /// <summary>
+        /// A decimal number shown with the culture's separators and number of decimal digits;
+        /// text that is no number is returned as it is.
+        /// </summary>
+        public static string FormatFloatField(string FormatXMLPath, string Value, System.Globalization.CultureInfo Culture)
+        {
+            decimal dValue;
+            if (decimal.TryParse(Value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out dValue))
+            {
+                return dValue.ToString("N", Culture);
+            }
+            return Value;
         }
 
         /// <summary>

@@ -15,8 +15,8 @@ namespace Common
         public string m_RelationshipName;
         public string m_SortPartitionColumnName;
         public int m_StartColumnNumber;
-        public List<Predecessor> PredecessorList;
-        public List<Sibling> SiblingList;
+        public List<Predecessor> PredecessorList = new List<Predecessor>();
+        public List<Sibling> SiblingList = new List<Sibling>();
     }
 
     /// <summary>

@@ -89,6 +89,60 @@ namespace Welbeza.Services.Engines
             }
         }
 
+        /// <summary>
+        /// Whether a file of the given extension goes to a media processor of the solution: the
+        /// APPLICATION holding a FILEFORMAT whose EXTENSION attribute matches (case ignored)
+        /// gives the GENERATOR and EVENTTYPE of that FILEFORMAT and the application's JOBPATH.
+        /// </summary>
+        public bool IsMediaProcessorRequired(string FileExtension, out string MediaGenerator, out string EventType, out string JobPath)
+        {
+            MediaGenerator = null;
+            EventType = null;
+            JobPath = null;
+            XmlDocument RouterDoc = new XmlDocument();
+            RouterDoc.XmlResolver = null;
+            RouterDoc.Load(Path.Combine(ALBaseEngine.GetInstallationDir(), "Configuration", "XML", "MediaRequestRouter.xml"));
+            foreach (XmlNode FormatNode in RouterDoc.SelectNodes("MEDIAPROCESSORS/MEDIAPROCESSOR/APPLICATION/FILEFORMAT"))
+            {
+                XmlNode ApplicationNode = FormatNode.ParentNode;
+                if (String.Compare(ApplicationNode.ParentNode.Attributes["SOLUTIONNAME"] == null ? null : ApplicationNode.ParentNode.Attributes["SOLUTIONNAME"].Value, SolutionName, true) == 0
+                    && String.Compare(FormatNode.Attributes["EXTENSION"] == null ? null : FormatNode.Attributes["EXTENSION"].Value, FileExtension, true) == 0)
+                {
+                    XmlNode Node = FormatNode.SelectSingleNode("GENERATOR");
+                    MediaGenerator = Node == null ? null : Node.InnerText;
+                    Node = FormatNode.SelectSingleNode("EVENTTYPE");
+                    EventType = Node == null ? null : Node.InnerText;
+                    Node = ApplicationNode.SelectSingleNode("JOBPATH");
+                    JobPath = Node == null ? null : Node.InnerText;
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The JOBPATH (job folder root) of the solution's APPLICATION whose TYPE is the generator.
+        /// </summary>
+        public string GetJobPath(string MediaGenerator, out string JobPath)
+        {
+            JobPath = null;
+            try
+            {
+                XmlNode ApplicationNode = GetApplicationNode(MediaGenerator);
+                XmlNode Node = ApplicationNode == null ? null : ApplicationNode.SelectSingleNode("JOBPATH");
+                if (Node == null || String.IsNullOrEmpty(Node.InnerText))
+                {
+                    return ALEngineError.PrepareErrorXML("No job path for " + SolutionName + "/" + MediaGenerator);
+                }
+                JobPath = Node.InnerText;
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return ALEngineError.PrepareExceptionXML(ex);
+            }
+        }
+
         private XmlNode GetApplicationNode(string ApplicationType)
         {
             XmlDocument RouterDoc = new XmlDocument();

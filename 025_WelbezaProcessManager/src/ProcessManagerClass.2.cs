@@ -8,13 +8,7 @@ using System.IO;
 using System.Web;
 using System.Text;
 using Welbeza.Diagnostic;
-using DataObjects = Welbeza.Services.Engines.WorkflowEngine.DataObjects;
-using Welbeza.Services.Engines.WorkflowEngine;
-using Welbeza.Engine.Authorization;
-using Welbeza.Engine.Datastore;
-using Welbeza.Engine.Core;
-using Objectmanager;
-using Engine.Authorization.Providers;
+using Welbeza.Services.Engines;
 
 
 namespace Welbeza.ProcessManager

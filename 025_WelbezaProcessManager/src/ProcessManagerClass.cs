@@ -4,43 +4,27 @@ using System.Xml;
 using System.Text;
 using System.Xml.XPath;
 using Welbeza.Framework;
-using Welbeza.Common.Base;
-using Welbeza.UtilityServices.Base;
-using Welbeza.InfonomicsAppBase;
 
 //component references
-using Welbeza.ProcessEngine;
-using Welbeza.SearchEngine;
 
-using Welbeza.Services.Common;
 using Welbeza.Services.Engines;
 
 //Other .Net references
 using System.Collections;
 using System.Collections.Specialized;
-using Welbeza.Management;
 using System.Configuration;
 
 using Welbeza.Diagnostic;
-using Welbeza.Communication;
-using Welbeza.Communication.Common;
 //PDF Annotation
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using iTextSharp.text.pdf.annotations;
-using iTextSharp.text.pdf.codec.postscript;
 using iTextSharp.text.pdf.codec;
 using Procurios.Public;
-using Welbeza.Framework.Producers.FrameworkService;
 using System.Net.Mail;
-using Welbeza.Framework.OMService;
 using System.Drawing;
-using iTextSharp.text.pdf.parser;
-using Welbeza.Framework.Producers.ObjectManagerDC;
 using log4net;
 using log4net.Config;
-using Welbeza.Framework.Contracts.DataContracts;
-using Welbeza.Framework.Producers.Common;
 using Rectangle = iTextSharp.text.Rectangle;
 
 
@@ -62,7 +46,7 @@ namespace Welbeza.ProcessManager
             // the result is stored in an Int32.
             Int32 pageNo = Convert.ToInt16(o["PageNo"]);
 
-            Rectangle pageSize = reader.GetPageSize(reader.GetPageNRelease(pageNo));
+            Rectangle pageSize = PdfReader.GetPageSize(reader.GetPageNRelease(pageNo));
             float pageWidth = pageSize.Width;
             float pageHeight = pageSize.Height;
 
@@ -85,7 +69,7 @@ namespace Welbeza.ProcessManager
             // The color is a packed ARGB integer; only R, G and B reach the stroke, so the alpha
             // byte has no effect on the drawn border.
             Color requestColor = Color.FromArgb(Convert.ToInt32(o["color"]));
-            cb.SetRGBColorStroke(requestColor.R, requestColor.G, requestColor.B);
+            cb.SetRgbColorStroke(requestColor.R, requestColor.G, requestColor.B);
             reqLocationBounds.Border = Rectangle.BOX;
             reqLocationBounds.BorderWidth = 1f;
             reqLocationBounds.BorderColor = new iTextSharp.text.BaseColor(requestColor);
@@ -126,7 +110,7 @@ namespace Welbeza.ProcessManager
 
             Int32 pageNo = Convert.ToInt16(o["PageNo"]);
 
-            Rectangle pageSize = reader.GetPageSize(reader.GetPageNRelease(pageNo));
+            Rectangle pageSize = PdfReader.GetPageSize(reader.GetPageNRelease(pageNo));
             float pageWidth = pageSize.Width;
             float pageHeight = pageSize.Height;
 
@@ -195,7 +179,7 @@ namespace Welbeza.ProcessManager
                 annot.DateTime = DateTime.ParseExact(strDate, "ddd MMM dd HH:mm:ss zzzz yyyy", null);
                 // The quad points are attached only after the loop, once every rectangle has been
                 // added.
-                annot.Put(PdfName.QUADPOINTS, quadPoints);
+                annot.Put(PdfName.Quadpoints, quadPoints);
                 stamper.AddAnnotation(annot, pageNo);
                 AddComments(annot, reqLocationBounds, comments, stamper, pageNo);
             }
@@ -213,7 +197,7 @@ namespace Welbeza.ProcessManager
 
             Int32 pageNo = Convert.ToInt16(o["PageNo"]);
 
-            Rectangle pageSize = reader.GetPageSize(reader.GetPageNRelease(pageNo));
+            Rectangle pageSize = PdfReader.GetPageSize(reader.GetPageNRelease(pageNo));
             float pageWidth = pageSize.Width;
             float pageHeight = pageSize.Height;
 
@@ -272,7 +256,7 @@ namespace Welbeza.ProcessManager
                 //quadpoints
                 string strDate = Convert.ToString((comments[0] as Hashtable)["lastModified"]).Replace("GMT", "");
                 annot.DateTime = DateTime.ParseExact(strDate, "ddd MMM dd HH:mm:ss zzzz yyyy", null);
-                annot.Put(PdfName.QUADPOINTS, quadPoints);
+                annot.Put(PdfName.Quadpoints, quadPoints);
                 stamper.AddAnnotation(annot, pageNo);
                 AddComments(annot, reqLocationBounds, comments, stamper, pageNo);
             }

@@ -13,7 +13,7 @@ namespace Welbeza.Services.Engines.ReportEngine
 		public string ToXML()
         {
             
-            if (DailyScheduleType == EnumDailyScheduleTypes.ANY_DAY)
+            if (DailyScheduleType == EnumDailyScheduleTypes.ALL)
             {
                 return Helper.Tag("DAILYOPTION", "ALL");
             }

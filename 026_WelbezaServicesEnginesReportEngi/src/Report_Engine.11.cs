@@ -10,9 +10,7 @@ using System.IO;
 
 using Welbeza;
 using Welbeza.Framework;
-using Welbeza.Services.Engines.MediaProcessor;
 using Welbeza.Diagnostic;
-using Welbeza.AL_Common;
 namespace Welbeza.Services.Engines.ReportEngine
 {
     /// <summary>

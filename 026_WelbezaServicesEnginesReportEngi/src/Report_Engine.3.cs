@@ -5,8 +5,6 @@ using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
-using Welbeza.Common;
-using Welbeza.ALCommonExtension;
 using Welbeza.Diagnostic;
 using Welbeza.WebServices.ALMSOfficeProcessorWS;
 

@@ -193,7 +193,7 @@ namespace Welbeza.Services.Engines.ReportEngine
                             {
                                 strDailyRunCycleTypeOption = pXmlNode.InnerXml;
                             }
-                            strTempVal = PrepareWeeklyOption(ref strDailyRunCycleTypeOption, "DATABASE");
+                            PrepareWeeklyOption(ref strDailyRunCycleTypeOption, "DATABASE");
                             pEditedSection.AppendFormat("<WEEKLYOPTION>{0}</WEEKLYOPTION>", strDailyRunCycleTypeOption);
                             break;
                         case "YEARLY":
@@ -269,7 +269,7 @@ namespace Welbeza.Services.Engines.ReportEngine
                                 strDailyRunCycleTypeOption = pXmlNode.InnerXml;
                             }
 
-                            strTempVal = PrepareMonthlyOption(ref strDailyRunCycleTypeOption, "DATABASE");
+                            PrepareMonthlyOption(ref strDailyRunCycleTypeOption, "DATABASE");
 
                             pEditedSection.AppendFormat("<SELECTEDMONTHS>{0}</SELECTEDMONTHS>", strDailyRunCycleTypeOption);
 
@@ -739,13 +739,13 @@ namespace Welbeza.Services.Engines.ReportEngine
                 switch (RunCycleOption.ToUpper())
                 {
                     case "FORTNIGHTLY":
-                        pSchedTiming.RunCycle = ScheduleReport.EnumRunCycleTypes.FORTNIGHTLY;
+                        pSchedTiming.RunCycle = EnumRunCycleTypes.FORTNIGHTLY;
                         FortnightlySchedule pFortnightlySchedule = new FortnightlySchedule();
 
                         pSchedTiming.fortnightlySchedule = pFortnightlySchedule;
                         break;
                     case "QUARTERLY":
-                        pSchedTiming.RunCycle = ScheduleReport.EnumRunCycleTypes.QUARTERLY;
+                        pSchedTiming.RunCycle = EnumRunCycleTypes.QUARTERLY;
                         QuarterlySchedule pQuarterlySchedule = new QuarterlySchedule();
                         if (!string.IsNullOrEmpty(FiscalMonth))
                         {
@@ -755,13 +755,13 @@ namespace Welbeza.Services.Engines.ReportEngine
                         pSchedTiming.quarterlySchedule = pQuarterlySchedule;
                         break;
                     case "DAILY":
-                        pSchedTiming.RunCycle = ScheduleReport.EnumRunCycleTypes.DAILY;
+                        pSchedTiming.RunCycle = EnumRunCycleTypes.DAILY;
                         DailySchedule pDailySchedule = new DailySchedule();
 
 
                         if (DailyOption.ToUpper() == "ALLDAYS")
                         {
-                            pDailySchedule.DailyScheduleType = ScheduleReport.EnumDailyScheduleTypes.ALL;
+                            pDailySchedule.DailyScheduleType = EnumDailyScheduleTypes.ALL;
                         }
 
                         else if (DailyOption.ToUpper() == "WEEKDAYSONLY")
@@ -776,13 +776,13 @@ namespace Welbeza.Services.Engines.ReportEngine
                             {
                                 pDailySchedule.WorkingDays = pDocumentNavigator.InnerXml;
                             }
-                            pDailySchedule.DailyScheduleType = ScheduleReport.EnumDailyScheduleTypes.WEEKDAYS;
+                            pDailySchedule.DailyScheduleType = EnumDailyScheduleTypes.WEEKDAYS;
                         }
 
                         pSchedTiming.dailySchedule = pDailySchedule;
                         break;
                     case "WEEKLY":
-                        pSchedTiming.RunCycle = ScheduleReport.EnumRunCycleTypes.WEEKLY;
+                        pSchedTiming.RunCycle = EnumRunCycleTypes.WEEKLY;
                         WeeklySchedule pWeeklySchedule = new WeeklySchedule();
 
 
@@ -825,43 +825,43 @@ namespace Welbeza.Services.Engines.ReportEngine
                         pSchedTiming.weeklySchedule = pWeeklySchedule;
                         break;
                     case "YEARLY":
-                        pSchedTiming.RunCycle = ScheduleReport.EnumRunCycleTypes.YEARLY;
+                        pSchedTiming.RunCycle = EnumRunCycleTypes.YEARLY;
                         YearlySchedule pYearlySchedule = new YearlySchedule();
 
                         pYearlySchedule.DateMonth = string.Format("{0:00}{1:00}", int.Parse(YearDay), YearMonth);
                         pSchedTiming.yearlySchedule = pYearlySchedule;
                         break;
                     case "MONTHLY":
-                        pSchedTiming.RunCycle = ScheduleReport.EnumRunCycleTypes.MONTHLY;
+                        pSchedTiming.RunCycle = EnumRunCycleTypes.MONTHLY;
                         MonthlySchedule pMonthlySchedule = new MonthlySchedule();
 
                         if (MonthlyOption.ToUpper() == "DATE")//Repeated Monthly on a particular Date
                         {
-                            pMonthlySchedule.MonthlyScheduleType = ScheduleReport.EnumMonthlyScheduleTypes.DATE;
+                            pMonthlySchedule.MonthlyScheduleType = EnumMonthlyScheduleTypes.DATE;
                             if (MonthlyDate.ToUpper() == "LAST")
                             {
-                                pMonthlySchedule.DayOfMonthType = ScheduleReport.EnumMonthlyDayOfMonthTypes.LAST_DAY_OF_MONTH;
+                                pMonthlySchedule.DayOfMonthType = EnumMonthlyDayOfMonthTypes.LAST_DAY_OF_MONTH;
                             }
                             else
                             {
-                                pMonthlySchedule.DayOfMonthType = ScheduleReport.EnumMonthlyDayOfMonthTypes.ACTUAL_DAY_OF_MONTH;
+                                pMonthlySchedule.DayOfMonthType = EnumMonthlyDayOfMonthTypes.ACTUAL_DAY_OF_MONTH;
                                 pMonthlySchedule.DayOfMonth = int.Parse(MonthlyDate);
                             }
                         }
                         else if (MonthlyOption.ToUpper() == "DAY")//Repeated Monthly on the particular day
                         {
-                            pMonthlySchedule.MonthlyScheduleType = ScheduleReport.EnumMonthlyScheduleTypes.DAY;
+                            pMonthlySchedule.MonthlyScheduleType = EnumMonthlyScheduleTypes.DAY;
 
                             if (MonthlyOptionDay.ToUpper() == "FIRST")
                             {
 
-                                pMonthlySchedule.DayOfWeekValue = ScheduleReport.EnumMonthlyDayOfWeekValues.FIRST;
+                                pMonthlySchedule.DayOfWeekValue = EnumMonthlyDayOfWeekValues.FIRST;
 
                             }
                             else if (MonthlyOptionDay.ToUpper() == "LAST")
                             {
 
-                                pMonthlySchedule.DayOfWeekValue = ScheduleReport.EnumMonthlyDayOfWeekValues.LAST;
+                                pMonthlySchedule.DayOfWeekValue = EnumMonthlyDayOfWeekValues.LAST;
                             }
 
                             if (DayOfaWeek.ToUpper() == "SUNDAY")
@@ -896,8 +896,8 @@ namespace Welbeza.Services.Engines.ReportEngine
                         }
                         else
                         {
-                            pMonthlySchedule.MonthlyScheduleType = ScheduleReport.EnumMonthlyScheduleTypes.DATE;
-                            pMonthlySchedule.DayOfMonthType = ScheduleReport.EnumMonthlyDayOfMonthTypes.ACTUAL_DAY_OF_MONTH;
+                            pMonthlySchedule.MonthlyScheduleType = EnumMonthlyScheduleTypes.DATE;
+                            pMonthlySchedule.DayOfMonthType = EnumMonthlyDayOfMonthTypes.ACTUAL_DAY_OF_MONTH;
                             pMonthlySchedule.DayOfMonth = pSchedTiming.StartDate.Day;
                         }
 

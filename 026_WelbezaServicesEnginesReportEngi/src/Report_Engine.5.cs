@@ -18,7 +18,6 @@ using AL_WSReceiver = Welbeza.WebServices.ALMSOfficeProcessorWS.ALMSOfficeProces
 namespace Welbeza.Services.Engines.ReportEngine
 {
     #region USING
-    using Welbeza.ALObjectManager;
     using Welbeza.Diagnostic;
     #endregion
     public partial class Report_Engine : ALBaseEngine

@@ -7,8 +7,6 @@ using System.Text;
 using System.Xml.Schema;
 using System.Xml;
 using System.Xml.Linq;
-using Welbeza.Services.Common;
-using Welbeza.Services.Exception;
 
 namespace Welbeza.Services.Engines.ReportEngine
 {

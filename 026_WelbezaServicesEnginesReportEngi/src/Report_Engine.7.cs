@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Xml;
 using System.Xml.XPath;
 
-using Welbeza.Services.MediaProcessor.ALMediaProcessor;
 #endregion
 
 namespace Welbeza.Services.Engines.ReportEngine

@@ -16,7 +16,6 @@ using Microsoft.VisualBasic;
 
 
 
-using Welbeza.TenantManagement.WebServices;
 using System.Xml.Linq;
 using System.Collections.Generic;
 

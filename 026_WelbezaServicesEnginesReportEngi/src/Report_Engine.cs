@@ -4,7 +4,6 @@ using System.Xml.XPath;
 
 using Welbeza.Framework;
 using Welbeza.Services.Engines.InfrastructureEngine;
-using Welbeza.ALMediaProcessor;
 
 
 namespace Welbeza.Services.Engines.ReportEngine

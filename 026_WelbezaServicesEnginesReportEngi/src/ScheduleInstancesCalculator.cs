@@ -344,12 +344,12 @@ namespace Welbeza.Services.Engines.ReportEngine
         private ScheduleInstance GetFirstMonthlyDate(DateTime scheduleStartDate, MonthlySchedule ms, string TimeOfSendingReport)
         {
             EnumMonthlyDayOfMonthTypes DayOfMonth = ms.DayOfMonthType;
-            EnumMonthlyDayOfWeekTypes DayOfWeek = ms.MonthlyScheduleType;
+            EnumMonthlyScheduleTypes DayOfWeek = ms.MonthlyScheduleType;
             DateTime givenStartDate = scheduleStartDate;
 
             // Day of Month type = 0, DayOfWeek Type = 1
 
-            if (DayOfWeek == EnumMonthlyDayOfWeekTypes.DAY_OF_MONTH) // if day of Month
+            if (DayOfWeek == EnumMonthlyScheduleTypes.DATE) // if day of Month
             {
                 // if the day of the month type is LAST_DAY_OF_MONTH, calculate the date of the last day of the month
                 if (DayOfMonth == EnumMonthlyDayOfMonthTypes.LAST_DAY_OF_MONTH)
@@ -417,9 +417,9 @@ namespace Welbeza.Services.Engines.ReportEngine
         private ScheduleInstance GetNextMonthlyDate(DateTime scheduleStartDate, MonthlySchedule ms, string TimeOfSendingReport)
         {
             EnumMonthlyDayOfMonthTypes DayOfMonth = ms.DayOfMonthType;
-            EnumMonthlyDayOfWeekTypes DayOfWeek = ms.MonthlyScheduleType;
+            EnumMonthlyScheduleTypes DayOfWeek = ms.MonthlyScheduleType;
 
-            if (DayOfWeek == EnumMonthlyDayOfWeekTypes.DAY_OF_MONTH)
+            if (DayOfWeek == EnumMonthlyScheduleTypes.DATE)
             {
                 if (DayOfMonth == EnumMonthlyDayOfMonthTypes.LAST_DAY_OF_MONTH)
                 {
@@ -480,7 +480,7 @@ namespace Welbeza.Services.Engines.ReportEngine
             DateTime DateTemp;
 
             // If DayOfWeekValue = FIRST_TO_LAST
-            if (DayOfWeekValue == EnumMonthlyDayOfWeekValues.FIRST_TO_LAST)
+            if (DayOfWeekValue == EnumMonthlyDayOfWeekValues.FIRST)
             {
                 DateTemp = new DateTime(scheduleStartDate.Year, scheduleStartDate.Month, 1); // first day of month
                 while (DateTemp.DayOfWeek != ActualDayOfWeek)
