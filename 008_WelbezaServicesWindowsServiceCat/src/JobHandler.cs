@@ -14,8 +14,6 @@ using System.Xml.XPath;
 using System.Text;
 using System.Configuration;
 
-using Interop.MEDIAPROCESSORWRAPPERLib;
-using Interop.BINHEXTRACTLib;
 using System.Security.Cryptography;
 using System.Web;
 using System.Net.NetworkInformation;
@@ -25,6 +23,7 @@ using System.Runtime.Remoting;
 
 namespace Welbeza.Services.WindowsService.CatalogJobProcessor
 {
+    using CatalogerHelper = Welbeza.Services.WindowsService.CatalogerHelper.CatalogerHelper;
     /// <summary>
     /// This class is used as a delegate for calling ProcessInprogressJob,ProcessReleasedJob functions from a different thread
     /// </summary>

@@ -21,7 +21,7 @@ namespace Welbeza.DataAccessLayer
     /// transaction usable, as it is on SQL Server; Close without Commit rolls the work back.
     /// Rows come back as XML: ReadRecord gives &lt;OBJECTTYPE&gt;&lt;COLUMN&gt;value&lt;/COLUMN&gt;...&lt;/OBJECTTYPE&gt;,
     /// ReadAllRecord and ExecuteQuery the same rows inside &lt;OBJECTTYPECOLLECTION&gt;, with element names
-    /// upper-cased; no row gives an empty string.
+    /// upper-cased; no row gives null from ReadRecord/ReadAllRecord, an empty string elsewhere.
     /// </summary>
     public class PostgreSQLQueryProcessor : QueryProcessor
     {
@@ -185,6 +185,13 @@ namespace Welbeza.DataAccessLayer
                         break;
                 }
                 string sConjunction = GetConjunction(Conjunction);
+                // Callers give the conjunction after a clause, or only before the next one
+                // (None, then And): a clause that follows one without a conjunction is ANDed to it.
+                if (m_Clause.Trim() != "" && !s_TrailingConjunction.IsMatch(m_Clause) && !m_Clause.TrimEnd().EndsWith("("))
+                {
+                    m_Clause = m_Clause + " AND";
+                    m_ClauseForCache = m_ClauseForCache + " AND";
+                }
                 m_Clause = m_Clause + " " + sSql + sConjunction;
                 m_ClauseForCache = m_ClauseForCache + " " + sCache + sConjunction;
                 return null;
@@ -741,9 +748,165 @@ namespace Welbeza.DataAccessLayer
 
         #region Search
 
+        /// <summary>
+        /// One statement that gives the whole search result as XML, built with PostgreSQL's XML
+        /// functions: &lt;TYPECOLLECTION&gt;&lt;TYPE&gt;fields, then per related object
+        /// &lt;RELATIONSHIPNAME&gt;&lt;RELATEDTYPE&gt;...&lt;/RELATEDTYPE&gt;&lt;/RELATIONSHIPNAME&gt;&lt;/TYPE&gt;...
+        /// The target rows are filtered by the filters (joined as FILTERCOMBINATION says, else by AND)
+        /// and, when authorization is required, by an ALOM_AUTHORIZATION record that gives the user, one
+        /// of the user's groups or everyone the requested privilege.
+        /// </summary>
         public override OMError PrepareDynamicSQL<TSearchCommon>(ref TSearchCommon NSearchCommonObj, ref StringBuilder DynamicSQL, ref List<string> DynamicSQLs, ref List<string> StatementValuePlaceholders)
         {
-            return NotSupported("PrepareDynamicSQL");
+            try
+            {
+                Common.NSearchCommon objSearch = (Common.NSearchCommon)(object)NSearchCommonObj;
+                Common.HierarchyObject objTarget = objSearch.HierarchyObjectList.Find(h => h.m_ParentID == 0);
+                StringBuilder sbWhere = new StringBuilder();
+                string sFilters = SearchFilters(objTarget, "t" + objTarget.m_TagID);
+                if (sFilters != "")
+                {
+                    sbWhere.Append(" WHERE (" + sFilters + ")");
+                }
+                if (objSearch.IsAuthorizationRequired)
+                {
+                    List<string> lstAccessors = new List<string> { NewParameter(objSearch.UserID.ToString()) };
+                    foreach (string sGroup in SplitList(objSearch.GroupIDList ?? ""))
+                    {
+                        if (sGroup.Trim() != "")
+                        {
+                            lstAccessors.Add(NewParameter(sGroup.Trim()));
+                        }
+                    }
+                    sbWhere.Append(sbWhere.Length == 0 ? " WHERE " : " AND ");
+                    sbWhere.AppendFormat("t{0}.{1} IN (SELECT OBJECTID FROM ALOM_AUTHORIZATION WHERE PRIVILEGENAME = {2} AND PRIVILEGEVALUE > 0 AND (ACCESSORTYPE = 'EVERYONE' OR ACCESSORID IN ({3})))",
+                        objTarget.m_TagID, objTarget.m_PrimaryKeyName, NewParameter(String.IsNullOrEmpty(objTarget.m_PrivilegeLevel) ? "READ" : objTarget.m_PrivilegeLevel), String.Join(",", lstAccessors.ToArray()));
+                }
+                DynamicSQL = new StringBuilder();
+                DynamicSQL.AppendFormat("{0}SELECT CASE WHEN COUNT(*) > 0 THEN XMLSERIALIZE(CONTENT XMLELEMENT(NAME \"{1}\", XMLAGG({2}{3})) AS TEXT) END FROM {4} t{5}{6}",
+                    XmlSearchMarker, objTarget.m_CollectionName, SearchElement(objSearch, objTarget), SearchOrder(objTarget), objTarget.m_TableName, objTarget.m_TagID, sbWhere);
+                if (objTarget.m_MaxResultSize > 0)
+                {
+                    DynamicSQL.Replace(" FROM " + objTarget.m_TableName + " t" + objTarget.m_TagID, " FROM (SELECT * FROM " + objTarget.m_TableName + " LIMIT " + objTarget.m_MaxResultSize + ") t" + objTarget.m_TagID);
+                }
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.SearchError, "PrepareDynamicSQL failed", ex, null);
+            }
+        }
+
+        private const string XmlSearchMarker = "/*XMLSEARCH*/ ";
+
+        /// <summary>XMLELEMENT of one row of Object (alias tTAGID), with its related objects nested.</summary>
+        private string SearchElement(Common.NSearchCommon Search, Common.HierarchyObject Object)
+        {
+            string sAlias = "t" + Object.m_TagID;
+            List<string> lstFields = new List<string>();
+            foreach (Common.FieldCollection objField in Object.FieldCollectionList)
+            {
+                if (!objField.m_IsHidden)
+                {
+                    lstFields.Add(sAlias + "." + ChangeFieldNameIncaseItIsReserved(objField.m_FieldName) + " AS \"" + (String.IsNullOrEmpty(objField.m_Alias) ? objField.m_FieldName : objField.m_Alias).ToUpper() + "\"");
+                }
+            }
+            if (lstFields.Count == 0)
+            {
+                lstFields.Add(sAlias + "." + Object.m_PrimaryKeyName + " AS \"" + Object.m_PrimaryKeyName.ToUpper() + "\"");
+            }
+            StringBuilder sbElement = new StringBuilder();
+            sbElement.AppendFormat("XMLELEMENT(NAME \"{0}\", XMLFOREST({1})", Object.m_ObjectTypeName, String.Join(", ", lstFields.ToArray()));
+            foreach (Common.HierarchyObject objChild in Search.HierarchyObjectList.FindAll(h => h.m_ParentID == Object.m_TagID && h.m_TagID != Object.m_TagID))
+            {
+                string sChild = "t" + objChild.m_TagID;
+                string sJoin;
+                if (objChild.m_ObjectType != null && objChild.m_ObjectType.ToUpper() == "FACET")
+                {
+                    sJoin = String.Format("JOIN ALOM_ASSOENTITYFACET a{0} ON a{0}.FACETID = {1}.{2} WHERE a{0}.ENTITYID = {3}.{4} AND a{0}.RELATIONSHIPTYPEID = {5}",
+                        objChild.m_TagID, sChild, objChild.m_PrimaryKeyName, sAlias, Object.m_PrimaryKeyName, objChild.m_RelationshipTypeID);
+                }
+                else
+                {
+                    string sOwn = objChild.m_ContainerName == "CONTAINERID" ? "CONTAINERID" : "CONTAINSID";
+                    string sOther = sOwn == "CONTAINERID" ? "CONTAINSID" : "CONTAINERID";
+                    sJoin = String.Format("JOIN ALOM_ASSEMBLY a{0} ON a{0}.{1} = {2}.{3} WHERE a{0}.{4} = {5}.{6} AND a{0}.RELATIONSHIPTYPEID = {7}",
+                        objChild.m_TagID, sOwn, sChild, objChild.m_PrimaryKeyName, sOther, sAlias, Object.m_PrimaryKeyName, objChild.m_RelationshipTypeID);
+                }
+                string sFilters = SearchFilters(objChild, sChild);
+                sbElement.AppendFormat(", (SELECT CASE WHEN COUNT(*) > 0 THEN XMLELEMENT(NAME \"{0}\", XMLAGG({1}{2})) END FROM {3} {4} {5}{6})",
+                    objChild.m_CollectionName, SearchElement(Search, objChild), SearchOrder(objChild), objChild.m_TableName, sChild, sJoin, sFilters == "" ? "" : " AND (" + sFilters + ")");
+            }
+            sbElement.Append(")");
+            return sbElement.ToString();
+        }
+
+        /// <summary>The filters of Object as SQL with parameters, combined by FILTERCOMBINATION or AND.</summary>
+        private string SearchFilters(Common.HierarchyObject Object, string Alias)
+        {
+            Dictionary<int, string> objFilters = new Dictionary<int, string>();
+            foreach (Common.FilterCollection objFilter in Object.FilterCollectionList)
+            {
+                if (!String.IsNullOrEmpty(objFilter.m_RelationshipName))
+                {
+                    continue;
+                }
+                string sField = Alias + "." + ChangeFieldNameIncaseItIsReserved(objFilter.m_FieldName);
+                string sOperator = (objFilter.m_Operator ?? "=").Trim().ToUpper();
+                switch (sOperator)
+                {
+                    case "EQUALS": case "EQUALTO": case "EQUAL": sOperator = "="; break;
+                    case "NOTEQUALS": case "NOTEQUALTO": case "!=": sOperator = "<>"; break;
+                    case "CONTAINS": sOperator = "LIKE"; break;
+                }
+                string sValue = (objFilter.m_FieldValue ?? "").Trim();
+                string sSql;
+                if (sOperator == "IN" || sOperator == "NOT IN")
+                {
+                    List<string> lstNames = new List<string>();
+                    foreach (string sItem in SplitList(sValue))
+                    {
+                        lstNames.Add(NewParameter(sItem));
+                    }
+                    sSql = sField + " " + sOperator + " (" + String.Join(",", lstNames.ToArray()) + ")";
+                }
+                else if (!Regex.IsMatch(sOperator, @"^(=|<>|<|>|<=|>=|LIKE|NOT LIKE)$"))
+                {
+                    throw new ArgumentException("Unknown search operator " + objFilter.m_Operator);
+                }
+                else if (!objFilter.m_IsCaseSensitive && (sOperator == "=" || sOperator == "<>" || sOperator.EndsWith("LIKE")))
+                {
+                    sSql = "LOWER(CAST(" + sField + " AS TEXT)) " + sOperator + " LOWER(" + NewParameter(sValue) + ")";
+                }
+                else
+                {
+                    sSql = sField + " " + sOperator + " " + NewParameter(sValue);
+                }
+                objFilters[objFilter.m_FilterID] = "(" + sSql + ")";
+            }
+            if (objFilters.Count == 0)
+            {
+                return "";
+            }
+            if (String.IsNullOrEmpty(Object.m_FilterCombination))
+            {
+                return String.Join(" AND ", new List<string>(objFilters.Values).ToArray());
+            }
+            return Regex.Replace(Object.m_FilterCombination, @"\d+", m => objFilters.ContainsKey(Convert.ToInt32(m.Value)) ? objFilters[Convert.ToInt32(m.Value)] : "TRUE");
+        }
+
+        /// <summary>" ORDER BY ..." inside XMLAGG from the sort specifications of Object.</summary>
+        private string SearchOrder(Common.HierarchyObject Object)
+        {
+            List<string> lstOrder = new List<string>();
+            foreach (Common.SortSpecification objSort in Object.SortSpecificationList)
+            {
+                if (String.IsNullOrEmpty(objSort.m_RelationshipName))
+                {
+                    lstOrder.Add("t" + Object.m_TagID + "." + ChangeFieldNameIncaseItIsReserved(objSort.m_SortFieldName) + (String.Equals(objSort.m_SortOrder, "DESC", StringComparison.OrdinalIgnoreCase) ? " DESC" : " ASC"));
+                }
+            }
+            return lstOrder.Count == 0 ? "" : " ORDER BY " + String.Join(", ", lstOrder.ToArray());
         }
 
         public override OMError PrepareDynamicSQL_Scalar<TSearchCommon>(ref TSearchCommon NSearchCommonObj, ref StringBuilder DynamicSQL)
@@ -755,6 +918,16 @@ namespace Welbeza.DataAccessLayer
         {
             try
             {
+                if (DynamicSQL.StartsWith(XmlSearchMarker))
+                {
+                    // PrepareDynamicSQL's statement gives the result XML itself (NULL for no rows).
+                    using (NpgsqlCommand objCommand = CreateCommand(DynamicSQL))
+                    {
+                        object objResult = RunStatement(objCommand, c => c.ExecuteScalar());
+                        OutputSearchResult = objResult == null || objResult == DBNull.Value ? "" : objResult.ToString();
+                    }
+                    return null;
+                }
                 OutputSearchResult = RunSelectOnConnection(DynamicSQL, ConnectionString, "SEARCHRESULT");
                 return null;
             }
@@ -938,6 +1111,11 @@ namespace Welbeza.DataAccessLayer
                     sQuery = sQuery + " LIMIT 1";
                 }
                 OutputXML = RunSelect(sQuery, ObjectTypeName, null, FirstRowOnly);
+                // No rows gives null (callers test the result for null, some also for "").
+                if (OutputXML == "")
+                {
+                    OutputXML = null;
+                }
                 return null;
             }
             catch (Exception ex)

@@ -34,7 +34,7 @@ PGPASSWORD=$DBPASS psql -q -v ON_ERROR_STOP=1 -h localhost -U $DBUSER -d "$DB" -
 # 2. Binaries
 dotnet build -nologo -v q "$HERE/PostgreSQLQueryProcessor.csproj" >/dev/null
 dotnet build -nologo -v q "$ROOT/011_WelbezaDataAccessLayer/XMLManager/XMLManager.csproj" >/dev/null
-mkdir -p "${INSTALL}Binaries" "${INSTALL}Configuration/XML" "${INSTALL}Temp" "${INSTALL}$TENANT/Configuration/XML"
+mkdir -p "${INSTALL}Binaries" "${INSTALL}Configuration/XML" "${INSTALL}Temp" "${INSTALL}Configuration/XSD/Type" "${INSTALL}Configuration/XSD/System" "${INSTALL}$TENANT/Configuration/XML"
 cp "$HERE"/bin/Debug/PostgreSQLQueryProcessor.dll "$HERE"/bin/Debug/Npgsql.dll "$HERE"/bin/Debug/System.*.dll "$HERE"/bin/Debug/Microsoft.*.dll \
    "$ROOT"/011_WelbezaDataAccessLayer/XMLManager/bin/Debug/XMLManager.dll "${INSTALL}Binaries/"
 # DataManager names the plug-in as {Installed Path}Binaries\NAME.dll; Mono takes that backslash as

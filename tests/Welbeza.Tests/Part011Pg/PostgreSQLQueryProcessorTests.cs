@@ -57,7 +57,7 @@ namespace Welbeza.Tests.Part011Pg
             string sOutput = null;
             Assert.Null(Manager.DataProvider.AddClause("NAMEDHIERARCHYID", OMFieldDataType.BIG_INT, OMOperator.EQUAL_TO, ID, OMConjunction.And));
             Assert.Null(Manager.DataProvider.ReadRecord("NAMEDHIERARCHYVALUE", "ALOM_NAMEDHIERARCHY", null, ref sOutput));
-            return sOutput;
+            return sOutput ?? "";
         }
 
         [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Xml;
 using Welbeza.WebServices.ALNotificationWS;
-using Welbeza.WebServices.ALMobileFormWS;
 
 namespace Welbeza.Services.WindowsService
 {

@@ -12,9 +12,7 @@ using System.Configuration;
 using Welbeza.WebServices.ALDAMWS;
 using System.Diagnostics;
 using Welbeza.Services.WindowsService.CatalogJobProcessor;
-using Welbeza.Business.Entities.ALWSCataloging;
 using System.Xml.XPath;
-using Welbeza.Configuration;
 
 namespace Welbeza.Services.WindowsService.CatalogerService
 {
