@@ -963,14 +963,14 @@ namespace ALReportScheduler
         /// </summary>
         private void StampNotificationErrorReportNotSend(XPathNavigator SchReportOwnerNode, XPathNavigator SchReportInstanceNode, XPathNavigator SchReportInstanceTimeNode, string TenantName)
         {
-            Welbeza.EmailChannel emailChannel = null;
-            Welbeza.NotificationHelper objALNH = null;
+            Welbeza.Solutions.Facade.NotificationFacade.EmailChannel emailChannel = null;
+            Welbeza.Solutions.Facade.NotificationFacade.NotificationHelper objALNH = null;
             string result = null;
             string EmailTo = null;
             Welbeza.Services.WindowsService.Notification NotificationWS = null;
             
             //Initialise notification channels
-            emailChannel = new Welbeza.EmailChannel(Welbeza.PriorityType.Normal, false);
+            emailChannel = new Welbeza.Solutions.Facade.NotificationFacade.EmailChannel(Welbeza.Solutions.Facade.NotificationFacade.PriorityType.Normal, false);
 
             if (SchReportOwnerNode != null) //Report has been scheduled by
             {
@@ -978,7 +978,7 @@ namespace ALReportScheduler
                 emailChannel.AddRecipient("TO", EmailTo, false);
             }
             //Create and populate notification
-            objALNH = new Welbeza.NotificationHelper(sc.curUserID, sc.curSessionID, sc.curLanguage, TenantName);
+            objALNH = new Welbeza.Solutions.Facade.NotificationFacade.NotificationHelper(sc.curUserID, sc.curSessionID, sc.curLanguage, TenantName);
 
             //Initialise the notification     
             objALNH.Init("6309", sc.curUserID.ToString());
@@ -996,7 +996,7 @@ namespace ALReportScheduler
 
             //Add Channels
             objALNH.AddChannel(emailChannel);
-            objALNH.GetNotificationXML(ref NotificationXML);
+            objALNH.GetNotificationXML(out NotificationXML);
 
             NotificationWS = new Welbeza.Services.WindowsService.Notification(TenantName);
             result = NotificationWS.StampNotification(NotificationXML);
@@ -1015,14 +1015,14 @@ namespace ALReportScheduler
         /// </summary>
         private void StampNotificationErrorReportExecutionFalied(XmlNode SchReportOwnerNode, XmlNode SchReportSecheduleOwnerNode, XmlNode SchReportInstanceNameNode, XmlNode SchReportInstanceTimeNode, string TenantName)
         {
-            Welbeza.EmailChannel emailChannel = null;
-            Welbeza.NotificationHelper objALNH = null;
+            Welbeza.Solutions.Facade.NotificationFacade.EmailChannel emailChannel = null;
+            Welbeza.Solutions.Facade.NotificationFacade.NotificationHelper objALNH = null;
             string result = null;
             string EmailTo = null;
             Welbeza.Services.WindowsService.Notification NotificationWS = null;
 
             //Initialise notification channels
-            emailChannel = new Welbeza.EmailChannel(Welbeza.PriorityType.Normal, false);
+            emailChannel = new Welbeza.Solutions.Facade.NotificationFacade.EmailChannel(Welbeza.Solutions.Facade.NotificationFacade.PriorityType.Normal, false);
             if (SchReportOwnerNode != null) //Report has been created by
             {
 
@@ -1035,7 +1035,7 @@ namespace ALReportScheduler
                 emailChannel.AddRecipient("TO", EmailTo, false);
             }
             //Create and populate notification
-            objALNH = new Welbeza.NotificationHelper(sc.curUserID, sc.curSessionID, sc.curLanguage, TenantName);
+            objALNH = new Welbeza.Solutions.Facade.NotificationFacade.NotificationHelper(sc.curUserID, sc.curSessionID, sc.curLanguage, TenantName);
 
             //Initialise the notification     
             objALNH.Init("6309", sc.curUserID.ToString());
@@ -1054,7 +1054,7 @@ namespace ALReportScheduler
 
             //Add Channels
             objALNH.AddChannel(emailChannel);
-            objALNH.GetNotificationXML(ref NotificationXML);
+            objALNH.GetNotificationXML(out NotificationXML);
 
             NotificationWS = new Welbeza.Services.WindowsService.Notification(TenantName);
             result = NotificationWS.StampNotification(NotificationXML);
@@ -1188,12 +1188,12 @@ namespace ALReportScheduler
 
             InputXml = sbInputXml.ToString();
 
-            Welbeza.FileTransferInfrastructure objFileTransferService = new Welbeza.FileTransferInfrastructure(sc.curSessionID.ToString(), sc.curUserID.ToString(), TenantName, sc.curLanguage);
+            Welbeza.Solutions.Facade.CommonFacade.FileTransfer objFileTransferService = new Welbeza.Solutions.Facade.CommonFacade.FileTransfer(sc.curSessionID.ToString(), sc.curUserID.ToString(), TenantName, sc.curLanguage);
              
            
             try
             {
-                objFileTransferService.FileTransferServiceName = System.Configuration.ConfigurationManager.AppSettings["ALMTOMWS"].ToString();
+                objFileTransferService.ToUseServiceURL = System.Configuration.ConfigurationManager.AppSettings["ALMTOMWS"].ToString();
                 string strReturn = objFileTransferService.SaveFile(ref InputXml);
                 if (!string.IsNullOrEmpty(strReturn))
                 {
@@ -1592,9 +1592,9 @@ namespace ALReportScheduler
                                     string MailMessage,
                                     string TenantName)
         {
-            Welbeza.EmailChannel emailChannel = null;
+            Welbeza.Solutions.Facade.NotificationFacade.EmailChannel emailChannel = null;
 
-            Welbeza.NotificationHelper notificationHelper = null;
+            Welbeza.Solutions.Facade.NotificationFacade.NotificationHelper notificationHelper = null;
 
             string strNotificationXML = null;
             ulong notificationID = 0;
@@ -1618,7 +1618,7 @@ namespace ALReportScheduler
                     NotifyMe,
                     SchReportOwnerNode);
 
-                notificationHelper = new Welbeza.NotificationHelper(sc.curUserID, sc.curSessionID, sc.curLanguage, TenantName);
+                notificationHelper = new Welbeza.Solutions.Facade.NotificationFacade.NotificationHelper(sc.curUserID, sc.curSessionID, sc.curLanguage, TenantName);
 
                 //Initialise the notification     
                 notificationHelper.Init(NotificationTypeId, sc.curUserID.ToString());
@@ -1644,7 +1644,7 @@ namespace ALReportScheduler
                     sbError.Append(result_from_notification_func);
                     log.Debug(result_from_notification_func);
                 }
-                result_from_notification_func = notificationHelper.GetNotificationXML(ref strNotificationXML);
+                result_from_notification_func = notificationHelper.GetNotificationXML(out strNotificationXML);
                 if (!string.IsNullOrEmpty(result_from_notification_func))
                 {
                     sbError.Append(result_from_notification_func);
@@ -1711,7 +1711,7 @@ namespace ALReportScheduler
         /// exactly; keep those spellings.
         /// </summary>
         private void CreateEmailChannel(
-                                        ref Welbeza.EmailChannel obj_EmailChannel,
+                                        ref Welbeza.Solutions.Facade.NotificationFacade.EmailChannel obj_EmailChannel,
                                     XmlNode ReceivingToUsersNode,
                                     XmlNode ReceivingToGroupsNode,
                                     XmlNode EmailToRecipientsNode,
@@ -1727,7 +1727,7 @@ namespace ALReportScheduler
             string id = null;
             string EmailTo = null;
             XmlNodeList nodelist;
-            obj_EmailChannel = new Welbeza.EmailChannel(Welbeza.PriorityType.Normal, false);
+            obj_EmailChannel = new Welbeza.Solutions.Facade.NotificationFacade.EmailChannel(Welbeza.Solutions.Facade.NotificationFacade.PriorityType.Normal, false);
             if (ReceivingToUsersNode != null)
             {
                 nodelist = ReceivingToUsersNode.ChildNodes;

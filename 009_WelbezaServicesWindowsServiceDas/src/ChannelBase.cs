@@ -3,19 +3,13 @@ using System.Text;
 using System.Xml;
 using System.Xml.XPath;
 using System.IO;
-using Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators.HelperClasses;
 using System.Threading;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Web;
 using System.Configuration;
 using Welbeza.Diagnostic;
-using Welbeza.Services.Engines.DirectoryEngine;
 using Welbeza.Services.Engines;
-using Welbeza.Services.Engines.BusinessEngine;
-using Welbeza.Services.Drivers.BusinessDriver.ApplicationDriver;
-using Welbeza.Services.Drivers.BusinessDriver.EntityDriver;
-using Welbeza.Services.Drivers.BusinessDriver.EntityDriver.Create;
 
 namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
 {

@@ -1,9 +1,9 @@
 using Welbeza.Services.WindowsService.DashboardGenerator.DashboardCommon;
-using Welbeza.Services.WindowsService.DashboardGenerator.DashboardCacheManager;
 using System.Web.UI;
 using System.Threading;
 namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
 {
+    using Welbeza.Services.WindowsService.DashboardGenerator.DashboardCacheManager;
     public class ChannelContextData
     {
         /// <summary>

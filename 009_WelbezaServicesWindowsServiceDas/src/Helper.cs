@@ -9,7 +9,6 @@ using System.Globalization;
 using System.Linq;
 using System.Security;
 using Welbeza.Services.Engines;
-using Welbeza.Services.Local;
 using System.Xml.Serialization;
 using System.IO;
 using System.Resources;
