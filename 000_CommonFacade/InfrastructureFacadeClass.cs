@@ -12,10 +12,10 @@ namespace Welbeza.Solutions.Facade.InfrastructureFacade
         {
         }
 
-        private Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALInfrastructureWS.ALInfrastructureWS CreateService()
+        private Welbeza.WebServices.ALInfrastructureWS.InfrastructureService CreateService()
         {
-            Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALInfrastructureWS.ALInfrastructureWS objService = new Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALInfrastructureWS.ALInfrastructureWS();
-            Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALInfrastructureWS.ALServiceHeader objHeader = new Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALInfrastructureWS.ALServiceHeader();
+            Welbeza.WebServices.ALInfrastructureWS.InfrastructureService objService = new Welbeza.WebServices.ALInfrastructureWS.InfrastructureService();
+            Welbeza.WebServices.ALInfrastructureWS.ALServiceHeader objHeader = new Welbeza.WebServices.ALInfrastructureWS.ALServiceHeader();
             objHeader.SessionID = Convert.ToUInt64(SessionID);
             objHeader.UserID = Convert.ToUInt64(UserID);
             objHeader.TenantName = TenantName;

@@ -17,10 +17,10 @@ namespace Welbeza.Solutions.Facade.NotificationFacade
         {
         }
 
-        private Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALNotificationWS.ALNotificationWS CreateService()
+        private Welbeza.WebServices.ALNotificationWS.ALNotificationWS CreateService()
         {
-            Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALNotificationWS.ALNotificationWS objService = new Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALNotificationWS.ALNotificationWS();
-            Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALNotificationWS.ALServiceHeader objHeader = new Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALNotificationWS.ALServiceHeader();
+            Welbeza.WebServices.ALNotificationWS.ALNotificationWS objService = new Welbeza.WebServices.ALNotificationWS.ALNotificationWS();
+            Welbeza.WebServices.ALNotificationWS.ALServiceHeader objHeader = new Welbeza.WebServices.ALNotificationWS.ALServiceHeader();
             objHeader.SessionID = Convert.ToUInt64(SessionID);
             objHeader.UserID = Convert.ToUInt64(UserID);
             objHeader.TenantName = TenantName;

@@ -18,10 +18,10 @@ namespace Welbeza.Solutions.Facade.CommonFacade
         /// </summary>
         public bool TimeStampReference { get; set; }
 
-        private Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALSearchWS.ALSearchWS CreateService()
+        private Welbeza.WebServices.ALSearchWS.Search CreateService()
         {
-            Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALSearchWS.ALSearchWS objService = new Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALSearchWS.ALSearchWS();
-            Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALSearchWS.ALServiceHeader objHeader = new Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALSearchWS.ALServiceHeader();
+            Welbeza.WebServices.ALSearchWS.Search objService = new Welbeza.WebServices.ALSearchWS.Search();
+            Welbeza.WebServices.ALSearchWS.ALServiceHeader objHeader = new Welbeza.WebServices.ALSearchWS.ALServiceHeader();
             objHeader.SessionID = Convert.ToUInt64(SessionID);
             objHeader.UserID = Convert.ToUInt64(UserID);
             objHeader.TenantName = TenantName;

@@ -12,10 +12,10 @@ namespace Welbeza.Solutions.Facade.TMSFacade
         {
         }
 
-        private Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALTMSWS.ALTMSWS CreateService()
+        private Welbeza.WebServices.ALTMSWS.ALTMSWS CreateService()
         {
-            Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALTMSWS.ALTMSWS objService = new Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALTMSWS.ALTMSWS();
-            Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALTMSWS.ALServiceHeader objHeader = new Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALTMSWS.ALServiceHeader();
+            Welbeza.WebServices.ALTMSWS.ALTMSWS objService = new Welbeza.WebServices.ALTMSWS.ALTMSWS();
+            Welbeza.WebServices.ALTMSWS.ALServiceHeader objHeader = new Welbeza.WebServices.ALTMSWS.ALServiceHeader();
             objHeader.SessionID = Convert.ToUInt64(SessionID);
             objHeader.UserID = Convert.ToUInt64(UserID);
             objHeader.TenantName = TenantName;

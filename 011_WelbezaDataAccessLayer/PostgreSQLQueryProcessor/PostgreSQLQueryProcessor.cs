@@ -247,7 +247,7 @@ namespace Welbeza.DataAccessLayer
             {
                 return objError;
             }
-            return Execute(sQuery);
+            return Execute(sQuery) ?? SaveXMLFields(TableName, InputXML);
         }
 
         public override OMError ReadRecord(string ObjectTypeName, string TableName, string FieldListXML, ref string OutputXML)
@@ -280,9 +280,9 @@ namespace Welbeza.DataAccessLayer
                 string sWhere = TakeWhereClause();
                 if (lstSet.Count == 0)
                 {
-                    return null;
+                    return SaveXMLFields(TableName, InputXML);
                 }
-                return Execute("UPDATE " + TableName + " SET " + String.Join(", ", lstSet.ToArray()) + sWhere);
+                return Execute("UPDATE " + TableName + " SET " + String.Join(", ", lstSet.ToArray()) + sWhere) ?? SaveXMLFields(TableName, InputXML);
             }
             catch (Exception ex)
             {
@@ -763,7 +763,7 @@ namespace Welbeza.DataAccessLayer
                 Common.NSearchCommon objSearch = (Common.NSearchCommon)(object)NSearchCommonObj;
                 Common.HierarchyObject objTarget = objSearch.HierarchyObjectList.Find(h => h.m_ParentID == 0);
                 StringBuilder sbWhere = new StringBuilder();
-                string sFilters = SearchFilters(objTarget, "t" + objTarget.m_TagID);
+                string sFilters = SearchFilters(objSearch, objTarget, "t" + objTarget.m_TagID);
                 if (sFilters != "")
                 {
                     sbWhere.Append(" WHERE (" + sFilters + ")");
@@ -820,20 +820,8 @@ namespace Welbeza.DataAccessLayer
             foreach (Common.HierarchyObject objChild in Search.HierarchyObjectList.FindAll(h => h.m_ParentID == Object.m_TagID && h.m_TagID != Object.m_TagID))
             {
                 string sChild = "t" + objChild.m_TagID;
-                string sJoin;
-                if (objChild.m_ObjectType != null && objChild.m_ObjectType.ToUpper() == "FACET")
-                {
-                    sJoin = String.Format("JOIN ALOM_ASSOENTITYFACET a{0} ON a{0}.FACETID = {1}.{2} WHERE a{0}.ENTITYID = {3}.{4} AND a{0}.RELATIONSHIPTYPEID = {5}",
-                        objChild.m_TagID, sChild, objChild.m_PrimaryKeyName, sAlias, Object.m_PrimaryKeyName, objChild.m_RelationshipTypeID);
-                }
-                else
-                {
-                    string sOwn = objChild.m_ContainerName == "CONTAINERID" ? "CONTAINERID" : "CONTAINSID";
-                    string sOther = sOwn == "CONTAINERID" ? "CONTAINSID" : "CONTAINERID";
-                    sJoin = String.Format("JOIN ALOM_ASSEMBLY a{0} ON a{0}.{1} = {2}.{3} WHERE a{0}.{4} = {5}.{6} AND a{0}.RELATIONSHIPTYPEID = {7}",
-                        objChild.m_TagID, sOwn, sChild, objChild.m_PrimaryKeyName, sOther, sAlias, Object.m_PrimaryKeyName, objChild.m_RelationshipTypeID);
-                }
-                string sFilters = SearchFilters(objChild, sChild);
+                string sJoin = RelatedJoin(Object, sAlias, objChild, sChild);
+                string sFilters = SearchFilters(Search, objChild, sChild);
                 sbElement.AppendFormat(", (SELECT CASE WHEN COUNT(*) > 0 THEN XMLELEMENT(NAME \"{0}\", XMLAGG({1}{2})) END FROM {3} {4} {5}{6})",
                     objChild.m_CollectionName, SearchElement(Search, objChild), SearchOrder(objChild), objChild.m_TableName, sChild, sJoin, sFilters == "" ? "" : " AND (" + sFilters + ")");
             }
@@ -841,24 +829,53 @@ namespace Welbeza.DataAccessLayer
             return sbElement.ToString();
         }
 
-        /// <summary>The filters of Object as SQL with parameters, combined by FILTERCOMBINATION or AND.</summary>
-        private string SearchFilters(Common.HierarchyObject Object, string Alias)
+        /// <summary>"JOIN ... WHERE ..." tying the related object Child (alias ChildAlias) to a row of Object (alias Alias).</summary>
+        private string RelatedJoin(Common.HierarchyObject Object, string Alias, Common.HierarchyObject Child, string ChildAlias)
+        {
+            if (Child.m_ObjectType != null && Child.m_ObjectType.ToUpper() == "FACET")
+            {
+                return String.Format("JOIN ALOM_ASSOENTITYFACET a{0} ON a{0}.FACETID = {1}.{2} WHERE a{0}.ENTITYID = {3}.{4} AND a{0}.RELATIONSHIPTYPEID = {5}",
+                    ChildAlias.Substring(1), ChildAlias, Child.m_PrimaryKeyName, Alias, Object.m_PrimaryKeyName, Child.m_RelationshipTypeID);
+            }
+            string sOwn = Child.m_ContainerName == "CONTAINERID" ? "CONTAINERID" : "CONTAINSID";
+            string sOther = sOwn == "CONTAINERID" ? "CONTAINSID" : "CONTAINERID";
+            return String.Format("JOIN ALOM_ASSEMBLY a{0} ON a{0}.{1} = {2}.{3} WHERE a{0}.{4} = {5}.{6} AND a{0}.RELATIONSHIPTYPEID = {7}",
+                ChildAlias.Substring(1), sOwn, ChildAlias, Child.m_PrimaryKeyName, sOther, Alias, Object.m_PrimaryKeyName, Child.m_RelationshipTypeID);
+        }
+
+        /// <summary>
+        /// The filters of Object as SQL with parameters, combined by FILTERCOMBINATION or AND. A
+        /// filter naming a RELATIONSHIPNAME keeps the rows that have such a related object; a value
+        /// given as VALUE/YEAR..SECOND is a date and time.
+        /// </summary>
+        private string SearchFilters(Common.NSearchCommon Search, Common.HierarchyObject Object, string Alias)
         {
             Dictionary<int, string> objFilters = new Dictionary<int, string>();
             foreach (Common.FilterCollection objFilter in Object.FilterCollectionList)
             {
+                Common.HierarchyObject objRelated = null;
                 if (!String.IsNullOrEmpty(objFilter.m_RelationshipName))
                 {
-                    continue;
+                    objRelated = Search.HierarchyObjectList.Find(h => h.m_ParentID == Object.m_TagID && h.m_TagID != Object.m_TagID && h.m_RelationshipName == objFilter.m_RelationshipName);
+                    if (objRelated == null)
+                    {
+                        continue;
+                    }
                 }
-                string sField = Alias + "." + ChangeFieldNameIncaseItIsReserved(objFilter.m_FieldName);
+                string sRelatedAlias = objRelated == null ? null : "r" + objRelated.m_TagID + "_" + objFilters.Count;
+                string sField = (sRelatedAlias ?? Alias) + "." + ChangeFieldNameIncaseItIsReserved(objFilter.m_FieldName);
                 string sOperator = (objFilter.m_Operator ?? "=").Trim().ToUpper();
                 switch (sOperator)
                 {
                     case "EQUALS": case "EQUALTO": case "EQUAL": sOperator = "="; break;
                     case "NOTEQUALS": case "NOTEQUALTO": case "!=": sOperator = "<>"; break;
                     case "CONTAINS": sOperator = "LIKE"; break;
+                    case "LESSTHAN": sOperator = "<"; break;
+                    case "LESSTHANEQUALTO": sOperator = "<="; break;
+                    case "GREATERTHAN": sOperator = ">"; break;
+                    case "GREATERTHANEQUALTO": sOperator = ">="; break;
                 }
+                XmlNode objDate = objFilter.m_XMLNode == null ? null : objFilter.m_XMLNode.SelectSingleNode("EXPRESSIONVALUE/VALUE");
                 string sValue = (objFilter.m_FieldValue ?? "").Trim();
                 string sSql;
                 if (sOperator == "IN" || sOperator == "NOT IN")
@@ -874,6 +891,12 @@ namespace Welbeza.DataAccessLayer
                 {
                     throw new ArgumentException("Unknown search operator " + objFilter.m_Operator);
                 }
+                else if (objDate != null)
+                {
+                    Func<string, int, int> Part = (Name, Default) => objDate.SelectSingleNode(Name) == null ? Default : Convert.ToInt32(objDate.SelectSingleNode(Name).InnerText);
+                    DateTime dtValue = new DateTime(Part("YEAR", 1), Part("MONTH", 1), Part("DAY", 1), Part("HOUR", 0), Part("MINUTE", 0), Part("SECOND", 0));
+                    sSql = sField + " " + sOperator + " CAST(" + NewParameter(dtValue.ToString("yyyy-MM-dd HH:mm:ss")) + " AS TIMESTAMP)";
+                }
                 else if (!objFilter.m_IsCaseSensitive && (sOperator == "=" || sOperator == "<>" || sOperator.EndsWith("LIKE")))
                 {
                     sSql = "LOWER(CAST(" + sField + " AS TEXT)) " + sOperator + " LOWER(" + NewParameter(sValue) + ")";
@@ -882,7 +905,12 @@ namespace Welbeza.DataAccessLayer
                 {
                     sSql = sField + " " + sOperator + " " + NewParameter(sValue);
                 }
-                objFilters[objFilter.m_FilterID] = "(" + sSql + ")";
+                if (objRelated != null)
+                {
+                    sSql = "EXISTS (SELECT 1 FROM " + objRelated.m_TableName + " " + sRelatedAlias + " " + RelatedJoin(Object, Alias, objRelated, sRelatedAlias) + " AND " + sSql + ")";
+                }
+                // Filters without a FILTERID are told apart by their order.
+                objFilters[objFilter.m_FilterID != 0 ? objFilter.m_FilterID : -1 - objFilters.Count] = "(" + sSql + ")";
             }
             if (objFilters.Count == 0)
             {
@@ -1391,6 +1419,71 @@ namespace Welbeza.DataAccessLayer
                 lstFields.Add(objNode.InnerText.ToUpper());
             }
             return lstFields;
+        }
+
+        /// <summary>
+        /// XML fields (FIELDTYPE XML in ALOM_SCHEMA) are not kept in the table but in the tenant's
+        /// XML repository, under the record's type (the root element) and primary key, where the
+        /// search loads them from: each XML field of the record is saved there.
+        /// </summary>
+        private OMError SaveXMLFields(string TableName, string InputXML)
+        {
+            try
+            {
+                List<string> lstXMLFields = new List<string>();
+                string sPrimaryKey = null;
+                using (NpgsqlCommand objCommand = new NpgsqlCommand("SELECT FIELDNAME, FIELDTYPE, ISPRIMARYKEY FROM ALOM_SCHEMA WHERE UPPER(TABLENAME) = UPPER(@table)", m_Connection, m_Transaction))
+                {
+                    objCommand.Parameters.AddWithValue("table", TableName);
+                    RunStatement(objCommand, c =>
+                    {
+                        using (NpgsqlDataReader objReader = c.ExecuteReader())
+                        {
+                            while (objReader.Read())
+                            {
+                                string sField = objReader.IsDBNull(0) ? "" : objReader.GetString(0).ToUpper();
+                                if (!objReader.IsDBNull(1) && objReader.GetString(1).ToUpper() == "XML")
+                                {
+                                    lstXMLFields.Add(sField);
+                                }
+                                if (!objReader.IsDBNull(2) && objReader.GetString(2).ToUpper() == "TRUE")
+                                {
+                                    sPrimaryKey = sField;
+                                }
+                            }
+                        }
+                        return null;
+                    });
+                }
+                if (lstXMLFields.Count == 0 || sPrimaryKey == null)
+                {
+                    return null;
+                }
+                XmlDocument objDoc = new XmlDocument();
+                objDoc.XmlResolver = null;
+                objDoc.LoadXml(InputXML);
+                XmlNode objKey = objDoc.DocumentElement.SelectSingleNode(sPrimaryKey);
+                if (objKey == null)
+                {
+                    return null;
+                }
+                foreach (XmlNode objNode in objDoc.DocumentElement.ChildNodes)
+                {
+                    if (objNode.NodeType == XmlNodeType.Element && lstXMLFields.Contains(objNode.Name.ToUpper()))
+                    {
+                        OMError objError = OMDataManager.XMLRepository.Save(objDoc.DocumentElement.Name, Convert.ToUInt64(objKey.InnerText), objNode.Name, objNode.InnerXml);
+                        if (objError != null)
+                        {
+                            return objError;
+                        }
+                    }
+                }
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.RecordCreationFailed, "XML Field Saving Failed", ex, InputXML);
+            }
         }
 
         /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Security;
 using System.Text;
 using Welbeza.Solutions.Facade.CommonFacade;
-using Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALInfrastructureWS;
+using Welbeza.WebServices.ALInfrastructureWS;
 
 namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 {
@@ -28,9 +28,9 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
         /// <summary>Whether files of the transferred objects are copied to the solution machine.</summary>
         public bool GetFilesToSolutionMachine { get; set; }
 
-        private ALInfrastructureWS CreateService()
+        private InfrastructureService CreateService()
         {
-            ALInfrastructureWS objService = new ALInfrastructureWS();
+            InfrastructureService objService = new InfrastructureService();
             ALServiceHeader objHeader = new ALServiceHeader();
             objHeader.SessionID = Convert.ToUInt64(SessionID);
             objHeader.UserID = Convert.ToUInt64(UserID);

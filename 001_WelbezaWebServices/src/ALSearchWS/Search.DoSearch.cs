@@ -12,6 +12,7 @@ namespace Welbeza.WebServices.ALSearchWS {
     public partial class Search {
         
         /// <remarks/>
+        [System.Web.Services.Protocols.SoapHeaderAttribute("ALServiceHeaderValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("Welbeza.WebServices/DoSearch", RequestElementName="DoSearch", RequestNamespace="Welbeza.WebServices", ResponseElementName="DoSearchResponse", ResponseNamespace="Welbeza.WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute("DoSearchResult")]
         public string DoSearch(string SearchXML, ref string ResultXML) {

@@ -18,6 +18,8 @@ namespace Welbeza.WebServices.ALTMSWS {
         
         private string languageField;
         
+        private string solutionNameField;
+        
         /// <remarks/>
         public ulong UserID {
             get {
@@ -55,6 +57,16 @@ namespace Welbeza.WebServices.ALTMSWS {
             }
             set {
                 this.languageField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string SolutionName {
+            get {
+                return this.solutionNameField;
+            }
+            set {
+                this.solutionNameField = value;
             }
         }
     }

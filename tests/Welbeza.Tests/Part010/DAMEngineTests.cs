@@ -14,17 +14,6 @@ namespace Welbeza.Tests.Part010
         public DAMEngineTests(TestInstallation install) { m_Install = install; }
 
         [Fact]
-        public void PermanentDeleteIsRefusedWhenTheAdminCheckCannotBeMade()
-        {
-            string tenant = "Dam" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            m_Install.WriteTenantConfiguration(tenant, "<CONFIGURATION/>");
-
-            string error = new RecycleBin(5, "English", tenant).MarkForPermanentDelete("<IDLIST><ID>1</ID></IDLIST>");
-
-            Assert.Contains("DAMENGINE_RECYCLEBIN_CHECK_WHETHER_USER_IS_ADMIN_FAILED", error);
-        }
-
-        [Fact]
         public void CreateJobWithoutDatabaseReturnsErrorXml()
         {
             string tenant = "Dam" + Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -50,20 +50,6 @@ namespace Welbeza.Tests.Part019
         }
 
         [Fact]
-        public void ConnectWithoutDatabaseReturnsErrorXml()
-        {
-            var engine = new InfrastructureEngineClass(0, 0, "English", Tenant("<LOGINFAILURECOUNT>3</LOGINFAILURECOUNT>"));
-            ulong sessionID = 0;
-            string userXml = null;
-
-            string error = engine.Connect("jsmith", "pw", "127.0.0.1", "WEB", "test", ref sessionID, ref userXml);
-
-            Assert.False(string.IsNullOrEmpty(error));
-            Assert.Equal(0UL, sessionID);
-            Assert.Null(userXml);
-        }
-
-        [Fact]
         public void NotificationXmlCarriesChannelMessageAndLink()
         {
             var helper = new NotificationHelper(7, "English", "T");

@@ -1,6 +1,8 @@
 // Client proxy of the ALNotificationWS.asmx web service, in the style of a generated
-// "Web Reference"; it holds only the operation Notification calls. Notification sets Url from
-// ALCommon.GetWebServiceURL("ALNotificationWS"), so the default below is only a local fallback.
+// "Web Reference"; it holds only the operations its callers use (StampNotification for the
+// windows-service Notification, 028; SendNotification and StampNotification for the facades).
+// Callers set Url from ALCommon.GetWebServiceURL / BaseFacade.GetWebServiceURL("ALNotificationWS"),
+// so the default below is only a local fallback.
 namespace Welbeza.WebServices.ALNotificationWS {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -30,6 +32,19 @@ namespace Welbeza.WebServices.ALNotificationWS {
                         NotificationXML});
             return ((string)(results[0]));
         }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapHeaderAttribute("ALServiceHeaderValue")]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("Welbeza.WebServices/SendNotification", RequestElementName="SendNotification", RequestNamespace="Welbeza.WebServices", ResponseElementName="SendNotificationResponse", ResponseNamespace="Welbeza.WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute("SendNotificationResult")]
+        public string SendNotification(string EntityXML, string SubjectXML, string MessageXML, string NotificationEvent) {
+            object[] results = this.Invoke("SendNotification", new object[] {
+                        EntityXML,
+                        SubjectXML,
+                        MessageXML,
+                        NotificationEvent});
+            return ((string)(results[0]));
+        }
     }
     
     /// <remarks/>
@@ -48,6 +63,8 @@ namespace Welbeza.WebServices.ALNotificationWS {
         private string tenantNameField;
         
         private string languageField;
+        
+        private string solutionNameField;
         
         /// <remarks/>
         public ulong UserID {
@@ -86,6 +103,16 @@ namespace Welbeza.WebServices.ALNotificationWS {
             }
             set {
                 this.languageField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string SolutionName {
+            get {
+                return this.solutionNameField;
+            }
+            set {
+                this.solutionNameField = value;
             }
         }
     }

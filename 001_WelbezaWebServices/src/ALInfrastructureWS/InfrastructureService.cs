@@ -1,6 +1,8 @@
 // Client proxy of the ALInfrastructureWS.asmx web service, in the style of a generated
-// "Web Reference"; it holds only the operations Infrastructure calls. Callers set Url from
-// ALCommon.GetWebServiceURL("ALInfrastructureWS"), so the default below is only a local fallback.
+// "Web Reference"; it holds only the operations its callers use (the windows-service common part,
+// 028, and the facades: personalization, data transfer). Callers set Url from
+// ALCommon.GetWebServiceURL / BaseFacade.GetWebServiceURL("ALInfrastructureWS"), so the default
+// below is only a local fallback.
 namespace Welbeza.WebServices.ALInfrastructureWS {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -64,6 +66,46 @@ namespace Welbeza.WebServices.ALInfrastructureWS {
             IsValid = ((bool)(results[1]));
             return ((string)(results[0]));
         }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapHeaderAttribute("ALServiceHeaderValue")]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("Welbeza.WebServices/UpdateUserPersonalizationForControl", RequestElementName="UpdateUserPersonalizationForControl", RequestNamespace="Welbeza.WebServices", ResponseElementName="UpdateUserPersonalizationForControlResponse", ResponseNamespace="Welbeza.WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute("UpdateUserPersonalizationForControlResult")]
+        public string UpdateUserPersonalizationForControl(string ScreenName, string ControlID, string ColumnName, ref string PersonalizationXML) {
+            object[] results = this.Invoke("UpdateUserPersonalizationForControl", new object[] {
+                        ScreenName,
+                        ControlID,
+                        ColumnName,
+                        PersonalizationXML});
+            PersonalizationXML = ((string)(results[1]));
+            return ((string)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapHeaderAttribute("ALServiceHeaderValue")]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("Welbeza.WebServices/IsDataTransferConfigurationExist", RequestElementName="IsDataTransferConfigurationExist", RequestNamespace="Welbeza.WebServices", ResponseElementName="IsDataTransferConfigurationExistResponse", ResponseNamespace="Welbeza.WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute("IsDataTransferConfigurationExistResult")]
+        public string IsDataTransferConfigurationExist(string ConfigName, out bool IsExist) {
+            object[] results = this.Invoke("IsDataTransferConfigurationExist", new object[] {
+                        ConfigName});
+            IsExist = ((bool)(results[1]));
+            return ((string)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapHeaderAttribute("ALServiceHeaderValue")]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("Welbeza.WebServices/GetTransferredDataXML", RequestElementName="GetTransferredDataXML", RequestNamespace="Welbeza.WebServices", ResponseElementName="GetTransferredDataXMLResponse", ResponseNamespace="Welbeza.WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute("GetTransferredDataXMLResult")]
+        public string GetTransferredDataXML(string ConfigName, string Operation, string SourceFilterXML, bool GetFilesToSolutionMachine, bool IsNLevel, out string OutputXML) {
+            object[] results = this.Invoke("GetTransferredDataXML", new object[] {
+                        ConfigName,
+                        Operation,
+                        SourceFilterXML,
+                        GetFilesToSolutionMachine,
+                        IsNLevel});
+            OutputXML = ((string)(results[1]));
+            return ((string)(results[0]));
+        }
     }
     
     /// <remarks/>
@@ -82,6 +124,8 @@ namespace Welbeza.WebServices.ALInfrastructureWS {
         private string tenantNameField;
         
         private string languageField;
+        
+        private string solutionNameField;
         
         /// <remarks/>
         public ulong UserID {
@@ -120,6 +164,16 @@ namespace Welbeza.WebServices.ALInfrastructureWS {
             }
             set {
                 this.languageField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string SolutionName {
+            get {
+                return this.solutionNameField;
+            }
+            set {
+                this.solutionNameField = value;
             }
         }
     }

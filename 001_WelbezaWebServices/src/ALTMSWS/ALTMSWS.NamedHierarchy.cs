@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALTMSWS {
+namespace Welbeza.WebServices.ALTMSWS {
     using System.Web.Services;
     using System.Diagnostics;
     using System.Web.Services.Protocols;
@@ -8,28 +8,23 @@ namespace Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALTMSWS {
     using System.ComponentModel;
     
     
-    // Client for the ALTMSWS web service, in the style wsdl.exe generates, with only the operations the facades call.
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.5420")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="ALTMSWSSoap", Namespace="Welbeza.WebServices")]
-    public partial class ALTMSWS : System.Web.Services.Protocols.SoapHttpClientProtocol {
-        
-        private ALServiceHeader aLServiceHeaderValueField;
+    // Schema and named-hierarchy operations of the ALTMSWS client that the facades' TMFacade and
+    // NHFacade (000_CommonFacade) call, beside the operations in ALTMSWS.cs.
+    public partial class ALTMSWS {
         
         /// <remarks/>
-        public ALTMSWS() {
-            this.Url = "http://localhost/ALTMSWS/ALTMSWS.asmx";
-        }
-        
-        public ALServiceHeader ALServiceHeaderValue {
-            get {
-                return this.aLServiceHeaderValueField;
-            }
-            set {
-                this.aLServiceHeaderValueField = value;
-            }
+        [System.Web.Services.Protocols.SoapHeaderAttribute("ALServiceHeaderValue")]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("Welbeza.WebServices/GetAssociatedSchemaByName", RequestElementName="GetAssociatedSchemaByName", RequestNamespace="Welbeza.WebServices", ResponseElementName="GetAssociatedSchemaByNameResponse", ResponseNamespace="Welbeza.WebServices", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute("GetAssociatedSchemaByNameResult")]
+        public string GetAssociatedSchemaByName(string ObjectType, string TypeName, string AssociatedObjectType, string HierarchyLevel, ref string SchemaXML) {
+            object[] results = this.Invoke("GetAssociatedSchemaByName", new object[] {
+                        ObjectType,
+                        TypeName,
+                        AssociatedObjectType,
+                        HierarchyLevel,
+                        SchemaXML});
+            SchemaXML = ((string)(results[1]));
+            return ((string)(results[0]));
         }
         
         /// <remarks/>
@@ -83,76 +78,4 @@ namespace Welbeza.Solutions.Facade.CommonFacade.WSReferences.ALTMSWS {
             return ((string)(results[0]));
         }
     }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.5420")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="Welbeza.WebServices")]
-    [System.Xml.Serialization.XmlRootAttribute(Namespace="Welbeza.WebServices", IsNullable=false)]
-    public partial class ALServiceHeader : System.Web.Services.Protocols.SoapHeader {
-        
-        private ulong userIDField;
-        
-        /// <remarks/>
-        public ulong UserID {
-            get {
-                return this.userIDField;
-            }
-            set {
-                this.userIDField = value;
-            }
-        }
-        
-        private ulong sessionIDField;
-        
-        /// <remarks/>
-        public ulong SessionID {
-            get {
-                return this.sessionIDField;
-            }
-            set {
-                this.sessionIDField = value;
-            }
-        }
-        
-        private string tenantNameField;
-        
-        /// <remarks/>
-        public string TenantName {
-            get {
-                return this.tenantNameField;
-            }
-            set {
-                this.tenantNameField = value;
-            }
-        }
-        
-        private string languageField;
-        
-        /// <remarks/>
-        public string Language {
-            get {
-                return this.languageField;
-            }
-            set {
-                this.languageField = value;
-            }
-        }
-        
-        private string solutionNameField;
-        
-        /// <remarks/>
-        public string SolutionName {
-            get {
-                return this.solutionNameField;
-            }
-            set {
-                this.solutionNameField = value;
-            }
-        }
-    }
 }
-
-#pragma warning restore 1591

@@ -1,0 +1,75 @@
+#pragma warning disable 1591
+
+namespace Welbeza.WebServices.ALSearchWS {
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.5420")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="Welbeza.WebServices")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="Welbeza.WebServices", IsNullable=false)]
+    public partial class ALServiceHeader : System.Web.Services.Protocols.SoapHeader {
+        
+        private ulong userIDField;
+        
+        /// <remarks/>
+        public ulong UserID {
+            get {
+                return this.userIDField;
+            }
+            set {
+                this.userIDField = value;
+            }
+        }
+        
+        private ulong sessionIDField;
+        
+        /// <remarks/>
+        public ulong SessionID {
+            get {
+                return this.sessionIDField;
+            }
+            set {
+                this.sessionIDField = value;
+            }
+        }
+        
+        private string tenantNameField;
+        
+        /// <remarks/>
+        public string TenantName {
+            get {
+                return this.tenantNameField;
+            }
+            set {
+                this.tenantNameField = value;
+            }
+        }
+        
+        private string languageField;
+        
+        /// <remarks/>
+        public string Language {
+            get {
+                return this.languageField;
+            }
+            set {
+                this.languageField = value;
+            }
+        }
+        
+        private string solutionNameField;
+        
+        /// <remarks/>
+        public string SolutionName {
+            get {
+                return this.solutionNameField;
+            }
+            set {
+                this.solutionNameField = value;
+            }
+        }
+    }
+}
