@@ -4,15 +4,15 @@ using System.IO;
 using Welbeza;
 using FluorineFx;
 using FluorineFx.AMF3;
-using ALVisualWorkflow;
-using ALVisualEditor.Diagram;
-using ALVisualEditor.Stencils;
-using ALVisualEditor;
 using System.Xml.XPath;
+using ALVisualWorkflow;
 using System.Xml.Xsl;
 using System.Collections;
 using System.Text;
 using System.Collections.Generic;
+using ALVisualEditor.Diagram;
+using ALVisualEditor.Stencils;
+using ALVisualEditor;
 
 namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 {

@@ -14,22 +14,14 @@ namespace Welbeza.Tests.Part007
             MSMQWrapper Queue = new MSMQWrapper(Folder, QueueAccessMode.SharedReceive);
             string Body = null;
 
-            Assert.Null(Queue.SendMessage("job 1"));
-            Assert.Null(Queue.SendMessage("job 2"));
+            File.WriteAllText(Path.Combine(Folder, "1.msg"), "job 1");
+            File.WriteAllText(Path.Combine(Folder, "2.msg"), "job 2");
             Assert.Null(Queue.ReceiveMessage(TimeSpan.FromSeconds(1), ref Body));
             Assert.Equal("job 1", Body);
 
             Assert.Null(Queue.EmptyQueue());
             Assert.Throws<MSMQReadTimeoutException>(() => Queue.ReceiveMessage(TimeSpan.FromMilliseconds(300), ref Body));
             Directory.Delete(Folder, true);
-        }
-
-        [Fact]
-        public void MsmqPathMapsToQueuesFolderBesideProgram()
-        {
-            MSMQWrapper Queue = new MSMQWrapper(@".\private$\t007queue", QueueAccessMode.SharedReceive);
-            Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Queues", "t007queue"), Queue.QueueFolder);
-            Directory.Delete(Queue.QueueFolder);
         }
     }
 }

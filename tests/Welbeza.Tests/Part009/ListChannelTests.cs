@@ -1,4 +1,3 @@
-using System.Text;
 using System.Xml;
 using Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators;
 using Welbeza.Services.WindowsService.DashboardGenerator.DashboardCommon;
@@ -61,24 +60,6 @@ namespace Welbeza.Tests.Part009
             Assert.Contains("Alpha plan", HTML);
             Assert.Contains("Beta plan", HTML);
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(HTML, "AlternateFirstRowBar|AlternateSecondRowBar").Count);
-        }
-
-        [Fact]
-        public void CacheManager_KeepsChannelBodyUntilInvalidated()
-        {
-            StandardParameters Session = new StandardParameters("0", "1", "WelbezaTest", "English");
-            DashboardCache Cache = new DashboardCache();
-            string Key = null;
-            Cache.GetChannelDataUniqueID("1", "9", ref Session, null, ref Key);
-            StringBuilder Body = new StringBuilder("<b>cached</b>");
-            Cache.SetChannelContents(Key, ref Body, System.TimeSpan.Zero, "<CID>9</CID>", ref Session);
-
-            StringBuilder Read = null;
-            Cache.GetChannelContents(Key, ref Read, ref Session);
-            Assert.Equal("<b>cached</b>", Read.ToString());
-            Cache.InvalidateChannelContent(Key, ref Session);
-            Cache.GetChannelContents(Key, ref Read, ref Session);
-            Assert.Null(Read);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using Microsoft.Win32;
 using Welbeza;
 using Welbeza.DataAccessLayer;
 using Xunit;
@@ -15,30 +14,8 @@ namespace Welbeza.Tests.Part011Pg
     /// they run, in the collection of the other tests that set it.
     /// </summary>
     [Collection(Part011.TestInstallation.Collection)]
-    public class PostgreSQLQueryProcessorTests : IDisposable
+    public class PostgreSQLQueryProcessorTests : Part019.DatabaseTenant
     {
-        private static readonly string Tenant = Environment.GetEnvironmentVariable("WELBEZA_TEST_TENANT") ?? "WelbezaTest";
-        private readonly object m_OldInstalledPath;
-
-        public PostgreSQLQueryProcessorTests()
-        {
-            string sHome = Environment.GetEnvironmentVariable("WELBEZA_HOME") ?? "/opt/welbeza/";
-            using (RegistryKey objKey = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\WELBEZA"))
-            {
-                m_OldInstalledPath = objKey.GetValue("Installed Path");
-                objKey.SetValue("Installed Path", sHome.EndsWith("/") ? sHome : sHome + "/");
-            }
-        }
-
-        public void Dispose()
-        {
-            using (RegistryKey objKey = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\WELBEZA"))
-            {
-                if (m_OldInstalledPath == null) objKey.DeleteValue("Installed Path", false);
-                else objKey.SetValue("Installed Path", m_OldInstalledPath);
-            }
-        }
-
         private static string NewID()
         {
             ulong uID = 0;

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Microsoft.Win32;
 using Welbeza.Services.Engines;
 using Xunit;
 
@@ -8,15 +7,13 @@ namespace Welbeza.Tests.Part012
 {
     /// <summary>
     /// DynamicRendering reads the FILEFORMAT record through the object manager of the PostgreSQL
-    /// tenant that setup-tenant.sh lays out (WELBEZA_TEST_TENANT in WELBEZA_HOME, as in Part015)
+    /// tenant that setup-tenant.sh lays out (WELBEZA_TEST_TENANT in WELBEZA_HOME)
     /// and hands the render to the plug-in manager, which queues it for the DAM media processor
     /// named in MediaRequestRouter.xml.
     /// </summary>
     [Collection(Part011.TestInstallation.Collection)]
-    public class DynamicRenderingTests
+    public class DynamicRenderingTests : Part019.DatabaseTenant
     {
-        static readonly string Tenant = Environment.GetEnvironmentVariable("WELBEZA_TEST_TENANT") ?? "WelbezaTest";
-
         static string Execute(string operation)
         {
             string input = "<INPUTXML><OPERATION>" + operation + "</OPERATION></INPUTXML>";
@@ -42,12 +39,6 @@ namespace Welbeza.Tests.Part012
             string router = Path.Combine(home, "Configuration", "XML", "MediaRequestRouter.xml");
             string saved = File.Exists(router) ? File.ReadAllText(router) : null;
             string queue = Path.Combine(Path.GetTempPath(), "welbeza-render-" + Guid.NewGuid().ToString("N"));
-            object oldPath;
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\WELBEZA"))
-            {
-                oldPath = key.GetValue("Installed Path");
-                key.SetValue("Installed Path", home);
-            }
             try
             {
                 File.WriteAllText(router, "<MEDIAPROCESSORS><MEDIAPROCESSOR SOLUTIONNAME=\"DAM\"><APPLICATION TYPE=\"SLIDES\"><MEDIAPROCESSORQPATH>" + queue +
@@ -79,10 +70,6 @@ namespace Welbeza.Tests.Part012
             finally
             {
                 if (saved == null) File.Delete(router); else File.WriteAllText(router, saved);
-                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\WELBEZA"))
-                {
-                    if (oldPath == null) key.DeleteValue("Installed Path", false); else key.SetValue("Installed Path", oldPath);
-                }
                 try { Directory.Delete(queue, true); } catch { }
             }
         }

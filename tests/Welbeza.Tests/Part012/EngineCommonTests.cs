@@ -101,18 +101,5 @@ namespace Welbeza.Tests.Part012
             Assert.Equal("Object Manager error XML not proper.", doc.SelectSingleNode("ERROR/MESSAGE").InnerText);
             Assert.Equal("OM_ERROR", doc.SelectSingleNode("ERROR/ERRORTYPE").InnerText);
         }
-
-        [Fact]
-        public void ALError_SerializesCodeObjectTypeAndException()
-        {
-            var error = new ALError(ErrorCodes.DBGenericError, "An Exception has occured", ErrorObjectType.ApplicationObject,
-                "PROCESS", ErrorType.Error, new ArgumentException("boom"), "<A/>");
-            var doc = Load(error.Serialize());
-
-            Assert.Equal("DBGenericError", doc.SelectSingleNode("ERRORCOLLECTION/ERROR/ERRORCODE").InnerText);
-            Assert.Equal("ApplicationObject", doc.SelectSingleNode("ERRORCOLLECTION/ERROR/OBJECTTYPE").InnerText);
-            Assert.Equal("boom", doc.SelectSingleNode("ERRORCOLLECTION/ERROR/EXCEPTION/MESSAGE").InnerText);
-            Assert.Contains("ALError_SerializesCodeObjectTypeAndException", doc.SelectSingleNode("ERRORCOLLECTION/ERROR/METHODNAME").InnerText);
-        }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.Win32;
 using Welbeza.DataAccessLayer;
 using Welbeza.ObjectManager.NamedHierarchy;
 using Xunit;
@@ -13,30 +12,8 @@ namespace Welbeza.Tests.Part015
     /// MONO_IOMAP=all as .ci/run does. Each test makes types and IDs of its own.
     /// </summary>
     [Collection(Part011.TestInstallation.Collection)]
-    public class ObjectManagerDatabaseTests : IDisposable
+    public class ObjectManagerDatabaseTests : Part019.DatabaseTenant
     {
-        static readonly string Tenant = Environment.GetEnvironmentVariable("WELBEZA_TEST_TENANT") ?? "WelbezaTest";
-        readonly object m_OldInstalledPath;
-
-        public ObjectManagerDatabaseTests()
-        {
-            string home = Environment.GetEnvironmentVariable("WELBEZA_HOME") ?? "/opt/welbeza/";
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\WELBEZA"))
-            {
-                m_OldInstalledPath = key.GetValue("Installed Path");
-                key.SetValue("Installed Path", home.EndsWith("/") ? home : home + "/");
-            }
-        }
-
-        public void Dispose()
-        {
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\WELBEZA"))
-            {
-                if (m_OldInstalledPath == null) key.DeleteValue("Installed Path", false);
-                else key.SetValue("Installed Path", m_OldInstalledPath);
-            }
-        }
-
         static ulong NewID()
         {
             ulong id = 0;

@@ -7,7 +7,7 @@ namespace Welbeza.Tests.Part019
 {
     /// <summary>
     /// Points "Installed Path" at the PostgreSQL tenant of setup-tenant.sh (WELBEZA_TEST_TENANT in
-    /// WELBEZA_HOME) for the engine tests, as Part015's ObjectManagerDatabaseTests do.
+    /// WELBEZA_HOME) for the tests that run against that database.
     /// </summary>
     public abstract class DatabaseTenant : IDisposable
     {

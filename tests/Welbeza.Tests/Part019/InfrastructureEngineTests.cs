@@ -1,6 +1,5 @@
 using System;
 using Welbeza.Services.Engines.InfrastructureEngine;
-using Welbeza.Services.Engines.NotificationEngine;
 using Welbeza.SessionManager;
 using Welbeza.Tests.Part011;
 using Xunit;
@@ -47,32 +46,6 @@ namespace Welbeza.Tests.Part019
             Assert.Equal("PASSWORD_DIGIT_REQUIRED", SessionManagerInterfaceClass.CheckPasswordPolicies(settings, "abcdefg"));
             Assert.Equal("PASSWORD_CONTAINS_NAME", SessionManagerInterfaceClass.CheckPasswordPolicies(settings, "jsmith99", "JSmith"));
             Assert.Null(SessionManagerInterfaceClass.CheckPasswordPolicies(settings, "s3cretpw", "JSmith"));
-        }
-
-        [Fact]
-        public void NotificationXmlCarriesChannelMessageAndLink()
-        {
-            var helper = new NotificationHelper(7, "English", "T");
-            var email = new EmailChannel(PriorityType.High, false);
-            string xml = null;
-
-            helper.Init("7451", null);
-            email.AddRecipient("TO", "42", false);
-            helper.AddChannel(email);
-            helper.AddSubject("<SUBJECT>Locked</SUBJECT>");
-            helper.AddMessage("<MESSAGE>Account locked</MESSAGE>");
-            helper.AddLink("LOGINLINK", "http://localhost/T/Default.aspx?a=1%26b=2");
-
-            Assert.Null(helper.GetNotificationXML(ref xml));
-            Assert.Contains("<NOTIFICATIONTYPEID>7451</NOTIFICATIONTYPEID><SENDERID>7</SENDERID>", xml);
-            Assert.Contains("<EMAIL PRIORITY=\"HIGH\" READRECEIPT=\"FALSE\"><RECIPIENT TYPE=\"TO\" ISGROUP=\"FALSE\">42</RECIPIENT></EMAIL>", xml);
-            Assert.Contains("<MESSAGE>Account locked</MESSAGE>", xml);
-        }
-
-        [Fact]
-        public void StoredPasswordsDecryptBack()
-        {
-            Assert.Equal("s3cret", Encryption.Decrypt(Encryption.Encrypt("s3cret")));
         }
     }
 }

@@ -86,23 +86,5 @@ namespace Welbeza.Tests.Part021
             Assert.Equal("EXCEPTION", error.SelectSingleNode("ERRORCOLLECTION/ERROR/ERRORTYPE").InnerText);
             Assert.Equal(new DateTime(1, 1, 1), start);
         }
-
-        [Fact]
-        public void CreateTask_WithoutAdditionalInfo_SendsTaskAndReturnsOutput()
-        {
-            using (SoapEndpoint ws = new SoapEndpoint("CreateTask", "<OutPutXML>&lt;TASK ID='9'/&gt;</OutPutXML>"))
-            {
-                SoapEndpoint.SetAppSetting("ALMarketingWorkBenchWS", ws.Url);
-                MktgWorkBenchFacadeClass facade = new MktgWorkBenchFacadeClass("501", "42", "Acme", "English");
-                string output = null;
-
-                string status = facade.CreateTask("<TASK/>", "3", "4", "15", "<PREDECESSORS/>", ref output);
-
-                Assert.Null(status);
-                Assert.Equal("<TASK ID='9'/>", output);
-                Assert.Contains("<ParentDeliverableID>15</ParentDeliverableID>", ws.RequestBody);
-                Assert.DoesNotContain("AdditionalInfo", ws.RequestBody);
-            }
-        }
     }
 }

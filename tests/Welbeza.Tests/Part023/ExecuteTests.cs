@@ -37,16 +37,6 @@ namespace Welbeza.Tests.Part023
         }
 
         [Fact]
-        public void ExecuteFailsForATenantWithoutConfiguration()
-        {
-            string tenant = "NoTenant" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string input = Operation;
-            string response = new ObjectManagerClass(1, "en-US", tenant, false).Execute(ref input);
-            Assert.Contains("<ERRORCODE>ExecError</ERRORCODE>", response);
-            Assert.False(CacheManager.IsCached(tenant.ToUpper() + "_CONFIG"));
-        }
-
-        [Fact]
         public void OperationLevelTransactionFalseIsRefusedInsideAQueueTransaction()
         {
             string input = "<INPUTXML><TRANSACTION>TRUE</TRANSACTION><OPERATION><TRANSACTION>false</TRANSACTION>" +

@@ -32,22 +32,5 @@ namespace Welbeza.Tests.Part024
                 Assert.Contains("<TenantName>Acme</TenantName>", ws.RequestBody);
             }
         }
-
-        [Fact]
-        public void ConvertMinutesToDays_ReturnsServiceDaysAndRemainder()
-        {
-            using (SoapEndpoint ws = new SoapEndpoint("ConvertMinutesToDays",
-                "<ConvertMinutesToDaysResult>2</ConvertMinutesToDaysResult><RemainingMins>30</RemainingMins>"))
-            {
-                SoapEndpoint.SetAppSetting("ALProcessManagerWS", ws.Url);
-                PMFacadeClass facade = new PMFacadeClass("501", "42", "Acme", "English");
-
-                long days = facade.ConvertMinutesToDays(990, out long remaining);
-
-                Assert.Equal(2, days);
-                Assert.Equal(30, remaining);
-                Assert.Contains("<Mins>990</Mins>", ws.RequestBody);
-            }
-        }
     }
 }

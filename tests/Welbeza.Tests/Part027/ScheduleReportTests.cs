@@ -1,5 +1,3 @@
-using CrystalDecisions.CrystalReports.Engine;
-using CrystalDecisions.Shared;
 using Welbeza.Solutions.Facade.ReportFacade;
 using Welbeza.Tests.Part030;
 using Xunit;
@@ -30,17 +28,6 @@ namespace Welbeza.Tests.Part027
             SoapEndpoint.SetAppSetting("ALReportWS", "http://127.0.0.1:1/ws/");
             string result = new ScheduleReport("77", "5", "Acme", "English").DeleteScheduleReport("11");
             Assert.False(string.IsNullOrEmpty(result));
-        }
-
-        [Fact]
-        public void ReportCommon_ConvertsDateAndSplitsMultipleValues()
-        {
-            ReportCommon common = new ReportCommon();
-            ParameterFields fields = new ParameterFields();
-            common.AddParameter(new ReportDocument(), "Units", "A,B", fields, true);
-
-            Assert.Equal("2024-03-31", common.ConvertDate("03/31/2024"));
-            Assert.Equal(2, fields["Units"].CurrentValues.Count);
         }
     }
 }

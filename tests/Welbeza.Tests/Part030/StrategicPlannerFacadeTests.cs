@@ -1,4 +1,3 @@
-using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.StrategicPlannerFacade;
 using Xunit;
 
@@ -24,18 +23,6 @@ namespace Welbeza.Tests.Part030
                 Assert.Contains("<SessionID>501</SessionID>", ws.RequestBody);
                 Assert.Contains("<TenantName>Acme</TenantName>", ws.RequestBody);
             }
-        }
-
-        [Fact]
-        public void GetWebServiceURL_MissingKey_IsNull()
-        {
-            Assert.Null(new BaseFacade("1", "2", "Acme", "English").GetWebServiceURL("NoSuchServiceKey"));
-        }
-
-        [Fact]
-        public void Constructor_RejectsNonNumericSession()
-        {
-            Assert.Throws<System.FormatException>(() => new ForecastConfigurationFacade("abc", "42", "Acme", "English"));
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Welbeza.Services.WindowsService.CatalogerHelper
     /// queue is a folder: each message is one file (*.msg, taken oldest first). The queue path may
     /// be an MSMQ path such as .\private$\catalogerjobqueue, whose last part names the folder
     /// Queues/catalogerjobqueue beside the program, or an absolute folder path. Any program that
-    /// queues a job writes a file there (or calls SendMessage).
+    /// queues a job writes a file there.
     /// </summary>
     public class MSMQWrapper
     {
@@ -17,12 +17,10 @@ namespace Welbeza.Services.WindowsService.CatalogerHelper
 
         public readonly string QueuePath;
         public readonly string QueueFolder;
-        public readonly QueueAccessMode AccessMode;
 
         public MSMQWrapper(string QueuePath, QueueAccessMode AccessMode)
         {
             this.QueuePath = QueuePath;
-            this.AccessMode = AccessMode;
             if (QueuePath.StartsWith("/"))
             {
                 QueueFolder = QueuePath;
@@ -92,25 +90,6 @@ namespace Welbeza.Services.WindowsService.CatalogerHelper
             catch (Exception ex)
             {
                 return "Failed to empty queue " + QueuePath + ": " + ex.Message;
-            }
-        }
-
-        /// <summary>
-        /// Puts a message on the queue. Returns null on success, else the error text.
-        /// </summary>
-        public string SendMessage(string MessageBody)
-        {
-            try
-            {
-                string Name = DateTime.UtcNow.Ticks.ToString("D20") + "_" + Guid.NewGuid().ToString("N");
-                string TempFile = Path.Combine(QueueFolder, Name + ".tmp");
-                File.WriteAllText(TempFile, MessageBody);
-                File.Move(TempFile, Path.Combine(QueueFolder, Name + ".msg"));
-                return null;
-            }
-            catch (Exception ex)
-            {
-                return "Failed to send to queue " + QueuePath + ": " + ex.Message;
             }
         }
     }
