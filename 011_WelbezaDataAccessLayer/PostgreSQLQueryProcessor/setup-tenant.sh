@@ -26,7 +26,7 @@ DO \$\$ BEGIN
     CREATE ROLE $DBUSER LOGIN PASSWORD '$DBPASS';
   END IF;
 END \$\$;
-DROP DATABASE IF EXISTS $DB;
+DROP DATABASE IF EXISTS $DB WITH (FORCE);
 CREATE DATABASE $DB OWNER $DBUSER;
 SQL
 PGPASSWORD=$DBPASS psql -q -v ON_ERROR_STOP=1 -h localhost -U $DBUSER -d "$DB" -f "$HERE/schema.sql"
@@ -38,9 +38,13 @@ mkdir -p "${INSTALL}Binaries" "${INSTALL}Configuration/XML" "${INSTALL}Temp" "${
 cp "$HERE"/bin/Debug/PostgreSQLQueryProcessor.dll "$HERE"/bin/Debug/Npgsql.dll "$HERE"/bin/Debug/System.*.dll "$HERE"/bin/Debug/Microsoft.*.dll \
    "$ROOT"/011_WelbezaDataAccessLayer/XMLManager/bin/Debug/XMLManager.dll "${INSTALL}Binaries/"
 # DataManager names the plug-in as {Installed Path}Binaries\NAME.dll; Mono takes that backslash as
-# part of the file name, so the same files are also given that name in the install folder.
+# part of the file name, so the same files are also given that name in the install folder, and
+# Mono looks for the plug-in's own dependencies (Npgsql, ...) beside that file: they are linked there.
 for f in PostgreSQLQueryProcessor.dll XMLManager.dll; do
   cp "${INSTALL}Binaries/$f" "${INSTALL}Binaries\\$f"
+done
+for f in "${INSTALL}Binaries/"*.dll; do
+  ln -sf "Binaries/${f##*/}" "${INSTALL}${f##*/}"
 done
 
 # 3. Registry value and encrypted connection string (through the project's own ALCommon)
@@ -48,6 +52,16 @@ COMMON="$ROOT/000_Common/bin/Debug/Welbeza.Common.dll"
 [ -f "$COMMON" ] || dotnet build -nologo -v q "$ROOT/000_Common/Welbeza.Common.csproj" >/dev/null
 csharp -e "Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\\WELBEZA\").SetValue(\"Installed Path\", \"$INSTALL\");" >/dev/null
 ENC="$(csharp -r:"$COMMON" -e "print(Welbeza.ALCommon.Encrypt(\"$CONN\"));" | tail -1)"
+
+# The system users the services sign in with (SystemConnect), under the login names and
+# passwords their callers send; the password is kept as the sign-in checks read it (ALCommon.Encrypt).
+for u in "5101 SYSTEM_USER_NAME_PLACEHOLDER SYSTEM_USER_PASSWORD_PLACEHOLDER" "5102 <system-user-name> <system-user-password>"; do
+  read -r id login pwd <<<"$u"
+  PGPASSWORD=$DBPASS psql -q -v ON_ERROR_STOP=1 -h localhost -U $DBUSER -d "$DB" -v id="$id" -v login="$login" \
+    -v pwd="$(csharp -r:"$COMMON" -e "print(Welbeza.ALCommon.Encrypt(\"$pwd\"));" | tail -1)" <<'SQL'
+INSERT INTO ALENT_USER (USERID, LOGINNAME, USERNAME, PASSWORD) VALUES (:'id', :'login', 'System user', :'pwd');
+SQL
+done
 
 # 4. Tenant configuration
 cat > "${INSTALL}$TENANT/Configuration/XML/TenantConfiguration.xml" <<XML
@@ -69,12 +83,12 @@ XML
 {
   echo "<Welbeza>"
   echo "  <Settings />"
-  echo "  <Tenants>"
+  echo "  <TenantList>"
   for c in "${INSTALL}"*/Configuration/XML/TenantConfiguration.xml; do
     t="${c#"$INSTALL"}"; t="${t%%/*}"
     echo "    <Tenant Name=\"$t\" />"
   done
-  echo "  </Tenants>"
+  echo "  </TenantList>"
   echo "</Welbeza>"
 } > "${INSTALL}Configuration/XML/Welbeza.xml"
 echo "tenant $TENANT ready: ${INSTALL}$TENANT/Configuration/XML/TenantConfiguration.xml, database $DB"

@@ -88,10 +88,31 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
 
         /// <summary>
         /// Signs the system user in and hands back a token with which ImpersonateUser opens a
-        /// session for another user.
+        /// session for another user in any tenant that holds the same system user. The call
+        /// carries no tenant: the system user signs in against the first tenant of the tenant
+        /// list that holds it.
         /// </summary>
         public string SystemConnect(string SystemUserLoginName, string SystemUserPassword, ref string ImpersonationToken)
         {
+            if (TenantName == null)
+            {
+                string TenantListXml = null;
+                string ListErrorXML = InfrastructureEngineClass.GetAllTenants(ref TenantListXml);
+                if (ListErrorXML != null || TenantListXml == null)
+                {
+                    return ListErrorXML ?? Error("INVALID_LOGINNAME_OR_PASSWORD", "SystemConnect", null);
+                }
+                XmlDocument TenantListDoc = new XmlDocument();
+                TenantListDoc.LoadXml(TenantListXml);
+                foreach (XmlElement Tenant in TenantListDoc.SelectNodes("TenantList/Tenant"))
+                {
+                    if (new SessionManagerInterfaceClass(0, 0, Language, Tenant.GetAttribute("Name")).SystemConnect(SystemUserLoginName, SystemUserPassword, ref ImpersonationToken) == null)
+                    {
+                        return null;
+                    }
+                }
+                return Error("INVALID_LOGINNAME_OR_PASSWORD", "SystemConnect", null);
+            }
             XmlNode UserNode = null;
             string ErrorXML = ReadUser("LOGINNAME", SystemUserLoginName, ref UserNode);
             if (ErrorXML != null)
@@ -102,7 +123,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
             {
                 return Error("INVALID_LOGINNAME_OR_PASSWORD", "SystemConnect", null);
             }
-            ImpersonationToken = Encryption.Encrypt(Value(UserNode, "USERID") + "|" + TenantName);
+            ImpersonationToken = Encryption.Encrypt(SystemUserLoginName + "|" + SystemUserPassword);
             return null;
         }
 
@@ -118,13 +139,22 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
             catch (Exception)
             {
             }
-            if (!Settings.ConcurrentLoginSettings.ImpersonationByAdminAllowed || TokenValue == null || !TokenValue.EndsWith("|" + TenantName))
+            // The token holds the system user's sign-in, which the tenant checks against its own system user.
+            int Separator = TokenValue == null ? -1 : TokenValue.IndexOf('|');
+            XmlNode SystemUserNode = null;
+            string ErrorXML = Separator < 0 ? null : ReadUser("LOGINNAME", TokenValue.Substring(0, Separator), ref SystemUserNode);
+            if (ErrorXML != null)
+            {
+                return ErrorXML;
+            }
+            if (!Settings.ConcurrentLoginSettings.ImpersonationByAdminAllowed || SystemUserNode == null
+                || !IsPasswordMatching(Value(SystemUserNode, "PASSWORD"), TokenValue.Substring(Separator + 1)))
             {
                 return Error("IMPERSONATION_NOT_ALLOWED", "ImpersonateUser", null);
             }
 
             XmlNode UserNode = null;
-            string ErrorXML = ReadUser("LOGINNAME", LoginName, ref UserNode);
+            ErrorXML = ReadUser("LOGINNAME", LoginName, ref UserNode);
             if (ErrorXML != null)
             {
                 return ErrorXML;

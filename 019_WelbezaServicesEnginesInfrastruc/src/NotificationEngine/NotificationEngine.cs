@@ -15,6 +15,19 @@ namespace Welbeza.Services.Engines.NotificationEngine
         {
         }
 
+        /// <summary>
+        /// Stamps the notification of an event: the event names the notification type and the
+        /// current user sends it, with the given subject and message (each holding the entity).
+        /// </summary>
+        public string SendNotification(string EntityXML, string SubjectXML, string MessageXML, string NotificationEvent)
+        {
+            NotificationHelper Helper = new NotificationHelper(UserID, Language, TenantName);
+            string NotificationXML = null;
+            string ErrorXML = Helper.Init(NotificationEvent, null) ?? Helper.AddSubject(SubjectXML) ?? Helper.AddMessage(MessageXML)
+                ?? Helper.GetNotificationXML(ref NotificationXML);
+            return ErrorXML ?? StampNotification(NotificationXML);
+        }
+
         public string StampNotification(string NotificationXML)
         {
             ALEngineError ErrorObj = new ALEngineError();

@@ -41,6 +41,8 @@ namespace Welbeza.Tests.Part008
         public void Dispose()
         {
             Services.Dispose();
+            ConfigurationManager.AppSettings.Remove("DAMWSURL");
+            ConfigurationManager.AppSettings.Remove("ALInfrastructureWS");
             Directory.Delete(JobFolder, true);
         }
 
