@@ -160,6 +160,8 @@ namespace Welbeza.Services.WindowsService.CatalogJobProcessor
                 {
                     CatalogJobID = InProgressJob.SelectSingleNode("CATALOGJOBID").InnerText;
                     TenantName = InProgressJob.Attributes.GetNamedItem("TenantName").Value;
+                    // Errors logged before Connect go to the job's tenant.
+                    SetALServiceHeaderValue(SessionID, UserID, TenantName, Language);
                     XmlNode retryCountXMLNode = InProgressJob.SelectSingleNode("RETRYCOUNT");
                     ulong retryCount = Convert.ToUInt64(retryCountXMLNode.InnerText);
                     XmlNode xmlNodeTotalProcessedAssets = InProgressJob.SelectSingleNode("NOOFPROCESSEDASSETS");
@@ -287,6 +289,7 @@ namespace Welbeza.Services.WindowsService.CatalogJobProcessor
             {
                 CatalogJobID = ReleasedJob.SelectSingleNode("CATALOGJOBID").InnerText;
                 TenantName = ReleasedJob.Attributes.GetNamedItem("TenantName").Value;
+                SetALServiceHeaderValue(SessionID, UserID, TenantName, Language);
                 ProcessJob(ReleasedJob);
             }
             catch (Exception SysException)

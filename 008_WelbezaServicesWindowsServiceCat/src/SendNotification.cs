@@ -14,8 +14,9 @@ namespace Welbeza.Services.WindowsService.CatalogJobProcessor
         public string TenantName;
 
         /// <summary>
-        /// Builds the NOTIFICATION XML (sender, subject, message and e-mail channel) and stamps
-        /// it. Returns null on success, else the error the service returned.
+        /// Builds the NOTIFICATION XML (sender, subject, message and e-mail channel, under the
+        /// SUBJECTXML, MESSAGEXML and CHANNELS the notification store keeps) and stamps it.
+        /// Returns null on success, else the error the service returned.
         /// </summary>
         public string StampNotification(string SenderID, string MessageSource, string Message, string SendMailTo, string JobName, bool IsFailed)
         {
@@ -24,12 +25,12 @@ namespace Welbeza.Services.WindowsService.CatalogJobProcessor
             NotificationXML.AppendFormat("<SENDERID>{0}</SENDERID>", ALCommon.TrimAndReplaceSpecialChars(SenderID));
             NotificationXML.AppendFormat("<SENDERNAME>{0}</SENDERNAME>", ALCommon.TrimAndReplaceSpecialChars(SenderName));
             NotificationXML.AppendFormat("<SENDEREMAIL>{0}</SENDEREMAIL>", ALCommon.TrimAndReplaceSpecialChars(SenderEmail));
-            NotificationXML.AppendFormat("<SUBJECT>Cataloging job {0} {1}</SUBJECT>", ALCommon.TrimAndReplaceSpecialChars(JobName), IsFailed ? "failed" : "completed");
-            NotificationXML.AppendFormat("<MESSAGESOURCE>{0}</MESSAGESOURCE>", ALCommon.TrimAndReplaceSpecialChars(MessageSource));
-            NotificationXML.AppendFormat("<MESSAGE>{0}</MESSAGE>", ALCommon.TrimAndReplaceSpecialChars(Message));
-            NotificationXML.Append("<CHANNELCOLLECTION><EMAIL>");
+            NotificationXML.AppendFormat("<SUBJECTXML><SUBJECT>Cataloging job {0} {1}</SUBJECT></SUBJECTXML>", ALCommon.TrimAndReplaceSpecialChars(JobName), IsFailed ? "failed" : "completed");
+            NotificationXML.AppendFormat("<MESSAGEXML><MESSAGESOURCE>{0}</MESSAGESOURCE>", ALCommon.TrimAndReplaceSpecialChars(MessageSource));
+            NotificationXML.AppendFormat("<MESSAGE>{0}</MESSAGE></MESSAGEXML>", ALCommon.TrimAndReplaceSpecialChars(Message));
+            NotificationXML.Append("<CHANNELS><EMAIL>");
             NotificationXML.AppendFormat("<TO>{0}</TO>", ALCommon.TrimAndReplaceSpecialChars(SendMailTo));
-            NotificationXML.Append("</EMAIL></CHANNELCOLLECTION>");
+            NotificationXML.Append("</EMAIL></CHANNELS>");
             NotificationXML.Append("</NOTIFICATION>");
 
             Notification NotificationObj = new Notification(TenantName);

@@ -93,7 +93,8 @@ namespace Welbeza.Services.Engines.DAMEngine
         }
 
         /// <summary>
-        /// Saves a JOBERROR record (built by DAMJob.LogError) through the object manager.
+        /// Saves a JOBERROR record (built by DAMJob.LogError or the Cataloger) through the object
+        /// manager; ErrorXML comes back as stored, with its ERRORID.
         /// </summary>
         public string LogError(ref string ErrorXML)
         {
@@ -103,7 +104,12 @@ namespace Welbeza.Services.Engines.DAMEngine
             QueueObj.AddOperation(OperObj);
 
             string OperationXML = QueueObj.Xml;
-            return new OMInterface(UserID, Language, TenantName).Execute(ref OperationXML);
+            string ResultXML = new OMInterface(UserID, Language, TenantName).Execute(ref OperationXML);
+            if (ResultXML == null)
+            {
+                ErrorXML = processReturnXML(OperationXML, "CREATEDATA");
+            }
+            return ResultXML;
         }
 
         /// <summary>

@@ -63,6 +63,16 @@ INSERT INTO ALENT_USER (USERID, LOGINNAME, USERNAME, PASSWORD) VALUES (:'id', :'
 SQL
 done
 
+# The file formats the Cataloger catalogues (images) and the tenant's file watcher for the
+# Cataloger, whose mount point holds the job folders (LOGINNAME/JOBNAME) when a job names none.
+mkdir -p "${INSTALL}$TENANT/Cataloger"
+PGPASSWORD=$DBPASS psql -q -v ON_ERROR_STOP=1 -h localhost -U $DBUSER -d "$DB" -v mount="${INSTALL}$TENANT/Cataloger" <<'SQL'
+INSERT INTO ALENT_FILEFORMAT (FILEFORMATID, FILEEXTENSION, FILEFORMAT, APPLICATIONTYPE) VALUES
+    (7601, 'JPG', 'JPEG', 'IMAGEPROCESSOR'), (7602, 'JPEG', 'JPEG', 'IMAGEPROCESSOR'), (7603, 'PNG', 'PNG', 'IMAGEPROCESSOR'),
+    (7604, 'GIF', 'GIF', 'IMAGEPROCESSOR'), (7605, 'BMP', 'BMP', 'IMAGEPROCESSOR'), (7606, 'TIF', 'TIFF', 'IMAGEPROCESSOR');
+INSERT INTO ALENT_FILEWATCHER (FILEWATCHERID, APPLICATION, MOUNTPOINT) VALUES (7611, 'CATALOGER', :'mount');
+SQL
+
 # 4. Tenant configuration
 cat > "${INSTALL}$TENANT/Configuration/XML/TenantConfiguration.xml" <<XML
 <CONFIGURATION>

@@ -1,104 +1,165 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Configuration;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
 using System.Xml;
+using Welbeza.Framework;
+using Welbeza.Services.Engines.DAMEngine;
 using Welbeza.Services.WindowsService.CatalogJobProcessor;
+using Welbeza.Tests.Part019;
+using Welbeza.WebServices.ALDAMWS;
 using Xunit;
 
 namespace Welbeza.Tests.Part008
 {
-    public class JobHandlerTests : IDisposable
+    /// <summary>
+    /// A catalog job put in the tenant by 010's DAMJob.CreateJob, run by the Cataloger's job
+    /// processor and job handler against the served DAM, infrastructure and notification services.
+    /// </summary>
+    [Collection(ServedApplication.Collection)]
+    public class JobHandlerTests : DatabaseTenant, IDisposable
     {
-        private const string FileFormats = "<FILEFORMATS><FILEFORMAT><FILEFORMATID>1</FILEFORMATID><FILEEXTENSION>TXT</FILEEXTENSION><FILEFORMAT>Text</FILEFORMAT><APPLICATIONTYPE>TEXT</APPLICATIONTYPE></FILEFORMAT></FILEFORMATS>";
-        private readonly string JobFolder = Path.Combine(Path.GetTempPath(), "j008_" + Guid.NewGuid().ToString("N"));
-        private readonly FakeCatalogServices Services = new FakeCatalogServices();
+        private readonly string Prefix = "j" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string JobFolder;
 
         public JobHandlerTests()
         {
-            // The handler reads its service URLs from appSettings. Under Mono the first use of a
-            // proxy's settings replaces the configuration that appSettings comes from, so that
-            // happens before the URLs are set.
-            new Welbeza.WebServices.ALDAMWS.ALDAMWS().Dispose();
+            JobFolder = Path.Combine(Path.GetTempPath(), Prefix);
+            Directory.CreateDirectory(JobFolder);
+            Jpeg(Prefix + "a.jpg", 64, 48, 300);
+            Jpeg(Prefix + "b.jpg", 120, 80, 72);
+            File.WriteAllText(Path.Combine(JobFolder, Prefix + "c.xyz"), "not an image");
+            File.WriteAllText(Path.Combine(JobFolder, "AssetInfo"), "<ASSETINFO><DIGITALASSET><NAME>" + Prefix + "a.jpg</NAME></DIGITALASSET><DIGITALASSET><NAME>" + Prefix
+                + "b.jpg</NAME></DIGITALASSET><DIGITALASSET><NAME>" + Prefix + "c.xyz</NAME></DIGITALASSET></ASSETINFO>");
+        }
+
+        public new void Dispose()
+        {
+            Directory.Delete(JobFolder, true);
+            base.Dispose();
+        }
+
+        /// <summary>A JPEG of the given size whose JFIF header gives its resolution in dots per inch.</summary>
+        private void Jpeg(string Name, int Width, int Height, int DPI)
+        {
+            string FilePath = Path.Combine(JobFolder, Name);
+            using (Bitmap Image = new Bitmap(Width, Height, PixelFormat.Format24bppRgb))
+                Image.Save(FilePath, ImageFormat.Jpeg);
+            byte[] Bytes = File.ReadAllBytes(FilePath);
+            Bytes[13] = 1;
+            Bytes[14] = Bytes[16] = (byte)(DPI >> 8);
+            Bytes[15] = Bytes[17] = (byte)DPI;
+            File.WriteAllBytes(FilePath, Bytes);
+        }
+
+        /// <summary>Creates the job through DAMJob.CreateJob and runs one pass of the job processor, as the Cataloger does.</summary>
+        private string RunJob(string Status, string RetryCount)
+        {
+            string JobXML = "<CATALOGJOB><JOBNAME>" + Prefix + "</JOBNAME><STATUS>" + Status + "</STATUS>" + RetryCount + "<JOBPATH>" + JobFolder
+                + "</JOBPATH><SENDMAILSETTINGS>ONERROR</SENDMAILSETTINGS><SENDMAILTO>admin@localhost</SENDMAILTO><CATALOGJOB_CREATOR TYPE=\"RELATION\">101</CATALOGJOB_CREATOR></CATALOGJOB>";
+            Assert.Null(new DAMJob(0, 101, "English", Tenant).CreateJob(ref JobXML));
+
+            // The processor and handler read the service's address from appSettings; under Mono
+            // the first use of a proxy's settings replaces the configuration appSettings comes from.
+            new ALDAMWS().Dispose();
             NameValueCollection Settings = ConfigurationManager.AppSettings;
             typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Settings, false, null);
-            Settings["DAMWSURL"] = Services.BaseUrl + "ALDAMWS.asmx";
-            Settings["ALInfrastructureWS"] = Services.BaseUrl + "ALInfrastructureWS.asmx";
+            Settings["DAMWSURL"] = "http://localhost/ALServices/ALDAMWS.asmx";
+            try
+            {
+                ALDAMWS DAM = new ALDAMWS { Url = Settings["DAMWSURL"], ALServiceHeaderValue = new ALServiceHeader { UserID = 111111122211111, TenantName = "Welbeza", Language = "English" } };
+                string FileFormats = null;
+                Assert.Null(DAM.GetAllFileFormats(out FileFormats));
+                XmlDocument FileFormatsDoc = new XmlDocument();
+                FileFormatsDoc.LoadXml(FileFormats);
 
-            Services.Replies["ImpersonateUser"] = Call => new Dictionary<string, string> { { "SessionID", "77" }, { "UserXML", "<USER><USERID>5</USERID></USER>" } };
-            Services.Replies["CreateDigitalAsset"] = Call => new Dictionary<string, string> {
-                { "DigitalAssetXML", Call["DigitalAssetXML", "Welbeza.WebServices"].InnerText.Replace("</DIGITALASSET>", "<DIGITALASSETID>1001</DIGITALASSETID></DIGITALASSET>") } };
-            Services.Replies["LogError"] = Call => new Dictionary<string, string> { { "LogErrorXML", "<JOBERROR><ERRORID>3</ERRORID></JOBERROR>" } };
-
-            Directory.CreateDirectory(JobFolder);
-            File.WriteAllText(Path.Combine(JobFolder, "a.txt"), "hello");
-            File.WriteAllText(Path.Combine(JobFolder, "AssetInfo"), "<ASSETINFO><DIGITALASSET><NAME>a.txt</NAME></DIGITALASSET><DIGITALASSET><NAME>b.xyz</NAME></DIGITALASSET></ASSETINFO>");
+                // Mount point, versioning, thread timeout, WebServicesInstalled (1: the files are
+                // stored by the object manager), cataloging preferences, XMP support, network folder.
+                Hashtable TenantInfo = new Hashtable();
+                TenantInfo[Tenant] = new StringCollection { JobFolder, "TRUE", "10000", "1", "", "NO", "" };
+                new JobProcessor(TenantInfo, FileFormatsDoc, null, null).ProcessReadyJobs();
+            }
+            finally
+            {
+                Settings.Remove("DAMWSURL");
+            }
+            XmlDocument Job = new XmlDocument();
+            Job.LoadXml(JobXML);
+            return Job.SelectSingleNode("CATALOGJOB/CATALOGJOBID").InnerText;
         }
 
-        public void Dispose()
+        private XmlDocument Search(string TargetObject, string TargetEntityXML)
         {
-            Services.Dispose();
-            ConfigurationManager.AppSettings.Remove("DAMWSURL");
-            ConfigurationManager.AppSettings.Remove("ALInfrastructureWS");
-            Directory.Delete(JobFolder, true);
+            string Output = null;
+            Assert.Null(new OMInterface(101, "English", Tenant).GetHierarchialData("<SEARCH><TARGETOBJECT>" + TargetObject + "</TARGETOBJECT><TARGETOBJECTTYPE>ENTITY</TARGETOBJECTTYPE><AUTHORIZATIONREQUIRED>FALSE</AUTHORIZATIONREQUIRED><TARGETENTITY>"
+                + TargetEntityXML + "</TARGETENTITY></SEARCH>", ref Output));
+            XmlDocument Result = new XmlDocument();
+            if (!string.IsNullOrEmpty(Output))
+                Result.LoadXml(Output);
+            return Result;
         }
 
-        private static void RunJob(bool InProgress, string JobFolder, XmlElement JobNode)
+        private static string Filter(string Field, string Value)
         {
-            // Mount point, versioning, thread timeout, WebServicesInstalled (1: no file transfer),
-            // cataloging preferences, XMP support, network folder path.
-            Hashtable TenantInfo = new Hashtable();
-            TenantInfo["Acme"] = new StringCollection { JobFolder, "TRUE", "10000", "1", "", "NO", "" };
-            JobHandler Handler = new JobHandler("TOKEN", TenantInfo, null, FileFormats, null);
-            if (InProgress)
-                Handler.ProcessInprogressJob(JobNode);
-            else
-                Handler.ProcessReleasedJob(JobNode);
+            return "<FILTERLIST><FILTER><EXPRESSION>" + Field + "</EXPRESSION><OPERATOR>EQUALTO</OPERATOR><EXPRESSIONVALUE>" + Value + "</EXPRESSIONVALUE></FILTER></FILTERLIST>";
         }
 
-        private XmlElement Job(string Status, string RetryCount)
+        private static string Select(params string[] Fields)
         {
-            XmlDocument JobDoc = new XmlDocument();
-            JobDoc.LoadXml("<CATALOGJOB TenantName=\"Acme\"><CATALOGJOBID>9</CATALOGJOBID><JOBNAME>Job1</JOBNAME><STATUS>" + Status + "</STATUS>"
-                + (RetryCount == null ? "" : "<RETRYCOUNT>" + RetryCount + "</RETRYCOUNT>")
-                + "<JOBPATH>" + JobFolder + "</JOBPATH><CATALOGJOB_CREATOR><USER><USERID>5</USERID><LOGINNAME>jdoe</LOGINNAME></USER></CATALOGJOB_CREATOR></CATALOGJOB>");
-            return JobDoc.DocumentElement;
+            string Xml = "<SELECTLIST>";
+            foreach (string Field in Fields)
+                Xml += "<EXPRESSION><FIELDNAME>" + Field + "</FIELDNAME><ALIAS>" + Field + "</ALIAS></EXPRESSION>";
+            return Xml + "</SELECTLIST>";
         }
 
-        private string LastJobStatus()
+        private XmlDocument ReadJob(string JobID)
         {
-            List<XmlElement> Updates = Services.CallsOf("UpdateCatalogJob");
-            XmlDocument Last = new XmlDocument();
-            Last.LoadXml(Updates[Updates.Count - 1].InnerText);
-            return Last.SelectSingleNode("//STATUS").InnerText;
+            return Search("CATALOGJOB", Filter("CATALOGJOBID", JobID) + Select("STATUS", "NOOFPROCESSEDASSETS")
+                + "<RELATIONSHIP NAME='CATALOGJOB_JOBERROR'>" + Select("ERRORMESSAGE") + "</RELATIONSHIP>");
         }
 
-        [Fact]
-        public void ReleasedJobCatalogsItsAssetsAndReportsTheUnsupportedOne()
+        private XmlNode ReadRendition(string AssetName)
         {
-            RunJob(false, JobFolder, Job("Released", null));
-
-            XmlDocument AssetInfo = new XmlDocument();
-            AssetInfo.Load(Path.Combine(JobFolder, "AssetInfo"));
-            Assert.Equal("TRUE", ((XmlElement)AssetInfo.SelectSingleNode("//DIGITALASSET[NAME='a.txt']")).GetAttribute("Cataloged"));
-            Assert.Equal("", ((XmlElement)AssetInfo.SelectSingleNode("//DIGITALASSET[NAME='b.xyz']")).GetAttribute("Cataloged"));
-            Assert.Single(Services.CallsOf("CreateDigitalAsset"));
-            Assert.Contains("CATALOGJOBPROCESSOR_JOBHANDLER_FILEFORMATNOTSUPPORTED", Services.CallsOf("LogError")[0].InnerText);
-            // One asset failed, so the job ends as Error.
-            Assert.Equal("Error", LastJobStatus());
+            return Search("DIGITALASSET", Filter("NAME", AssetName) + Select("NAME") + "<RELATIONSHIP NAME='DIGITALASSET_CONTENTREVISION'><RELATIONSHIP NAME='CONTENTREVISION_RENDITION'>"
+                + Select("FILESIZE", "WIDTH", "HEIGHT", "DEPTH", "DPI") + "</RELATIONSHIP></RELATIONSHIP>").SelectSingleNode("//ASSETRENDITION");
         }
 
         [Fact]
-        public void InProgressJobPastMaxRetriesIsCancelled()
+        public void AReleasedJobCataloguesItsImagesAndLogsTheUnsupportedFile()
         {
-            RunJob(true, JobFolder, Job("In-Progress", "6"));
+            string JobID = RunJob("Released", "");
 
-            Assert.Empty(Services.CallsOf("CreateDigitalAsset"));
-            Assert.Contains("MAXRETRYCOUNTREACHED", Services.CallsOf("LogError")[0].InnerText);
-            Assert.Equal("Cancelled", LastJobStatus());
+            XmlNode Rendition = ReadRendition(Prefix + "a.jpg");
+            Assert.Equal(new FileInfo(Path.Combine(JobFolder, Prefix + "a.jpg")).Length.ToString(), Rendition["FILESIZE"].InnerText);
+            Assert.Equal("64x48x24@300", Rendition["WIDTH"].InnerText + "x" + Rendition["HEIGHT"].InnerText + "x" + Rendition["DEPTH"].InnerText + "@" + Rendition["DPI"].InnerText);
+            Rendition = ReadRendition(Prefix + "b.jpg");
+            Assert.Equal("120x80x24@72", Rendition["WIDTH"].InnerText + "x" + Rendition["HEIGHT"].InnerText + "x" + Rendition["DEPTH"].InnerText + "@" + Rendition["DPI"].InnerText);
+            Assert.Null(ReadRendition(Prefix + "c.xyz"));
+
+            // The unsupported file fails its asset, so the job ends as Error with two assets done.
+            XmlDocument Job = ReadJob(JobID);
+            Assert.Equal("Error", Job.SelectSingleNode("//CATALOGJOB/STATUS").InnerText);
+            Assert.Equal("2", Job.SelectSingleNode("//CATALOGJOB/NOOFPROCESSEDASSETS").InnerText);
+            Assert.Contains("CATALOGJOBPROCESSOR_JOBHANDLER_FILEFORMATNOTSUPPORTED", Job.SelectSingleNode("//JOBERROR/ERRORMESSAGE").InnerXml);
+            Assert.Contains(Prefix + "c.xyz", Job.SelectSingleNode("//JOBERROR/ERRORMESSAGE").InnerXml);
+
+            // The creator asked for an e-mail on error: the notification is stamped.
+            Assert.Contains("Cataloging job " + Prefix + " failed", Search("NOTIFICATION", Select("SUBJECTXML")).OuterXml);
+        }
+
+        [Fact]
+        public void AnInProgressJobPastTheRetryLimitIsCancelled()
+        {
+            string JobID = RunJob("In-Progress", "<RETRYCOUNT>6</RETRYCOUNT>");
+
+            XmlDocument Job = ReadJob(JobID);
+            Assert.Equal("Cancelled", Job.SelectSingleNode("//CATALOGJOB/STATUS").InnerText);
+            Assert.Contains("CATALOGJOBPROCESSOR_JOBHANDLER_MAXRETRYCOUNTREACHED", Job.SelectSingleNode("//JOBERROR/ERRORMESSAGE").InnerXml);
+            Assert.Null(ReadRendition(Prefix + "a.jpg"));
         }
     }
 }
