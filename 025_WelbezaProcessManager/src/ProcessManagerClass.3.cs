@@ -266,7 +266,7 @@ namespace Welbeza.ProcessManager
             int int_Count = 0;
             foreach (XPathNavigator xpNav_Next in GetNextActivities(Convert.ToUInt64(ActivityID), ProcessNode))
             {
-                sb_Input.AppendFormat("<OPERATION><OBJECTNAME>FACET</OBJECTNAME><METHOD>UPDATE</METHOD><PARAM Name='INPUTXML'><ACTIVITY MODIFIED='TRUE'><ACTIVITYID>{0}</ACTIVITYID><ACTUALSTARTDATE>{1}</ACTUALSTARTDATE></ACTIVITY></PARAM></OPERATION>",
+                sb_Input.AppendFormat("<OPERATION><OBJECTNAME>ENTITY</OBJECTNAME><METHOD>UPDATE</METHOD><PARAM Name='INPUTXML'><ACTIVITY MODIFIED='TRUE'><ACTIVITYID>{0}</ACTIVITYID><ACTUALSTARTDATE>{1}</ACTUALSTARTDATE></ACTIVITY></PARAM></OPERATION>",
                     SecurityElement.Escape(GetNodeValue(xpNav_Next, "ACTIVITYID")), DateTime.Now.ToString("s"));
                 int_Count++;
             }
@@ -284,14 +284,14 @@ namespace Welbeza.ProcessManager
         /// </summary>
         private string CalculateTimeLineForCompletedActivity(string ActivityID)
         {
-            string str_Input = string.Format("<INPUTXML><OPERATION><OBJECTNAME>FACET</OBJECTNAME><METHOD>UPDATE</METHOD><PARAM Name='INPUTXML'><ACTIVITY MODIFIED='TRUE'><ACTIVITYID>{0}</ACTIVITYID><ACTUALENDDATE>{1}</ACTUALENDDATE></ACTIVITY></PARAM></OPERATION><TRANSACTION>TRUE</TRANSACTION></INPUTXML>",
+            string str_Input = string.Format("<INPUTXML><OPERATION><OBJECTNAME>ENTITY</OBJECTNAME><METHOD>UPDATE</METHOD><PARAM Name='INPUTXML'><ACTIVITY MODIFIED='TRUE'><ACTIVITYID>{0}</ACTIVITYID><ACTUALENDDATE>{1}</ACTUALENDDATE></ACTIVITY></PARAM></OPERATION><TRANSACTION>TRUE</TRANSACTION></INPUTXML>",
                 SecurityElement.Escape(ActivityID), DateTime.Now.ToString("s"));
             return new Welbeza.Framework.OMInterface(UserID, CurrentLanguage, TenantName).Execute(ref str_Input);
         }
 
         private string UpdateStatus(string EntityName, string IDName, ulong ID, string NewStatus)
         {
-            string str_Input = string.Format("<INPUTXML><OPERATION><OBJECTNAME>FACET</OBJECTNAME><METHOD>UPDATE</METHOD><PARAM Name='INPUTXML'><{0} MODIFIED='TRUE'><{1}>{2}</{1}><STATUS>{3}</STATUS></{0}></PARAM></OPERATION><TRANSACTION>TRUE</TRANSACTION></INPUTXML>",
+            string str_Input = string.Format("<INPUTXML><OPERATION><OBJECTNAME>ENTITY</OBJECTNAME><METHOD>UPDATE</METHOD><PARAM Name='INPUTXML'><{0} MODIFIED='TRUE'><{1}>{2}</{1}><STATUS>{3}</STATUS></{0}></PARAM></OPERATION><TRANSACTION>TRUE</TRANSACTION></INPUTXML>",
                 EntityName, IDName, ID, SecurityElement.Escape(NewStatus));
             Welbeza.Framework.OMInterface omInterface = new Welbeza.Framework.OMInterface(UserID, CurrentLanguage, TenantName);
             omInterface.SessionID = SessionID;

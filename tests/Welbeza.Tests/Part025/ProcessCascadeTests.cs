@@ -46,4 +46,41 @@ namespace Welbeza.Tests.Part025
             Assert.Null(start.Invoke(new ProcessManagerClass(1, "English", "NoSuchTenant"), new object[] { 1UL, node }));
         }
     }
+
+    /// <summary>The cascade on the PostgreSQL tenant of setup-tenant.sh, with the 025 types of schema.sql.</summary>
+    [Collection(Part011.TestInstallation.Collection)]
+    public class ProcessCascadeDatabaseTests : Part019.DatabaseTenant
+    {
+        static ulong NewID()
+        {
+            ulong id = 0;
+            ALCommon.GenerateUniqueID(ref id);
+            return id % 1000000000000UL;
+        }
+
+        static string Activity(ulong id, string status) =>
+            "<ACTIVITY><ACTIVITYID>" + id + "</ACTIVITYID><ACTIVITYNAME>Step</ACTIVITYNAME><STATUS>" + status + "</STATUS><STARTMODE>AUTOMATIC</STARTMODE></ACTIVITY>";
+
+        [Fact]
+        public void CompletingAnActivityStartsItsSuccessorInTheDatabase()
+        {
+            ulong process = NewID(), first = NewID(), second = NewID(), transition = NewID();
+            string input = "<INPUTXML><OPERATION><OBJECTNAME>ENTITY</OBJECTNAME><METHOD>CREATEDATA</METHOD><PARAM Name=\"INPUTXML\"><WORKFLOWPROCESS><WORKFLOWPROCESSID>" + process +
+                "</WORKFLOWPROCESSID><STATUS>Active</STATUS><PROCESS_ACTIVITY TYPE='RELATION'>" + Activity(first, "Active") + Activity(second, "New") + "</PROCESS_ACTIVITY>" +
+                "<PROCESS_TRANSITION TYPE='RELATION'><TRANSITION><TRANSITIONID>" + transition + "</TRANSITIONID><FROMACTIVITYID>" + first + "</FROMACTIVITYID><TOACTIVITYID>" + second +
+                "</TOACTIVITYID></TRANSITION></PROCESS_TRANSITION></WORKFLOWPROCESS></PARAM></OPERATION></INPUTXML>";
+            Framework.OMInterface om = new Framework.OMInterface(101, "en-US", Tenant);
+            string error = om.Execute(ref input);
+            Assert.True(string.IsNullOrEmpty(error), error);
+
+            error = new ProcessManagerClass(101, "en-US", Tenant).ActivityStatusChanged(first.ToString(), "Active", "Completed", false);
+            Assert.True(error == null, error);
+
+            string output = null;
+            Assert.Null(om.GetHierarchialData("<SEARCH><TARGETOBJECT>ACTIVITY</TARGETOBJECT><TARGETOBJECTTYPE>ENTITY</TARGETOBJECTTYPE><AUTHORIZATIONREQUIRED>FALSE</AUTHORIZATIONREQUIRED>" +
+                "<TARGETENTITY><SELECTLIST><EXPRESSION><FIELDNAME>STATUS</FIELDNAME><ALIAS>STATUS</ALIAS></EXPRESSION></SELECTLIST><FILTERLIST><FILTER><EXPRESSION>ACTIVITYID</EXPRESSION>" +
+                "<OPERATOR>EQUALTO</OPERATOR><EXPRESSIONVALUE>" + second + "</EXPRESSIONVALUE></FILTER></FILTERLIST></TARGETENTITY></SEARCH>", ref output));
+            Assert.Contains("<STATUS>Active</STATUS>", output);
+        }
+    }
 }
