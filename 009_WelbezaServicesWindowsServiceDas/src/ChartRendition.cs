@@ -754,7 +754,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
                 fileNtfsPath = InvokerChannel.MyContextData.Cachemanger.GetOutBoxPath(ref InvokerChannel.MyContextData.InputData.Standardparameters, ref fileVirHddPath);
                 if (fileNtfsPath == null)
                 {
-                    virHddFilePath = InvokerChannel.MyContextData.Cachemanger.DestinationImagePath + "/";
+                    virHddFilePath = InvokerChannel.MyContextData.Cachemanger.DestinationImagePath + "/" + InvokerChannel.MyContextData.InputData.Standardparameters.UserID + "/";
                     RenderFlexChart(fileVirHddPath, virHddFilePath, ref GraphDataXmlDoc, ref sbChartOutbox, ref listSourceXmlPath, out sDataXmlNtfsPath);
                 }
                 sbChartOutbox.Append("</td>");
