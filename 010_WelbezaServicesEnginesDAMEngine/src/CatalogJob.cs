@@ -36,7 +36,7 @@ namespace Welbeza.Services.Engines.DAMEngine
         /// </summary>
         public string GetAllFileFormats(out string FileFormatsXML)
         {
-            return SearchAllTenants("FILEFORMAT", "FILEFORMATID,FILEEXTENSION,FILEFORMAT,APPLICATIONTYPE,METADATAPROCESSOR", false, "GetAllFileFormats", out FileFormatsXML);
+            return SearchAllTenants("FILEFORMAT", "FILEFORMATID,FILEEXTENSION,FILEFORMAT,APPLICATIONTYPE,METADATAPROCESSOR,PREVIEWGENERATOR,THUMBNAILGENERATOR,GENERATORTYPE", false, "GetAllFileFormats", out FileFormatsXML);
         }
 
         /// <summary>
