@@ -531,6 +531,8 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
 -- jobs with their creator and errors, digital assets in sections with their content revisions and
 -- renditions (size, depth, resolution and the stored file), collections, the recycle bin, the file
 -- formats the cataloger knows and the tenant's file watchers, DAM jobs with their asset process.
+-- Everyone may read the DAM jobs and renditions they make (DAMJob.ProcessJob searches them with
+-- authorization).
 CREATE TABLE ALENT_CATALOGJOB (
     CATALOGJOBID BIGINT NOT NULL PRIMARY KEY,
     JOBNAME TEXT,
@@ -717,4 +719,6 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
     (7049, 1, 1, 'ROLE', 'ENTITY', 7009, 'DELETE', 1),
     (7050, 1, 1, 'ROLE', 'ENTITY', 7010, 'DELETE', 1),
     (7051, 1, 1, 'ROLE', 'ENTITY', 7011, 'DELETE', 1),
-    (7052, 1, 1, 'ROLE', 'ENTITY', 7012, 'DELETE', 1);
+    (7052, 1, 1, 'ROLE', 'ENTITY', 7012, 'DELETE', 1),
+    (7053, 1, 1, 'EVERYONE', 'ENTITY', 7005, 'READ', 1),
+    (7054, 1, 1, 'EVERYONE', 'ENTITY', 7011, 'READ', 1);
