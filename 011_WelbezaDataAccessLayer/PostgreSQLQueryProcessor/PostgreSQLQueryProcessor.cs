@@ -21,7 +21,8 @@ namespace Welbeza.DataAccessLayer
     /// transaction usable, as it is on SQL Server; Close without Commit rolls the work back.
     /// Rows come back as XML: ReadRecord gives &lt;OBJECTTYPE&gt;&lt;COLUMN&gt;value&lt;/COLUMN&gt;...&lt;/OBJECTTYPE&gt;,
     /// ReadAllRecord and ExecuteQuery the same rows inside &lt;OBJECTTYPECOLLECTION&gt;, with element names
-    /// upper-cased; no row gives null from ReadRecord/ReadAllRecord, an empty string elsewhere.
+    /// upper-cased; no row gives null from ReadRecord/ReadAllRecord, the empty collection from a
+    /// search, an empty string elsewhere.
     /// </summary>
     public class PostgreSQLQueryProcessor : QueryProcessor
     {
@@ -43,6 +44,7 @@ namespace Welbeza.DataAccessLayer
             m_ClauseForCache = "";
             m_SortClauseForCache = "";
             obj_DeferredQueryData = new DeferredQueryData();
+            IsAccessControlCheckRequired = true;
         }
 
         #region Connection and transaction
@@ -204,9 +206,28 @@ namespace Welbeza.DataAccessLayer
 
         public override OMError AddBracket(string Bracket)
         {
-            m_Clause = (m_Clause ?? "") + " " + Bracket;
-            m_ClauseForCache = (m_ClauseForCache ?? "") + " " + Bracket;
+            m_Clause = JoinBracket(m_Clause ?? "", Bracket);
+            m_ClauseForCache = JoinBracket(m_ClauseForCache ?? "", Bracket);
             return null;
+        }
+
+        /// <summary>
+        /// Callers give the conjunction after a clause: the one given with the last clause inside
+        /// a bracket joins the bracket to what follows, and a "(" after a clause without one is
+        /// ANDed to it, as AddClause does.
+        /// </summary>
+        private static string JoinBracket(string Clause, string Bracket)
+        {
+            Match objConjunction = s_TrailingConjunction.Match(Clause);
+            if (Bracket.Trim() == ")" && objConjunction.Success)
+            {
+                return Clause.Substring(0, objConjunction.Index) + " " + Bracket + objConjunction.Value;
+            }
+            if (Bracket.Trim() == "(" && Clause.Trim() != "" && !objConjunction.Success && !Clause.TrimEnd().EndsWith("("))
+            {
+                return Clause + " AND " + Bracket;
+            }
+            return Clause + " " + Bracket;
         }
 
         public override OMError AddConjuction(OMConjunction Conjunction)
@@ -291,9 +312,87 @@ namespace Welbeza.DataAccessLayer
             }
         }
 
+        /// <summary>
+        /// Batch update (BatchUpdateInputParam): the fields of InputXML are written to every record
+        /// that the FILTERLIST selects, filtered as a search filters its target. With the access
+        /// check, records the user (or a group of the user, or everyone: 500) may not write, as
+        /// Authorization.IsAccessValid rules, are left and listed in AccessDeniedIDCollection; if
+        /// partial access is not allowed, any such record leaves every record unchanged.
+        /// </summary>
         public override OMError UpdateRecords<TInputParam, TOutputParam>(TInputParam InputParam, ref TOutputParam OutputParam)
         {
-            return new OMError(OMErrorCodes.RecordUpdationFailed, "Batch update is not supported by the PostgreSQL query processor", OMErrorObjectType.SQL, "PostgreSQLQueryProcessor", OMErrorType.SystemError);
+            BatchUpdateInputParam objInput = (BatchUpdateInputParam)(object)InputParam;
+            BatchUpdateOutputParam objOutput = new BatchUpdateOutputParam();
+            OutputParam = (TOutputParam)(object)objOutput;
+            try
+            {
+                XmlDocument objDoc = new XmlDocument();
+                objDoc.XmlResolver = null;
+                objDoc.LoadXml(objInput.FilterListXML);
+                Common.HierarchyObject objTarget = new Common.HierarchyObject();
+                XmlNode objCombination = objDoc.SelectSingleNode("FILTERLIST/FILTERCOMBINATION");
+                objTarget.m_FilterCombination = objCombination == null ? null : objCombination.InnerText;
+                foreach (XmlNode objNode in objDoc.SelectNodes("FILTERLIST/FILTER"))
+                {
+                    Common.FilterCollection objFilter = new Common.FilterCollection();
+                    objFilter.m_FilterID = objNode.SelectSingleNode("FILTERID") == null ? 0 : Convert.ToInt32(objNode.SelectSingleNode("FILTERID").InnerText);
+                    objFilter.m_FieldName = objNode.SelectSingleNode("EXPRESSION").InnerText;
+                    objFilter.m_Operator = objNode.SelectSingleNode("OPERATOR").InnerText;
+                    objFilter.m_FieldValue = objNode.SelectSingleNode("EXPRESSIONVALUE").InnerText;
+                    objFilter.m_XMLNode = objNode.SelectSingleNode("EXPRESSIONVALUE/VALUE") == null ? null : objNode;
+                    objFilter.m_IsCaseSensitive = objNode.SelectSingleNode("ISCASESENSITIVE") != null && Convert.ToBoolean(objNode.SelectSingleNode("ISCASESENSITIVE").InnerText);
+                    objTarget.FilterCollectionList.Add(objFilter);
+                }
+                Common.NSearchCommon objSearch = new Common.NSearchCommon(0, null, TenantName);
+                objSearch.HierarchyObjectList = new List<Common.HierarchyObject>();
+                string sWhere = SearchFilters(objSearch, objTarget, "t");
+                sWhere = sWhere == "" ? "TRUE" : sWhere;
+                string sKey = "t." + objInput.PrimaryKeyName;
+                if (objInput.AccessCheckRequired)
+                {
+                    List<string> lstAccessors = new List<string> { NewParameter(objInput.UserID), NewParameter("500") };
+                    foreach (string sGroup in SplitList(objInput.GroupIDs ?? ""))
+                    {
+                        if (sGroup.Trim() != "")
+                        {
+                            lstAccessors.Add(NewParameter(sGroup.Trim()));
+                        }
+                    }
+                    string sAuthorization = "SELECT 1 FROM ALOM_AUTHORIZATION a WHERE a.OBJECTID = " + sKey + " AND a.ACCESSORID IN (" + String.Join(",", lstAccessors.ToArray()) + ") AND ";
+                    string sWritable = "(EXISTS (" + sAuthorization + "a.PRIVILEGENAME NOT IN ('NOACCESS', 'DENY') AND a.PRIVILEGEVALUE >= " + NewParameter(((int)OMPrivileges.WRITE).ToString())
+                        + ") AND NOT EXISTS (" + sAuthorization + "a.PRIVILEGENAME = 'DENY'))";
+                    ArrayList lstDenied = new ArrayList();
+                    OMError objError = ExecuteQuery("SELECT " + sKey + " FROM " + objInput.TableName + " t WHERE (" + sWhere + ") AND NOT " + sWritable, ref lstDenied);
+                    if (objError != null)
+                    {
+                        return objError;
+                    }
+                    foreach (object objID in lstDenied)
+                    {
+                        objOutput.AccessDeniedIDCollection.Add(Convert.ToString(objID));
+                    }
+                    if (lstDenied.Count > 0 && objInput.AllowPartialAccess == 0)
+                    {
+                        return null;
+                    }
+                    sWhere = "(" + sWhere + ") AND " + sWritable;
+                }
+                Dictionary<string, string> objColumns = GetColumnTypes(objInput.TableName);
+                objDoc.LoadXml(objInput.InputXML);
+                List<string> lstSet = new List<string>();
+                foreach (XmlNode objNode in objDoc.DocumentElement.ChildNodes)
+                {
+                    if (IsColumnNode(objNode, objColumns))
+                    {
+                        lstSet.Add(ChangeFieldNameIncaseItIsReserved(objNode.Name) + " = " + NewParameter(GetColumnValue(objNode, objColumns)));
+                    }
+                }
+                return lstSet.Count == 0 ? null : Execute("UPDATE " + objInput.TableName + " t SET " + String.Join(", ", lstSet.ToArray()) + " WHERE " + sWhere);
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.RecordUpdationFailed, "Batch Update Failed", ex, objInput.InputXML);
+            }
         }
 
         public override OMError DeleteRecord(string TableName)
@@ -751,9 +850,11 @@ namespace Welbeza.DataAccessLayer
         /// <summary>
         /// One statement that gives the whole search result as XML, built with PostgreSQL's XML
         /// functions: &lt;TYPECOLLECTION&gt;&lt;TYPE&gt;fields, then per related object
-        /// &lt;RELATIONSHIPNAME&gt;&lt;RELATEDTYPE&gt;...&lt;/RELATEDTYPE&gt;&lt;/RELATIONSHIPNAME&gt;&lt;/TYPE&gt;...
-        /// The target rows are filtered by the filters (joined as FILTERCOMBINATION says, else by AND)
-        /// and, when authorization is required, by an ALOM_AUTHORIZATION record that gives the user, one
+        /// &lt;RELATIONSHIPNAME&gt;&lt;RELATEDTYPE&gt;...&lt;/RELATEDTYPE&gt;&lt;/RELATIONSHIPNAME&gt;&lt;/TYPE&gt;...,
+        /// and for FILE fields &lt;FILESYSTEM&gt;&lt;FILE&gt;...&lt;/FILE&gt;&lt;/FILESYSTEM&gt;; no row gives
+        /// the empty &lt;TYPECOLLECTION/&gt;.
+        /// The target rows are filtered by the filters (joined as SearchFilters says) and, when
+        /// authorization is required, by an ALOM_AUTHORIZATION record that gives the user, one
         /// of the user's groups or everyone the requested privilege.
         /// </summary>
         public override OMError PrepareDynamicSQL<TSearchCommon>(ref TSearchCommon NSearchCommonObj, ref StringBuilder DynamicSQL, ref List<string> DynamicSQLs, ref List<string> StatementValuePlaceholders)
@@ -762,39 +863,47 @@ namespace Welbeza.DataAccessLayer
             {
                 Common.NSearchCommon objSearch = (Common.NSearchCommon)(object)NSearchCommonObj;
                 Common.HierarchyObject objTarget = objSearch.HierarchyObjectList.Find(h => h.m_ParentID == 0);
-                StringBuilder sbWhere = new StringBuilder();
-                string sFilters = SearchFilters(objSearch, objTarget, "t" + objTarget.m_TagID);
-                if (sFilters != "")
-                {
-                    sbWhere.Append(" WHERE (" + sFilters + ")");
-                }
-                if (objSearch.IsAuthorizationRequired)
-                {
-                    List<string> lstAccessors = new List<string> { NewParameter(objSearch.UserID.ToString()) };
-                    foreach (string sGroup in SplitList(objSearch.GroupIDList ?? ""))
-                    {
-                        if (sGroup.Trim() != "")
-                        {
-                            lstAccessors.Add(NewParameter(sGroup.Trim()));
-                        }
-                    }
-                    sbWhere.Append(sbWhere.Length == 0 ? " WHERE " : " AND ");
-                    sbWhere.AppendFormat("t{0}.{1} IN (SELECT OBJECTID FROM ALOM_AUTHORIZATION WHERE PRIVILEGENAME = {2} AND PRIVILEGEVALUE > 0 AND (ACCESSORTYPE = 'EVERYONE' OR ACCESSORID IN ({3})))",
-                        objTarget.m_TagID, objTarget.m_PrimaryKeyName, NewParameter(String.IsNullOrEmpty(objTarget.m_PrivilegeLevel) ? "READ" : objTarget.m_PrivilegeLevel), String.Join(",", lstAccessors.ToArray()));
-                }
-                DynamicSQL = new StringBuilder();
-                DynamicSQL.AppendFormat("{0}SELECT CASE WHEN COUNT(*) > 0 THEN XMLSERIALIZE(CONTENT XMLELEMENT(NAME \"{1}\", XMLAGG({2}{3})) AS TEXT) END FROM {4} t{5}{6}",
-                    XmlSearchMarker, objTarget.m_CollectionName, SearchElement(objSearch, objTarget), SearchOrder(objTarget), objTarget.m_TableName, objTarget.m_TagID, sbWhere);
+                string sFrom = objTarget.m_TableName + " t" + objTarget.m_TagID + SearchWhere(objSearch, objTarget);
                 if (objTarget.m_MaxResultSize > 0)
                 {
-                    DynamicSQL.Replace(" FROM " + objTarget.m_TableName + " t" + objTarget.m_TagID, " FROM (SELECT * FROM " + objTarget.m_TableName + " LIMIT " + objTarget.m_MaxResultSize + ") t" + objTarget.m_TagID);
+                    // The first rows of those the filters keep.
+                    sFrom = "(SELECT * FROM " + sFrom + SearchOrder(objTarget) + " LIMIT " + objTarget.m_MaxResultSize + ") t" + objTarget.m_TagID;
                 }
+                DynamicSQL = new StringBuilder();
+                DynamicSQL.AppendFormat("{0}SELECT XMLSERIALIZE(CONTENT XMLELEMENT(NAME \"{1}\", XMLAGG({2}{3})) AS TEXT) FROM {4}",
+                    XmlSearchMarker, objTarget.m_CollectionName, SearchElement(objSearch, objTarget), SearchOrder(objTarget), sFrom);
                 return null;
             }
             catch (Exception ex)
             {
                 return NewError(OMErrorCodes.SearchError, "PrepareDynamicSQL failed", ex, null);
             }
+        }
+
+        /// <summary>" WHERE ..." of the target rows of a search: its filters and authorization.</summary>
+        private string SearchWhere(Common.NSearchCommon Search, Common.HierarchyObject Target)
+        {
+            StringBuilder sbWhere = new StringBuilder();
+            string sFilters = SearchFilters(Search, Target, "t" + Target.m_TagID);
+            if (sFilters != "")
+            {
+                sbWhere.Append(" WHERE (" + sFilters + ")");
+            }
+            if (Search.IsAuthorizationRequired)
+            {
+                List<string> lstAccessors = new List<string> { NewParameter(Search.UserID.ToString()) };
+                foreach (string sGroup in SplitList(Search.GroupIDList ?? ""))
+                {
+                    if (sGroup.Trim() != "")
+                    {
+                        lstAccessors.Add(NewParameter(sGroup.Trim()));
+                    }
+                }
+                sbWhere.Append(sbWhere.Length == 0 ? " WHERE " : " AND ");
+                sbWhere.AppendFormat("t{0}.{1} IN (SELECT OBJECTID FROM ALOM_AUTHORIZATION WHERE PRIVILEGENAME = {2} AND PRIVILEGEVALUE > 0 AND (ACCESSORTYPE = 'EVERYONE' OR ACCESSORID IN ({3})))",
+                    Target.m_TagID, Target.m_PrimaryKeyName, NewParameter(String.IsNullOrEmpty(Target.m_PrivilegeLevel) ? "READ" : Target.m_PrivilegeLevel), String.Join(",", lstAccessors.ToArray()));
+            }
+            return sbWhere.ToString();
         }
 
         private const string XmlSearchMarker = "/*XMLSEARCH*/ ";
@@ -819,6 +928,11 @@ namespace Welbeza.DataAccessLayer
             sbElement.AppendFormat("XMLELEMENT(NAME \"{0}\", XMLFOREST({1})", Object.m_ObjectTypeName, String.Join(", ", lstFields.ToArray()));
             foreach (Common.HierarchyObject objChild in Search.HierarchyObjectList.FindAll(h => h.m_ParentID == Object.m_TagID && h.m_TagID != Object.m_TagID))
             {
+                if (objChild.m_RelationshipName.StartsWith(FileSystemRelationship))
+                {
+                    sbElement.Append(", " + FileSystemElement(Search, Object, sAlias));
+                    continue;
+                }
                 string sChild = "t" + objChild.m_TagID;
                 string sJoin = RelatedJoin(Object, sAlias, objChild, sChild);
                 string sFilters = SearchFilters(Search, objChild, sChild);
@@ -827,6 +941,37 @@ namespace Welbeza.DataAccessLayer
             }
             sbElement.Append(")");
             return sbElement.ToString();
+        }
+
+        private const string FileSystemRelationship = "AL$FILESYSTEM_AL$";
+
+        /// <summary>
+        /// &lt;FILESYSTEM&gt; of a row of Object: a &lt;FILE&gt; for each ALFS_FILE record of each of its
+        /// FILE fields, with the ALFS_FILE fields that NSearch read, the FIELDNAME and the OBJECTTYPE
+        /// of the object, which the file store reads.
+        /// </summary>
+        private string FileSystemElement(Common.NSearchCommon Search, Common.HierarchyObject Object, string Alias)
+        {
+            StringBuilder sbElement = new StringBuilder("XMLELEMENT(NAME \"FILESYSTEM\"");
+            foreach (Common.FieldCollection objField in Object.CustomFieldCollectionList)
+            {
+                if (String.Equals(objField.m_FieldDataType, "FILE", StringComparison.OrdinalIgnoreCase))
+                {
+                    List<string> lstFields = new List<string>();
+                    foreach (string sField in (Search.m_FileFields ?? new SortedList()).Keys)
+                    {
+                        if (sField != "FIELDNAME" && sField != "OBJECTTYPE")
+                        {
+                            lstFields.Add("f." + ChangeFieldNameIncaseItIsReserved(sField) + " AS \"" + sField + "\"");
+                        }
+                    }
+                    lstFields.Add("CAST(" + NewParameter(objField.m_FieldName) + " AS TEXT) AS \"FIELDNAME\"");
+                    lstFields.Add("CAST(" + NewParameter(Object.m_ObjectType) + " AS TEXT) AS \"OBJECTTYPE\"");
+                    sbElement.AppendFormat(", (SELECT XMLAGG(XMLELEMENT(NAME \"FILE\", XMLFOREST({0}))) FROM ALFS_FILE f WHERE f.OBJECTID = {1}.{2} AND f.SCHEMAID = CAST({3} AS BIGINT))",
+                        String.Join(", ", lstFields.ToArray()), Alias, Object.m_PrimaryKeyName, NewParameter(objField.m_SchemaID));
+                }
+            }
+            return sbElement.Append(")").ToString();
         }
 
         /// <summary>"JOIN ... WHERE ..." tying the related object Child (alias ChildAlias) to a row of Object (alias Alias).</summary>
@@ -844,23 +989,24 @@ namespace Welbeza.DataAccessLayer
         }
 
         /// <summary>
-        /// The filters of Object as SQL with parameters, combined by FILTERCOMBINATION or AND. A
-        /// filter naming a RELATIONSHIPNAME keeps the rows that have such a related object; a value
-        /// given as VALUE/YEAR..SECOND is a date and time.
+        /// The filters of Object as SQL with parameters, combined by FILTERCOMBINATION; without one,
+        /// filters on the same field (of the same relationship) are alternatives, as NSearch
+        /// combines a multi-value filter, and filters on different fields must all hold. A filter
+        /// naming a RELATIONSHIPNAME, selected or not, keeps the rows that have such a related
+        /// object; a value given as VALUE/YEAR..SECOND is a date and time.
         /// </summary>
         private string SearchFilters(Common.NSearchCommon Search, Common.HierarchyObject Object, string Alias)
         {
             Dictionary<int, string> objFilters = new Dictionary<int, string>();
+            Dictionary<string, List<string>> objFieldFilters = new Dictionary<string, List<string>>();
+            List<string> lstFields = new List<string>();
             foreach (Common.FilterCollection objFilter in Object.FilterCollectionList)
             {
                 Common.HierarchyObject objRelated = null;
                 if (!String.IsNullOrEmpty(objFilter.m_RelationshipName))
                 {
-                    objRelated = Search.HierarchyObjectList.Find(h => h.m_ParentID == Object.m_TagID && h.m_TagID != Object.m_TagID && h.m_RelationshipName == objFilter.m_RelationshipName);
-                    if (objRelated == null)
-                    {
-                        continue;
-                    }
+                    objRelated = Search.HierarchyObjectList.Find(h => h.m_ParentID == Object.m_TagID && h.m_TagID != Object.m_TagID && h.m_RelationshipName == objFilter.m_RelationshipName)
+                        ?? RelatedObject(Object, objFilter);
                 }
                 string sRelatedAlias = objRelated == null ? null : "r" + objRelated.m_TagID + "_" + objFilters.Count;
                 string sField = (sRelatedAlias ?? Alias) + "." + ChangeFieldNameIncaseItIsReserved(objFilter.m_FieldName);
@@ -874,9 +1020,15 @@ namespace Welbeza.DataAccessLayer
                     case "LESSTHANEQUALTO": sOperator = "<="; break;
                     case "GREATERTHAN": sOperator = ">"; break;
                     case "GREATERTHANEQUALTO": sOperator = ">="; break;
+                    case "NOTIN": sOperator = "NOT IN"; break;
+                    case "STARTSWITH": sOperator = "LIKE"; break;
                 }
                 XmlNode objDate = objFilter.m_XMLNode == null ? null : objFilter.m_XMLNode.SelectSingleNode("EXPRESSIONVALUE/VALUE");
                 string sValue = (objFilter.m_FieldValue ?? "").Trim();
+                if (sOperator == "LIKE" && (objFilter.m_Operator ?? "").Trim().ToUpper() == "STARTSWITH")
+                {
+                    sValue = Regex.Replace(sValue, @"[\\%_]", @"\$0") + "%";
+                }
                 string sSql;
                 if (sOperator == "IN" || sOperator == "NOT IN")
                 {
@@ -893,9 +1045,7 @@ namespace Welbeza.DataAccessLayer
                 }
                 else if (objDate != null)
                 {
-                    Func<string, int, int> Part = (Name, Default) => objDate.SelectSingleNode(Name) == null ? Default : Convert.ToInt32(objDate.SelectSingleNode(Name).InnerText);
-                    DateTime dtValue = new DateTime(Part("YEAR", 1), Part("MONTH", 1), Part("DAY", 1), Part("HOUR", 0), Part("MINUTE", 0), Part("SECOND", 0));
-                    sSql = sField + " " + sOperator + " CAST(" + NewParameter(dtValue.ToString("yyyy-MM-dd HH:mm:ss")) + " AS TIMESTAMP)";
+                    sSql = sField + " " + sOperator + " CAST(" + NewParameter(DateValue(objDate)) + " AS TIMESTAMP)";
                 }
                 else if (!objFilter.m_IsCaseSensitive && (sOperator == "=" || sOperator == "<>" || sOperator.EndsWith("LIKE")))
                 {
@@ -905,12 +1055,19 @@ namespace Welbeza.DataAccessLayer
                 {
                     sSql = sField + " " + sOperator + " " + NewParameter(sValue);
                 }
-                if (objRelated != null)
+                if (!String.IsNullOrEmpty(objFilter.m_RelationshipName))
                 {
-                    sSql = "EXISTS (SELECT 1 FROM " + objRelated.m_TableName + " " + sRelatedAlias + " " + RelatedJoin(Object, Alias, objRelated, sRelatedAlias) + " AND " + sSql + ")";
+                    sSql = objRelated == null ? "FALSE" : "EXISTS (SELECT 1 FROM " + objRelated.m_TableName + " " + sRelatedAlias + " " + RelatedJoin(Object, Alias, objRelated, sRelatedAlias) + " AND " + sSql + ")";
                 }
                 // Filters without a FILTERID are told apart by their order.
                 objFilters[objFilter.m_FilterID != 0 ? objFilter.m_FilterID : -1 - objFilters.Count] = "(" + sSql + ")";
+                string sFieldKey = objFilter.m_FieldName.ToUpper() + "$AL$" + objFilter.m_RelationshipName;
+                if (!objFieldFilters.ContainsKey(sFieldKey))
+                {
+                    objFieldFilters[sFieldKey] = new List<string>();
+                    lstFields.Add(sFieldKey);
+                }
+                objFieldFilters[sFieldKey].Add("(" + sSql + ")");
             }
             if (objFilters.Count == 0)
             {
@@ -918,9 +1075,37 @@ namespace Welbeza.DataAccessLayer
             }
             if (String.IsNullOrEmpty(Object.m_FilterCombination))
             {
-                return String.Join(" AND ", new List<string>(objFilters.Values).ToArray());
+                return String.Join(" AND ", lstFields.ConvertAll(f => "(" + String.Join(" OR ", objFieldFilters[f].ToArray()) + ")").ToArray());
             }
             return Regex.Replace(Object.m_FilterCombination, @"\d+", m => objFilters.ContainsKey(Convert.ToInt32(m.Value)) ? objFilters[Convert.ToInt32(m.Value)] : "TRUE");
+        }
+
+        /// <summary>
+        /// The related object of a filter whose relationship is not selected, from the relationship
+        /// type: the other side of Object (for a relationship of a type with itself, the contained
+        /// side unless the filter says BOTTOMUP, as NSearch reads HIERARCHY). Null for a
+        /// relationship that does not exist, which no row then has.
+        /// </summary>
+        private Common.HierarchyObject RelatedObject(Common.HierarchyObject Object, Common.FilterCollection Filter)
+        {
+            object[] arrRelation = ReadRow("SELECT RELATIONSHIPTYPEID, CONTAINERTYPE, CONTAINERTYPEID, CONTAINSTYPE, CONTAINSTYPEID FROM ALOM_RELATIONSHIPTYPES WHERE UPPER(RELATIONSHIPNAME) = UPPER(@v0)", Filter.m_RelationshipName);
+            if (arrRelation == null)
+            {
+                return null;
+            }
+            bool bContainer = Convert.ToUInt64(arrRelation[4]) == Object.m_ObjectTypeID
+                && (Convert.ToUInt64(arrRelation[2]) != Object.m_ObjectTypeID || String.Equals(Filter.m_IsParent, "BOTTOMUP", StringComparison.OrdinalIgnoreCase));
+            string sType = Convert.ToString(bContainer ? arrRelation[1] : arrRelation[3]).ToUpper();
+            object[] arrType = ReadRow(sType == "FACET" ? "SELECT TABLENAME, PRIMARYKEY FROM ALOM_FACETTYPE WHERE FACETTYPEID = @v0" : "SELECT TABLENAME, PRIMARYKEY FROM ALOM_ENTITYTYPE WHERE ENTITYTYPEID = @v0",
+                Convert.ToInt64(bContainer ? arrRelation[2] : arrRelation[4]));
+            Common.HierarchyObject objRelated = new Common.HierarchyObject();
+            objRelated.m_TagID = Object.m_TagID;
+            objRelated.m_ObjectType = sType;
+            objRelated.m_TableName = Convert.ToString(arrType[0]);
+            objRelated.m_PrimaryKeyName = Convert.ToString(arrType[1]);
+            objRelated.m_ContainerName = bContainer ? "CONTAINERID" : "CONTAINSID";
+            objRelated.m_RelationshipTypeID = Convert.ToUInt64(arrRelation[0]);
+            return objRelated;
         }
 
         /// <summary>" ORDER BY ..." inside XMLAGG from the sort specifications of Object.</summary>
@@ -937,9 +1122,48 @@ namespace Welbeza.DataAccessLayer
             return lstOrder.Count == 0 ? "" : " ORDER BY " + String.Join(", ", lstOrder.ToArray());
         }
 
+        /// <summary>
+        /// The search result as one table: a row per target row and related row (related objects
+        /// are left-joined), a column TYPENAME$FIELDNAME per selected field, as the ad hoc
+        /// report export reads it.
+        /// </summary>
         public override OMError PrepareDynamicSQL_Scalar<TSearchCommon>(ref TSearchCommon NSearchCommonObj, ref StringBuilder DynamicSQL)
         {
-            return NotSupported("PrepareDynamicSQL_Scalar");
+            try
+            {
+                Common.NSearchCommon objSearch = (Common.NSearchCommon)(object)NSearchCommonObj;
+                Common.HierarchyObject objTarget = objSearch.HierarchyObjectList.Find(h => h.m_ParentID == 0);
+                List<string> lstColumns = new List<string>();
+                StringBuilder sbJoins = new StringBuilder();
+                ScalarColumns(objSearch, objTarget, lstColumns, sbJoins);
+                DynamicSQL = new StringBuilder();
+                DynamicSQL.AppendFormat("SELECT {0} FROM {1} t{2}{3}{4}{5}", String.Join(", ", lstColumns.ToArray()), objTarget.m_TableName, objTarget.m_TagID, sbJoins, SearchWhere(objSearch, objTarget), SearchOrder(objTarget));
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return NewError(OMErrorCodes.SearchError, "PrepareDynamicSQL_Scalar failed", ex, null);
+            }
+        }
+
+        /// <summary>The columns of Object and of its related objects, and the joins of those.</summary>
+        private void ScalarColumns(Common.NSearchCommon Search, Common.HierarchyObject Object, List<string> Columns, StringBuilder Joins)
+        {
+            string sAlias = "t" + Object.m_TagID;
+            foreach (Common.FieldCollection objField in Object.FieldCollectionList)
+            {
+                if (!objField.m_IsHidden)
+                {
+                    Columns.Add(sAlias + "." + ChangeFieldNameIncaseItIsReserved(objField.m_FieldName) + " AS \"" + (Object.m_ObjectTypeName + "$" + objField.m_FieldName).ToUpper() + "\"");
+                }
+            }
+            foreach (Common.HierarchyObject objChild in Search.HierarchyObjectList.FindAll(h => h.m_ParentID == Object.m_TagID && h.m_TagID != Object.m_TagID && !h.m_RelationshipName.StartsWith(FileSystemRelationship)))
+            {
+                string sChild = "t" + objChild.m_TagID;
+                string sFilters = SearchFilters(Search, objChild, sChild);
+                Joins.AppendFormat(" LEFT JOIN LATERAL (SELECT {0}.* FROM {1} {0} {2}{3}) {0} ON TRUE", sChild, objChild.m_TableName, RelatedJoin(Object, sAlias, objChild, sChild), sFilters == "" ? "" : " AND (" + sFilters + ")");
+                ScalarColumns(Search, objChild, Columns, Joins);
+            }
         }
 
         public override OMError ExecuteDynamicSQL<TSearchCommon>(string DynamicSQL, string ConnectionString, TSearchCommon NSearchCommonObj, ref string OutputSearchResult)
@@ -948,7 +1172,7 @@ namespace Welbeza.DataAccessLayer
             {
                 if (DynamicSQL.StartsWith(XmlSearchMarker))
                 {
-                    // PrepareDynamicSQL's statement gives the result XML itself (NULL for no rows).
+                    // PrepareDynamicSQL's statement gives the result XML itself.
                     using (NpgsqlCommand objCommand = CreateCommand(DynamicSQL))
                     {
                         object objResult = RunStatement(objCommand, c => c.ExecuteScalar());
@@ -999,11 +1223,22 @@ namespace Welbeza.DataAccessLayer
         {
             try
             {
-                Result = new DataSet();
-                using (NpgsqlConnection objConnection = new NpgsqlConnection(String.IsNullOrEmpty(ConnectionString) ? m_ConnectionString : ConnectionString))
-                using (NpgsqlDataAdapter objAdapter = new NpgsqlDataAdapter(DynamicSQL, objConnection))
+                DataSet objResult = Result = new DataSet();
+                using (NpgsqlCommand objCommand = CreateCommand(DynamicSQL))
+                using (NpgsqlDataAdapter objAdapter = new NpgsqlDataAdapter(objCommand))
                 {
-                    objAdapter.Fill(Result);
+                    if (String.IsNullOrEmpty(ConnectionString) || ConnectionString == m_ConnectionString)
+                    {
+                        RunStatement(objCommand, c => objAdapter.Fill(objResult));
+                    }
+                    else
+                    {
+                        using (objCommand.Connection = new NpgsqlConnection(ConnectionString))
+                        {
+                            objCommand.Transaction = null;
+                            objAdapter.Fill(objResult);
+                        }
+                    }
                 }
                 return null;
             }
@@ -1259,6 +1494,31 @@ namespace Welbeza.DataAccessLayer
                 }
             }
             return objCommand;
+        }
+
+        /// <summary>The first row of a query whose values @v0, @v1, ... are given; null for no row.</summary>
+        private object[] ReadRow(string Query, params object[] Values)
+        {
+            using (NpgsqlCommand objCommand = new NpgsqlCommand(Query, m_Connection, m_Transaction))
+            {
+                for (int i = 0; i < Values.Length; i++)
+                {
+                    objCommand.Parameters.AddWithValue("v" + i, Values[i]);
+                }
+                return (object[])RunStatement(objCommand, c =>
+                {
+                    using (NpgsqlDataReader objReader = c.ExecuteReader())
+                    {
+                        object[] arrValues = null;
+                        if (objReader.Read())
+                        {
+                            arrValues = new object[objReader.FieldCount];
+                            objReader.GetValues(arrValues);
+                        }
+                        return arrValues;
+                    }
+                });
+            }
         }
 
         /// <summary>
@@ -1522,7 +1782,8 @@ namespace Welbeza.DataAccessLayer
         }
 
         /// <summary>
-        /// A child element that holds a value (no child elements) and names a column of the table.
+        /// A child element that holds a value (no child elements, or a date and time given as
+        /// YEAR/MONTH/DAY/HOUR/MINUTE/SECOND) and names a column of the table.
         /// Input documents carry type details (FIELDCOLLECTION and the like) beside the columns.
         /// </summary>
         private static bool IsColumnNode(XmlNode Node, Dictionary<string, string> Columns)
@@ -1530,6 +1791,10 @@ namespace Welbeza.DataAccessLayer
             if (Node.NodeType != XmlNodeType.Element || !Columns.ContainsKey(Node.Name.ToLower()))
             {
                 return false;
+            }
+            if (IsDateColumn(Node, Columns))
+            {
+                return true;
             }
             foreach (XmlNode objChild in Node.ChildNodes)
             {
@@ -1548,7 +1813,7 @@ namespace Welbeza.DataAccessLayer
         private static string GetColumnValue(XmlNode Node, Dictionary<string, string> Columns)
         {
             string sType = Columns[Node.Name.ToLower()];
-            string sValue = Node.InnerText;
+            string sValue = IsDateColumn(Node, Columns) ? DateValue(Node) : Node.InnerText;
             bool bText = sType.Contains("char") || sType == "text";
             if (!bText && sValue.Trim() == "")
             {
@@ -1559,6 +1824,18 @@ namespace Welbeza.DataAccessLayer
                 return sValue.ToUpper() == "TRUE" ? "1" : "0";
             }
             return sValue;
+        }
+
+        private static bool IsDateColumn(XmlNode Node, Dictionary<string, string> Columns)
+        {
+            return Node.SelectSingleNode("YEAR") != null && (Columns[Node.Name.ToLower()].StartsWith("timestamp") || Columns[Node.Name.ToLower()] == "date");
+        }
+
+        /// <summary>"yyyy-MM-dd HH:mm:ss" of a date and time given as YEAR/MONTH/DAY/HOUR/MINUTE/SECOND.</summary>
+        private static string DateValue(XmlNode Node)
+        {
+            Func<string, int, int> Part = (Name, Default) => Node.SelectSingleNode(Name) == null ? Default : Convert.ToInt32(Node.SelectSingleNode(Name).InnerText.Trim());
+            return new DateTime(Part("YEAR", 1), Part("MONTH", 1), Part("DAY", 1), Part("HOUR", 0), Part("MINUTE", 0), Part("SECOND", 0)).ToString("yyyy-MM-dd HH:mm:ss");
         }
 
         private string GetColumnDefinition(XmlNode Field)

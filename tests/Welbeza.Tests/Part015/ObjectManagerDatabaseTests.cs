@@ -73,7 +73,10 @@ namespace Welbeza.Tests.Part015
                 Operation("ENTITY", "CREATE", Param("INPUTXML", "<" + t.Camera + "><CAMERAID>" + camera + "</CAMERAID><NAME>Leica</NAME></" + t.Camera + ">")),
                 Operation("FACET", "CREATE", Param("INPUTXML", "<" + t.Lens + "><LENSID>" + lens + "</LENSID><FOCAL>50mm</FOCAL></" + t.Lens + ">")),
                 Operation("RELATION", "ASSOCIATEENTITYFACET", Param("INPUTXML", "<ENTITYFACETASSOCIATION><ASSOCIATIONID>" + NewID() + "</ASSOCIATIONID><ENTITYID>" + camera + "</ENTITYID><ENTITYTYPEID>" +
-                    t.CameraType + "</ENTITYTYPEID><FACETID>" + lens + "</FACETID><FACETTYPEID>" + t.LensType + "</FACETTYPEID><RELATIONSHIPTYPEID>" + t.Relation + "</RELATIONSHIPTYPEID></ENTITYFACETASSOCIATION>"))) ?? "");
+                    t.CameraType + "</ENTITYTYPEID><FACETID>" + lens + "</FACETID><FACETTYPEID>" + t.LensType + "</FACETTYPEID><RELATIONSHIPTYPEID>" + t.Relation + "</RELATIONSHIPTYPEID></ENTITYFACETASSOCIATION>")),
+                // The default rule lets everyone delete a new type's instances; writing needs a grant.
+                Operation("AUTHORIZATION", "CREATE", Param("INPUTXML", "<AUTHORIZATION><OBJECTINSTANCE><OBJECTID>" + camera + "</OBJECTID><OBJECTTYPE>ENTITY</OBJECTTYPE><OBJECTTYPEID>" + t.CameraType +
+                    "</OBJECTTYPEID><ACCESSCONTROLLIST><ACCESSCONTROLENTRY><ACCESSORTYPE>USER</ACCESSORTYPE><ACCESSORID>101</ACCESSORID><PRIVILEGENAME>WRITE</PRIVILEGENAME></ACCESSCONTROLENTRY></ACCESSCONTROLLIST></OBJECTINSTANCE></AUTHORIZATION>"))) ?? "");
 
             Assert.Equal("<" + t.Camera + "COLLECTION><" + t.Camera + "><CAMERAID>" + camera + "</CAMERAID><NAME>Leica</NAME></" + t.Camera + "></" + t.Camera + "COLLECTION>", Search(101, t.Camera, "leica", false));
 
@@ -88,7 +91,7 @@ namespace Welbeza.Tests.Part015
             Assert.Contains("<NAME>Nikon</NAME>", Search(101, t.Camera, "nikon", false));
 
             Assert.Equal("", Execute(101, Operation("ENTITY", "DELETE", Param("ENTITYID", camera.ToString()) + Param("ENTITYTYPENAME", t.Camera))) ?? "");
-            Assert.Equal("", Search(101, t.Camera, "nikon", false));
+            Assert.Equal("<" + t.Camera + "COLLECTION />", Search(101, t.Camera, "nikon", false));
         }
 
         [Fact]
@@ -98,7 +101,7 @@ namespace Welbeza.Tests.Part015
             Assert.Equal("", Execute(101, Operation("ENTITY", "CREATE", Param("INPUTXML", "<" + t.Camera + "><NAME>Secret</NAME></" + t.Camera + ">"))) ?? "");
             Assert.Contains("<NAME>Secret</NAME>", Search(555, t.Camera, "Secret", false));
             // The default rule gives everyone DELETE on a new type, and nobody READ.
-            Assert.Equal("", Search(555, t.Camera, "Secret", true));
+            Assert.Equal("<" + t.Camera + "COLLECTION />", Search(555, t.Camera, "Secret", true));
         }
 
         [Fact]
@@ -110,7 +113,7 @@ namespace Welbeza.Tests.Part015
                 Operation("ENTITY", "CREATE", Param("INPUTXML", "<" + t.Camera + "><CAMERAID>" + camera + "</CAMERAID><NAME>Half</NAME></" + t.Camera + ">")),
                 Operation("ENTITY", "CREATE", Param("INPUTXML", "<NOSUCHTYPE><NAME>x</NAME></NOSUCHTYPE>")));
             Assert.Contains("<ERROR>", response);
-            Assert.Equal("", Search(101, t.Camera, "Half", false));
+            Assert.Equal("<" + t.Camera + "COLLECTION />", Search(101, t.Camera, "Half", false));
         }
 
         [Fact]
