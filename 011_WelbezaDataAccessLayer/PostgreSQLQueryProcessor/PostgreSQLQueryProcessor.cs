@@ -1792,7 +1792,7 @@ namespace Welbeza.DataAccessLayer
             {
                 return false;
             }
-            if (IsDateColumn(Node, Columns))
+            if (IsDateNode(Node))
             {
                 return true;
             }
@@ -1813,7 +1813,7 @@ namespace Welbeza.DataAccessLayer
         private static string GetColumnValue(XmlNode Node, Dictionary<string, string> Columns)
         {
             string sType = Columns[Node.Name.ToLower()];
-            string sValue = IsDateColumn(Node, Columns) ? DateValue(Node) : Node.InnerText;
+            string sValue = IsDateNode(Node) ? DateValue(Node) : Node.InnerText;
             bool bText = sType.Contains("char") || sType == "text";
             if (!bText && sValue.Trim() == "")
             {
@@ -1826,9 +1826,9 @@ namespace Welbeza.DataAccessLayer
             return sValue;
         }
 
-        private static bool IsDateColumn(XmlNode Node, Dictionary<string, string> Columns)
+        private static bool IsDateNode(XmlNode Node)
         {
-            return Node.SelectSingleNode("YEAR") != null && (Columns[Node.Name.ToLower()].StartsWith("timestamp") || Columns[Node.Name.ToLower()] == "date");
+            return Node.SelectSingleNode("YEAR") != null && Node.SelectSingleNode("MONTH") != null && Node.SelectSingleNode("DAY") != null;
         }
 
         /// <summary>"yyyy-MM-dd HH:mm:ss" of a date and time given as YEAR/MONTH/DAY/HOUR/MINUTE/SECOND.</summary>

@@ -143,7 +143,7 @@ namespace Welbeza.Tests.Part011Pg
         }
 
         [Fact]
-        public void BatchUpdateStartsWithAndScalarSearch()
+        public void BatchUpdateAndStartsWithSearches()
         {
             var t = CreateDocType();
             ulong a = NewID(), b = NewID();
@@ -160,6 +160,9 @@ namespace Welbeza.Tests.Part011Pg
                 "<EXPRESSION><FIELDNAME>NAME</FIELDNAME></EXPRESSION>").Replace("<TARGETENTITY>", "<TARGETENTITY><SORTLIST><SORTEXPRESSION><SORTORDER>ASC</SORTORDER><COLUMNNAME>NAME</COLUMNNAME></SORTEXPRESSION></SORTLIST>"), ref result) ?? "");
             DataTable table = result.Tables[0];
             Assert.Equal(new[] { "Moved", @"Root\AB" }, new[] { table.Rows[0][t.Name + "$NAME"], table.Rows[1][t.Name + "$NAME"] });
+            // MAXRESULTSIZE keeps the first of the rows that the filters keep.
+            Assert.Contains("<NAME>Moved</NAME>", Search(101, DocSearch(t.Name, Filter("NAME", "STARTSWITH", "Mov"), "<EXPRESSION><FIELDNAME>NAME</FIELDNAME></EXPRESSION>")
+                .Replace("<TARGETENTITY>", "<MAXRESULTSIZE>1</MAXRESULTSIZE><TARGETENTITY>")));
         }
 
         [Fact]
