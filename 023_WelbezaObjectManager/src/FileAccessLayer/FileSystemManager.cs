@@ -168,6 +168,11 @@ namespace Welbeza.FileAccessLayer
                         Directory.CreateDirectory(Path.GetDirectoryName(Target));
                         File.Copy(Source, Target);
                         AddJournalEntry(Journal, "CREATED", Target, Backup, MoveFiles ? Source : null, false);
+                        ErrorObj = RecordFile(ItemNode, ObjectID, ObjectTypeID, Name, Target);
+                        if (ErrorObj != null)
+                        {
+                            return ErrorObj;
+                        }
                     }
                     SaveJournal(Journal);
                 }
@@ -183,6 +188,32 @@ namespace Welbeza.FileAccessLayer
                     OMErrorObjectType.FILESYSTEM, "FileSystemManager", OMErrorType.ERROR, ex, TransactionErrorXML());
             }
             return ErrorObj;
+        }
+
+        /// <summary>
+        /// Records a stored FILE in ALFS_FILE under the object and its FILE field (the node's
+        /// SCHEMAID, else the schema field its FIELDNAME names), where the search reads it.
+        /// </summary>
+        private OMError RecordFile(XmlNode FileNode, ulong ObjectID, ulong ObjectTypeID, string Name, string Target)
+        {
+            OMError ErrorObj = null;
+            string SchemaID = GetChildText(FileNode, "SCHEMAID");
+            if (string.IsNullOrEmpty(SchemaID))
+            {
+                string SchemaXML = null;
+                m_DataManager.DataProvider.AddClause("OBJECTTYPEID", OMFieldDataType.Numeric, OMOperator.Equal, ObjectTypeID.ToString(), OMConjunction.And);
+                m_DataManager.DataProvider.AddClause("FIELDNAME", OMFieldDataType.Text, OMOperator.Equal, GetChildText(FileNode, "FIELDNAME") ?? "", OMConjunction.None);
+                ErrorObj = m_DataManager.DataProvider.ReadRecord("SCHEMA", "ALOM_SCHEMA", null, ref SchemaXML);
+                if (ErrorObj != null || string.IsNullOrEmpty(SchemaXML))
+                {
+                    return ErrorObj;
+                }
+                SchemaID = ALCommon.GetInnerValue(ref SchemaXML, "<SCHEMAID>", "</SCHEMAID>");
+            }
+            ulong FileID = 0;
+            UniqueID.Read(ref FileID);
+            return m_DataManager.DataProvider.CreateRecord("ALFS_FILE", string.Format("<FILE><FILEID>{0}</FILEID><OBJECTID>{1}</OBJECTID><SCHEMAID>{2}</SCHEMAID><NAME>{3}</NAME><PATH>{4}</PATH></FILE>",
+                FileID, ObjectID, SchemaID, System.Security.SecurityElement.Escape(Name), System.Security.SecurityElement.Escape(Target)));
         }
 
         /// <summary>
