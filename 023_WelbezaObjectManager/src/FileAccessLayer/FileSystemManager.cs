@@ -192,11 +192,16 @@ namespace Welbeza.FileAccessLayer
 
         /// <summary>
         /// Records a stored FILE in ALFS_FILE under the object and its FILE field (the node's
-        /// SCHEMAID, else the schema field its FIELDNAME names), where the search reads it.
+        /// SCHEMAID, else the schema field its FIELDNAME names), where the search reads it; a store
+        /// used without the object manager's connection records nothing.
         /// </summary>
         private OMError RecordFile(XmlNode FileNode, ulong ObjectID, ulong ObjectTypeID, string Name, string Target)
         {
             OMError ErrorObj = null;
+            if (m_DataManager == null)
+            {
+                return null;
+            }
             string SchemaID = GetChildText(FileNode, "SCHEMAID");
             if (string.IsNullOrEmpty(SchemaID))
             {
