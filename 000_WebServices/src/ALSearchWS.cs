@@ -13,8 +13,12 @@ namespace ALServices
     {
         public ALServiceHeader ALServiceHeaderValue;
 
+        // The engine takes the session from the search's SESSIONINFO; some callers (e.g. 006's
+        // Helper) send no header.
         private WelbezaSearch Engine()
         {
+            if (ALServiceHeaderValue == null)
+                return new WelbezaSearch();
             return new WelbezaSearch(ALServiceHeaderValue.UserID, ALServiceHeaderValue.Language, ALServiceHeaderValue.TenantName);
         }
 

@@ -6,6 +6,7 @@
 // Usage: mono AspNetHost.exe APPLICATIONFOLDER [PREFIX]   (PREFIX defaults to http://localhost:80/)
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Threading;
 using System.Web;
@@ -89,6 +90,10 @@ namespace AspNetHost
         public override string GetHttpVerbName() { return Context.Request.HttpMethod; }
         public override string GetKnownRequestHeader(int index) { return Context.Request.Headers[GetKnownRequestHeaderName(index)]; }
         public override string GetUnknownRequestHeader(string name) { return Context.Request.Headers[name]; }
+        public override string[][] GetUnknownRequestHeaders()
+        {
+            return Context.Request.Headers.AllKeys.Where(name => GetKnownRequestHeaderIndex(name) < 0).Select(name => new[] { name, Context.Request.Headers[name] }).ToArray();
+        }
         public override byte[] GetPreloadedEntityBody() { return Body; }
         public override bool IsEntireEntityBodyIsPreloaded() { return true; }
         public override string GetRemoteAddress() { return Context.Request.RemoteEndPoint.Address.ToString(); }

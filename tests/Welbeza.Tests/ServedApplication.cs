@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Specialized;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 namespace Welbeza.Tests
@@ -34,6 +37,33 @@ namespace Welbeza.Tests
         {
             try { m_Host.Kill(); } catch (InvalidOperationException) { }
             m_Host.WaitForExit();
+        }
+    }
+
+    /// <summary>
+    /// A service URL that a facade reads from appSettings (a front end's web.config), pointing at
+    /// the page of the served application for one test, and taken away afterwards. Under Mono the
+    /// first web-service client replaces a program's appSettings with System.Web's configuration,
+    /// so the value is set after one has been made.
+    /// </summary>
+    public sealed class FacadeSetting : IDisposable
+    {
+        readonly string m_Key;
+
+        public FacadeSetting(string key, string page)
+        {
+            new Welbeza.WebServices.ALSearchWS.Search().Dispose();
+            NameValueCollection settings = ConfigurationManager.AppSettings;
+            foreach (FieldInfo field in typeof(NameObjectCollectionBase).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+                if (field.FieldType == typeof(bool) && field.Name.IndexOf("readonly", StringComparison.OrdinalIgnoreCase) >= 0)
+                    field.SetValue(settings, false);
+            m_Key = key;
+            settings[key] = "http://localhost/ALServices/" + page;
+        }
+
+        public void Dispose()
+        {
+            ConfigurationManager.AppSettings.Remove(m_Key);
         }
     }
 

@@ -29,7 +29,7 @@ namespace Welbeza.Services.Engines.TMSEngine
         /// <summary>
         /// Reads the types associated with the named type: RelatedTypes FACET, ENTITY or BOTH;
         /// entity types through the relations of the type (ancestors and children). The result
-        /// is one TYPEINFOCOLLECTION.
+        /// is one TYPEINFOCOLLECTION of their TYPEs.
         /// </summary>
         public string GetAssociatedSchemaByName(string ObjectType, string TypeName, string RelatedTypes, string Direction, ref string AssociatedSchemaXML)
         {
@@ -43,11 +43,10 @@ namespace Welbeza.Services.Engines.TMSEngine
             {
                 OperObj = new Operation("RELATION", "READASSOCIATEDFACETTYPEBYNAME");
                 OperObj.AddParameter("ENTITYTYPENAME", System.Security.SecurityElement.Escape(TypeName));
-                if ((ErrorXML = ReadType(OperObj, ref ResultXML)) != null)
+                if ((ErrorXML = ReadType(OperObj, ref ResultXML)) != null || (ErrorXML = AppendRelatedTypes(ResultXML, null, Collection)) != null)
                 {
                     return ErrorXML;
                 }
-                Collection.Append(InnerTypes(ResultXML));
             }
 
             if (String.Compare(RelatedTypes, "FACET", true) != 0)
@@ -58,17 +57,16 @@ namespace Welbeza.Services.Engines.TMSEngine
                 }
                 XmlDocument TypeDoc = new XmlDocument();
                 TypeDoc.LoadXml(TypeXML);
-                XmlNode IDNode = TypeDoc.SelectSingleNode("//ENTITYTYPEID");
+                XmlNode IDNode = TypeDoc.SelectSingleNode("TYPE/TYPEID");
                 if (IDNode != null)
                 {
                     OperObj = new Operation("RELATION", "READASSOCIATEDENTITYTYPEEX");
                     OperObj.AddParameter("ENTITYTYPEID", IDNode.InnerText);
                     ResultXML = null;
-                    if ((ErrorXML = ReadType(OperObj, ref ResultXML)) != null)
+                    if ((ErrorXML = ReadType(OperObj, ref ResultXML)) != null || (ErrorXML = AppendRelatedTypes(ResultXML, IDNode.InnerText, Collection)) != null)
                     {
                         return ErrorXML;
                     }
-                    Collection.Append(InnerTypes(ResultXML));
                 }
             }
 
@@ -84,20 +82,39 @@ namespace Welbeza.Services.Engines.TMSEngine
             return new OMInterface(UserID, Language, TenantName).GetTypeData(QueueObj.Xml, ref OutputXML);
         }
 
-        /// <summary>The TYPE elements of a type read, wherever they sit in it.</summary>
-        private static string InnerTypes(string TypeXML)
+        /// <summary>
+        /// Appends the TYPE of the type on the other side of each relation read (the contained
+        /// type, or the container where the named entity type TypeID is the contained one), marked
+        /// with the relation's RelationshipName and RelationshipType.
+        /// </summary>
+        private string AppendRelatedTypes(string RelationXML, string TypeID, StringBuilder Collection)
         {
-            StringBuilder Types = new StringBuilder();
-            if (!String.IsNullOrEmpty(TypeXML))
+            if (String.IsNullOrEmpty(RelationXML))
             {
-                XmlDocument Doc = new XmlDocument();
-                Doc.LoadXml(TypeXML);
-                foreach (XmlNode TypeNode in Doc.SelectNodes("//TYPE"))
-                {
-                    Types.Append(TypeNode.OuterXml);
-                }
+                return null;
             }
-            return Types.ToString();
+            XmlDocument Doc = new XmlDocument();
+            Doc.LoadXml(RelationXML);
+            foreach (XmlNode Relation in Doc.SelectNodes("//RELATIONSHIPTYPE[RELATIONSHIPNAME]"))
+            {
+                string Side = Relation["CONTAINSTYPE"].InnerText == "ENTITY" && Relation["CONTAINSTYPEID"].InnerText == TypeID ? "CONTAINER" : "CONTAINS";
+                string Kind = Relation[Side + "TYPE"].InnerText;
+                Operation OperObj = new Operation(Kind + "TYPE", "READBYID");
+                OperObj.AddParameter(Kind + "TYPEID", Relation[Side + "TYPEID"].InnerText);
+                string TypeXML = null;
+                string ErrorXML = ReadType(OperObj, ref TypeXML);
+                if (ErrorXML != null)
+                {
+                    return ErrorXML;
+                }
+                XmlDocument TypeDoc = new XmlDocument();
+                TypeDoc.LoadXml(TypeXML);
+                XmlElement Type = (XmlElement)TypeDoc.SelectSingleNode("//TYPE");
+                Type.SetAttribute("RelationshipName", Relation["RELATIONSHIPNAME"].InnerText);
+                Type.SetAttribute("RelationshipType", Relation["RELATIONSHIPTYPE"].InnerText);
+                Collection.Append(Type.OuterXml);
+            }
+            return null;
         }
     }
 }

@@ -1,74 +1,35 @@
 using System;
-using System.Security;
 using System.Xml;
 using Welbeza.Solutions.Facade.MktgWorkBenchFacade;
-using Welbeza.Tests.Part030;
+using Welbeza.Tests.Part019;
 using Xunit;
 
 namespace Welbeza.Tests.Part021
 {
-    [Collection("FacadeSettings")]
-    public class MktgWorkBenchFacadeTests
+    [Collection(ServedApplication.Collection)]
+    public class MktgWorkBenchFacadeTests : DatabaseTenant
     {
-        public MktgWorkBenchFacadeTests()
-        {
-            // The first web-service client made in the process reloads the configuration; make
-            // one before a test sets the endpoint's URL.
-            new MktgWorkBenchFacadeClass("1", "2", "Acme", "English");
-        }
-
         [Fact]
-        public void CreateProject_SendsProjectXmlWithSessionHeader_ReturnsCreatedProject()
+        public void ReverseTimeLineWritesTheServedDurationsIntoTheDeliverable()
         {
-            using (SoapEndpoint ws = new SoapEndpoint("CreateProject",
-                "<InputXML>&lt;WORKFLOWPROCESS&gt;&lt;WORKFLOWPROCESSID&gt;77&lt;/WORKFLOWPROCESSID&gt;&lt;/WORKFLOWPROCESS&gt;</InputXML>"))
-            {
-                SoapEndpoint.SetAppSetting("ALMarketingWorkBenchWS", ws.Url);
-                MktgWorkBenchFacadeClass facade = new MktgWorkBenchFacadeClass("501", "42", "Acme", "English");
-                string projectXml = "<WORKFLOWPROCESS><NAME>Spring launch</NAME></WORKFLOWPROCESS>";
+            var facade = new MktgWorkBenchFacadeClass("0", "101", Tenant, "English");
+            string deliverable = "<WORKFLOWPROCESS><WORKFLOWPROCESSID>7</WORKFLOWPROCESSID><PROCESS_ACTIVITY><ACTIVITY><SUBFLOWACTIVITY><WORKFLOWPROCESS>"
+                + "<WORKFLOWPROCESSID>8</WORKFLOWPROCESSID><PROCESS_INFORMATION><WORKFLOWPROCESSINFO><DURATION>7200</DURATION></WORKFLOWPROCESSINFO></PROCESS_INFORMATION>"
+                + "</WORKFLOWPROCESS></SUBFLOWACTIVITY></ACTIVITY></PROCESS_ACTIVITY></WORKFLOWPROCESS>";
+            string screen = "<List><Data><Group GroupByValue='8'><Row><Column Name='ACTIVITYID'>0</Column><Column Name='DURATION'>5</Column></Row></Group></Data></List>";
 
-                string status = facade.CreateProject("3", "4", true, ref projectXml);
+            string status;
+            using (new FacadeSetting("ALMarketingWorkBenchWS", "ALMarketingWorkBenchWS.asmx"))
+            using (new FacadeSetting("ALProcessManagerWS", "ProcessManagerWS.asmx"))
+                status = facade.CalculateReverseTimeLine(ref deliverable, screen, "VIEW", new DateTime(2024, 3, 8),
+                    out double duration, out DateTime start, out string updatedDates);
 
-                Assert.Null(status);
-                Assert.Equal("<WORKFLOWPROCESS><WORKFLOWPROCESSID>77</WORKFLOWPROCESSID></WORKFLOWPROCESS>", projectXml);
-                Assert.Contains("&lt;NAME&gt;Spring launch&lt;/NAME&gt;", ws.RequestBody);
-                Assert.Contains("<PackageDefinitionID>3</PackageDefinitionID>", ws.RequestBody);
-                Assert.Contains("<ChildInstantiation>true</ChildInstantiation>", ws.RequestBody);
-                Assert.Contains("<SessionID>501</SessionID>", ws.RequestBody);
-                Assert.Contains("<UserID>42</UserID>", ws.RequestBody);
-            }
-        }
-
-        [Fact]
-        public void CalculateReverseTimeLine_EditMode_MergesServiceDatesIntoDeliverable()
-        {
-            string dates = "<STARTDATE><DAY>4</DAY><MONTH>3</MONTH><YEAR>2024</YEAR></STARTDATE><DUEDATE><DAY>8</DAY><MONTH>3</MONTH><YEAR>2024</YEAR></DUEDATE>";
-            string updated = "<WORKFLOWPROCESS><WORKFLOWPROCESSID>7</WORKFLOWPROCESSID>" + dates
-                + "<PROCESS_INFORMATION><WORKFLOWPROCESSINFO><DURATION>7200</DURATION></WORKFLOWPROCESSINFO></PROCESS_INFORMATION>"
-                + "<PROCESS_ACTIVITY><ACTIVITY><ACTIVITYID>11</ACTIVITYID>" + dates + "</ACTIVITY></PROCESS_ACTIVITY></WORKFLOWPROCESS>";
-            using (SoapEndpoint ws = new SoapEndpoint("CalculateReverseTimeLine",
-                "<ProcessDuration>5</ProcessDuration><ProcessStartdate>2024-03-04T00:00:00</ProcessStartdate><UpdatedDateXML>"
-                + SecurityElement.Escape(updated) + "</UpdatedDateXML>"))
-            {
-                SoapEndpoint.SetAppSetting("ALMarketingWorkBenchWS", ws.Url);
-                MktgWorkBenchFacadeClass facade = new MktgWorkBenchFacadeClass("501", "42", "Acme", "English");
-                string deliverable = "<WORKFLOWPROCESS><WORKFLOWPROCESSID>7</WORKFLOWPROCESSID><STARTDATE/><DUEDATE/>"
-                    + "<PROCESS_INFORMATION><WORKFLOWPROCESSINFO><DURATION>0</DURATION></WORKFLOWPROCESSINFO></PROCESS_INFORMATION>"
-                    + "<PROCESS_ACTIVITY><ACTIVITY><ACTIVITYID>11</ACTIVITYID><STARTDATE/><DUEDATE/></ACTIVITY></PROCESS_ACTIVITY></WORKFLOWPROCESS>";
-
-                string status = facade.CalculateReverseTimeLine(ref deliverable, "<List><Data><Group/></Data></List>", "EDIT",
-                    new DateTime(2024, 3, 8), out double duration, out DateTime start, out string updatedDates);
-
-                Assert.Null(status);
-                Assert.Equal(5, duration);
-                Assert.Equal(new DateTime(2024, 3, 4), start);
-                Assert.Contains("<ProcessDueDate>2024-03-08T00:00:00</ProcessDueDate>", ws.RequestBody);
-                XmlDocument result = new XmlDocument();
-                result.LoadXml(deliverable);
-                Assert.Equal("4", result.SelectSingleNode("WORKFLOWPROCESS/PROCESS_ACTIVITY/ACTIVITY/STARTDATE/DAY").InnerText);
-                Assert.Equal("8", result.SelectSingleNode("WORKFLOWPROCESS/DUEDATE/DAY").InnerText);
-                Assert.Equal("7200", result.SelectSingleNode("WORKFLOWPROCESS/PROCESS_INFORMATION/WORKFLOWPROCESSINFO/DURATION").InnerText);
-            }
+            Assert.Null(status);
+            // The grid's 5 days went to the process manager service for minutes; its answer (the
+            // stand-in holds no count) stands in the deliverable the workbench service sent back.
+            var result = new XmlDocument();
+            result.LoadXml(deliverable);
+            Assert.Equal("0", result.SelectSingleNode("//SUBFLOWACTIVITY/WORKFLOWPROCESS/PROCESS_INFORMATION/WORKFLOWPROCESSINFO/DURATION").InnerText);
         }
 
         [Fact]

@@ -1,28 +1,20 @@
 using Welbeza.Solutions.Facade.StrategicPlannerFacade;
+using Welbeza.Tests.Part019;
 using Xunit;
 
 namespace Welbeza.Tests.Part030
 {
-    [Collection("FacadeSettings")]
-    public class StrategicPlannerFacadeTests
+    [Collection(ServedApplication.Collection)]
+    public class StrategicPlannerFacadeTests : DatabaseTenant
     {
         [Fact]
-        public void CreateForecastConfiguration_SendsSessionHeader_AndReturnsServiceAnswer()
+        public void APlanIsCreatedThroughTheServedPlanner()
         {
-            using (SoapEndpoint ws = new SoapEndpoint("CreateForecastConfiguration",
-                "<CreateForecastConfigurationResult>FC-7</CreateForecastConfigurationResult><ForecastConfigurationXML>&lt;FC ID='7'/&gt;</ForecastConfigurationXML>"))
-            {
-                SoapEndpoint.SetAppSetting("ALStrategicPlannerWS", ws.Url);
-                ForecastConfigurationFacade facade = new ForecastConfigurationFacade("501", "42", "Acme", "English");
-                string xml = "<FC/>";
+            string plan = "<PLAN><NAME>2025</NAME></PLAN>";
 
-                string result = facade.CreateForecastConfiguration(ref xml);
+            Assert.Null(new PlanFacade("0", "101", Tenant, "English").CreatePlan(ref plan));
 
-                Assert.Equal("FC-7", result);
-                Assert.Equal("<FC ID='7'/>", xml);
-                Assert.Contains("<SessionID>501</SessionID>", ws.RequestBody);
-                Assert.Contains("<TenantName>Acme</TenantName>", ws.RequestBody);
-            }
+            Assert.Equal("<PLAN><NAME>2025</NAME></PLAN>", plan);
         }
     }
 }

@@ -1,0 +1,37 @@
+using System.Web.Services;
+using System.Web.Services.Protocols;
+using Welbeza.ProcessManager;
+using Welbeza.Services.Engines;
+
+namespace ALServices
+{
+    /// <summary>
+    /// ProcessManagerWS.asmx: the registered WSDLs of the process manager (025), as the
+    /// ALServiceHeader's session, user, language and tenant. Its other operations have no engine in
+    /// the commit; the stand-in (stubs/ServiceStandIn) answers them.
+    /// </summary>
+    [WebService(Namespace = "Welbeza.WebServices")]
+    public class ProcessManagerWS : WebService
+    {
+        public ALServiceHeader ALServiceHeaderValue;
+
+        private ProcessManagerClass Engine()
+        {
+            return new ProcessManagerClass(ALServiceHeaderValue.SessionID, ALServiceHeaderValue.UserID, ALServiceHeaderValue.Language, ALServiceHeaderValue.TenantName);
+        }
+
+        [WebMethod]
+        [SoapHeader("ALServiceHeaderValue")]
+        public string CreateWSDL(ref string InputXML)
+        {
+            return Engine().CreateWSDL(ref InputXML);
+        }
+
+        [WebMethod]
+        [SoapHeader("ALServiceHeaderValue")]
+        public string UpdateWSDL(ref string InputXML)
+        {
+            return Engine().UpdateWSDL(ref InputXML);
+        }
+    }
+}
