@@ -6,7 +6,8 @@ using Welbeza.Services.Engines;
 namespace ALServices
 {
     /// <summary>
-    /// ProcessManagerWS.asmx: the registered WSDLs of the process manager (025), as the
+    /// ProcessManagerWS.asmx (the proxy's page) and ALProcessManagerWS.asmx (the page of the
+    /// facades' setting key): the registered WSDLs of the process manager (025), as the
     /// ALServiceHeader's session, user, language and tenant. Its other operations have no engine in
     /// the commit; the stand-in (stubs/ServiceStandIn) answers them.
     /// </summary>

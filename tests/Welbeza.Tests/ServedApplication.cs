@@ -42,15 +42,15 @@ namespace Welbeza.Tests
 
     /// <summary>
     /// A service URL that a facade reads from appSettings (a front end's web.config), pointing at
-    /// the page of the served application for one test, and taken away afterwards. Under Mono the
-    /// first web-service client replaces a program's appSettings with System.Web's configuration,
-    /// so the value is set after one has been made.
+    /// the served application's page of that name for one test, and taken away afterwards. Under
+    /// Mono the first web-service client replaces a program's appSettings with System.Web's
+    /// configuration, so the value is set after one has been made.
     /// </summary>
     public sealed class FacadeSetting : IDisposable
     {
         readonly string m_Key;
 
-        public FacadeSetting(string key, string page)
+        public FacadeSetting(string key)
         {
             new Welbeza.WebServices.ALSearchWS.Search().Dispose();
             NameValueCollection settings = ConfigurationManager.AppSettings;
@@ -58,7 +58,7 @@ namespace Welbeza.Tests
                 if (field.FieldType == typeof(bool) && field.Name.IndexOf("readonly", StringComparison.OrdinalIgnoreCase) >= 0)
                     field.SetValue(settings, false);
             m_Key = key;
-            settings[key] = "http://localhost/ALServices/" + page;
+            settings[key] = "http://localhost/ALServices/" + key + ".asmx";
         }
 
         public void Dispose()
