@@ -1283,6 +1283,22 @@ namespace ALReportScheduler
                             Connection.Dispose();
                             break;
                         }
+                    case "POSTGRESQL":
+                        {
+                            // PostgreSQL stands in for SQL Server: the procedure is a function
+                            // that returns the report rows, called with the same parameters.
+                            Command = new SqlCommand();
+                            if (!string.IsNullOrEmpty(WhereClause))
+                                Command.Parameters.AddWithValue("@WHERE", WhereClause);
+                            AssignDynamicParamsforSQL(StoredProcParams, ref Command);
+                            Npgsql.NpgsqlCommand PgCommand = new Npgsql.NpgsqlCommand(spName, new Npgsql.NpgsqlConnection(m_ConnectionString)) { CommandType = CommandType.StoredProcedure, CommandTimeout = 300 };
+                            foreach (SqlParameter Parameter in Command.Parameters)
+                                PgCommand.Parameters.AddWithValue(Parameter.ParameterName, Parameter.Value);
+                            dsReport = new DataSet();
+                            new Npgsql.NpgsqlDataAdapter(PgCommand).Fill(dsReport);
+                            PgCommand.Connection.Dispose();
+                            break;
+                        }
                     case "TERADATA":
                         {
                             // Teradata and Oracle use CONNECTIONSTRINGFORSP from the tenant file,

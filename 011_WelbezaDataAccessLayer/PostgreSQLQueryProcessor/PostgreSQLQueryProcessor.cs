@@ -1225,7 +1225,12 @@ namespace Welbeza.DataAccessLayer
             }
             else if (Value is DateTime)
             {
-                sValue = ((DateTime)Value).ToString("yyyy-MM-ddTHH:mm:ss");
+                // A date reads back in the parts it is written in (DAY, MONTH, YEAR, and the time
+                // when it has one), as the engines read it (e.g. 026 XmlToDateTime).
+                DateTime dtValue = (DateTime)Value;
+                Output.Append("<" + Name + "><DAY>" + dtValue.Day + "</DAY><MONTH>" + dtValue.Month + "</MONTH><YEAR>" + dtValue.Year + "</YEAR>"
+                    + (dtValue.TimeOfDay == TimeSpan.Zero ? "" : "<HOUR>" + dtValue.Hour + "</HOUR><MINUTE>" + dtValue.Minute + "</MINUTE><SECOND>" + dtValue.Second + "</SECOND>") + "</" + Name + ">");
+                return;
             }
             else if (Value is bool)
             {

@@ -79,6 +79,10 @@ cat > "${INSTALL}$TENANT/Configuration/XML/TenantConfiguration.xml" <<XML
 </CONFIGURATION>
 XML
 
+# The strategic planner's solution settings, which the report facade (027) reads when it schedules a report.
+mkdir -p "${INSTALL}$TENANT/StrategicPlanner/Configuration/XML"
+echo "<SolutionConfiguration />" > "${INSTALL}$TENANT/StrategicPlanner/Configuration/XML/SolutionConfiguration.xml"
+
 # 5. Tenant list: every tenant that has a configuration in the install folder
 {
   echo "<Welbeza>"

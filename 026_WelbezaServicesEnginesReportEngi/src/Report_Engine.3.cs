@@ -38,8 +38,8 @@ namespace Welbeza.Services.Engines.ReportEngine
                 ReturnErrorXML = null;
                 // Teradata and Oracle take their data through getStoredProcedureInformation and
                 // return at once; SQL Server and SQL Express fall through to the SqlCommand path
-                // below. Any other m_DatabaseType also falls through and is run against
-                // m_ConnectionString as SQL Server.
+                // below, and PostgreSQL to its Npgsql form of it. Any other m_DatabaseType also
+                // falls through and is run against m_ConnectionString as SQL Server.
                 switch (m_DatabaseType)
                 {
                     case "SQLSERVER":
@@ -81,6 +81,16 @@ namespace Welbeza.Services.Engines.ReportEngine
 
 
                 Command.CommandText = StoredProcedureName;
+                // PostgreSQL stands in for SQL Server: the procedure is a function that returns
+                // the rows, called with the same parameters.
+                if (m_DatabaseType == "POSTGRESQL")
+                {
+                    Npgsql.NpgsqlCommand PgCommand = new Npgsql.NpgsqlCommand(StoredProcedureName, new Npgsql.NpgsqlConnection(m_ConnectionString)) { CommandType = CommandType.StoredProcedure };
+                    foreach (SqlParameter Parameter in Command.Parameters)
+                        PgCommand.Parameters.AddWithValue(Parameter.ParameterName, Parameter.Value);
+                    PgCommand.Connection.Open();
+                    return ReturnErrorXML = exportCrystalReportDataToExcel(PgCommand.ExecuteReader(), ExcelFilePath);
+                }
                 Command.Connection = new SqlConnection(m_ConnectionString);
                 // The connection stays open while exportCrystalReportDataToExcel reads the live
                 // SqlDataReader, so it must be open before ExecuteReader and not be closed before
