@@ -13,9 +13,12 @@ namespace ALServices
     {
         public ALServiceHeader ALServiceHeaderValue;
 
+        /// <summary>The engine reads the user, language and tenant of the search's SESSIONINFO, so a
+        /// caller may send no header (the scheduler, 002).</summary>
         private WelbezaSearch Engine()
         {
-            return new WelbezaSearch(ALServiceHeaderValue.UserID, ALServiceHeaderValue.Language, ALServiceHeaderValue.TenantName);
+            return ALServiceHeaderValue == null ? new WelbezaSearch()
+                : new WelbezaSearch(ALServiceHeaderValue.UserID, ALServiceHeaderValue.Language, ALServiceHeaderValue.TenantName);
         }
 
         [WebMethod]

@@ -808,7 +808,15 @@ namespace Welbeza.DataAccessLayer
             {
                 if (!objField.m_IsHidden)
                 {
-                    lstFields.Add(sAlias + "." + ChangeFieldNameIncaseItIsReserved(objField.m_FieldName) + " AS \"" + (String.IsNullOrEmpty(objField.m_Alias) ? objField.m_FieldName : objField.m_Alias).ToUpper() + "\"");
+                    string sColumn = sAlias + "." + ChangeFieldNameIncaseItIsReserved(objField.m_FieldName);
+                    // A date reads back in parts, as AppendElement writes it.
+                    if (String.Equals(objField.m_FieldDataType, "DATETIME", StringComparison.OrdinalIgnoreCase))
+                    {
+                        sColumn = String.Format("CASE WHEN {0} IS NOT NULL THEN XMLCONCAT(XMLELEMENT(NAME \"DAY\", EXTRACT(DAY FROM {0})::INT), XMLELEMENT(NAME \"MONTH\", EXTRACT(MONTH FROM {0})::INT), "
+                            + "XMLELEMENT(NAME \"YEAR\", EXTRACT(YEAR FROM {0})::INT), CASE WHEN {0}::TIME <> '00:00' THEN XMLCONCAT(XMLELEMENT(NAME \"HOUR\", EXTRACT(HOUR FROM {0})::INT), "
+                            + "XMLELEMENT(NAME \"MINUTE\", EXTRACT(MINUTE FROM {0})::INT), XMLELEMENT(NAME \"SECOND\", EXTRACT(SECOND FROM {0})::INT)) END) END", "CAST(" + sColumn + " AS TIMESTAMP)");
+                    }
+                    lstFields.Add(sColumn + " AS \"" + (String.IsNullOrEmpty(objField.m_Alias) ? objField.m_FieldName : objField.m_Alias).ToUpper() + "\"");
                 }
             }
             if (lstFields.Count == 0)

@@ -1,57 +1,42 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Configuration;
 using System.Linq;
 using System.Reflection;
+using System.Xml;
 using ALReportScheduler;
-using Microsoft.Win32;
-using Welbeza.Tests.Part008;
+using Welbeza.Framework;
+using Welbeza.Tests.Part019;
 using Xunit;
 
 namespace Welbeza.Tests.Part002
 {
     /// <summary>
-    /// The scheduler's pass over the tenants against the PostgreSQL tenant of setup-tenant.sh
-    /// (WELBEZA_TEST_TENANT in WELBEZA_HOME, as in Part015): the test writes the tenant's schedules
-    /// through the object manager, and the infrastructure and report web services are
-    /// FakeCatalogServices, which records the instance updates the scheduler sends.
+    /// A pass of the report scheduler over the PostgreSQL tenant, with the served web application
+    /// (sign-in, ALReportWS over the report engine, ALMTOMWS, notifications); the scheduler takes
+    /// its service addresses from its own configuration file.
     /// </summary>
-    [Collection(Part011.TestInstallation.Collection)]
-    public class ReportSchedulerTests : IDisposable
+    [Collection(ServedApplication.Collection)]
+    public class ReportSchedulerTests : DatabaseTenant
     {
-        static readonly string Tenant = Environment.GetEnvironmentVariable("WELBEZA_TEST_TENANT") ?? "WelbezaTest";
-        readonly object m_OldInstalledPath;
-        readonly FakeCatalogServices Services = new FakeCatalogServices();
+        static readonly string[] Keys = { "ALMTOMWS", "ALSearchWS" };
 
         public ReportSchedulerTests()
         {
-            string home = Environment.GetEnvironmentVariable("WELBEZA_HOME") ?? "/opt/welbeza/";
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\WELBEZA"))
-            {
-                m_OldInstalledPath = key.GetValue("Installed Path");
-                key.SetValue("Installed Path", home.EndsWith("/") ? home : home + "/");
-            }
             // Under Mono the first proxy replaces the configuration appSettings comes from.
             new Welbeza.WebServices.ALReportWS.ALReportWS().Dispose();
             NameValueCollection Settings = ConfigurationManager.AppSettings;
             typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Settings, false, null);
-            Settings["ALInfrastructureWS"] = Services.BaseUrl + "ALInfrastructureWS.asmx";
-            Settings["ALReportWS"] = Services.BaseUrl + "ALReportWS.asmx";
-            Settings["ALSearchWS"] = Services.BaseUrl + "ALSearchWS.asmx";
-            Services.Replies["ImpersonateUser"] = Call => new Dictionary<string, string> { { "SessionID", "77" }, { "UserXML", "<USER><USERID>101</USERID></USER>" } };
+            KeyValueConfigurationCollection Own = ConfigurationManager.OpenExeConfiguration(typeof(ReportScheduler).Assembly.Location).AppSettings.Settings;
+            foreach (string Key in Keys)
+                Settings[Key] = Own[Key].Value;
         }
 
-        public void Dispose()
+        public new void Dispose()
         {
-            Services.Dispose();
-            foreach (string Key in new[] { "ALInfrastructureWS", "ALReportWS", "ALSearchWS" })
+            foreach (string Key in Keys)
                 ConfigurationManager.AppSettings.Remove(Key);
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\WELBEZA"))
-            {
-                if (m_OldInstalledPath == null) key.DeleteValue("Installed Path", false);
-                else key.SetValue("Installed Path", m_OldInstalledPath);
-            }
+            base.Dispose();
         }
 
         static ulong NewID()
@@ -61,39 +46,108 @@ namespace Welbeza.Tests.Part002
             return id % 1000000000000UL;
         }
 
-        static string Operation(string objectName, string inputXml) =>
-            "<OPERATION><OBJECTNAME>" + objectName + "</OBJECTNAME><METHOD>" + (objectName == "RELATION" ? "ASSOCIATEENTITYFACET" : "CREATE") + "</METHOD><PARAM Name=\"INPUTXML\">" + inputXml + "</PARAM></OPERATION>";
+        static string Date(DateTime d) => "<DAY>" + d.Day + "</DAY><MONTH>" + d.Month + "</MONTH><YEAR>" + d.Year + "</YEAR><HOUR>" + d.Hour + "</HOUR><MINUTE>" + d.Minute + "</MINUTE><SECOND>" + d.Second + "</SECOND>";
 
-        /// <summary>An instance (facet type 203) of the schedule (entity type 201), related by SCHEDULEDREPORT_INSTANCES (211).</summary>
-        static string Instance(ulong schedule, ulong instance, DateTime at) =>
-            Operation("FACET", "<SCHEDULEDREPORTINSTANCES><SCHEDREPORTINSTANCEID>" + instance + "</SCHEDREPORTINSTANCEID><INSTANCEDATETIME>" + at.ToString("s") +
-                "</INSTANCEDATETIME><STATUS>PENDING</STATUS><MARKEDASDELETED>0</MARKEDASDELETED></SCHEDULEDREPORTINSTANCES>") +
-            Operation("RELATION", "<ENTITYFACETASSOCIATION><ASSOCIATIONID>" + NewID() + "</ASSOCIATIONID><ENTITYID>" + schedule + "</ENTITYID><ENTITYTYPEID>201</ENTITYTYPEID><FACETID>" + instance +
-                "</FACETID><FACETTYPEID>203</FACETTYPEID><RELATIONSHIPTYPEID>211</RELATIONSHIPTYPEID></ENTITYFACETASSOCIATION>");
+        static void Create(string entityXml)
+        {
+            string input = "<INPUTXML><OPERATION><OBJECTNAME>ENTITY</OBJECTNAME><METHOD>CREATEDATA</METHOD><PARAM Name=\"INPUTXML\">" + entityXml + "</PARAM></OPERATION></INPUTXML>";
+            string error = new OMInterface(101, "English", Tenant).Execute(ref input);
+            Assert.True(error == null, error);
+        }
+
+        /// <summary>A daily schedule of the owner with one PENDING run at the given time, its next run.</summary>
+        static ulong Schedule(ulong owner, string type, string format, string report, DateTime run, out ulong instance, string otherRuns = "")
+        {
+            ulong schedule = NewID();
+            instance = NewID();
+            Create("<SCHEDULEDREPORTDETAILS><SCHEDREPORTID>" + schedule + "</SCHEDREPORTID><SCHEDREPORTINSTANCENAME>Report " + schedule + "</SCHEDREPORTINSTANCENAME>" +
+                "<SCHEDTYPE>MORE THAN ONCE</SCHEDTYPE><STARTDATE>" + Date(run.Date) + "</STARTDATE><ENDDATE>" + Date(run.Date.AddDays(5)) + "</ENDDATE><SCHEDTIME>" + run.ToString("hhmmtt") +
+                "</SCHEDTIME><RUNCYCLE>DAILY</RUNCYCLE><DAILYOPTION>ALLDAYS</DAILYOPTION><REPORTDATETYPE>PREVIOUS</REPORTDATETYPE><EXPORTFORMAT>" + format + "</EXPORTFORMAT><SCHEDULEREPORTTYPE>" + type +
+                "</SCHEDULEREPORTTYPE>" + report + "<SCHRPT_OWNER TYPE='RELATION'>" + owner + "</SCHRPT_OWNER><SCHEDULEDREPORT_INSTANCES TYPE='RELATION'><SCHEDULEDREPORTINSTANCES><SCHEDREPORTINSTANCEID>" + instance +
+                "</SCHEDREPORTINSTANCEID><INSTANCEDATETIME>" + Date(run) + "</INSTANCEDATETIME><STATUS>PENDING</STATUS></SCHEDULEDREPORTINSTANCES>" + otherRuns + "</SCHEDULEDREPORT_INSTANCES><SCHRPT_NEXTRUN TYPE='RELATION'>" + instance +
+                "</SCHRPT_NEXTRUN></SCHEDULEDREPORTDETAILS>");
+            return schedule;
+        }
+
+        static XmlDocument Search(string target, string id, string select)
+        {
+            string output = null;
+            Assert.Null(new OMInterface(101, "English", Tenant).GetHierarchialData("<SEARCH><AUTHORIZATIONREQUIRED>FALSE</AUTHORIZATIONREQUIRED><TARGETOBJECT>" + target +
+                "</TARGETOBJECT><TARGETOBJECTTYPE>ENTITY</TARGETOBJECTTYPE><TARGETENTITY><PRIVILEGENAME>READ</PRIVILEGENAME>" + select + "<FILTERLIST><FILTER><EXPRESSION>" +
+                (target == "SCHEDULEDREPORTDETAILS" ? "SCHEDREPORTID" : "SCHEDREPORTINSTANCEID") + "</EXPRESSION><OPERATOR>EQUALTO</OPERATOR><EXPRESSIONVALUE>" + id + "</EXPRESSIONVALUE></FILTER></FILTERLIST></TARGETENTITY></SEARCH>", ref output));
+            var doc = new XmlDocument();
+            doc.LoadXml(output);
+            return doc;
+        }
+
+        static XmlDocument Run(ulong instance) => Search("SCHEDULEDREPORTINSTANCES", instance.ToString(),
+            "<SELECTLIST><EXPRESSION><FIELDNAME>STATUS</FIELDNAME></EXPRESSION><EXPRESSION><FIELDNAME>ERRORCONFIGURATIONXML</FIELDNAME></EXPRESSION></SELECTLIST>" +
+            "<RELATIONSHIP NAME='SCHRPTINSTANCE_NOTIFICATION'><SELECTLIST><EXPRESSION><FIELDNAME>FILECOLLECTION</FIELDNAME></EXPRESSION></SELECTLIST></RELATIONSHIP>");
+
+        static DateTime CheckTime() => new DateTime(2031, 5, 6, 10, 30, 0).AddMinutes(NewID() % 100000);
 
         [Fact]
-        public void DueScheduleIsPickedAndMissedInstanceIsFound()
+        public void ADueAdHocScheduleIsExportedSavedNotifiedDeliveredAndRunsAgainNextDay()
         {
-            DateTime checkTime = new DateTime(2031, 5, 6, 10, 30, 0).AddMinutes(NewID() % 100000);
-            ulong schedule = NewID(), due = NewID(), missed = NewID(), later = NewID();
-            string input = "<INPUTXML>" + Operation("ENTITY", "<SCHEDULEDREPORTDETAILS><SCHEDREPORTID>" + schedule + "</SCHEDREPORTID><SCHEDREPORTINSTANCENAME>Weekly sales</SCHEDREPORTINSTANCENAME>" +
-                "<EXPORTFORMAT>CSV</EXPORTFORMAT><REPORTDATETYPE>PREVIOUS</REPORTDATETYPE><SCHEDTYPE>DAILY</SCHEDTYPE><RUNCYCLE>1</RUNCYCLE><SCHEDULEREPORTTYPE>AnalyticalReport</SCHEDULEREPORTTYPE></SCHEDULEDREPORTDETAILS>") +
-                Instance(schedule, due, checkTime) + Instance(schedule, missed, checkTime.AddHours(-1)) + Instance(schedule, later, checkTime.AddHours(1)) + "</INPUTXML>";
-            Assert.Equal("", new Welbeza.ObjectManagerClass(101, "English", Tenant, false).Execute(ref input) ?? "");
+            DateTime check = CheckTime();
+            string login = "r" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            ulong owner = CreateUser(login, "");
+            ulong report = NewID();
+            Create("<ADHOCREPORT><REPORTID>" + report + "</REPORTID><REPORTNAME>Users " + report + "</REPORTNAME><REPORTSTATUS>PUBLISH</REPORTSTATUS><REPORTCONFIGXML><CONFIGURATION>" +
+                "<SearchTarget ObjectName='USER' ObjectPrimaryKey='USERID'/><SEARCHINPUT><INPUTXML><SEARCHCOLLECTION><SEARCH><TARGETOBJECT>USER</TARGETOBJECT><TARGETOBJECTTYPE>ENTITY</TARGETOBJECTTYPE>" +
+                "<AUTHORIZATIONREQUIRED>FALSE</AUTHORIZATIONREQUIRED><TARGETENTITY><SELECTLIST><EXPRESSION><FIELDNAME>LOGINNAME</FIELDNAME></EXPRESSION></SELECTLIST><FILTERLIST><FILTER><EXPRESSION>USERID</EXPRESSION>" +
+                "<OPERATOR>EQUALTO</OPERATOR><EXPRESSIONVALUE>" + owner + "</EXPRESSIONVALUE></FILTER></FILTERLIST></TARGETENTITY></SEARCH></SEARCHCOLLECTION></INPUTXML></SEARCHINPUT>" +
+                "<DisplayLayout><SeriesCollection><AdHocReportsDisplayColumns><CONFIGCOLUMNSCOLLECTION><CONFIGCOLUMNS><ROWID>1</ROWID><RELATIONSHIPNAME/><OBJECTNAME>USER</OBJECTNAME><FIELDNAME>LOGINNAME</FIELDNAME>" +
+                "<FIELDTITLE>Login</FIELDTITLE><FIELDDATATYPE>STRING</FIELDDATATYPE><WIDTH>100</WIDTH><GROUPBYLEVEL>None</GROUPBYLEVEL><SORTORDER>None</SORTORDER><SORTORDERLEVEL>None</SORTORDERLEVEL></CONFIGCOLUMNS>" +
+                "</CONFIGCOLUMNSCOLLECTION></AdHocReportsDisplayColumns></SeriesCollection></DisplayLayout></CONFIGURATION></REPORTCONFIGXML></ADHOCREPORT>");
+            ulong due, dropped = NewID();
+            ulong schedule = Schedule(owner, "ADHOCREPORT", "EXCEL", "<ADHOCREPORT_SCHRPTDETAILS TYPE='RELATION'>" + report + "</ADHOCREPORT_SCHRPTDETAILS>", check, out due,
+                "<SCHEDULEDREPORTINSTANCES><SCHEDREPORTINSTANCEID>" + dropped + "</SCHEDREPORTINSTANCEID><INSTANCEDATETIME>" + Date(check.AddDays(-1)) + "</INSTANCEDATETIME><STATUS>PENDING</STATUS><MARKEDASDELETED>1</MARKEDASDELETED></SCHEDULEDREPORTINSTANCES>");
 
-            ReportScheduler Scheduler = new ReportScheduler();
-            Scheduler.ProcessReportsForScheduling(checkTime);
-            // A second pass picks the due instance again (the fake service records, not stores)
-            // but looks for missed instances only once per tenant.
-            Scheduler.ProcessReportsForScheduling(checkTime);
+            new ReportScheduler().ProcessReportsForScheduling(check);
 
-            List<string> Updates = Services.CallsOf("UpdateReportScheduleInstanceForNextRun").Select(Call => Call["LastExecutedScheduleInstanceID", "Welbeza.WebServices"].InnerText + " " +
-                Call["ScheduleInstanceStatus", "Welbeza.WebServices"].InnerText + " " + Call["ErrorXml", "Welbeza.WebServices"].InnerText).ToList();
-            // The due schedule is run: its CSV export format is refused, so the instance is marked Error.
-            Assert.Equal(2, Updates.Count(u => u.StartsWith(due + " Error ") && u.Contains("Export format not supported for ScheduledReport ID " + schedule)));
-            Assert.Single(Updates, u => u.StartsWith(missed + " Error ") && u.Contains("ERR_REPORTSCHEDULER_NOTEXECUTED"));
-            Assert.DoesNotContain(Updates, u => u.StartsWith(later + " "));
-            Assert.Equal(2, Services.CallsOf("ImpersonateUser").Count(Call => Call["TenantName", "Welbeza.WebServices"].InnerText == Tenant));
+            // The export went through ALMTOMWS to the tenant's file store and is the notification's attachment.
+            XmlDocument run = Run(due);
+            Assert.Equal("Delivered", run.SelectSingleNode("//SCHEDULEDREPORTINSTANCES/STATUS").InnerText);
+            string file = run.SelectSingleNode("//NOTIFICATION/FILECOLLECTION/FILE").InnerText;
+            Assert.StartsWith(ALCommon.GetTenantPath(Tenant) + "FileTransfer", file);
+            using (var workbook = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(file, false))
+                Assert.Contains(login, workbook.WorkbookPart.WorksheetParts.First().Worksheet.InnerText + workbook.WorkbookPart.SharedStringTablePart?.SharedStringTable.InnerText);
+            // The next run is set up for the next day, the delivered one is the last run, and the run marked deleted is gone.
+            XmlDocument next = Search("SCHEDULEDREPORTDETAILS", schedule.ToString(), "<SELECTLIST><EXPRESSION><FIELDNAME>SCHEDREPORTID</FIELDNAME></EXPRESSION></SELECTLIST>" +
+                "<RELATIONSHIP NAME='SCHRPT_NEXTRUN'><SELECTLIST><EXPRESSION><FIELDNAME>INSTANCEDATETIME</FIELDNAME></EXPRESSION><EXPRESSION><FIELDNAME>STATUS</FIELDNAME></EXPRESSION></SELECTLIST></RELATIONSHIP>" +
+                "<RELATIONSHIP NAME='SCHRPT_LASTRUN'><SELECTLIST><EXPRESSION><FIELDNAME>SCHEDREPORTINSTANCEID</FIELDNAME></EXPRESSION></SELECTLIST></RELATIONSHIP>");
+            Assert.Equal(Date(check.AddDays(1)), next.SelectSingleNode("//SCHRPT_NEXTRUN//INSTANCEDATETIME").InnerXml);
+            Assert.Equal("PENDING", next.SelectSingleNode("//SCHRPT_NEXTRUN//STATUS").InnerText);
+            Assert.Equal(due.ToString(), next.SelectSingleNode("//SCHRPT_LASTRUN//SCHEDREPORTINSTANCEID").InnerText);
+            Assert.Null(Run(dropped).SelectSingleNode("//SCHEDULEDREPORTINSTANCES"));
+        }
+
+        [Fact]
+        public void MissedRefusedAndAnalyticalRunsEndInError()
+        {
+            DateTime check = CheckTime();
+            ulong missed, refused, analytical;
+            Schedule(101, "ADHOCREPORT", "EXCEL", "", check.AddHours(-1), out missed);
+            Schedule(101, "ANALYTICALREPORT", "CSV", "", check, out refused);
+            Schedule(101, "ANALYTICALREPORT", "EXCEL", "<SCHRPT_ANALYTICALRPT TYPE='RELATION'><ANALYTICALREPORT><REPORTID>" + NewID() + "</REPORTID><REPORTNAME>Sales</REPORTNAME>" +
+                "<REPORTFILENAME>Sales.rpt</REPORTFILENAME><STOREDPROCEDURENAME>RPT_SALES</STOREDPROCEDURENAME><REPORTDATAASSEMBLYNAME>SalesReportData.dll</REPORTDATAASSEMBLYNAME>" +
+                "<REPORTDATACLASSNAME>SalesReportData</REPORTDATACLASSNAME><INCLUDEDATE>False</INCLUDEDATE></ANALYTICALREPORT></SCHRPT_ANALYTICALRPT>", check, out analytical);
+
+            new ReportScheduler().ProcessReportsForScheduling(check);
+
+            string Error(ulong r)
+            {
+                XmlDocument run = Run(r);
+                Assert.Equal("Error", run.SelectSingleNode("//SCHEDULEDREPORTINSTANCES/STATUS").InnerText);
+                return run.SelectSingleNode("//ERRORCONFIGURATIONXML").InnerXml;
+            }
+            Assert.Contains("ERR_REPORTSCHEDULER_NOTEXECUTED", Error(missed));
+            Assert.Contains("Export format not supported", Error(refused));
+            // No report-data class is installed: the run reads its report and stops where the scheduler loads that class.
+            string analyticalError = Error(analytical);
+            Assert.Contains("ERR_REPORTSCHEDULER_EXPORTFAILED", analyticalError);
+            Assert.DoesNotContain("could not be configured", analyticalError);
         }
     }
 }
