@@ -13,12 +13,13 @@ namespace ALServices
     {
         public ALServiceHeader ALServiceHeaderValue;
 
-        /// <summary>The engine reads the user, language and tenant of the search's SESSIONINFO, so a
-        /// caller may send no header (the scheduler, 002).</summary>
+        // The engine takes the session from the search's SESSIONINFO; some callers (e.g. 006's
+        // Helper) send no header.
         private WelbezaSearch Engine()
         {
-            return ALServiceHeaderValue == null ? new WelbezaSearch()
-                : new WelbezaSearch(ALServiceHeaderValue.UserID, ALServiceHeaderValue.Language, ALServiceHeaderValue.TenantName);
+            if (ALServiceHeaderValue == null)
+                return new WelbezaSearch();
+            return new WelbezaSearch(ALServiceHeaderValue.UserID, ALServiceHeaderValue.Language, ALServiceHeaderValue.TenantName);
         }
 
         [WebMethod]
