@@ -1,3 +1,5 @@
+using System.Configuration;
+
 namespace Welbeza.Solutions.Facade.CommonFacade
 {
     /// <summary>
@@ -52,15 +54,16 @@ namespace Welbeza.Solutions.Facade.CommonFacade
         }
 
         /// <summary>
-        /// The URL of the web service named by serviceKey: the application setting of that key,
-        /// else the platform's address of the service (ALCommon.GetWebServiceURL), as the callers
-        /// set it on their proxies.
+        /// The URL of the web service named by serviceKey, from the application settings
+        /// (appSettings key = service key). A missing key gives null, so the proxy keeps its
+        /// default URL.
         /// </summary>
         public string GetWebServiceURL(string serviceKey)
         {
             if (string.IsNullOrEmpty(serviceKey))
                 return null;
-            return Welbeza.ALCommon.GetWebServiceURL(serviceKey);
+            string url = ConfigurationManager.AppSettings[serviceKey];
+            return string.IsNullOrEmpty(url) ? null : url;
         }
     }
 }

@@ -673,7 +673,7 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
 -- error of a run and the notification that sent it (with that notification's recipients and their
 -- diagnostics, which the scheduler's delivery check reads), and an ad hoc report's name and
 -- configuration (the search it runs and the columns it exports). A run is created PENDING and not
--- marked deleted.
+-- marked deleted; every user reads and writes runs (READ and WRITE for EVERYONE).
 ALTER TABLE ALENT_SCHEDULEDREPORTDETAILS ADD COLUMN DESCRIPTION TEXT, ADD COLUMN STARTDATE TIMESTAMP, ADD COLUMN ENDDATE TIMESTAMP,
     ADD COLUMN SCHEDTIME TEXT, ADD COLUMN DAILYOPTION TEXT, ADD COLUMN WEEKLYOPTION TEXT, ADD COLUMN YEARLYOPTION TEXT,
     ADD COLUMN MONTHLYOPTIONTYPE TEXT, ADD COLUMN MONTHLYOPTIONDATE TEXT, ADD COLUMN MONTHLYOPTIONDAY TEXT,

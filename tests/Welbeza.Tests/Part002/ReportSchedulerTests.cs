@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Xml;
 using ALReportScheduler;
 using Welbeza.Framework;
+using Welbeza.Solutions.Facade.ReportFacade;
 using Welbeza.Tests.Part019;
 using Xunit;
 
@@ -17,7 +18,7 @@ namespace Welbeza.Tests.Part002
     /// its service addresses from its own configuration file.
     /// </summary>
     [Collection(ServedApplication.Collection)]
-    public class ReportSchedulerTests : DatabaseTenant
+    public class ReportSchedulerTests : DatabaseTenant, IDisposable
     {
         static readonly string[] Keys = { "ALMTOMWS", "ALSearchWS" };
 
@@ -124,11 +125,11 @@ namespace Welbeza.Tests.Part002
         }
 
         [Fact]
-        public void MissedRefusedAndAnalyticalRunsEndInError()
+        public void MissedRefusedAndAnalyticalRunsEndInErrorAndAFailedRunIsResent()
         {
             DateTime check = CheckTime();
             ulong missed, refused, analytical;
-            Schedule(101, "ADHOCREPORT", "EXCEL", "", check.AddHours(-1), out missed);
+            ulong missedSchedule = Schedule(101, "ADHOCREPORT", "EXCEL", "", check.AddHours(-1), out missed);
             Schedule(101, "ANALYTICALREPORT", "CSV", "", check, out refused);
             Schedule(101, "ANALYTICALREPORT", "EXCEL", "<SCHRPT_ANALYTICALRPT TYPE='RELATION'><ANALYTICALREPORT><REPORTID>" + NewID() + "</REPORTID><REPORTNAME>Sales</REPORTNAME>" +
                 "<REPORTFILENAME>Sales.rpt</REPORTFILENAME><STOREDPROCEDURENAME>RPT_SALES</STOREDPROCEDURENAME><REPORTDATAASSEMBLYNAME>SalesReportData.dll</REPORTDATAASSEMBLYNAME>" +
@@ -148,6 +149,14 @@ namespace Welbeza.Tests.Part002
             string analyticalError = Error(analytical);
             Assert.Contains("ERR_REPORTSCHEDULER_EXPORTFAILED", analyticalError);
             Assert.DoesNotContain("could not be configured", analyticalError);
+
+            // The report facade (027) resends the run that failed.
+            using (new FacadeSetting("ALReportWS"))
+            {
+                bool exists = false;
+                Assert.Null(new ScheduleReport("7", "101", Tenant, "English").ResendErrorInstance(missedSchedule.ToString(), ref exists));
+            }
+            Assert.Equal("RESUBMITTED", Run(missed).SelectSingleNode("//SCHEDULEDREPORTINSTANCES/STATUS").InnerText);
         }
     }
 }
