@@ -136,7 +136,7 @@ namespace Welbeza.Tests.Part011Pg
             }
             string output = Search(101, DocSearch(t.Name, Filter("DOCID", "EQUALTO", doc.ToString()),
                 "<EXPRESSION><FIELDNAME>ISSUED</FIELDNAME></EXPRESSION><EXPRESSION><FIELDNAME FileRequired='YES'>SCAN</FIELDNAME></EXPRESSION>"));
-            Assert.Contains("<ISSUED>2024-03-05T10:30:00</ISSUED>", output);
+            Assert.Contains("<ISSUED><DAY>5</DAY><MONTH>3</MONTH><YEAR>2024</YEAR><HOUR>10</HOUR><MINUTE>30</MINUTE><SECOND>0</SECOND></ISSUED>", output);
             Assert.Contains("<FILESYSTEM><FILE>", output);
             Assert.Contains("<NAME>scan.pdf</NAME>", output);
             Assert.Contains("<FIELDNAME>SCAN</FIELDNAME>", output);
