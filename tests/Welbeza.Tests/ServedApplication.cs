@@ -41,16 +41,17 @@ namespace Welbeza.Tests
     }
 
     /// <summary>
-    /// A service URL that a facade reads from appSettings (a front end's web.config), pointing at
-    /// the served application's page of that name for one test, and taken away afterwards. Under
-    /// Mono the first web-service client replaces a program's appSettings with System.Web's
-    /// configuration, so the value is set after one has been made.
+    /// A setting that a program or facade reads from appSettings (its .exe.config, a front end's
+    /// web.config), set for one test and taken away afterwards; without a value it is the service
+    /// URL of the served application's page of that name. Under Mono the first web-service client
+    /// replaces a program's appSettings with System.Web's configuration, so the value is set after
+    /// one has been made.
     /// </summary>
-    public sealed class FacadeSetting : IDisposable
+    public sealed class AppSetting : IDisposable
     {
         readonly string m_Key;
 
-        public FacadeSetting(string key)
+        public AppSetting(string key, string value = null)
         {
             new Welbeza.WebServices.ALSearchWS.Search().Dispose();
             NameValueCollection settings = ConfigurationManager.AppSettings;
@@ -58,7 +59,7 @@ namespace Welbeza.Tests
                 if (field.FieldType == typeof(bool) && field.Name.IndexOf("readonly", StringComparison.OrdinalIgnoreCase) >= 0)
                     field.SetValue(settings, false);
             m_Key = key;
-            settings[key] = "http://localhost/ALServices/" + key + ".asmx";
+            settings[key] = value ?? "http://localhost/ALServices/" + key + ".asmx";
         }
 
         public void Dispose()

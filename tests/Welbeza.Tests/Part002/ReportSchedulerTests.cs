@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Specialized;
 using System.Configuration;
 using System.Linq;
-using System.Reflection;
 using System.Xml;
 using ALReportScheduler;
 using Welbeza.Framework;
@@ -22,21 +20,18 @@ namespace Welbeza.Tests.Part002
     {
         static readonly string[] Keys = { "ALMTOMWS", "ALSearchWS" };
 
+        readonly AppSetting[] m_Settings;
+
         public ReportSchedulerTests()
         {
-            // Under Mono the first proxy replaces the configuration appSettings comes from.
-            new Welbeza.WebServices.ALReportWS.ALReportWS().Dispose();
-            NameValueCollection Settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Settings, false, null);
             KeyValueConfigurationCollection Own = ConfigurationManager.OpenExeConfiguration(typeof(ReportScheduler).Assembly.Location).AppSettings.Settings;
-            foreach (string Key in Keys)
-                Settings[Key] = Own[Key].Value;
+            m_Settings = Array.ConvertAll(Keys, Key => new AppSetting(Key, Own[Key].Value));
         }
 
         public new void Dispose()
         {
-            foreach (string Key in Keys)
-                ConfigurationManager.AppSettings.Remove(Key);
+            foreach (AppSetting Setting in m_Settings)
+                Setting.Dispose();
             base.Dispose();
         }
 
@@ -151,7 +146,7 @@ namespace Welbeza.Tests.Part002
             Assert.DoesNotContain("could not be configured", analyticalError);
 
             // The report facade (027) resends the run that failed.
-            using (new FacadeSetting("ALReportWS"))
+            using (new AppSetting("ALReportWS"))
             {
                 bool exists = false;
                 Assert.Null(new ScheduleReport("7", "101", Tenant, "English").ResendErrorInstance(missedSchedule.ToString(), ref exists));

@@ -5,7 +5,6 @@ using System.Configuration;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Reflection;
 using System.Xml;
 using Welbeza.Framework;
 using Welbeza.Services.Engines.DAMEngine;
@@ -63,15 +62,10 @@ namespace Welbeza.Tests.Part008
                 + "</JOBPATH><SENDMAILSETTINGS>ONERROR</SENDMAILSETTINGS><SENDMAILTO>admin@localhost</SENDMAILTO><CATALOGJOB_CREATOR TYPE=\"RELATION\">101</CATALOGJOB_CREATOR></CATALOGJOB>";
             Assert.Null(new DAMJob(0, 101, "English", Tenant).CreateJob(ref JobXML));
 
-            // The processor and handler read the service's address from appSettings; under Mono
-            // the first use of a proxy's settings replaces the configuration appSettings comes from.
-            new ALDAMWS().Dispose();
-            NameValueCollection Settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Settings, false, null);
-            Settings["DAMWSURL"] = "http://localhost/ALServices/ALDAMWS.asmx";
-            try
+            // The processor and handler read the service's address from appSettings.
+            using (new AppSetting("DAMWSURL", "http://localhost/ALServices/ALDAMWS.asmx"))
             {
-                ALDAMWS DAM = new ALDAMWS { Url = Settings["DAMWSURL"], ALServiceHeaderValue = new ALServiceHeader { UserID = 111111122211111, TenantName = "Welbeza", Language = "English" } };
+                ALDAMWS DAM = new ALDAMWS { Url = ConfigurationManager.AppSettings["DAMWSURL"], ALServiceHeaderValue = new ALServiceHeader { UserID = 111111122211111, TenantName = "Welbeza", Language = "English" } };
                 string FileFormats = null;
                 Assert.Null(DAM.GetAllFileFormats(out FileFormats));
                 XmlDocument FileFormatsDoc = new XmlDocument();
@@ -82,10 +76,6 @@ namespace Welbeza.Tests.Part008
                 Hashtable TenantInfo = new Hashtable();
                 TenantInfo[Tenant] = new StringCollection { JobFolder, "TRUE", "10000", "1", "", "NO", "" };
                 new JobProcessor(TenantInfo, FileFormatsDoc, null, null).ProcessReadyJobs();
-            }
-            finally
-            {
-                Settings.Remove("DAMWSURL");
             }
             XmlDocument Job = new XmlDocument();
             Job.LoadXml(JobXML);

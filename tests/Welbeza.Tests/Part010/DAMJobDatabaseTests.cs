@@ -1,8 +1,5 @@
 using System;
-using System.Collections.Specialized;
-using System.Configuration;
 using System.IO;
-using System.Reflection;
 using System.Xml;
 using Welbeza.Framework;
 using Welbeza.Services.Engines.DAMEngine;
@@ -24,10 +21,7 @@ namespace Welbeza.Tests.Part010
             string folder = Path.Combine(Path.GetTempPath(), "welbeza-damjob-" + Guid.NewGuid().ToString("N"));
             string router = Path.Combine(ALCommon.GetConfigurationXMLPath(), "MediaRequestRouter.xml");
             string saved = File.Exists(router) ? File.ReadAllText(router) : null;
-            // Under Mono the first use of a proxy's settings replaces the configuration appSettings comes from.
-            new Welbeza.WebServices.ALDAMWS.ALDAMWS().Dispose();
-            NameValueCollection settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false, null);
+            AppSetting setting = null;
             try
             {
                 Directory.CreateDirectory(folder);
@@ -50,7 +44,7 @@ namespace Welbeza.Tests.Part010
 
                 File.WriteAllText(router, "<MEDIAPROCESSORS><MEDIAPROCESSOR SOLUTIONNAME=\"DAM\"><APPLICATION TYPE=\"SIMULTANEOUSDOWNLOAD_APP\"><MEDIAPROCESSORQPATH>" + Path.Combine(folder, "queue") +
                     "</MEDIAPROCESSORQPATH></APPLICATION></MEDIAPROCESSOR></MEDIAPROCESSORS>");
-                settings["DefaultPath"] = folder;
+                setting = new AppSetting("DefaultPath", folder);
                 string error = engine.ProcessJob(Convert.ToUInt64(ALCommon.GetInnerValue(ref job, "<DAMJOBID>", "</DAMJOBID>")));
                 Assert.True(error == null, error);
 
@@ -61,7 +55,7 @@ namespace Welbeza.Tests.Part010
             }
             finally
             {
-                settings.Remove("DefaultPath");
+                setting?.Dispose();
                 if (saved == null) File.Delete(router); else File.WriteAllText(router, saved);
                 Directory.Delete(folder, true);
             }

@@ -19,8 +19,8 @@ namespace Welbeza.Tests.Part021
             string screen = "<List><Data><Group GroupByValue='8'><Row><Column Name='ACTIVITYID'>0</Column><Column Name='DURATION'>5</Column></Row></Group></Data></List>";
 
             string status;
-            using (new FacadeSetting("ALMarketingWorkBenchWS"))
-            using (new FacadeSetting("ALProcessManagerWS"))
+            using (new AppSetting("ALMarketingWorkBenchWS"))
+            using (new AppSetting("ALProcessManagerWS"))
                 status = facade.CalculateReverseTimeLine(ref deliverable, screen, "VIEW", new DateTime(2024, 3, 8),
                     out double duration, out DateTime start, out string updatedDates);
 

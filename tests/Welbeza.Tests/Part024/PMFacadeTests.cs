@@ -14,7 +14,7 @@ namespace Welbeza.Tests.Part024
         public void DurationCheckWeighsEachPartAgainstTheServedCap()
         {
             var facade = new PMFacadeClass("0", "101", Tenant, "English");
-            using (new FacadeSetting("ALProcessManagerWS"))
+            using (new AppSetting("ALProcessManagerWS"))
             {
                 // The service converts the 9999-day cap to minutes; the stand-in answers no count,
                 // so the cap is 0: nothing passes it but a zero duration.
@@ -32,7 +32,7 @@ namespace Welbeza.Tests.Part024
             string name = "W" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string wsdl = "<OPERATION><OBJECTNAME>ENTITY</OBJECTNAME><METHOD>CREATEDATA</METHOD><PARAM Name='INPUTXML'><REGISTEREDWSDL>"
                 + "<NAME>" + name + "</NAME><WSDLTYPE>JSP</WSDLTYPE><SSLENABLED>false</SSLENABLED></REGISTEREDWSDL></PARAM></OPERATION>";
-            using (new FacadeSetting("ALProcessManagerWS"))
+            using (new AppSetting("ALProcessManagerWS"))
             {
                 Assert.Null(facade.CreateWSDL(ref wsdl));
                 string id = Xml(wsdl).SelectSingleNode("//REGISTEREDWSDL/REGISTEREDWSDLID").InnerText;

@@ -49,7 +49,7 @@ namespace Welbeza.Tests.Part027
             string name = "Schedule " + Guid.NewGuid().ToString("N").Substring(0, 8);
             DateTime start = DateTime.Today.AddDays(2);
             var facade = new ScheduleReport("7", owner.ToString(), Tenant, "English");
-            using var setting = new FacadeSetting("ALReportWS");
+            using var setting = new AppSetting("ALReportWS");
 
             Assert.Null(facade.CreateReportSchedule(report.ToString(), "ADHOCREPORT", null, Schedule(name, start, "0930AM")));
             XmlNode created = Read(name);
