@@ -322,6 +322,15 @@ namespace Welbeza.Services.Engines.ReportEngine
             }
 
             //
+            // Set the report date type: FUTUREPERIOD, PASTPERIOD or NOTAPPLICABLE
+            //
+            pXmlNode = pXmlNavigator.SelectSingleNode("SCHEDULEDREPORTDETAILS/REPORTDATETYPE");
+            if (pXmlNode != null)
+            {
+                pEditedSection.AppendFormat("<REPORTDATETYPE>{0}</REPORTDATETYPE>", pXmlNode.InnerXml);
+            }
+
+            //
             // Provide subject information for the scheduled reports
             //
             pXmlNode = pXmlNavigator.SelectSingleNode("SCHEDULEDREPORTDETAILS/SUBJECT");
