@@ -175,17 +175,18 @@ namespace ALReportScheduler
                     xd.XmlResolver = null;
                     xd.LoadXml(ReportInstancesToSendNowXML);
                     XmlNodeList nl = xd.SelectNodes("SCHEDULEDREPORTDETAILSCOLLECTION/SCHEDULEDREPORTDETAILS");
-                    string ScheduledReportID = null;
-                    string ScheduledReportInstanceID = null;
 
                     foreach (XmlNode xmlReportSchedulesNode in nl)
                     {
+                        string ScheduledReportID = null;
+                        string ScheduledReportInstanceID = null;
                         try
                         {
                             // These elements are required. A missing one makes SelectSingleNode
                             // return null and throws into the per-schedule catch.
                             XmlNode xMlSchedulesNode = xmlReportSchedulesNode.SelectSingleNode("SCHEDREPORTID");
                             ScheduledReportID = xMlSchedulesNode.InnerText;
+                            ScheduledReportInstanceID = xmlReportSchedulesNode.SelectSingleNode("SCHEDULEDREPORT_INSTANCES/SCHEDULEDREPORTINSTANCES/SCHEDREPORTINSTANCEID").InnerText;
                             xMlSchedulesNode = xmlReportSchedulesNode.SelectSingleNode("SCHEDREPORTINSTANCENAME");
                             string ScheduledReportName = xMlSchedulesNode.InnerText;
                             xMlSchedulesNode = xmlReportSchedulesNode.SelectSingleNode("EXPORTFORMAT");
@@ -214,7 +215,6 @@ namespace ALReportScheduler
                             {
                                 ScheduleReportType = "ANALYTICALREPORT";
                             }
-                            ScheduledReportInstanceID = xmlReportSchedulesNode.SelectSingleNode("SCHEDULEDREPORT_INSTANCES/SCHEDULEDREPORTINSTANCES/SCHEDREPORTINSTANCEID").InnerText;
 
                             switch (ScheduleReportType)
                             {
