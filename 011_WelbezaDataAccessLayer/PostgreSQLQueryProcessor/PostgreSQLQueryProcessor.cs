@@ -1033,9 +1033,10 @@ namespace Welbeza.DataAccessLayer
                 }
                 XmlNode objDate = objFilter.m_XMLNode == null ? null : objFilter.m_XMLNode.SelectSingleNode("EXPRESSIONVALUE/VALUE");
                 string sValue = (objFilter.m_FieldValue ?? "").Trim();
-                if (sOperator == "LIKE" && (objFilter.m_Operator ?? "").Trim().ToUpper() == "STARTSWITH")
+                string sLike = (objFilter.m_Operator ?? "").Trim().ToUpper();
+                if (sLike == "STARTSWITH" || sLike == "CONTAINS")
                 {
-                    sValue = Regex.Replace(sValue, @"[\\%_]", @"\$0") + "%";
+                    sValue = (sLike == "CONTAINS" ? "%" : "") + Regex.Replace(sValue, @"[\\%_]", @"\$0") + "%";
                 }
                 string sSql;
                 if (sOperator == "IN" || sOperator == "NOT IN")
