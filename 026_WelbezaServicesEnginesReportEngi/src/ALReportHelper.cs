@@ -8,10 +8,10 @@ namespace Welbeza.Services.Engines.ReportEngine
     public class ALReportHelper
     {
         /// <summary>
-        /// Adds the user's personalized filters (a FILTERPERSONALIZATION XML holding CONDITION
-        /// elements, or bare CONDITION elements) to the SEARCH document: each CONDITION is copied
-        /// into SEARCH/FILTER (or the element named by FilterParentPath), which is created when
-        /// missing. ExcludeFields lists field names whose conditions are left out.
+        /// Adds the user's personalized filters (a SEARCH whose TARGETENTITY holds a FILTERLIST) to
+        /// the SEARCH document: each FILTER is copied into the FILTERLIST of SEARCH/TARGETENTITY (or
+        /// of the element named by FilterParentPath), which is created when missing, where the search
+        /// reads its filters. ExcludeFields lists field names whose filters are left out.
         /// </summary>
         public static void MergePersonalizedFiltersIntoSearchXML(ref XmlDocument SearchXMLDoc, string FilterPersonalizationXML, string FilterParentPath, string[] ExcludeFields)
         {
@@ -21,20 +21,16 @@ namespace Welbeza.Services.Engines.ReportEngine
             }
             XmlDocument objFilterDoc = new XmlDocument();
             objFilterDoc.LoadXml("<ROOT>" + FilterPersonalizationXML + "</ROOT>");
-            XmlNodeList objConditions = objFilterDoc.SelectNodes("//CONDITION");
-            if (objConditions.Count == 0)
+            XmlNodeList objConditions = objFilterDoc.SelectNodes("//TARGETENTITY/FILTERLIST/FILTER");
+            XmlNode objParent = SearchXMLDoc.DocumentElement.SelectSingleNode(string.IsNullOrEmpty(FilterParentPath) ? "TARGETENTITY" : FilterParentPath);
+            if (objConditions.Count == 0 || objParent == null)
             {
                 return;
             }
-            XmlNode objFilterNode = SearchXMLDoc.DocumentElement.SelectSingleNode(string.IsNullOrEmpty(FilterParentPath) ? "FILTER" : FilterParentPath);
-            if (objFilterNode == null)
-            {
-                objFilterNode = SearchXMLDoc.CreateElement(string.IsNullOrEmpty(FilterParentPath) ? "FILTER" : FilterParentPath);
-                SearchXMLDoc.DocumentElement.AppendChild(objFilterNode);
-            }
+            XmlNode objFilterNode = objParent.SelectSingleNode("FILTERLIST") ?? objParent.AppendChild(SearchXMLDoc.CreateElement("FILTERLIST"));
             foreach (XmlNode objCondition in objConditions)
             {
-                XmlNode objField = objCondition.SelectSingleNode("FIELDNAME");
+                XmlNode objField = objCondition.SelectSingleNode("EXPRESSION");
                 if (ExcludeFields != null && objField != null && System.Array.IndexOf(ExcludeFields, objField.InnerText) >= 0)
                 {
                     continue;
