@@ -65,20 +65,45 @@ namespace Welbeza.Tests.Part002
             return schedule;
         }
 
-        static XmlDocument Search(string target, string id, string select)
+        static XmlDocument Search(string target, string field, string id, string select)
         {
             string output = null;
             Assert.Null(new OMInterface(101, "English", Tenant).GetHierarchialData("<SEARCH><AUTHORIZATIONREQUIRED>FALSE</AUTHORIZATIONREQUIRED><TARGETOBJECT>" + target +
                 "</TARGETOBJECT><TARGETOBJECTTYPE>ENTITY</TARGETOBJECTTYPE><TARGETENTITY><PRIVILEGENAME>READ</PRIVILEGENAME>" + select + "<FILTERLIST><FILTER><EXPRESSION>" +
-                (target == "SCHEDULEDREPORTDETAILS" ? "SCHEDREPORTID" : "SCHEDREPORTINSTANCEID") + "</EXPRESSION><OPERATOR>EQUALTO</OPERATOR><EXPRESSIONVALUE>" + id + "</EXPRESSIONVALUE></FILTER></FILTERLIST></TARGETENTITY></SEARCH>", ref output));
+                field + "</EXPRESSION><OPERATOR>EQUALTO</OPERATOR><EXPRESSIONVALUE>" + id + "</EXPRESSIONVALUE></FILTER></FILTERLIST></TARGETENTITY></SEARCH>", ref output));
             var doc = new XmlDocument();
             doc.LoadXml(output);
             return doc;
         }
 
-        static XmlDocument Run(ulong instance) => Search("SCHEDULEDREPORTINSTANCES", instance.ToString(),
+        static XmlDocument Run(ulong instance) => Search("SCHEDULEDREPORTINSTANCES", "SCHEDREPORTINSTANCEID", instance.ToString(),
             "<SELECTLIST><EXPRESSION><FIELDNAME>STATUS</FIELDNAME></EXPRESSION><EXPRESSION><FIELDNAME>ERRORCONFIGURATIONXML</FIELDNAME></EXPRESSION></SELECTLIST>" +
             "<RELATIONSHIP NAME='SCHRPTINSTANCE_NOTIFICATION'><SELECTLIST><EXPRESSION><FIELDNAME>FILECOLLECTION</FIELDNAME></EXPRESSION></SELECTLIST></RELATIONSHIP>");
+
+        /// <summary>A published ad hoc report of the USER logins that the filter selects.</summary>
+        static ulong Report(string filter)
+        {
+            ulong report = NewID();
+            Create("<ADHOCREPORT><REPORTID>" + report + "</REPORTID><REPORTNAME>Users " + report + "</REPORTNAME><REPORTSTATUS>PUBLISH</REPORTSTATUS><REPORTCONFIGXML><CONFIGURATION>" +
+                "<SearchTarget ObjectName='USER' ObjectPrimaryKey='USERID'/><SEARCHINPUT><INPUTXML><SEARCHCOLLECTION><SEARCH><TARGETOBJECT>USER</TARGETOBJECT><TARGETOBJECTTYPE>ENTITY</TARGETOBJECTTYPE>" +
+                "<AUTHORIZATIONREQUIRED>FALSE</AUTHORIZATIONREQUIRED><TARGETENTITY><SELECTLIST><EXPRESSION><FIELDNAME>LOGINNAME</FIELDNAME></EXPRESSION></SELECTLIST><FILTERLIST>" + filter + "</FILTERLIST></TARGETENTITY></SEARCH></SEARCHCOLLECTION></INPUTXML></SEARCHINPUT>" +
+                "<DisplayLayout><SeriesCollection><AdHocReportsDisplayColumns><CONFIGCOLUMNSCOLLECTION><CONFIGCOLUMNS><ROWID>1</ROWID><RELATIONSHIPNAME/><OBJECTNAME>USER</OBJECTNAME><FIELDNAME>LOGINNAME</FIELDNAME>" +
+                "<FIELDTITLE>Login</FIELDTITLE><FIELDDATATYPE>STRING</FIELDDATATYPE><WIDTH>100</WIDTH><GROUPBYLEVEL>None</GROUPBYLEVEL><SORTORDER>None</SORTORDER><SORTORDERLEVEL>None</SORTORDERLEVEL></CONFIGCOLUMNS>" +
+                "</CONFIGCOLUMNSCOLLECTION></AdHocReportsDisplayColumns></SeriesCollection></DisplayLayout></CONFIGURATION></REPORTCONFIGXML></ADHOCREPORT>");
+            return report;
+        }
+
+        static string Filter(string field, string op, string value) => "<FILTER><EXPRESSION>" + field + "</EXPRESSION><OPERATOR>" + op + "</OPERATOR><EXPRESSIONVALUE>" + value + "</EXPRESSIONVALUE></FILTER>";
+
+        /// <summary>The text of the workbook attached to the run's notification, once it is Delivered.</summary>
+        static string Workbook(XmlDocument run)
+        {
+            Assert.Equal("Delivered", run.SelectSingleNode("//SCHEDULEDREPORTINSTANCES/STATUS").InnerText);
+            string file = run.SelectSingleNode("//NOTIFICATION/FILECOLLECTION/FILE").InnerText;
+            Assert.StartsWith(ALCommon.GetTenantPath(Tenant) + "FileTransfer", file);
+            using (var workbook = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(file, false))
+                return workbook.WorkbookPart.WorksheetParts.First().Worksheet.InnerText + workbook.WorkbookPart.SharedStringTablePart?.SharedStringTable.InnerText;
+        }
 
         static DateTime CheckTime() => new DateTime(2031, 5, 6, 10, 30, 0).AddMinutes(NewID() % 100000);
 
@@ -88,14 +113,7 @@ namespace Welbeza.Tests.Part002
             DateTime check = CheckTime();
             string login = "r" + Guid.NewGuid().ToString("N").Substring(0, 10);
             ulong owner = CreateUser(login, "");
-            ulong report = NewID();
-            Create("<ADHOCREPORT><REPORTID>" + report + "</REPORTID><REPORTNAME>Users " + report + "</REPORTNAME><REPORTSTATUS>PUBLISH</REPORTSTATUS><REPORTCONFIGXML><CONFIGURATION>" +
-                "<SearchTarget ObjectName='USER' ObjectPrimaryKey='USERID'/><SEARCHINPUT><INPUTXML><SEARCHCOLLECTION><SEARCH><TARGETOBJECT>USER</TARGETOBJECT><TARGETOBJECTTYPE>ENTITY</TARGETOBJECTTYPE>" +
-                "<AUTHORIZATIONREQUIRED>FALSE</AUTHORIZATIONREQUIRED><TARGETENTITY><SELECTLIST><EXPRESSION><FIELDNAME>LOGINNAME</FIELDNAME></EXPRESSION></SELECTLIST><FILTERLIST><FILTER><EXPRESSION>USERID</EXPRESSION>" +
-                "<OPERATOR>EQUALTO</OPERATOR><EXPRESSIONVALUE>" + owner + "</EXPRESSIONVALUE></FILTER></FILTERLIST></TARGETENTITY></SEARCH></SEARCHCOLLECTION></INPUTXML></SEARCHINPUT>" +
-                "<DisplayLayout><SeriesCollection><AdHocReportsDisplayColumns><CONFIGCOLUMNSCOLLECTION><CONFIGCOLUMNS><ROWID>1</ROWID><RELATIONSHIPNAME/><OBJECTNAME>USER</OBJECTNAME><FIELDNAME>LOGINNAME</FIELDNAME>" +
-                "<FIELDTITLE>Login</FIELDTITLE><FIELDDATATYPE>STRING</FIELDDATATYPE><WIDTH>100</WIDTH><GROUPBYLEVEL>None</GROUPBYLEVEL><SORTORDER>None</SORTORDER><SORTORDERLEVEL>None</SORTORDERLEVEL></CONFIGCOLUMNS>" +
-                "</CONFIGCOLUMNSCOLLECTION></AdHocReportsDisplayColumns></SeriesCollection></DisplayLayout></CONFIGURATION></REPORTCONFIGXML></ADHOCREPORT>");
+            ulong report = Report(Filter("USERID", "EQUALTO", owner.ToString()));
             ulong due, dropped = NewID();
             ulong schedule = Schedule(owner, "ADHOCREPORT", "EXCEL", "<ADHOCREPORT_SCHRPTDETAILS TYPE='RELATION'>" + report + "</ADHOCREPORT_SCHRPTDETAILS>", check, out due,
                 "<SCHEDULEDREPORTINSTANCES><SCHEDREPORTINSTANCEID>" + dropped + "</SCHEDREPORTINSTANCEID><INSTANCEDATETIME>" + Date(check.AddDays(-1)) + "</INSTANCEDATETIME><STATUS>PENDING</STATUS><MARKEDASDELETED>1</MARKEDASDELETED></SCHEDULEDREPORTINSTANCES>");
@@ -103,20 +121,37 @@ namespace Welbeza.Tests.Part002
             new ReportScheduler().ProcessReportsForScheduling(check);
 
             // The export went through ALMTOMWS to the tenant's file store and is the notification's attachment.
-            XmlDocument run = Run(due);
-            Assert.Equal("Delivered", run.SelectSingleNode("//SCHEDULEDREPORTINSTANCES/STATUS").InnerText);
-            string file = run.SelectSingleNode("//NOTIFICATION/FILECOLLECTION/FILE").InnerText;
-            Assert.StartsWith(ALCommon.GetTenantPath(Tenant) + "FileTransfer", file);
-            using (var workbook = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(file, false))
-                Assert.Contains(login, workbook.WorkbookPart.WorksheetParts.First().Worksheet.InnerText + workbook.WorkbookPart.SharedStringTablePart?.SharedStringTable.InnerText);
+            Assert.Contains(login, Workbook(Run(due)));
             // The next run is set up for the next day, the delivered one is the last run, and the run marked deleted is gone.
-            XmlDocument next = Search("SCHEDULEDREPORTDETAILS", schedule.ToString(), "<SELECTLIST><EXPRESSION><FIELDNAME>SCHEDREPORTID</FIELDNAME></EXPRESSION></SELECTLIST>" +
+            XmlDocument next = Search("SCHEDULEDREPORTDETAILS", "SCHEDREPORTID", schedule.ToString(), "<SELECTLIST><EXPRESSION><FIELDNAME>SCHEDREPORTID</FIELDNAME></EXPRESSION></SELECTLIST>" +
                 "<RELATIONSHIP NAME='SCHRPT_NEXTRUN'><SELECTLIST><EXPRESSION><FIELDNAME>INSTANCEDATETIME</FIELDNAME></EXPRESSION><EXPRESSION><FIELDNAME>STATUS</FIELDNAME></EXPRESSION></SELECTLIST></RELATIONSHIP>" +
                 "<RELATIONSHIP NAME='SCHRPT_LASTRUN'><SELECTLIST><EXPRESSION><FIELDNAME>SCHEDREPORTINSTANCEID</FIELDNAME></EXPRESSION></SELECTLIST></RELATIONSHIP>");
             Assert.Equal(Date(check.AddDays(1)), next.SelectSingleNode("//SCHRPT_NEXTRUN//INSTANCEDATETIME").InnerXml);
             Assert.Equal("PENDING", next.SelectSingleNode("//SCHRPT_NEXTRUN//STATUS").InnerText);
             Assert.Equal(due.ToString(), next.SelectSingleNode("//SCHRPT_LASTRUN//SCHEDREPORTINSTANCEID").InnerText);
             Assert.Null(Run(dropped).SelectSingleNode("//SCHEDULEDREPORTINSTANCES"));
+        }
+
+        [Fact]
+        public void AScheduleMadeThroughTheReportFacadeExportsTheRowsItsSearchAndFilterSelect()
+        {
+            DateTime check = CheckTime();
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 10), name = "Schedule " + tag;
+            ulong owner = CreateUser("a" + tag + "x", "");
+            CreateUser("b" + tag + "x", "");
+            // The report finds both logins by their middle; the schedule's filter keeps the owner's.
+            using (new AppSetting("ALReportWS"))
+                Assert.Null(new ScheduleReport("7", owner.ToString(), Tenant, "English").CreateReportSchedule(Report(Filter("LOGINNAME", "CONTAINS", tag)).ToString(), "ADHOCREPORT", null,
+                    "<SCHEDULEDREPORTDETAILS><SCHEDREPORTINSTANCENAME>" + name + "</SCHEDREPORTINSTANCENAME><SCHEDTYPE>MORE THAN ONCE</SCHEDTYPE><STARTDATE>" + Date(check.Date) + "</STARTDATE><ENDDATE>" +
+                    Date(check.Date.AddDays(5)) + "</ENDDATE><SCHEDTIME>" + check.ToString("hhmmtt") + "</SCHEDTIME><RUNCYCLE>DAILY</RUNCYCLE><DAILYOPTION>ALLDAYS</DAILYOPTION><REPORTDATETYPE>PASTPERIOD</REPORTDATETYPE>" +
+                    "<EXPORTFORMAT>EXCEL</EXPORTFORMAT><SCHEDULEREPORTFILTERXML><ADHOCREPORTFILTERS><FILTERLIST>" + Filter("USERID", "EQUALTO", owner.ToString()) + "</FILTERLIST></ADHOCREPORTFILTERS></SCHEDULEREPORTFILTERXML></SCHEDULEDREPORTDETAILS>"));
+
+            new ReportScheduler().ProcessReportsForScheduling(check);
+
+            string text = Workbook(Run(ulong.Parse(Search("SCHEDULEDREPORTDETAILS", "SCHEDREPORTINSTANCENAME", name, "<RELATIONSHIP NAME='SCHRPT_LASTRUN'><SELECTLIST><EXPRESSION><FIELDNAME>SCHEDREPORTINSTANCEID</FIELDNAME></EXPRESSION></SELECTLIST></RELATIONSHIP>")
+                .SelectSingleNode("//SCHRPT_LASTRUN//SCHEDREPORTINSTANCEID").InnerText)));
+            Assert.Contains("a" + tag + "x", text);
+            Assert.DoesNotContain("b" + tag + "x", text);
         }
 
         [Fact]
