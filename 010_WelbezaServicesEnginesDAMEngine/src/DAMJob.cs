@@ -328,6 +328,9 @@ namespace Welbeza.Services.Engines.DAMEngine
 
             try
             {
+                // Initialize the ALEngineError class object
+                ALEngineErrorObj = new ALEngineError();
+
                 // Runs synchronously on the caller's thread, unlike CreateAndProcessJob.
                 ErrorXML = ProcessJobHelper(JobID);
 

@@ -60,5 +60,12 @@ namespace Welbeza.Tests.Part010
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void ProcessJobOfAnUnknownJobReturnsErrorXml()
+        {
+            using (new AppSetting("DefaultPath", Path.GetTempPath()))
+                Assert.Contains("DAMENGINE_DAMJOB_PROCESSJOBFAILED", new DAMJob(0, 101, "English", Tenant).ProcessJob(1));
+        }
     }
 }
