@@ -40,6 +40,17 @@ namespace Welbeza.Tests.WebServices
         }
 
         [Fact]
+        public void ImpersonateUserConnectsAsTheSeededUserInTheTenantsLanguage()
+        {
+            var user = new Services.WindowsService.ImpersonateUser("test", Tenant, "Admin", true);
+            bool connected;
+            string error = user.Connect(out connected);
+            Assert.True(connected, error);
+            Assert.Equal(101UL, user.UserID);
+            Assert.Equal("English", user.Language);
+        }
+
+        [Fact]
         public void AStampedNotificationReadsBackFromTheDatabase()
         {
             string type = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -135,10 +135,9 @@ namespace Welbeza.Services.WindowsService
                         if (strUserXML != null)
                         {
                             objUserDetails.LoadXml(strUserXML);
-                            // The path is relative to the root, so the root element must be USER.
-                            // A missing USERID throws, and the catch reports
-                            // IMPERSONATEUSER_FAILED.
-                            m_UserID = Convert.ToUInt64(objUserDetails.SelectSingleNode("USER/USERID").InnerText);
+                            // The user comes as USERCOLLECTION/USER. A missing USERID throws, and
+                            // the catch reports IMPERSONATEUSER_FAILED.
+                            m_UserID = Convert.ToUInt64(objUserDetails.SelectSingleNode("USERCOLLECTION/USER/USERID").InnerText);
 
                             // The language is resolved only once; a reconnect keeps the value
                             // found earlier.
@@ -148,7 +147,7 @@ namespace Welbeza.Services.WindowsService
                                 {
                                     XmlNode objUserLanguageNode = null;
 
-                                    if ((objUserLanguageNode = objUserDetails.SelectSingleNode("USER/USERLANGUAGE")) != null)
+                                    if ((objUserLanguageNode = objUserDetails.SelectSingleNode("USERCOLLECTION/USER/USERLANGUAGE")) != null)
                                     {
                                         m_Language = objUserLanguageNode.InnerText;
                                     }
