@@ -2,7 +2,7 @@
 # Lays out a hot-fix install for a try of the tools 013-017 on this machine (see README):
 # an install folder with the hot-fix list "SASMOM HotFixes/SASMOMHotFixesList.xml" and
 # "Welbeza Updates/MigrationConfiguration.xml", and the values under HKLM\SOFTWARE\Welbeza that
-# the tools read. Mono keeps that registry in the folder named by MONO_REGISTRY_PATH (default
+# the tools read (Installed Path ending in \, as the Windows installer writes it). Mono keeps that registry in the folder named by MONO_REGISTRY_PATH (default
 # /etc/mono/registry); export MONO_REGISTRY_PATH=$DIR/registry first to keep the try apart.
 set -euo pipefail
 DIR="${1:-/tmp/welbeza-hotfix}"
@@ -17,7 +17,7 @@ echo '<configuration><appSettings><add key="SHAREDDRIVEROOT" value=""/></appSett
 : > "$DIR/ALBackupFileList_60__R14_U1_HF1.xml"
 csharp -e "
 var values = new System.Collections.Generic.Dictionary<string, string> {
-    {\"Installed Path\", \"$DIR/\"}, {\"Major Version Number\", \"60\"}, {\"Minor Version Number\", \"_R14\"},
+    {\"Installed Path\", \"$DIR\\\\\"}, {\"Major Version Number\", \"60\"}, {\"Minor Version Number\", \"_R14\"},
     {\"Update Version Number\", \"1\"}, {\"HotFix Number\", \"0\"}, {\"SolutionsInstalled\", \"1\"} };
 foreach (string component in \"BusinessEventsServer Installed;CatalogerInstalled;FLVGenerator MediaProcessor Installed;Illustrator MediaProcessor Installed;ImageProcessor MediaProcessor Installed;InDesign MediaProcessor Installed;MediaServer Installed;MediaStreamingInstalled;MSOfficeProcessor MediaProcessor Installed;WebServicesInstalled\".Split(';'))
     values[component] = \"0\";

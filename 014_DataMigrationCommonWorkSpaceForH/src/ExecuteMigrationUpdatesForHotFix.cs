@@ -1217,10 +1217,10 @@ namespace DataMigrationCommonWorkSpaceForHotFix
                   for (; intCount < FilesToRestore.Length; intCount++)
                   {
                       destinationFilePath = FilesToRestore[intCount];
-                      // The backup root plus \ is swapped for the base path. For example,
-                      // <backup>\T1\a.xml becomes <base>T1\a.xml, so GetBasePath is expected to
-                      // end in \.
-                      destinationFilePath = destinationFilePath.Replace(HotFixCommon.CreateBackupFolderPath() + "\\", HotFixCommon.GetBasePath());
+                      // The backup root plus \, in the separators the found paths have, is swapped
+                      // for the base path. For example, <backup>\T1\a.xml becomes <base>T1\a.xml, so
+                      // GetBasePath is expected to end in \.
+                      destinationFilePath = destinationFilePath.Replace((HotFixCommon.CreateBackupFolderPath() + "\\").Replace('\\', Path.DirectorySeparatorChar), HotFixCommon.GetBasePath());
 
                       attributeVal = FilesToRestore[intCount];
 

@@ -273,13 +273,13 @@ namespace UpdateTenantFoldersForHotFix
                                                 // The backup mirrors the file's path relative to
                                                 // whichever root holds it, the base path or the
                                                 // installation folder.
-                                                if(DestinationPath.Contains(HotFixCommon.GetBasePath()))
+                                                if(DestinationPath.Contains(HotFixCommon.GetBasePath().Replace('\\', Path.DirectorySeparatorChar)))
                                                 {
-                                                    BackupPath = DestinationPath.Replace(HotFixCommon.GetBasePath(), HotFixCommon.CreateBackupFolderPath() + @"\");
+                                                    BackupPath = DestinationPath.Replace(HotFixCommon.GetBasePath().Replace('\\', Path.DirectorySeparatorChar), HotFixCommon.CreateBackupFolderPath() + @"\");
                                                 }
                                                 else
                                                 {
-                                                    BackupPath = DestinationPath.Replace(HotFixCommon.GetInstallationDir(), HotFixCommon.CreateBackupFolderPath() + @"\");
+                                                    BackupPath = DestinationPath.Replace(HotFixCommon.GetInstallationDir().Replace('\\', Path.DirectorySeparatorChar), HotFixCommon.CreateBackupFolderPath() + @"\");
                                                 }
                                                 
                                                 ObjFileInfo = new FileInfo(BackupPath);
