@@ -4,7 +4,8 @@
 #   - the install folder (WELBEZA_HOME, default /opt/welbeza/) with Binaries/ holding the
 #     PostgreSQLQueryProcessor plug-in, Npgsql and XMLManager.dll;
 #   - the registry value HKLM\SOFTWARE\WELBEZA "Installed Path" (Mono's registry);
-#   - the tenant list Configuration/XML/Welbeza.xml;
+#   - the tenant list Configuration/XML/Welbeza.xml and the media processors' queue and job folders
+#     Configuration/XML/MediaRequestRouter.xml (from 012's src/MediaRequestRouter.xml);
 #   - the tenant configuration {Installed Path}<tenant>/Configuration/XML/TenantConfiguration.xml,
 #     its connection strings written with ALCommon.Encrypt.
 # Usage: setup-tenant.sh TENANT   (run as root, PostgreSQL running; builds the plug-in first)
@@ -89,9 +90,13 @@ cat > "${INSTALL}$TENANT/Configuration/XML/TenantConfiguration.xml" <<XML
 </CONFIGURATION>
 XML
 
-# The strategic planner's solution settings, which the report facade (027) reads when it schedules a report.
+# The strategic planner's solution settings: its fiscal year (the calendar year), which the planner (030)
+# and the report facade (027, when it schedules a report) read.
 mkdir -p "${INSTALL}$TENANT/StrategicPlanner/Configuration/XML"
-echo "<SolutionConfiguration />" > "${INSTALL}$TENANT/StrategicPlanner/Configuration/XML/SolutionConfiguration.xml"
+echo "<SolutionConfiguration><FISCALMONTH>JANUARY</FISCALMONTH><FISCALMONTHFORPREVIOUSYEAR>NO</FISCALMONTHFORPREVIOUSYEAR><FISCALYEARREQUIRED>YES</FISCALYEARREQUIRED></SolutionConfiguration>" > "${INSTALL}$TENANT/StrategicPlanner/Configuration/XML/SolutionConfiguration.xml"
+
+# The media processors' queues and job folders, under the install folder.
+sed "s|{Installed Path}|$INSTALL|g" "$ROOT/012_WelbezaServicesEngines/src/MediaRequestRouter.xml" > "${INSTALL}Configuration/XML/MediaRequestRouter.xml"
 
 # 5. Tenant list: every tenant that has a configuration in the install folder
 {
