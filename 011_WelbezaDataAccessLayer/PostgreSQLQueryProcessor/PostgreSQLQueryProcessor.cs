@@ -359,7 +359,7 @@ namespace Welbeza.DataAccessLayer
                         }
                     }
                     string sAuthorization = "SELECT 1 FROM ALOM_AUTHORIZATION a WHERE a.OBJECTID = " + sKey + " AND a.ACCESSORID IN (" + String.Join(",", lstAccessors.ToArray()) + ") AND ";
-                    string sWritable = "(EXISTS (" + sAuthorization + "a.PRIVILEGENAME NOT IN ('NOACCESS', 'DENY') AND a.PRIVILEGEVALUE >= " + NewParameter(((int)OMPrivileges.WRITE).ToString())
+                    string sWritable = "(EXISTS (" + sAuthorization + "a.PRIVILEGENAME NOT IN ('NOACCESS', 'DENY') AND a.PRIVILEGEVALUE <= " + NewParameter(((int)OMPrivileges.WRITE).ToString())
                         + ") AND NOT EXISTS (" + sAuthorization + "a.PRIVILEGENAME = 'DENY'))";
                     ArrayList lstDenied = new ArrayList();
                     OMError objError = ExecuteQuery("SELECT " + sKey + " FROM " + objInput.TableName + " t WHERE (" + sWhere + ") AND NOT " + sWritable, ref lstDenied);

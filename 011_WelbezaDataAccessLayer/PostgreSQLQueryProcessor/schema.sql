@@ -310,6 +310,10 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
     VALUES (1, 1, 500, 'EVERYONE', 'ENTITY', 1, 'READ', 3);
 INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID, ACCESSORTYPE, OBJECTTYPE, OBJECTTYPEID, PRIVILEGENAME, PRIVILEGEVALUE)
     VALUES (2, 1, 500, 'EVERYONE', 'ENTITY', 3, 'READ', 3);
+-- The sign-in writes users and their sessions (WRITE for EVERYONE).
+INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID, ACCESSORTYPE, OBJECTTYPE, OBJECTTYPEID, PRIVILEGENAME, PRIVILEGEVALUE) VALUES
+    (3, 1, 500, 'EVERYONE', 'ENTITY', 1, 'WRITE', 2),
+    (4, 1, 500, 'EVERYONE', 'ENTITY', 3, 'WRITE', 2);
 -- The file system tables' fields, which the search reads from ALOM_SCHEMA (NSearch.GetBinderandFileFields)
 -- whenever a FILE, BINDER or XML field is selected.
 INSERT INTO ALOM_SCHEMA (SCHEMAID, OBJECTTYPE, TYPENAME, TABLENAME, FIELDNAME, FIELDTYPE, FIELDSIZE, ISMANDATORY, ISPRIMARYKEY, ISNAMEDHIERARCHY) VALUES
@@ -328,10 +332,11 @@ INSERT INTO ALOM_SCHEMA (SCHEMAID, OBJECTTYPE, TYPENAME, TABLENAME, FIELDNAME, F
     (71, 'FILESYSTEM', 'ASSOFILEBINDER', 'ALFS_ASSOFILEBINDER', 'ASSOCIATIONID', 'INTEGER', '0', 'TRUE', 'TRUE', 'FALSE'),
     (72, 'FILESYSTEM', 'ASSOFILEBINDER', 'ALFS_ASSOFILEBINDER', 'FILEID', 'INTEGER', '0', 'FALSE', 'FALSE', 'FALSE'),
     (73, 'FILESYSTEM', 'ASSOFILEBINDER', 'ALFS_ASSOFILEBINDER', 'BINDERID', 'INTEGER', '0', 'FALSE', 'FALSE', 'FALSE');
--- The READ right the default rule gives every user it creates, for the seeded administrator
--- (UserGroup.IsUserAdmin reads the user with authorization).
-INSERT INTO ALOM_AUTHORIZATION (AUTHORIZATIONID, ACCESSRULECLAUSEID, ACCESSORID, ACCESSORTYPE, PARENTACCESSORID, OBJECTID, OBJECTTYPE, PRIVILEGENAME, PRIVILEGEVALUE)
-    VALUES (1, 1, 500, 'EVERYONE', 0, 101, 'ENTITY', 'READ', 3);
+-- The READ and WRITE rights the default rule gives every user it creates, for the seeded
+-- administrator (UserGroup.IsUserAdmin reads the user with authorization; the sign-in writes it).
+INSERT INTO ALOM_AUTHORIZATION (AUTHORIZATIONID, ACCESSRULECLAUSEID, ACCESSORID, ACCESSORTYPE, PARENTACCESSORID, OBJECTID, OBJECTTYPE, PRIVILEGENAME, PRIVILEGEVALUE) VALUES
+    (1, 1, 500, 'EVERYONE', 0, 101, 'ENTITY', 'READ', 3),
+    (2, 3, 500, 'EVERYONE', 0, 101, 'ENTITY', 'WRITE', 2);
 
 -- The report scheduler's (002) types, which it searches through the object manager: schedules
 -- (entity SCHEDULEDREPORTDETAILS) with their instances (entity SCHEDULEDREPORTINSTANCES), the
@@ -732,8 +737,9 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
 -- jobs with their creator and errors, digital assets in sections with their content revisions and
 -- renditions (size, depth, resolution and the stored file), collections, the recycle bin, the file
 -- formats the cataloger knows and the tenant's file watchers, DAM jobs with their asset process.
--- Every user may read, write and delete them (READ for EVERYONE in the default rule): DAMJob
--- searches jobs and renditions with authorization, and the jobs and assets are updated.
+-- Every user may read, write and delete them (READ and DELETE for EVERYONE in the default rule):
+-- DAMJob searches jobs and renditions with authorization, and the jobs and assets are updated
+-- and deleted.
 CREATE TABLE ALENT_CATALOGJOB (
     CATALOGJOBID BIGINT NOT NULL PRIMARY KEY,
     JOBNAME TEXT,
@@ -920,4 +926,16 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
     (7049, 1, 500, 'ROLE', 'ENTITY', 7009, 'READ', 3),
     (7050, 1, 500, 'ROLE', 'ENTITY', 7010, 'READ', 3),
     (7051, 1, 500, 'ROLE', 'ENTITY', 7011, 'READ', 3),
-    (7052, 1, 500, 'ROLE', 'ENTITY', 7012, 'READ', 3);
+    (7052, 1, 500, 'ROLE', 'ENTITY', 7012, 'READ', 3),
+    (7053, 1, 500, 'ROLE', 'ENTITY', 7001, 'DELETE', 1),
+    (7054, 1, 500, 'ROLE', 'ENTITY', 7002, 'DELETE', 1),
+    (7055, 1, 500, 'ROLE', 'ENTITY', 7003, 'DELETE', 1),
+    (7056, 1, 500, 'ROLE', 'ENTITY', 7004, 'DELETE', 1),
+    (7057, 1, 500, 'ROLE', 'ENTITY', 7005, 'DELETE', 1),
+    (7058, 1, 500, 'ROLE', 'ENTITY', 7006, 'DELETE', 1),
+    (7059, 1, 500, 'ROLE', 'ENTITY', 7007, 'DELETE', 1),
+    (7060, 1, 500, 'ROLE', 'ENTITY', 7008, 'DELETE', 1),
+    (7061, 1, 500, 'ROLE', 'ENTITY', 7009, 'DELETE', 1),
+    (7062, 1, 500, 'ROLE', 'ENTITY', 7010, 'DELETE', 1),
+    (7063, 1, 500, 'ROLE', 'ENTITY', 7011, 'DELETE', 1),
+    (7064, 1, 500, 'ROLE', 'ENTITY', 7012, 'DELETE', 1);

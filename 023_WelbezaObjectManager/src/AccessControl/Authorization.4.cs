@@ -347,10 +347,10 @@ namespace Welbeza.ObjectManager.AccessControl
                         string PrivilegeName = XNode.SelectSingleNode("PRIVILEGENAME").InnerText;
                         int intPrivilegeValue = Convert.ToInt32(XNode.SelectSingleNode("PRIVILEGEVALUE").InnerText);
 
-                        // A row grants when the requested value is at most the stored value; for
-                        // example, a request worth 2 is met by a row holding 3. NOACCESS and DENY
-                        // rows never grant, whatever their value.
-                        if ((PrivilegeName.ToUpper() != "NOACCESS") && (PrivilegeName.ToUpper() != "DENY") && (PrivilegeValue <= intPrivilegeValue))
+                        // A row grants when its stored value is at most the requested value (a
+                        // lower value is a wider privilege); for example, a request worth 2 is met
+                        // by a row holding 1 or 2, not 3. NOACCESS and DENY rows never grant.
+                        if ((PrivilegeName.ToUpper() != "NOACCESS") && (PrivilegeName.ToUpper() != "DENY") && (intPrivilegeValue <= PrivilegeValue))
                         {
                             IsAccessVal = true;
                             return null;

@@ -151,9 +151,12 @@ namespace Welbeza.Tests.Part011Pg
             string Batch(string authorization) => Op("ENTITY", "BATCHUPDATE", Param("INPUTXML", "<ENTITYCOLLECTION ForbidPartialBatchUpdate='TRUE' AuthorizationRequired='" + authorization + "'><" + t.Name +
                 "><FILTERLIST>" + Filter("NAME", "STARTSWITH", @"Root\A\") + "</FILTERLIST><NAME>Moved</NAME></" + t.Name + "></ENTITYCOLLECTION>"));
 
-            // The default rule gives no one WRITE on a new type: with the access check nothing changes.
-            Assert.Contains("ACM_WRITE_DENIED", Execute(101, Batch("TRUE")));
-            Assert.Equal("", Execute(101, Batch("FALSE")));
+            // With the access check, a record the user is denied leaves every record unchanged.
+            ulong denied = CreateUser("d" + NewID(), "");
+            Assert.Equal("", Execute(101, Grant(a, t.TypeID, denied, "DENY")));
+            Assert.Contains("ACM_WRITE_DENIED", Execute(denied, Batch("TRUE")));
+            // The default rule's DELETE for everyone includes WRITE.
+            Assert.Equal("", Execute(101, Batch("TRUE")));
 
             DataSet result = null;
             Assert.Equal("", new ObjectManagerClass(101, "en-US", Tenant, false).GetHierarchialData(DocSearch(t.Name, Filter("NAME", "STARTSWITH", "Mov") + Filter("NAME", "STARTSWITH", "Root"),
@@ -169,12 +172,17 @@ namespace Welbeza.Tests.Part011Pg
         public void WriteAccessIsCheckedOnEveryOperationOfAQueue()
         {
             var t = CreateDocType();
-            ulong doc = NewID(), writer = CreateUser("w" + NewID(), ""), denied = CreateUser("d" + NewID(), "");
-            Assert.Equal("", Execute(101, Doc(t.Name, doc, "Open"), Grant(doc, t.TypeID, writer, "WRITE"), Grant(doc, t.TypeID, denied, "DENY")));
+            ulong doc = NewID(), writer = CreateUser("w" + NewID(), ""), denied = CreateUser("d" + NewID(), ""), reader = CreateUser("r" + NewID(), "");
+            // Everyone's DELETE from the default rule is revoked: the grants below are the document's rights.
+            Assert.Equal("", Execute(101, Doc(t.Name, doc, "Open"), Op("AUTHORIZATION", "REVOKE", Param("INPUTXML", "<REVOKELIST><OBJECT><ID>" + doc + "</ID><ACCESSOR><ID>500</ID></ACCESSOR></OBJECT></REVOKELIST>")),
+                Grant(doc, t.TypeID, writer, "WRITE"), Grant(doc, t.TypeID, denied, "DENY"), Grant(doc, t.TypeID, reader, "READ")));
             string Update(string name) => Op("ENTITY", "UPDATE", Param("INPUTXML", "<" + t.Name + "><DOCID>" + doc + "</DOCID><NAME>" + name + "</NAME></" + t.Name + ">"));
 
             Assert.Contains("Access Denied", Execute(denied, Update("Denied")));
             Assert.Contains("Access Denied", Execute(denied, Op("ENTITY", "DELETE", Param("ENTITYID", doc.ToString()) + Param("ENTITYTYPENAME", t.Name))));
+            Assert.Contains("Access Denied", Execute(reader, Update("Read")));
+            Assert.Contains("Access Denied", Execute(reader, Op("ENTITY", "DELETE", Param("ENTITYID", doc.ToString()) + Param("ENTITYTYPENAME", t.Name))));
+            Assert.Contains("<NAME>Open</NAME>", Search(101, DocSearch(t.Name, Filter("DOCID", "EQUALTO", doc.ToString()), "<EXPRESSION><FIELDNAME>NAME</FIELDNAME></EXPRESSION>")));
             Assert.Equal("", Execute(writer, Update("First"), Update("Second")));
             Assert.Contains("<NAME>Second</NAME>", Search(101, DocSearch(t.Name, Filter("DOCID", "EQUALTO", doc.ToString()), "<EXPRESSION><FIELDNAME>NAME</FIELDNAME></EXPRESSION>")));
         }
@@ -183,7 +191,7 @@ namespace Welbeza.Tests.Part011Pg
         public void DeletingAContainerLeavesWhatItOnlyReferencesAndTakesItsFacetLinks()
         {
             ulong owner = CreateUser("o" + NewID(), ""), user = CreateUser("f" + NewID(), ""), schedule = NewID(), facet = NewID();
-            Assert.Equal("", Execute(101,
+            Assert.Equal("", Execute(101, Grant(user, 1, 101, "DELETE"),
                 Op("ENTITY", "CREATEDATA", Param("INPUTXML", "<SCHEDULEDREPORTDETAILS><SCHEDREPORTID>" + schedule + "</SCHEDREPORTID><SCHRPT_OWNER TYPE=\"RELATION\">" + owner + "</SCHRPT_OWNER></SCHEDULEDREPORTDETAILS>")),
                 Op("FACET", "CREATE", Param("INPUTXML", "<USERPERSONALIZATION><USERPERSONALIZATIONID>" + facet + "</USERPERSONALIZATIONID></USERPERSONALIZATION>")),
                 // The link in the form EFAssociation.Associate documents: no ASSOCIATIONID, no PARENTID.

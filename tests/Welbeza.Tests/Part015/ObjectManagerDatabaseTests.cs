@@ -73,10 +73,7 @@ namespace Welbeza.Tests.Part015
                 Operation("ENTITY", "CREATE", Param("INPUTXML", "<" + t.Camera + "><CAMERAID>" + camera + "</CAMERAID><NAME>Leica</NAME></" + t.Camera + ">")),
                 Operation("FACET", "CREATE", Param("INPUTXML", "<" + t.Lens + "><LENSID>" + lens + "</LENSID><FOCAL>50mm</FOCAL></" + t.Lens + ">")),
                 Operation("RELATION", "ASSOCIATEENTITYFACET", Param("INPUTXML", "<ENTITYFACETASSOCIATION><ASSOCIATIONID>" + NewID() + "</ASSOCIATIONID><ENTITYID>" + camera + "</ENTITYID><ENTITYTYPEID>" +
-                    t.CameraType + "</ENTITYTYPEID><FACETID>" + lens + "</FACETID><FACETTYPEID>" + t.LensType + "</FACETTYPEID><RELATIONSHIPTYPEID>" + t.Relation + "</RELATIONSHIPTYPEID></ENTITYFACETASSOCIATION>")),
-                // The default rule lets everyone delete a new type's instances; writing needs a grant.
-                Operation("AUTHORIZATION", "CREATE", Param("INPUTXML", "<AUTHORIZATION><OBJECTINSTANCE><OBJECTID>" + camera + "</OBJECTID><OBJECTTYPE>ENTITY</OBJECTTYPE><OBJECTTYPEID>" + t.CameraType +
-                    "</OBJECTTYPEID><ACCESSCONTROLLIST><ACCESSCONTROLENTRY><ACCESSORTYPE>USER</ACCESSORTYPE><ACCESSORID>101</ACCESSORID><PRIVILEGENAME>WRITE</PRIVILEGENAME></ACCESSCONTROLENTRY></ACCESSCONTROLLIST></OBJECTINSTANCE></AUTHORIZATION>"))) ?? "");
+                    t.CameraType + "</ENTITYTYPEID><FACETID>" + lens + "</FACETID><FACETTYPEID>" + t.LensType + "</FACETTYPEID><RELATIONSHIPTYPEID>" + t.Relation + "</RELATIONSHIPTYPEID></ENTITYFACETASSOCIATION>"))) ?? "");
 
             Assert.Equal("<" + t.Camera + "COLLECTION><" + t.Camera + "><CAMERAID>" + camera + "</CAMERAID><NAME>Leica</NAME></" + t.Camera + "></" + t.Camera + "COLLECTION>", Search(101, t.Camera, "leica", false));
 
@@ -87,6 +84,7 @@ namespace Welbeza.Tests.Part015
             Assert.Null(new ObjectManagerClass(101, "en-US", Tenant, false).GetHierarchialData(hierarchy, ref output));
             Assert.Contains("<" + t.Camera + "_LENS><" + t.Lens + "><LENSID>" + lens + "</LENSID><FOCAL>50mm</FOCAL></" + t.Lens + "></" + t.Camera + "_LENS>", output);
 
+            // The default rule lets everyone delete a new type's instances, which includes writing them.
             Assert.Equal("", Execute(101, Operation("ENTITY", "UPDATE", Param("INPUTXML", "<" + t.Camera + "><CAMERAID>" + camera + "</CAMERAID><NAME>Nikon</NAME></" + t.Camera + ">"))) ?? "");
             Assert.Contains("<NAME>Nikon</NAME>", Search(101, t.Camera, "nikon", false));
 
