@@ -116,7 +116,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 xmlNodeFinalRec = xmlActivityNode.Item(0);
                                 duration = xmlNodeFinalRec.SelectSingleNode("descendant::ACTIVITYINFORMATION/DURATION").InnerText;
                                 // ConvertMinutesToDays turns the stored minute count into whole
-                                // days, using the working hours it reports back through
+                                // working days; the minutes left over come back through
                                 // daysPerHour. A result of 0 is raised to 1, so an activity
                                 // shorter than one working day still occupies one day on the
                                 // Gantt. The converted number is written back over DURATION inside

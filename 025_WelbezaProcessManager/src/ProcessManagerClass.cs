@@ -680,6 +680,34 @@ namespace Welbeza.ProcessManager
 
         #endregion
 
+        #region Duration
+        /// <summary>
+        /// Minutes in a working day: the tenant configuration's CONFIGURATION/DATECALCULATION/WORKINGHOURS
+        /// (8 where missing or empty) times 60.
+        /// </summary>
+        private long MinutesInADay()
+        {
+            XmlNode hoursNode = null;
+            ALCommon.GetTenantSettingNode(TenantName, "CONFIGURATION/DATECALCULATION/WORKINGHOURS", ref hoursNode);
+            return (hoursNode == null || hoursNode.InnerText == "" ? 8 : Convert.ToInt64(hoursNode.InnerText)) * 60;
+        }
+
+        public long ConvertDaysToMinutes(long Days)
+        {
+            return Days * MinutesInADay();
+        }
+
+        /// <summary>
+        /// The whole working days in Mins; RemainingMins gets the minutes left over.
+        /// </summary>
+        public long ConvertMinutesToDays(long Mins, out long RemainingMins)
+        {
+            long minutesInADay = MinutesInADay();
+            RemainingMins = Mins % minutesInADay;
+            return Mins / minutesInADay;
+        }
+        #endregion
+
         #region "Methods"
 
         #region ActivityStatusChanged

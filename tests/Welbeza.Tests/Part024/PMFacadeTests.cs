@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Xml;
 using Welbeza.Framework;
 using Welbeza.Solutions.Facade.PMFacade;
@@ -11,22 +12,51 @@ namespace Welbeza.Tests.Part024
     public class PMFacadeTests : DatabaseTenant
     {
         [Fact]
-        public void DurationCheckWeighsEachPartAgainstTheServedCap()
+        public void AWorkingDayIsEightHoursWhereTheTenantSetsNone()
         {
             var facade = new PMFacadeClass("0", "101", Tenant, "English");
             using (new AppSetting("ALProcessManagerWS"))
             {
-                // The service converts the 9999-day cap to minutes; the stand-in answers no count,
-                // so the cap is 0: nothing passes it but a zero duration.
-                Assert.True(facade.IsDurationValid("0", "0", "0", out long total));
-                Assert.Equal(0, total);
-                Assert.False(facade.IsDurationValid("0", "2", "0", out total));
+                Assert.True(facade.IsDurationValid("2", "3", "15", out long total));
+                Assert.Equal(2 * 480 + 3 * 60 + 15, total);
+                Assert.Equal(2, facade.ConvertMinutesToDays(1000, out long rest));
+                Assert.Equal(40, rest);
+            }
+        }
+
+        [Fact]
+        public void AWorkingDayIsTheTenantsWorkingHours()
+        {
+            string tenant = "Wh" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string path = ALCommon.GetTenantXMLPath(tenant);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, "<CONFIGURATION><DATECALCULATION><WORKINGHOURS>10</WORKINGHOURS></DATECALCULATION></CONFIGURATION>");
+            try
+            {
+                using (new AppSetting("ALProcessManagerWS"))
+                {
+                    Assert.True(new PMFacadeClass("0", "101", tenant, "English").IsDurationValid("2", "3", "15", out long total));
+                    Assert.Equal(2 * 600 + 3 * 60 + 15, total);
+                }
+            }
+            finally
+            {
+                Directory.Delete(ALCommon.GetTenantPath(tenant), true);
+            }
+        }
+
+        [Fact]
+        public void ADurationPastTheCapOf9999DaysIsRefused()
+        {
+            using (new AppSetting("ALProcessManagerWS"))
+            {
+                Assert.False(new PMFacadeClass("0", "101", Tenant, "English").IsDurationValid("9999", "0", "1", out long total));
                 Assert.Equal(0, total);
             }
         }
 
         [Fact]
-        public void AWSDLIsRegisteredAndUpdatedByTheProcessManager()
+        public void AWSDLIsRegisteredUpdatedAndDeletedByTheProcessManager()
         {
             var facade = new PMFacadeClass("0", "101", Tenant, "English");
             string name = "W" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -43,6 +73,9 @@ namespace Welbeza.Tests.Part024
                 Assert.Null(facade.UpdateWSDL(ref update));
                 Assert.Equal("ASPX", Read(id, "WSDLTYPE"));
                 Assert.Equal(name, Read(id, "NAME"));
+
+                Assert.Null(facade.DeleteWSDL(id));
+                Assert.Null(Read(id, "NAME"));
             }
         }
 
@@ -53,7 +86,7 @@ namespace Welbeza.Tests.Part024
                 "<SEARCH><AUTHORIZATIONREQUIRED>FALSE</AUTHORIZATIONREQUIRED><TARGETOBJECT>REGISTEREDWSDL</TARGETOBJECT><TARGETOBJECTTYPE>ENTITY</TARGETOBJECTTYPE><TARGETENTITY><PRIVILEGENAME>READ</PRIVILEGENAME><SELECTLIST>"
                 + "<EXPRESSION><FIELDNAME>" + field + "</FIELDNAME><ALIAS>" + field + "</ALIAS></EXPRESSION></SELECTLIST><FILTERLIST><FILTER><EXPRESSION>REGISTEREDWSDLID</EXPRESSION>"
                 + "<OPERATOR>EQUALTO</OPERATOR><EXPRESSIONVALUE>" + id + "</EXPRESSIONVALUE></FILTER></FILTERLIST></TARGETENTITY></SEARCH>", ref output));
-            return Xml(output).SelectSingleNode("//REGISTEREDWSDL/" + field).InnerText;
+            return Xml(output).SelectSingleNode("//REGISTEREDWSDL/" + field)?.InnerText;
         }
 
         static XmlDocument Xml(string xml)
