@@ -25,11 +25,11 @@ namespace Welbeza.Tests.Part021
                     out double duration, out DateTime start, out string updatedDates);
 
             Assert.Null(status);
-            // The grid's 5 days went to the process manager service for minutes; its answer (the
-            // stand-in holds no count) stands in the deliverable the workbench service sent back.
+            // The grid's 5 days went to the process manager service for minutes (8-hour days); its
+            // answer stands in the deliverable the workbench service sent back.
             var result = new XmlDocument();
             result.LoadXml(deliverable);
-            Assert.Equal("0", result.SelectSingleNode("//SUBFLOWACTIVITY/WORKFLOWPROCESS/PROCESS_INFORMATION/WORKFLOWPROCESSINFO/DURATION").InnerText);
+            Assert.Equal("2400", result.SelectSingleNode("//SUBFLOWACTIVITY/WORKFLOWPROCESS/PROCESS_INFORMATION/WORKFLOWPROCESSINFO/DURATION").InnerText);
         }
 
         [Fact]
