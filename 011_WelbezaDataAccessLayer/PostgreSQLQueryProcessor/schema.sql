@@ -443,7 +443,9 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
 -- infrastructure engine (019, entity NEXTID), the cart of a user (012 Cart, entity CART with
 -- relation USER_CART) and the named configurations of 012 ALConfiguration (entity CONFIGURATION,
 -- CONFIGVALUE an XML field), each read and written by every user (READ and WRITE for EVERYONE in
--- the default rule).
+-- the default rule); configurations are also deleted (012 DeleteConfiguration, 019
+-- DeleteEntityInstances), so CONFIGURATION has the default rule's EVERYONE DELETE clause, as
+-- EntityType gives each type it creates.
 CREATE TABLE ALENT_NEXTID (
     NEXTIDPK BIGINT NOT NULL PRIMARY KEY,
     OBJECTIDSERIESNAME TEXT,
@@ -497,7 +499,8 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
     (3007, 1, 500, 'ROLE', 'ENTITY', 3003, 'WRITE', 2),
     (3008, 1, 500, 'ROLE', 'ENTITY', 3001, 'READ', 3),
     (3009, 1, 500, 'ROLE', 'ENTITY', 3002, 'READ', 3),
-    (3010, 1, 500, 'ROLE', 'ENTITY', 3003, 'READ', 3);
+    (3010, 1, 500, 'ROLE', 'ENTITY', 3003, 'READ', 3),
+    (3013, 1, 500, 'ROLE', 'ENTITY', 3003, 'DELETE', 1);
 -- Report schedules and ad hoc reports are updated by their users (026), as write access is checked.
 INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID, ACCESSORTYPE, OBJECTTYPE, OBJECTTYPEID, PRIVILEGENAME, PRIVILEGEVALUE) VALUES
     (3011, 1, 500, 'ROLE', 'ENTITY', 201, 'WRITE', 2),

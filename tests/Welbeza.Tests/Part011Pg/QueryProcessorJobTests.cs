@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using Welbeza.DataAccessLayer;
 using Welbeza.Services.Engines;
 using Welbeza.Services.Engines.InfrastructureEngine;
@@ -115,6 +116,41 @@ namespace Welbeza.Tests.Part011Pg
             Assert.Contains("<CONFIGNAME>First</CONFIGNAME>", configurations);
             Assert.Contains("<CONFIGNAME>Third</CONFIGNAME>", configurations);
             Assert.DoesNotContain("Second", configurations);
+        }
+
+        [Fact]
+        public void ConfigurationsAreDeletedUnlessTheUserIsDenied()
+        {
+            string category = "C" + NewID();
+            string Create(string name)
+            {
+                string input = "<CONFIGURATIONCOLLECTION><CONFIGURATION><CONFIGCATEGORY>" + category + "</CONFIGCATEGORY><CONFIGNAME>" + name + "</CONFIGNAME><CONFIGVALUE>25</CONFIGVALUE></CONFIGURATION></CONFIGURATIONCOLLECTION>";
+                Assert.Null(new ALConfiguration(101, "en-US", Tenant).CreateConfiguration(ref input));
+                return System.Xml.Linq.XElement.Parse(input).Descendants("CONFIGURATIONID").First().Value;
+            }
+            string Read()
+            {
+                string names = "<CONFIGURATIONCOLLECTION><CONFIGURATION><CONFIGCATEGORY>" + category + "</CONFIGCATEGORY><CONFIGNAME>SMTPHOST</CONFIGNAME></CONFIGURATION>" +
+                    "<CONFIGURATION><CONFIGCATEGORY>" + category + "</CONFIGCATEGORY><CONFIGNAME>SMTPPORT</CONFIGNAME></CONFIGURATION>" +
+                    "<CONFIGURATION><CONFIGCATEGORY>" + category + "</CONFIGCATEGORY><CONFIGNAME>SMTPUSER</CONFIGNAME></CONFIGURATION></CONFIGURATIONCOLLECTION>", configurations;
+                Assert.Null(new ALConfiguration(101, "en-US", Tenant).ReadConfigurations(ref names, out configurations));
+                return configurations ?? "";
+            }
+            Create("SMTPHOST");
+            string port = Create("SMTPPORT"), user = Create("SMTPUSER");
+            string delete = "<CONFIGURATIONCOLLECTION><CONFIGURATION><CONFIGURATIONID>" + port + "</CONFIGURATIONID></CONFIGURATION></CONFIGURATIONCOLLECTION>";
+
+            ulong denied = CreateUser("d" + NewID(), "");
+            Assert.Equal("", Execute(101, Grant(ulong.Parse(port), 3003, denied, "DENY")));
+            Assert.Contains("Access Denied", new ALConfiguration(denied, "en-US", Tenant).DeleteConfiguration(ref delete));
+            Assert.Contains("<CONFIGNAME>SMTPPORT</CONFIGNAME>", Read());
+
+            Assert.Null(new ALConfiguration(101, "en-US", Tenant).DeleteConfiguration(ref delete));
+            Assert.Null(new InfrastructureEngineClass(0, 101, "en-US", Tenant).DeleteEntityInstances("<ENTITYCOLLECTION><ENTITY EntityInstanceID=\"" + user + "\" EntityName=\"CONFIGURATION\"/></ENTITYCOLLECTION>"));
+            string left = Read();
+            Assert.Contains("<CONFIGNAME>SMTPHOST</CONFIGNAME>", left);
+            Assert.DoesNotContain("SMTPPORT", left);
+            Assert.DoesNotContain("SMTPUSER", left);
         }
 
         [Fact]
