@@ -188,7 +188,7 @@ namespace ALReportScheduler
                             ScheduledReportID = xMlSchedulesNode.InnerText;
                             ScheduledReportInstanceID = xmlReportSchedulesNode.SelectSingleNode("SCHEDULEDREPORT_INSTANCES/SCHEDULEDREPORTINSTANCES/SCHEDREPORTINSTANCEID").InnerText;
                             xMlSchedulesNode = xmlReportSchedulesNode.SelectSingleNode("SCHEDREPORTINSTANCENAME");
-                            string ScheduledReportName = xMlSchedulesNode.InnerText;
+                            string ScheduledReportName = xMlSchedulesNode.InnerXml;
                             xMlSchedulesNode = xmlReportSchedulesNode.SelectSingleNode("EXPORTFORMAT");
                             string ScheduledReportExportFormat = xMlSchedulesNode.InnerText;
                             xMlSchedulesNode = xmlReportSchedulesNode.SelectSingleNode("REPORTDATETYPE");
@@ -373,7 +373,7 @@ namespace ALReportScheduler
                                             // one falls back to the name.
                                             if (xMlSchedulesNode.InnerText != "")
                                             {
-                                                TempFileName = "<ReportSubject>" + xMlSchedulesNode.InnerText + "</ReportSubject>";
+                                                TempFileName = "<ReportSubject>" + System.Security.SecurityElement.Escape(xMlSchedulesNode.InnerText) + "</ReportSubject>";
                                             }
                                             else
                                             {
@@ -388,7 +388,7 @@ namespace ALReportScheduler
                                         xMlSchedulesNode = xmlReportSchedulesNode.SelectSingleNode("MESSAGE");
                                         if (xMlSchedulesNode != null)
                                             if (xMlSchedulesNode.InnerText != "")
-                                                NotificationResultXML = "<ReportMessage>" + xMlSchedulesNode.InnerText + "</ReportMessage>";
+                                                NotificationResultXML = "<ReportMessage>" + System.Security.SecurityElement.Escape(xMlSchedulesNode.InnerText) + "</ReportMessage>";
                                             else 
                                                 NotificationResultXML = "MessageInXSLT";
                                         else
@@ -2286,7 +2286,7 @@ namespace ALReportScheduler
 
             switch (ScheduleType)
             {
-                case "Run Once":
+                case "RUN ONCE":
                     {
                         RunCycle = "DAILY";
                         if (ReportDateType == "FUTUREPERIOD")
@@ -2306,7 +2306,7 @@ namespace ALReportScheduler
                         }
                         break;
                     }
-                case "Run Between":
+                case "RUN BETWEEN":
                     {
                         switch (RunCycle)
                         {

@@ -115,7 +115,8 @@ namespace Welbeza.Tests.Part002
             ulong owner = CreateUser(login, "");
             ulong report = Report(Filter("USERID", "EQUALTO", owner.ToString()));
             ulong due, dropped = NewID();
-            ulong schedule = Schedule(owner, "ADHOCREPORT", "EXCEL", "<ADHOCREPORT_SCHRPTDETAILS TYPE='RELATION'>" + report + "</ADHOCREPORT_SCHRPTDETAILS>", check, out due,
+            ulong schedule = Schedule(owner, "ADHOCREPORT", "EXCEL", "<ADHOCREPORT_SCHRPTDETAILS TYPE='RELATION'>" + report + "</ADHOCREPORT_SCHRPTDETAILS>" +
+                "<SUBJECT>Users &amp; logins</SUBJECT><MESSAGE>Logins &amp; names</MESSAGE>", check, out due,
                 "<SCHEDULEDREPORTINSTANCES><SCHEDREPORTINSTANCEID>" + dropped + "</SCHEDREPORTINSTANCEID><INSTANCEDATETIME>" + Date(check.AddDays(-1)) + "</INSTANCEDATETIME><STATUS>PENDING</STATUS><MARKEDASDELETED>1</MARKEDASDELETED></SCHEDULEDREPORTINSTANCES>");
 
             new ReportScheduler().ProcessReportsForScheduling(check);
@@ -136,7 +137,7 @@ namespace Welbeza.Tests.Part002
         public void AScheduleMadeThroughTheReportFacadeExportsTheRowsItsSearchAndFilterSelect()
         {
             DateTime check = CheckTime();
-            string tag = Guid.NewGuid().ToString("N").Substring(0, 10), name = "Schedule " + tag;
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 10), name = "Schedule &amp; " + tag;
             ulong owner = CreateUser("a" + tag + "x", "");
             CreateUser("b" + tag + "x", "");
             // The report finds both logins by their middle; the schedule's filter keeps the owner's.
