@@ -58,6 +58,7 @@ namespace PelneVan
             catch (Exception ex)
             {
                 log.Error("Could not start Service. Error: " + ex.Message);
+                throw;
             }
         }
 
@@ -98,6 +99,7 @@ namespace PelneVan
 
         protected override void OnStop()
         {
+            testTimer.Stop();
             // tc stays null if OnStart failed before creating it.
             if (tc != null)
                 tc.Dispose();
