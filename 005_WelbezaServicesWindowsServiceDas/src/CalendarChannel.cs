@@ -409,7 +409,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
             string[] StartDate = null;
             string[] EndDate = null;
 
-            StringBuilder NewFilters = null;
+            StringBuilder NewFilters = new StringBuilder();
             StringBuilder NewFilterCombination = null;
 
             // A supplied date is parsed with Convert.ToDateTime, which uses the current culture,
@@ -759,15 +759,15 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
                 strLeftPart = str_FilterCombination.Substring(0, str_FilterCombination.IndexOf(str_FilterID));
             }
 
-            // Nothing on left, then nothing on Right as well.
-            if (string.IsNullOrEmpty(strLeftPart))
+            // No left part taken, then there is nothing else to remove.
+            if (strLeftPart == null)
             {
                 return;
             }
 
             // An ID that opens a group, as in "((3)OR(4))", is removed together with the operator
             // after it. This gives "((4))" and keeps the expression well-formed.
-            if (strLeftPart.EndsWith("("))
+            if (strLeftPart.Length == 0 || strLeftPart.EndsWith("("))
             {
                 strRightPart = str_FilterCombination.Substring(str_FilterCombination.IndexOf(str_FilterID) + str_FilterID.Length, 1);
                 switch (strRightPart)
