@@ -421,7 +421,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
                             s = null;
                         }
 
-                        s = str_FormatedValue.Substring(str_FormatedValue.Length - 4, 4);
+                        s = str_FormatedValue.Length >= 4 ? str_FormatedValue.Substring(str_FormatedValue.Length - 4, 4) : null;
                         if (s == "$AL$")
                         {
                             str_FormatedValue = str_FormatedValue.Remove(str_FormatedValue.Length - 4, 4);
