@@ -574,13 +574,12 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     InputXML = InputXML.Replace("</AGGREGATION>", "<FOLDER_AGGREGATION TYPE='RELATION' DISASSOCIATE='FALSE' PARENTID='TRUE'>" + SecurityElement.Escape(strFolderID) + "</FOLDER_AGGREGATION></AGGREGATION>");
                     //Create Aggregation
                     ReturnXml = AggregationObject.CreateAggregation(ref InputXML, out strAggregationID);
-                    // If the local create fails, the external aggregation is removed. The caller
-                    // then receives that delete's result, which is null when the cleanup succeeds,
-                    // rather than the create error.
+                    // If the local create fails, the external aggregation is removed. The result
+                    // of this cleanup is discarded, so the caller receives the create error.
                     if (ReturnXml != null)
                     {
                         //Delete the Cognito Aggregation
-                        ReturnXml = DeleteCognitoAggregation(strAggrCognitoID);
+                        DeleteCognitoAggregation(strAggrCognitoID);
                     }
                     else
                     {
@@ -774,13 +773,13 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     ReturnXml = AggregationObject.CopyAggregation(SourceAggregationID, ref NewAggregationInputXml, 
                         CopyAggregationEntityConfigXml, out AggregationID);
                     // If the local copy fails, the external copy is removed, and the caller
-                    // receives the result of that removal. When nothing was created externally,
+                    // receives the copy error. When nothing was created externally,
                     // CognitoAggregationID is still null at this point.
                     if (ReturnXml != null)
                     {
                         //If Error Copy occured, delete the cognito copy
                         //If error in deleting cognito copy then do not do anything
-                        ReturnXml = DeleteCognitoAggregation(CognitoAggregationID);
+                        DeleteCognitoAggregation(CognitoAggregationID);
                     }
                     else
                     {
@@ -960,8 +959,12 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                 // The criteria XML is inserted unescaped because it is markup, while the function
                 // index is escaped as text.
                 InputXML = "<AGGREGATION>" + CriteriaXml + "<FUNCTIONINDEX>" + SecurityElement.Escape(AggregateFunction) + "</FUNCTIONINDEX></AGGREGATION>";
-                // The translator result is not checked before the request is built.
+                // The translator result is checked before the request is built.
                 ReturnXml = Translator.ConvertNSearchXmlToAggregationQuery(ref InputXML);
+                if (ReturnXml != null)
+                {
+                    return ReturnXml;
+                }
                 InputXmlDoc = @"<INPUTXML>
 	                            <TRANSACTION>True</TRANSACTION>
 	                            <OPERATION>
