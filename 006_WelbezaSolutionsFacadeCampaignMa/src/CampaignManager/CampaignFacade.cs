@@ -502,10 +502,13 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                         ErrorXml = CampaignObject.UpdateCampaign(ref FolderInputXml);
 
                         //delete old mapping
-                        FolderInputXml = CampaignInputXml.Replace("</CAMPAIGN>",
-                        "<FOLDER_CAMPAIGN TYPE='RELATION' DISASSOCIATE='TRUE' PARENTID='FALSE'>" +
-                        CurrentFolderID + "</FOLDER_CAMPAIGN></CAMPAIGN>");
-                        ErrorXml = CampaignObject.UpdateCampaign(ref FolderInputXml);
+                        if (ErrorXml == null)
+                        {
+                            FolderInputXml = CampaignInputXml.Replace("</CAMPAIGN>",
+                            "<FOLDER_CAMPAIGN TYPE='RELATION' DISASSOCIATE='TRUE' PARENTID='FALSE'>" +
+                            CurrentFolderID + "</FOLDER_CAMPAIGN></CAMPAIGN>");
+                            ErrorXml = CampaignObject.UpdateCampaign(ref FolderInputXml);
+                        }
                     }
                     else
                     {
@@ -694,10 +697,10 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                         ref NewCampaignInputXml, CopyCampaignEntityConfigXml, out CampaignID);
 
                     // If the local copy fails, the engine campaign just created is deleted.
-                    // ErrorXml then becomes the result of that delete.
+                    // The copy error is still returned.
                     if (ErrorXml != null)
                     {
-                        ErrorXml = DeleteCognitoCampaign(SourceCognitoCampaignID, false);
+                        DeleteCognitoCampaign(SourceCognitoCampaignID, false);
                     }
                     else
                     {
@@ -808,13 +811,12 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                 {
                     //Create folder in local
                     ErrorXml = FolderObject.CreateFolder(ParentFolderID, ref FolderInputXml, out FolderID);
-                    // If the local create fails, the engine folder is deleted. ErrorXml then
-                    // becomes that delete's result, so a successful delete returns null even
-                    // though no local folder was created.
+                    // If the local create fails, the engine folder is deleted and the local
+                    // error is still returned.
                     if (ErrorXml != null)
                     {
                         //Delete cognito folder if local folder creation fails
-                        ErrorXml = DeleteCognitoCampaignFolder(CognitoFolderinkID);
+                        DeleteCognitoCampaignFolder(CognitoFolderinkID);
                     }
                 }                
 
@@ -1218,7 +1220,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                         EnableDragDrop.ToString());
                     FolderTreeXsltArgumentList.AddParam("Level", "",
                         "0");
-                    FolderTreeXsltArgumentList.AddParam("DisplaySegemntCount", "",
+                    FolderTreeXsltArgumentList.AddParam("DisplayCampaignCount", "",
                         GetCampaignCount.ToString());
 
                     ErrorXml = Helper.XsltTransformation(ref DBFolderListXmlDoc, XSLTPath,
