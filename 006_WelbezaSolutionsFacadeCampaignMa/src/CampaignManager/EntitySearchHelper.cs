@@ -74,10 +74,14 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     ALSolutionCommon.SortHierarchicalXml(objXPathNavigator, "FILTERLIST/FILTER", "FILTERID", "Text", "DESCENDING", ref strDescendingFilters);
 
                     objFilterListDoc = new XPathDocument(new StringReader(strDescendingFilters));
-                    objXPathNavigator_Filter = objFilterListDoc.CreateNavigator().SelectSingleNode(@"SORTCOLLECTION/FILTER/FILTERID");
-                    if (objXPathNavigator_Filter != null)
+                    objXPathNodeIterator = objFilterListDoc.CreateNavigator().Select(@"SORTCOLLECTION/FILTER/FILTERID");
+                    while (objXPathNodeIterator.MoveNext())
                     {
-                        intFilterId = Convert.ToInt16(objXPathNavigator_Filter.Value);
+                        objXPathNavigator_Filter = objXPathNodeIterator.Current;
+                        if (Convert.ToInt16(objXPathNavigator_Filter.Value) > intFilterId)
+                        {
+                            intFilterId = Convert.ToInt16(objXPathNavigator_Filter.Value);
+                        }
                     }
                 }
 
@@ -140,6 +144,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
             catch
             {
                 strPersonalizedFilterXml = null;
+                throw;
             }
 
             return objSearchXML.ToString();
