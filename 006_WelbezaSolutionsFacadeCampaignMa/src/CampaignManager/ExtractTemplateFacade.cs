@@ -525,14 +525,17 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     if (bIsFolderChanged)
                     {
                         // A folder move takes two local updates: the first links the new folder as
-                        // parent, and the second unlinks the old folder. The method returns only
-                        // the second call's result. Unlike create and delete, a move does not
-                        // refresh either folder's item count here.
+                        // parent, and the second, run only when the first succeeded, unlinks the
+                        // old folder. Unlike create and delete, a move does not refresh either
+                        // folder's item count here.
                         strExtractTemplateFolderInputXml = ExtractTemplateInputXml.Replace("</EXTRACTTEMPLATE>", "<FOLDER_EXTRACTTEMPLATE TYPE='RELATION' DISASSOCIATE='FALSE' PARENTID='TRUE'>" + FolderID + "</FOLDER_EXTRACTTEMPLATE></EXTRACTTEMPLATE>");
                         strSQL = ExtractTemplateObject.UpdateExtractTemplate(ref strExtractTemplateFolderInputXml);
 
-                        strExtractTemplateFolderInputXml = ExtractTemplateInputXml.Replace("</EXTRACTTEMPLATE>", "<FOLDER_EXTRACTTEMPLATE TYPE='RELATION' DISASSOCIATE='TRUE' PARENTID='FALSE'>" + strExtractTemplateFolderID + "</FOLDER_EXTRACTTEMPLATE></EXTRACTTEMPLATE>");
-                        strSQL = ExtractTemplateObject.UpdateExtractTemplate(ref strExtractTemplateFolderInputXml);
+                        if (strSQL == null)
+                        {
+                            strExtractTemplateFolderInputXml = ExtractTemplateInputXml.Replace("</EXTRACTTEMPLATE>", "<FOLDER_EXTRACTTEMPLATE TYPE='RELATION' DISASSOCIATE='TRUE' PARENTID='FALSE'>" + strExtractTemplateFolderID + "</FOLDER_EXTRACTTEMPLATE></EXTRACTTEMPLATE>");
+                            strSQL = ExtractTemplateObject.UpdateExtractTemplate(ref strExtractTemplateFolderInputXml);
+                        }
                     }
                     else
                     {
@@ -737,7 +740,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     strSQL = ExtractTemplateObject.CopyExtractTemplate(SourceExtractTemplateID, ref NewExtractTemplateInputXml, CopyExtractTemplateEntityConfigXml, out ExtractTemplateID);
                     if (strSQL != null)
                     {
-                        strSQL = DeleteCognitoExtractTemplate(strCognitoExtractTemplateID);
+                        DeleteCognitoExtractTemplate(strCognitoExtractTemplateID);
                     }
                     else
                     {
@@ -1309,7 +1312,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     Xslt_Arg.AddParam("ThemeName", "", ThemeName);
                     Xslt_Arg.AddParam("EnableDragDrop", "", EnableDragDrop.ToString());
                     Xslt_Arg.AddParam("Level", "", "0");
-                    Xslt_Arg.AddParam("DisplaySegemntCount", "", GetExtractTemplateCount.ToString());
+                    Xslt_Arg.AddParam("DisplayExtractTemplateCount", "", GetExtractTemplateCount.ToString());
 
                     strSQL = Helper.XsltTransformation(ref FolderRootXmlDoc, strXsltFileName, Xslt_Arg, out TreeXmlDoc);
 
