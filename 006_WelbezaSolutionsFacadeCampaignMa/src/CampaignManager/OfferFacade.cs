@@ -298,7 +298,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     // Roll back changes in CognitoSchema if error occurs
                     if (ErrorXML != null)
                     {
-                        ErrorXML = DeleteCognitoOffer(CognitoOfferID);
+                        DeleteCognitoOffer(CognitoOfferID);
                     }
                     else
                     {
@@ -363,8 +363,11 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                         OfferInputXmlTemp = OfferInputXml.Replace("</OFFER>", "<FOLDER_OFFER TYPE='RELATION' DISASSOCIATE='FALSE' PARENTID='TRUE'>" + FolderID + "</FOLDER_OFFER></OFFER>");
                         ErrorXML = OfferObject.UpdateOffer(ref OfferInputXmlTemp);
 
-                        OfferInputXmlTemp = OfferInputXml.Replace("</OFFER>", "<FOLDER_OFFER TYPE='RELATION' DISASSOCIATE='TRUE' PARENTID='FALSE'>" + OffeFolderParentID + "</FOLDER_OFFER></OFFER>");
-                        ErrorXML = OfferObject.UpdateOffer(ref OfferInputXmlTemp);
+                        if (ErrorXML == null)
+                        {
+                            OfferInputXmlTemp = OfferInputXml.Replace("</OFFER>", "<FOLDER_OFFER TYPE='RELATION' DISASSOCIATE='TRUE' PARENTID='FALSE'>" + OffeFolderParentID + "</FOLDER_OFFER></OFFER>");
+                            ErrorXML = OfferObject.UpdateOffer(ref OfferInputXmlTemp);
+                        }
                     }
                     else
                     {
@@ -475,7 +478,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     // Roll back changes in CognitoSchema if error occurs
                     if (ErrorXML != null)
                     {
-                        ErrorXML = DeleteCognitoOffer(CognitoOfferID);
+                        DeleteCognitoOffer(CognitoOfferID);
                     }
                     else
                     {
@@ -537,7 +540,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     // Roll back changes in CognitoSchema if error occurs
                     if (ErrorXML != null)
                     {
-                        ErrorXML = DeleteCognitoOfferFolder(CognitoFolderID);
+                        DeleteCognitoOfferFolder(CognitoFolderID);
                     }
                 }
                 #endregion
@@ -944,7 +947,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     XsltArgList.AddParam("ThemeName", "", ThemeName);
                     XsltArgList.AddParam("EnableDragDrop", "", EnableDragDrop.ToString());
                     XsltArgList.AddParam("Level", "", "0");
-                    XsltArgList.AddParam("DisplaySegemntCount", "", GetOfferCount.ToString());
+                    XsltArgList.AddParam("DisplayOfferCount", "", GetOfferCount.ToString());
 
                     ErrorXML = Welbeza.Solutions.Facade.CampaignManagerFacade.Common.Helper.XsltTransformation(ref FolderHierarchyTypeListDoc, XslPath, XsltArgList, out TreeXmlDoc);
                     if (ErrorXML == null && TreeXmlDoc != null)
