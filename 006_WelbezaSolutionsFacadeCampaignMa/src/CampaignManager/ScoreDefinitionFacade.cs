@@ -302,11 +302,10 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     RetVal = ScoreDefinitionObject.CreateScoreDefinition(ref ScoreDefinitionInputXml, out ScoreDefinitionID);
 
                     // If the local save fails, the Cognito definition created above is deleted so
-                    // that the two systems stay in step. The value returned is then the outcome of
-                    // that delete, not the local error.
+                    // that the two systems stay in step. The local error is still returned.
                     if (RetVal != null)
                     {
-                        RetVal = DeleteCognitoScoreDefinition(CognitoScoreDefinitionID);
+                        if (!string.IsNullOrEmpty(CognitoScoreDefinitionID)) DeleteCognitoScoreDefinition(CognitoScoreDefinitionID);
                     }
                     else
                     {
@@ -381,8 +380,11 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                         ScoreDefinitionConfigXmlWithFolder = ScoreDefinitionConfigXml.Replace("</SCOREDEFINITION>", "<FOLDER_SCOREDEFINITION TYPE='RELATION' DISASSOCIATE='FALSE' PARENTID='TRUE'>" + SecurityElement.Escape(FolderID) + "</FOLDER_SCOREDEFINITION></SCOREDEFINITION>");
                         RetVal = ScoreDefinitionObject.UpdateScoreDefinition(ref ScoreDefinitionConfigXmlWithFolder);
 
-                        ScoreDefinitionConfigXmlWithFolder = ScoreDefinitionConfigXml.Replace("</SCOREDEFINITION>", "<FOLDER_SCOREDEFINITION TYPE='RELATION' DISASSOCIATE='TRUE' PARENTID='FALSE'>" + SecurityElement.Escape(CurrentFolderID) + "</FOLDER_SCOREDEFINITION></SCOREDEFINITION>");
-                        RetVal = ScoreDefinitionObject.UpdateScoreDefinition(ref ScoreDefinitionConfigXmlWithFolder);
+                        if (RetVal == null)
+                        {
+                            ScoreDefinitionConfigXmlWithFolder = ScoreDefinitionConfigXml.Replace("</SCOREDEFINITION>", "<FOLDER_SCOREDEFINITION TYPE='RELATION' DISASSOCIATE='TRUE' PARENTID='FALSE'>" + SecurityElement.Escape(CurrentFolderID) + "</FOLDER_SCOREDEFINITION></SCOREDEFINITION>");
+                            RetVal = ScoreDefinitionObject.UpdateScoreDefinition(ref ScoreDefinitionConfigXmlWithFolder);
+                        }
                     }
                     else
                     {
@@ -486,9 +488,9 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     // Get the CognitoScoreDefinitionID from ScoreDefinition
                     if (RetVal == null)
                     {
-                        // The source must carry a SCOREDEFINITIONCOGNITOID node. Its text may be
+                        // The source must carry a SCOREDEFCOGNITOID node. Its text may be
                         // empty, in which case the Cognito source is not fetched.
-                        CognitoScoreDefinitionID = ScoreDefinitionXmlDOC.SelectSingleNode("SCOREDEFINITIONCOLLECTION/SCOREDEFINITION/SCOREDEFINITIONCOGNITOID").InnerText;
+                        CognitoScoreDefinitionID = ScoreDefinitionXmlDOC.SelectSingleNode("SCOREDEFINITIONCOLLECTION/SCOREDEFINITION/SCOREDEFCOGNITOID").InnerText;
                     }
 
                     // Get the CognitoScoreDefinitionByID from Cognito System
@@ -533,7 +535,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     if (CreateInCognitoSystem)
                     {
                         // Remove the Cognito ID Info from Xml
-                        XmlNode wipNode = ScoreDefinitionXmlDOC.SelectSingleNode("SCOREDEFINITIONCOLLECTION/SCOREDEFINITION/SCOREDEFINITIONCOGNITOID");
+                        XmlNode wipNode = ScoreDefinitionXmlDOC.SelectSingleNode("SCOREDEFINITIONCOLLECTION/SCOREDEFINITION/SCOREDEFCOGNITOID");
                         if (wipNode != null)
                         {
                             wipNode.ParentNode.RemoveChild(wipNode);
@@ -541,16 +543,16 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
 
                         NewScoreDefinitionInputXml = ScoreDefinitionXmlDOC.SelectSingleNode("SCOREDEFINITIONCOLLECTION/SCOREDEFINITION").OuterXml;
                         MergeCognitoIDs(ref NewScoreDefinitionInputXml, ref CognitoScoreDefinitionInputXml, out CognitoScoreDefinitionID);
-                        NewScoreDefinitionInputXml = NewScoreDefinitionInputXml.Replace("</SCOREDEFINITION>", "<SCOREDEFINITIONCOGNITOID>" + SecurityElement.Escape(CognitoScoreDefinitionID) + "</SCOREDEFINITIONCOGNITOID></SCOREDEFINITION>");
+                        NewScoreDefinitionInputXml = NewScoreDefinitionInputXml.Replace("</SCOREDEFINITION>", "<SCOREDEFCOGNITOID>" + SecurityElement.Escape(CognitoScoreDefinitionID) + "</SCOREDEFCOGNITOID></SCOREDEFINITION>");
                     }
 
                     RetVal = ScoreDefinitionObject.CopyScoreDefinition(SourceScoreDefinitionID, ref NewScoreDefinitionInputXml, CopyScoreDefinitionEntityConfigXml, out ScoreDefinitionID);
 
                     // If the local copy fails, the Cognito copy made above is deleted, and the
-                    // return value becomes the outcome of that delete.
+                    // local error is still returned.
                     if (RetVal != null)
                     {
-                        RetVal = DeleteCognitoScoreDefinition(CognitoScoreDefinitionID);
+                        if (!string.IsNullOrEmpty(CognitoScoreDefinitionID)) DeleteCognitoScoreDefinition(CognitoScoreDefinitionID);
                     }
                     else
                     {
@@ -610,10 +612,10 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     RetVal = FolderObject.CreateFolder(ParentFolderID, ref FolderInputXml, out FolderID);
                     
                     // If the local folder cannot be saved, the Cognito folder just created is
-                    // deleted, and the return value is the outcome of that delete.
+                    // deleted, and the local error is still returned.
                     if (RetVal != null)
                     {
-                        RetVal = DeleteCognitoScoreDefinitionFolder(CognitoScoreDefinitionFolderID);
+                        if (!string.IsNullOrEmpty(CognitoScoreDefinitionFolderID)) DeleteCognitoScoreDefinitionFolder(CognitoScoreDefinitionFolderID);
                     }
                 }
 
@@ -1273,7 +1275,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
             }
 
             //Replace the name with the new name given
-            xmlDoc_CognitoScoreDefinition.SelectSingleNode("SEARCHRESULT/SCOREDEFINITION/NAME").InnerXml = ScoreDefinitionName;
+            xmlDoc_CognitoScoreDefinition.SelectSingleNode("SEARCHRESULT/SCOREDEFINITION/NAME").InnerText = ScoreDefinitionName;
 
             // Make the remaining points created as New
             foreach (XmlNode SegmentFragmentNode in xmlDoc_CognitoScoreDefinition.SelectNodes("//SEGMENT"))
