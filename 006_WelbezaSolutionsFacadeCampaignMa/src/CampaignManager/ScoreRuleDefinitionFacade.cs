@@ -347,9 +347,9 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     if (ErrorInformation != null)
                     {
                         // If the local insert fails, the analytics record is removed so the two
-                        // systems stay in step. The delete result replaces the insert error, so
-                        // the returned value reflects only the rollback.
-                        ErrorInformation = DeleteCognitoScoreRuleDefinition(CognitoScoreRuleDefinitionID);
+                        // systems stay in step. The insert error is returned and the delete
+                        // result is not.
+                        DeleteCognitoScoreRuleDefinition(CognitoScoreRuleDefinitionID);
                     }
                     else
                     {
@@ -425,14 +425,17 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                         CreateDBScoreRuleDefintion = ScoreRuleDefinitionConfigXml.Replace("</SCORERULEDEFINITION>",
                             "<FOLDER_SCORERULEDEFINITION TYPE='RELATION' DISASSOCIATE='FALSE' PARENTID='TRUE'>" + FolderID + "</FOLDER_SCORERULEDEFINITION></SCORERULEDEFINITION>");
                         // The new link is written before the old one is removed, so the definition
-                        // is never without a folder. Only the second call's result is returned,
-                        // and folder counts are not refreshed after a move.
+                        // is never without a folder. The old link is removed only when the new one
+                        // was written, and folder counts are not refreshed after a move.
                         ErrorInformation = ScoreRuleDefinitionObject.UpdateScoreRuleDefinition(ref CreateDBScoreRuleDefintion);
 
-                        //remove the binding to the old folder
-                        CreateDBScoreRuleDefintion = ScoreRuleDefinitionConfigXml.Replace("</SCORERULEDEFINITION>",
-                            "<FOLDER_SCORERULEDEFINITION TYPE='RELATION' DISASSOCIATE='TRUE' PARENTID='FALSE'>" + ScoreRuleDefinitionFolderID + "</FOLDER_SCORERULEDEFINITION></SCORERULEDEFINITION>");
-                        ErrorInformation = ScoreRuleDefinitionObject.UpdateScoreRuleDefinition(ref CreateDBScoreRuleDefintion);
+                        if (ErrorInformation == null)
+                        {
+                            //remove the binding to the old folder
+                            CreateDBScoreRuleDefintion = ScoreRuleDefinitionConfigXml.Replace("</SCORERULEDEFINITION>",
+                                "<FOLDER_SCORERULEDEFINITION TYPE='RELATION' DISASSOCIATE='TRUE' PARENTID='FALSE'>" + ScoreRuleDefinitionFolderID + "</FOLDER_SCORERULEDEFINITION></SCORERULEDEFINITION>");
+                            ErrorInformation = ScoreRuleDefinitionObject.UpdateScoreRuleDefinition(ref CreateDBScoreRuleDefintion);
+                        }
 
                     }
                     else
@@ -556,7 +559,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     {
                         // This assumes the source fetch succeeded and returned the analytics-ID
                         // element. A missing node throws and ends in the catch.
-                        CognitoScoreRuleDefinitionID = xmlDoc_ScoreRuleDefinition.SelectSingleNode("SCORERULEDEFINITIONCOLLECTION/SCORERULEDEFINITION/SCORERULEDEFINITIONCOGNITOID").InnerText;
+                        CognitoScoreRuleDefinitionID = xmlDoc_ScoreRuleDefinition.SelectSingleNode("SCORERULEDEFINITIONCOLLECTION/SCORERULEDEFINITION/SCORERULEDEFCOGNITOID").InnerText;
                     }
                     if (ErrorInformation == null && !string.IsNullOrEmpty(CognitoScoreRuleDefinitionID))
                     {
@@ -593,7 +596,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                         // The source's analytics ID is removed before a fresh one is appended
                         // after the merge, so the copy does not point at the source's analytics
                         // record.
-                        XmlCognitoScoreRuleDefinitionNode = xmlDoc_ScoreRuleDefinition.SelectSingleNode("SCORERULEDEFINITIONCOLLECTION/SCORERULEDEFINITION/SCORERULEDEFINITIONCOGNITOID");
+                        XmlCognitoScoreRuleDefinitionNode = xmlDoc_ScoreRuleDefinition.SelectSingleNode("SCORERULEDEFINITIONCOLLECTION/SCORERULEDEFINITION/SCORERULEDEFCOGNITOID");
                         if (XmlCognitoScoreRuleDefinitionNode != null)
                         {
                             XmlCognitoScoreRuleDefinitionNode.ParentNode.RemoveChild(XmlCognitoScoreRuleDefinitionNode);
@@ -604,7 +607,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
 
                         NewScoreRuleDefinitionInputXml = NewScoreRuleDefinitionInputXml.Replace(
                             "</SCORERULEDEFINITION>",
-                            "<SCORERULEDEFINITIONCOGNITOID>" + CognitoScoreRuleDefinitionID + "</SCORERULEDEFINITIONCOGNITOID></SCORERULEDEFINITION>"
+                            "<SCORERULEDEFCOGNITOID>" + CognitoScoreRuleDefinitionID + "</SCORERULEDEFCOGNITOID></SCORERULEDEFINITION>"
                         );
                     }
 
@@ -614,7 +617,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     ErrorInformation = ScoreRuleDefinitionObject.CopyScoreRuleDefinition(SourceScoreRuleDefinitionID, ref NewScoreRuleDefinitionInputXml, CopyScoreRuleDefinitionEntityConfigXml, out ScoreRuleDefinitionID);
                     if (ErrorInformation != null)
                     {
-                        ErrorInformation = DeleteCognitoScoreRuleDefinition(CognitoScoreRuleDefinitionID);
+                        DeleteCognitoScoreRuleDefinition(CognitoScoreRuleDefinitionID);
                     }
                     else
                     {
@@ -681,8 +684,8 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     if (ErrorInformation != null)
                     {
                         // This rolls back the analytics folder when the local create fails. The
-                        // delete result replaces the original error.
-                        ErrorInformation = DeleteCognitoScoreRuleDefinitionFolder(CognitoScoreRuleDefinitionFolderID);
+                        // original error is returned.
+                        DeleteCognitoScoreRuleDefinitionFolder(CognitoScoreRuleDefinitionFolderID);
                     }
 
                 }
