@@ -4,6 +4,7 @@ using System;
 using System.Xml;
 using System.Xml.Xsl;
 using System.Text;
+using System.Security;
 
 using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.CampaignManagerFacade.Common;
@@ -125,7 +126,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
 				FolderID = CognitoSegmentFolderPreFix + FolderID;
 
 				NSearchSegmentCriteriaXml = @"<SEGMENT>
-                                <NAME>" + CognitoSegmentName + @"</NAME>" + CriteriaXml + @"<FOLDERID>" + FolderID + @"</FOLDERID>
+                                <NAME>" + SecurityElement.Escape(CognitoSegmentName) + @"</NAME>" + CriteriaXml + @"<FOLDERID>" + FolderID + @"</FOLDERID>
                                 <LASTRUNVALUE>0</LASTRUNVALUE>
                                 <USERID>" + Helper.CognitoAdminID + @"</USERID>
                                 <PROTECT>" + IsProtected.ToString() + @"</PROTECT>
@@ -174,7 +175,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
 
 				NSearchSegmentCriteriaXml = @"<SEGMENT>
                                 <ID>" + CognitoSegmentID + @"</ID>
-                                <NAME>" + CognitoSegmentName + @"</NAME>" + CriteriaXml + 
+                                <NAME>" + SecurityElement.Escape(CognitoSegmentName) + @"</NAME>" + CriteriaXml + 
 							    @"<FOLDERID>" + FolderID + @"</FOLDERID>
                                 <LASTRUNVALUE>" + LastRunCount + @"</LASTRUNVALUE>
                                 <USERID>" + Helper.CognitoAdminID + @"</USERID>
@@ -293,6 +294,8 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
 
 				sTemp = Translator.ConvertNSearchXmlToSegmentCriteria(ref NSearchSegmentCriteriaXml);
 
+				if(sTemp == null)
+				{
 					CognitoInputXml = @"<INPUTXML>
 	                            <TRANSACTION>True</TRANSACTION>
 	                            <OPERATION>
@@ -304,6 +307,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                             </INPUTXML>";
 
 					sTemp = CognitoSegmentObject.GetSegmentationSQLBySelection(ref CognitoInputXml, out OutPutXml);
+				}
 
 				return sTemp;
 			}
@@ -574,8 +578,11 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                         sInputXml = SegmentInputXml.Replace("</SEGMENT>", "<FOLDER_SEGMENT TYPE='RELATION' DISASSOCIATE='FALSE' PARENTID='TRUE'>" + FolderID + "</FOLDER_SEGMENT></SEGMENT>");
                         sTemp = SegmentObject.UpdateSegment(ref sInputXml);
 
-                        sInputXml = SegmentInputXml.Replace("</SEGMENT>", "<FOLDER_SEGMENT TYPE='RELATION' DISASSOCIATE='TRUE' PARENTID='FALSE'>" + CurrentSegmentFolderID + "</FOLDER_SEGMENT></SEGMENT>");
-                        sTemp = SegmentObject.UpdateSegment(ref sInputXml);
+                        if (sTemp == null)
+                        {
+                            sInputXml = SegmentInputXml.Replace("</SEGMENT>", "<FOLDER_SEGMENT TYPE='RELATION' DISASSOCIATE='TRUE' PARENTID='FALSE'>" + CurrentSegmentFolderID + "</FOLDER_SEGMENT></SEGMENT>");
+                            sTemp = SegmentObject.UpdateSegment(ref sInputXml);
+                        }
                     }
                     else
                     {
@@ -680,7 +687,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
 					if(sTemp != null)
 					{
 						//try to delete Cognito Segment, if exists
-						sTemp = DeleteCognitoSegment(CognitoSegmentID);
+						DeleteCognitoSegment(CognitoSegmentID);
 					}
                     else
                     {
@@ -729,7 +736,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
 					
 					if (sTemp != null)
 					{
-						sTemp = DeleteCognitoSegmentFolder(CognitoSegmentFolderID);
+						DeleteCognitoSegmentFolder(CognitoSegmentFolderID);
 					}
 				}
 
