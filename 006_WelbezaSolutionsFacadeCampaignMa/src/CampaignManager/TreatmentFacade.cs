@@ -440,10 +440,10 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                       "<FOLDER_TREATMENT TYPE='RELATION' DISASSOCIATE='FALSE' PARENTID='TRUE'>" + FolderID + "</FOLDER_TREATMENT></TREATMENT>");
                     strReturn = this.TreatmentObject.CreateTreatment(ref TreatmentInputXml, out TreatmentID);
                     // If the local save fails, the engine treatment created above is deleted so
-                    // the two systems stay in step; the delete result replaces the original error.
+                    // the two systems stay in step; the original error is returned.
                     if (strReturn != null)
                     {
-                        strReturn=this.DeleteCognitoTreatment(strCognitoTreatmentID);
+                        this.DeleteCognitoTreatment(strCognitoTreatmentID);
                     }
                     else
                     {
@@ -536,17 +536,20 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                 if (strReturn == null)
                 {
                     // A move needs two updates from the original XML: first associate with the new
-                    // folder, then disassociate from the old one. The first result is overwritten
-                    // by the second.
+                    // folder, then disassociate from the old one. The disassociate runs only if
+                    // the first update succeeds.
                     if (bParentChange)
                     {
                         strTreatmenetInputXml = TreatmentInputXml.Replace("</TREATMENT>",
                               "<FOLDER_TREATMENT TYPE='RELATION' DISASSOCIATE='FALSE' PARENTID='TRUE'>" + FolderID + "</FOLDER_TREATMENT></TREATMENT>");
                         strReturn = this.TreatmentObject.UpdateTreatment(ref strTreatmenetInputXml);
 
-                        strTreatmenetInputXml = TreatmentInputXml.Replace("</TREATMENT>",
-                              "<FOLDER_TREATMENT TYPE='RELATION' DISASSOCIATE='TRUE' PARENTID='FALSE'>" + strAlFolderId + "</FOLDER_TREATMENT></TREATMENT>");
-                        strReturn = this.TreatmentObject.UpdateTreatment(ref strTreatmenetInputXml);
+                        if (strReturn == null)
+                        {
+                            strTreatmenetInputXml = TreatmentInputXml.Replace("</TREATMENT>",
+                                  "<FOLDER_TREATMENT TYPE='RELATION' DISASSOCIATE='TRUE' PARENTID='FALSE'>" + strAlFolderId + "</FOLDER_TREATMENT></TREATMENT>");
+                            strReturn = this.TreatmentObject.UpdateTreatment(ref strTreatmenetInputXml);
+                        }
                     }
                     else
                     {
@@ -667,7 +670,10 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     // before.
                     if (strReturn != null)
                     {
-                        strReturn=this.DeleteCognitoTreatment(strNewCognitoTreatmentID);
+                        if (!string.IsNullOrEmpty(strNewCognitoTreatmentID))
+                        {
+                            this.DeleteCognitoTreatment(strNewCognitoTreatmentID);
+                        }
                     }
                     else
                     {
@@ -1301,7 +1307,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     strReturn = FolderObject.CreateFolder(ParentFolderID, ref FolderInputXml, out FolderID);
                     if (strReturn != null)
                     {
-                        strReturn = this.DeleteCognitoTreatmentFolder(strCognitoFolderID);
+                        this.DeleteCognitoTreatmentFolder(strCognitoFolderID);
                     }
                 }
                 return strReturn;
@@ -1703,10 +1709,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     xsltArgList.AddParam("ThemeName", "", ThemeName);
                     xsltArgList.AddParam("EnableDragDrop", "", EnableDragDrop.ToString());
                     xsltArgList.AddParam("Level", "", "0");
-                    // This parameter name differs from DisplayTreatmentCount used by the other
-                    // tree methods, so the stylesheet receives the count flag under this name
-                    // here.
-                    xsltArgList.AddParam("DisplaySegemntCount", "", GetTreatmentCount.ToString());
+                    xsltArgList.AddParam("DisplayTreatmentCount", "", GetTreatmentCount.ToString());
                     strReturn = Welbeza.Solutions.Facade.CampaignManagerFacade.Common.Helper.XsltTransformation(ref objResultXmlDoc, strXsltPath, xsltArgList, out TreeXmlDoc);
                     if (strReturn == null && TreeXmlDoc != null)
                     {
