@@ -366,6 +366,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
 			                            <AGGREGATION>
 				                            <ID>" + SecurityElement.Escape(AggregationID) + @"</ID>
 				                            <TIMEOUT>" + Settings.QueryTimeOut.ToString() + @"</TIMEOUT>
+				                            <MAXIMUM>" + MaxCount.ToString() + @"</MAXIMUM>
 			                            </AGGREGATION>
 		                            </PARAM>
 	                            </OPERATION>
