@@ -456,6 +456,10 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                     Helper.PrepareErrorXML(ErrorMessage, "GenerateTemplateOutputFileBySelection");
                 }
             }
+            catch (Exception Ex)
+            {
+                ErrorMessage = Helper.PrepareExceptionErrorXML(Ex, "GenerateTemplateOutputFileBySelection");
+            }
             finally
             {
                 Logger.WriteProfileLog("GenerateTemplateOutputFileBySelection", "End");
