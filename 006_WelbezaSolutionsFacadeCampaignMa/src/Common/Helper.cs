@@ -648,6 +648,11 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.Common
                                 }
                             DBOperator = "INRANGE";
                                 DBFilterValue = "'" + UIFiltervalue + " 00:00:00' AND '" + UIFiltervalue + " 23:59:59'";
+                                if (UIOperator == "NOT EQUALTO")
+                                {
+                                    DBOperator = "ISNOT";
+                                    DBFilterValue = "NULL AND ( '$AL$FIELDNAME$AL$' NOT BETWEEN " + DBFilterValue + " )";
+                                }
                             break;
                         }
 
@@ -780,6 +785,19 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.Common
 
                         default:
                         {
+                            if (DBFilterValue != null && DBFilterValue != "NULL")
+                            {
+                                string[] NumericParts = UIFiltervalue.Split(new string[1] { "AND" }, StringSplitOptions.None);
+                                decimal NumericValue;
+                                for (int i = 0; i < NumericParts.Length; i++)
+                                {
+                                    if (decimal.TryParse(NumericParts[i].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out NumericValue))
+                                        NumericParts[i] = NumericValue.ToString(CultureInfo.InvariantCulture);
+                                    else
+                                        NumericParts[i] = "'" + NumericParts[i].Trim().Replace("'", "''") + "'";
+                                }
+                                DBFilterValue = string.Join(" AND ", NumericParts);
+                            }
                             break;
                         }
                     }
@@ -810,6 +828,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.Common
                 MacroName = MacroExpressions[0];
                 if (MacroExpression.Contains("TILLDATE") || MacroExpression.Contains("FROMDATE"))
                 {
+                    MacroUnit = "1";
                     SubMacroName = MacroExpressions[1];
                     SubMacroUnit = MacroExpressions[2];
                 }
@@ -883,13 +902,13 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.Common
 
                 case "NEXT":
                 {
-                    MacroCalc = " + " + MacroUnit;
+                    MacroCalc = " + " + int.Parse(MacroUnit, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
                     break;
                 }
 
                 case "LAST":
                 {
-                    MacroCalc = " - " + MacroUnit;
+                    MacroCalc = " - " + int.Parse(MacroUnit, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
                     break;
                 }
             }
