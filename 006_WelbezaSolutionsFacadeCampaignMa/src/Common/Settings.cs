@@ -2,6 +2,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.Common
 {
     using System;
     using System.Configuration;
+    using System.Runtime.CompilerServices;
     using System.Xml;
 
     /// <summary>
@@ -33,6 +34,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.Common
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static string GetCampaignManagerWebserviceUrl(string TenantName, ServiceName ServiceName)
         {
             string tenantXMLPath = null;
@@ -45,6 +47,10 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.Common
                 // VirtualDirName.
                 if (CacheTenantName != TenantName)
                 {
+                    CacheTenantName = null;
+                    Protocol = null;
+                    WebServiceIP = null;
+                    VirtualDirName = null;
                     tenantXMLPath = ALCommon.GetTenantXMLPath(TenantName);
                     document = new XmlDocument();
                     document.Load(tenantXMLPath);
