@@ -588,7 +588,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.DataAccess
 
                 // After this subtraction, ExpressionCount minus 1 equals the number of access
                 // filters appended, in both branches.
-                ExpressionCount -= 2;
+                ExpressionCount -= IsStatusFilter ? 2 : 1;
 
                 // Worked example with a status filter and two access filters: IDs 3 and 4 are
                 // used, ExpressionCount goes from 5 to 3, and the result is ((1) AND (2)AND
