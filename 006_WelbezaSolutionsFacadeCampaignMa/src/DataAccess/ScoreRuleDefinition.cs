@@ -319,7 +319,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.DataAccess
         }
         /// <summary>
         /// Lists the definitions under one folder, filtered top-down through the folder
-        /// relationship and sorted ascending on SCOREDEFNAME.
+        /// relationship and sorted ascending on SCORERULEDEFNAME.
         /// </summary>
         public string GetScoreRuleDefinitionList(string ParentScoreRuleDefinitionFolderID, out string OutputXml)
         {
@@ -338,7 +338,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.DataAccess
                                             <SORTLIST>
 								                <SORTEXPRESSION>
 									                <SORTORDER>ASC</SORTORDER>
-									                <COLUMNNAME>SCOREDEFNAME</COLUMNNAME>
+									                <COLUMNNAME>SCORERULEDEFNAME</COLUMNNAME>
 								                </SORTEXPRESSION>
 							                </SORTLIST>
 							                <FILTERLIST>
