@@ -868,8 +868,14 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.DataAccess
                 Level = Level + 1;
 
                 //Using this doc to get the child elements
-                foreach (XmlNode Node in SegmentTreeElementsXmlDoc.SelectNodes("//SEGMENTTREEELEMENT[(contains(STELEMENTIDPATH/text()," + "'" +
-                    RootSegmentTreeElement.SelectSingleNode("STELEMENTIDPATH").InnerText + "'" + ")) and (STELEMENTLEVEL/text()= " + "'" + Level + "'" + ")]"))
+                XmlNodeList ChildNodes = SegmentTreeElementsXmlDoc.SelectNodes("//SEGMENTTREEELEMENT[(contains(STELEMENTIDPATH/text()," + "'" +
+                    RootSegmentTreeElement.SelectSingleNode("STELEMENTIDPATH").InnerText + "'" + ")) and (STELEMENTLEVEL/text()= " + "'" + Level + "'" + ")]");
+                XmlNode[] ChildNodeArray = new XmlNode[ChildNodes.Count];
+                for (int i = 0; i < ChildNodeArray.Length; i++)
+                {
+                    ChildNodeArray[i] = ChildNodes[i];
+                }
+                foreach (XmlNode Node in ChildNodeArray)
                 {
                     //Create the child group element only once
                     if (NodeGroup == null)
