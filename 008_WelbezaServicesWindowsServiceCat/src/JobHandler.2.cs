@@ -198,11 +198,10 @@ namespace Welbeza.Services.WindowsService.CatalogJobProcessor
                             // node is removed. This is the only place that removes it.
                             tempXmlDoc = ThreadContextObj.ClonedDigitalAssetNode.OwnerDocument;
                             DigitalAssetNode = ThreadContextObj.ClonedDigitalAssetNode;
-                            // The predicate compares RENDITIONTYPE with a child element named
-                            // PREVIEW rather than with a string literal.
-                            // GenerateAssetRenditionNode writes the text "Preview", so this lookup
-                            // is not given a matching string to compare against.
-                            OldPreviewNode = DigitalAssetNode.SelectSingleNode("DIGITALASSET_CONTENTREVISION/CONTENTREVISION/CONTENTREVISION_RENDITION[ASSETRENDITION/RENDITIONTYPE=PREVIEW]");
+                            // The predicate compares RENDITIONTYPE with the string literal
+                            // "Preview", the text GenerateAssetRenditionNode writes, and picks
+                            // the last such ASSETRENDITION, the one just appended.
+                            OldPreviewNode = DigitalAssetNode.SelectSingleNode("DIGITALASSET_CONTENTREVISION/CONTENTREVISION/CONTENTREVISION_RENDITION/ASSETRENDITION[RENDITIONTYPE='Preview'][last()]");
                             if (OldPreviewNode != null)
                             {
                                 PreviewRenditionNode = OldPreviewNode.ParentNode;
@@ -233,7 +232,7 @@ namespace Welbeza.Services.WindowsService.CatalogJobProcessor
                         {
                             tempXmlDoc = ThreadContextObj.ClonedDigitalAssetNode.OwnerDocument;
                             DigitalAssetNode = ThreadContextObj.ClonedDigitalAssetNode;
-                            OldPreviewNode = DigitalAssetNode.SelectSingleNode("DIGITALASSET_CONTENTREVISION/CONTENTREVISION/CONTENTREVISION_RENDITION[ASSETRENDITION/RENDITIONTYPE=PREVIEW]");
+                            OldPreviewNode = DigitalAssetNode.SelectSingleNode("DIGITALASSET_CONTENTREVISION/CONTENTREVISION/CONTENTREVISION_RENDITION/ASSETRENDITION[RENDITIONTYPE='Preview'][last()]");
                             if (OldPreviewNode != null)
                             {
                                 PreviewRenditionNode = OldPreviewNode.ParentNode;
@@ -256,7 +255,7 @@ namespace Welbeza.Services.WindowsService.CatalogJobProcessor
                         {
                             tempXmlDoc = ThreadContextObj.ClonedDigitalAssetNode.OwnerDocument;
                             DigitalAssetNode = ThreadContextObj.ClonedDigitalAssetNode;
-                            OldPreviewNode = DigitalAssetNode.SelectSingleNode("DIGITALASSET_CONTENTREVISION/CONTENTREVISION/CONTENTREVISION_RENDITION[ASSETRENDITION/RENDITIONTYPE=THUMBNAIL]");
+                            OldPreviewNode = DigitalAssetNode.SelectSingleNode("DIGITALASSET_CONTENTREVISION/CONTENTREVISION/CONTENTREVISION_RENDITION/ASSETRENDITION[RENDITIONTYPE='Thumbnail'][last()]");
                             if (OldPreviewNode != null)
                             {
                                 PreviewRenditionNode = OldPreviewNode.ParentNode;
