@@ -76,9 +76,9 @@ namespace Welbeza.Services.WindowsService.CatalogJobProcessor
                             PluginAssemblyTypes = PluginAssembly.GetTypes();
                             TypeName = CurrentNavigator.SelectSingleNode("TYPENAME").Value;
                             // Type names are compared without regard to case, and the first match
-                            // wins. PluginDLLType is never reset between iterations, so if a later
-                            // plugin has no matching type, the type found for the previous plugin
-                            // is invoked again.
+                            // wins. PluginDLLType is reset for each plugin, so a plugin with no
+                            // matching type is skipped.
+                            PluginDLLType = null;
                             foreach (Type Type in PluginAssemblyTypes)
                             {
                                 if (Type.Name.ToUpper() == TypeName.ToUpper())
