@@ -482,10 +482,9 @@ namespace Welbeza.Services.WindowsService.CatalogJobProcessor
                 try
                 {
                     // strCatalogerJobType is set only after the retry-count step runs; if
-                    // ProcessJob returns or throws before that, this call throws and the outer
-                    // catch below only writes the exception to the NTFS log, so no plug-in end
-                    // call, cleanup or e-mail happens.
-                    if (strCatalogerJobType.ToUpper() != "COPY")
+                    // ProcessJob returns or throws before that, it is still null and the job
+                    // is handled as a non-copy job.
+                    if (strCatalogerJobType == null || strCatalogerJobType.ToUpper() != "COPY")
                     {
                         strMessage = "";
                         strMessageSource = "";//For on-error email only
