@@ -618,7 +618,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
             oNodeWithChannelID = oPoints.SelectSingleNode("Point[@ChannelID]");
             if (oNodeWithChannelID != null)
             {
-                NestedChannels.Add(oNodeWithChannelID.Attributes["ChannelID"].Value, oNodeWithChannelID.Attributes["ChannelAdditionalInfo"].Value);
+                NestedChannels.Add(oNodeWithChannelID.Attributes["ChannelID"].Value, oNodeWithChannelID.Attributes["ChannelAdditionalInfo"] != null ? oNodeWithChannelID.Attributes["ChannelAdditionalInfo"].Value : null);
             }
             else
             {
@@ -626,7 +626,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
                 {
                     if (!NestedChannels.ContainsKey(oChannelLinkNode.Attributes["ChannelID"].Value))
                     {
-                        NestedChannels.Add(oChannelLinkNode.Attributes["ChannelID"].Value, oChannelLinkNode.Attributes["ChannelAdditionalInfo"].Value);
+                        NestedChannels.Add(oChannelLinkNode.Attributes["ChannelID"].Value, oChannelLinkNode.Attributes["ChannelAdditionalInfo"] != null ? oChannelLinkNode.Attributes["ChannelAdditionalInfo"].Value : null);
                     }
                 }
                 foreach (XmlNode oChannelLinkNode in oChartSettingNode.SelectNodes("ChannelLink"))
