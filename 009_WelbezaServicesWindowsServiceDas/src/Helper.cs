@@ -93,7 +93,12 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
                 }
                 else
                 {
-                    _DuplicateEliinatorList.Add(_QuickDataNode.InnerText + i, _QuickDataNode);
+                    string _UniqueKey = _QuickDataNode.InnerText + i;
+                    while (_DuplicateEliinatorList.ContainsKey(_UniqueKey))
+                    {
+                        _UniqueKey = _UniqueKey + i;
+                    }
+                    _DuplicateEliinatorList.Add(_UniqueKey, _QuickDataNode);
                     
                 }
                 i++;
@@ -131,7 +136,12 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
                 }
                 else
                 {
-                    _DuplicateEliinatorList.Add(((XmlElement)_QuickDataNode).GetAttribute(Attribute) + i, _QuickDataNode);
+                    string _UniqueKey = ((XmlElement)_QuickDataNode).GetAttribute(Attribute) + i;
+                    while (_DuplicateEliinatorList.ContainsKey(_UniqueKey))
+                    {
+                        _UniqueKey = _UniqueKey + i;
+                    }
+                    _DuplicateEliinatorList.Add(_UniqueKey, _QuickDataNode);
                 }
                 i++;
             }
@@ -166,7 +176,12 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
                 }
                 else
                 {
-                    _DuplicateEliinatorList.Add(_QuickDataNode.SelectSingleNode(ElementName).InnerText + i, _QuickDataNode);
+                    string _UniqueKey = _QuickDataNode.SelectSingleNode(ElementName).InnerText + i;
+                    while (_DuplicateEliinatorList.ContainsKey(_UniqueKey))
+                    {
+                        _UniqueKey = _UniqueKey + i;
+                    }
+                    _DuplicateEliinatorList.Add(_UniqueKey, _QuickDataNode);
                 }
                 i++;
             }
@@ -199,8 +214,8 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
             _Month = Convert.ToInt32(OMDataNode.SelectSingleNode("MONTH").InnerText);
             _Year = Convert.ToInt32(OMDataNode.SelectSingleNode("YEAR").InnerText);
             _DateTime = new DateTime(_Year, _Month, _Day);
-            DateInWords = _DateTime.GetDateTimeFormats()[10].Replace(',', ' ');
-            YearMonthDay = _DateTime.GetDateTimeFormats()[5];
+            DateInWords = _DateTime.GetDateTimeFormats(CultureInfo.GetCultureInfo("en-US"))[10].Replace(',', ' ');
+            YearMonthDay = _DateTime.GetDateTimeFormats(CultureInfo.GetCultureInfo("en-US"))[5];
         }
            
         /// <summary>
@@ -698,7 +713,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
                         _ChannelId = _ChannelId.Replace("'", "");
                         _ChannelId = _ChannelId.Replace(",", "");
                         
-                        _ScriptParameter = _ScriptParameter + ",'Div_Channel_Refresh_DID:" + InvokerChannel.DashboardID + "_PID:" + InvokerChannel.PageID + "_CID:" + _ChannelId + "','DID:" + InvokerChannel.DashboardID + "_PID:" + InvokerChannel.PageID + "_CID:" + _ChannelId + "'";
+                        _ScriptParameter = (_ScriptParameter == "" ? "" : _ScriptParameter + ",") + "'Div_Channel_Refresh_DID:" + InvokerChannel.DashboardID + "_PID:" + InvokerChannel.PageID + "_CID:" + _ChannelId + "','DID:" + InvokerChannel.DashboardID + "_PID:" + InvokerChannel.PageID + "_CID:" + _ChannelId + "'";
 
                         _SearchParam = DisplayColumn.SelectSingleNode("UrlParam");
                         if (_SearchParam != null)
@@ -954,11 +969,11 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
                 }
                 if (((XmlElement)Param).GetAttribute("isChannelParam") == "Yes")
                 {
-                    tempBuilder.Append("<" + _ParamName + ">" + _ParamValue + "</" + _ParamName + " >");
+                    tempBuilder.Append("<" + _ParamName + ">" + SecurityElement.Escape(_ParamValue) + "</" + _ParamName + " >");
                 }
                 else
                 {
-                    additionalInfoBuilder.Append("<" + _ParamName + ">" + _ParamValue + "</" + _ParamName + " >");
+                    additionalInfoBuilder.Append("<" + _ParamName + ">" + SecurityElement.Escape(_ParamValue) + "</" + _ParamName + " >");
                 }
             }
             tempBuilder.Append("</Params>");

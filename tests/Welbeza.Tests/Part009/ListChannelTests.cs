@@ -26,7 +26,7 @@ namespace Welbeza.Tests.Part009
             return Doc.DocumentElement;
         }
 
-        private static GivenOutputListChannel RunListChannel(string SearchOutputXML)
+        private static GivenOutputListChannel RunListChannel(string SearchOutputXML, string MoreColumns = "")
         {
             GivenOutputListChannel Channel = new GivenOutputListChannel();
             Channel.ChannelID = "9";
@@ -37,7 +37,7 @@ namespace Welbeza.Tests.Part009
             Channel.ChannelRendition = ChannelBase.ChannelRenditionMode.OnlyContents;
             Channel.ChannelDefinitionNode = Xml("<CHANNEL><CONFIGURATION><DisplayLayout><List><Header />" +
                 "<DisplayColumns><TargetObject ObjectName='ASSET' NavigationPath='ASSET'>" +
-                "<Column Name='NAME' DisplayValue='Name' DisplayState='Yes' Order='1' DataType='STRING' />" +
+                "<Column Name='NAME' DisplayValue='Name' DisplayState='Yes' Order='1' DataType='STRING' />" + MoreColumns +
                 "</TargetObject></DisplayColumns></List></DisplayLayout></CONFIGURATION></CHANNEL>");
             Channel.SearchOutput = (XmlDocument)Xml(SearchOutputXML).OwnerDocument;
 
@@ -60,6 +60,29 @@ namespace Welbeza.Tests.Part009
             Assert.Contains("Alpha plan", HTML);
             Assert.Contains("Beta plan", HTML);
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(HTML, "AlternateFirstRowBar|AlternateSecondRowBar").Count);
+        }
+
+        [Fact]
+        public void ListChannel_GroupsRecordsByDate()
+        {
+            System.Globalization.CultureInfo Culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            try
+            {
+                GivenOutputListChannel Channel = RunListChannel("<SEARCHOUTPUTXML><ASSETCOLLECTION>" +
+                    "<ASSET><NAME>Alpha plan</NAME><DUEDATE><DAY>15</DAY><MONTH>11</MONTH><YEAR>2024</YEAR></DUEDATE></ASSET>" +
+                    "</ASSETCOLLECTION></SEARCHOUTPUTXML>",
+                    "<Column Name='DUEDATE' DisplayValue='Due' DisplayState='Yes' Order='2' DataType='DATETIME' Groupby='Yes' />");
+
+                Assert.Null(Channel.ErrorXML);
+                string HTML = Channel.ChannelHTML.ToString();
+                Assert.Contains("Due: 15 November", HTML);
+                Assert.Contains("Alpha plan", HTML);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = Culture;
+            }
         }
     }
 }
