@@ -5,6 +5,7 @@ using System.Xml.XPath;
 using System.Configuration;
 using System.IO;
 using System.Xml.Linq;
+using System.Linq;
 
 namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
 {
@@ -439,7 +440,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
                         // the copy, so the row shows only the matching child objects. A date value
                         // is matched on its DAY child, and then its parent object is removed
                         // instead of the value alone.
-                        foreach (XmlNode Groupingnode in TempSearchRecord.SelectNodes(NextlevelExcludeNodePath))
+                        foreach (XmlNode Groupingnode in TempSearchRecord.SelectNodes(NextlevelExcludeNodePath).Cast<XmlNode>().ToList())
                         {
                             if (Groupingnode.SelectSingleNode("DAY") != null)
                             {
@@ -643,8 +644,11 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
                 {
                     isSearchSuccess = Helper.SearchObjectElement(iSearchRecord, "DIGITALASSET_CURRENTORIGINALRENDITION",
                                                                 ((XmlElement)oHeaderColumn).GetAttribute("ObjectName"), out objectNode);
-                    fileFormat = objectNode.SelectSingleNode("//FILEFORMAT").InnerText;
-                    thumbnailPath = Helper.GetDefaultThumbnailAccordingToFileFormat(InvokerChannel, fileFormat);
+                    if (objectNode != null)
+                    {
+                        fileFormat = objectNode.SelectSingleNode("//FILEFORMAT").InnerText;
+                        thumbnailPath = Helper.GetDefaultThumbnailAccordingToFileFormat(InvokerChannel, fileFormat);
+                    }
                 }
 
                 // The flag stays true once any column has found its object. The last node found is
@@ -680,7 +684,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
 
                     HTML.Append("<td class=\"Text\" align=\"" + ((XmlElement)oHeaderColumn).GetAttribute("Align") + "\" valign=\"" + ((XmlElement)oHeaderColumn).GetAttribute("Valign") + "\" height=\"" + ((XmlElement)oHeaderColumn).GetAttribute("Height") + "\" width=\"" + ((XmlElement)oHeaderColumn).GetAttribute("Width") + "\">");
 
-                    if (ContentNode != null || (!string.IsNullOrEmpty(fileFormat)))
+                    if (ContentNode != null || (!string.IsNullOrEmpty(fileFormat) && (columnUItype.ToUpper() == "IMAGE" || columnUItype.ToUpper().Contains("FILE"))))
                     {
 
                         IsDataAvailable = true;
