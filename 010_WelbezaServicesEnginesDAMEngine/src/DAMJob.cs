@@ -1163,9 +1163,8 @@ namespace Welbeza.Services.Engines.DAMEngine
                     ChildNode = XMLDomErrorDetails.CreateElement(tmp.Key.ToString().ToUpper());
                     if(tmp.Value != null)
                     {
-                        // Values are parsed as XML markup, not escaped as text, so a value
-                        // containing "<" or "&" must be well-formed.
-                        ChildNode.InnerXml = tmp.Value.ToString();
+                        // Values are set as text, so markup characters are escaped.
+                        ChildNode.InnerText = tmp.Value.ToString();
                     }
                     AddIN.AppendChild(ChildNode);
                 }
@@ -1418,7 +1417,7 @@ namespace Welbeza.Services.Engines.DAMEngine
                     // InstallDir\Tenant\Logs\DAMEngine.
                     string dirName = installationDir + @"\" + TenantName + @"\Logs\" + SolutionName;
 
-                    string FileName = installationDir + @"\" + TenantName + @"\Logs\" + SolutionName + @" \" + PageName + ".txt";
+                    string FileName = installationDir + @"\" + TenantName + @"\Logs\" + SolutionName + @"\" + PageName + ".txt";
 
                     FileStream txtFileOpen = null;
                     StreamWriter txtFileWrite = null;
