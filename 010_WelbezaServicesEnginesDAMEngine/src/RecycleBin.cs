@@ -740,7 +740,9 @@ namespace Welbeza.Services.Engines.DAMEngine
                         // RecyclebinData and the navigator are overwritten with the child search
                         // result, whose root is SECTIONCOLLECTION rather than
                         // RECYCLEBINCOLLECTION. The XPath expressions that follow depend on this.
-                        if ((ErrorXML = OMIObj.GetHierarchialData(SBSearchXML.ToString(), ref RecyclebinData)) != null)
+                        // The child search runs only when a chosen folder path was found; otherwise
+                        // the navigator keeps the first result, which those expressions do not match.
+                        if (IDParentXMLNavigatorObj.SelectSingleNode(@"RECYCLEBINCOLLECTION/RECYCLEBIN/RECYCLEBIN_SECTION/SECTION/PATH") != null && (ErrorXML = OMIObj.GetHierarchialData(SBSearchXML.ToString(), ref RecyclebinData)) != null)
                         {
                             ALEngineErrorObj.AppendError("DAMENGINE_RECYCLEBIN_RECYCLEBIN_READ_FAILED", this.GetType().ToString(), "MarkForPermanentDelete", null, ErrorXML);
                             ErrorReturn = ALEngineErrorObj.ErrorCollectionXML;
