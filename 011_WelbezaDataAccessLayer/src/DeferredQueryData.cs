@@ -5,6 +5,7 @@ using System.Xml.XPath;
 using System.Data;
 using System.IO;
 using System.Text;
+using System.Security;
 
 namespace Welbeza.DataAccessLayer {
 
@@ -419,21 +420,24 @@ namespace Welbeza.DataAccessLayer {
 
                 sbResult = new StringBuilder(1000);
                 sbResult.Append("<ASSEMBLYCOLLECTION");
-                // One ASSEMBLY element wraps all matched rows, so two rows give repeated child
-                // elements under a single ASSEMBLY, not one ASSEMBLY per row. Values are not
-                // escaped.
-                sbResult.Append("><ASSEMBLY>");                
+                // Each matched row is written as its own ASSEMBLY element, with values escaped
+                // as XML text.
+                sbResult.Append(">");
 
                 
                 foreach (DataRow assemblyRow in arr_DataRow) {
+
+                    sbResult.Append("<ASSEMBLY>");
 
                     // Every column is written, including AUTHORIZATIONAPPLIED, which the summary
                     // above does not list.
                     foreach (DataColumn column in this.dt_AssemblyTableForCreate.Columns) {                        
                         sbResult.Append("<" + column.ColumnName + ">");
-                        sbResult.Append(assemblyRow[column]);
+                        sbResult.Append(SecurityElement.Escape(Convert.ToString(assemblyRow[column])));
                         sbResult.Append("</" + column.ColumnName + ">");
                     }                    
+
+                    sbResult.Append("</ASSEMBLY>");
 
                     // Rows are marked as handled after they are written, so the next pending-only
                     // call leaves them out. If an exception occurs partway through, rows already
@@ -443,7 +447,7 @@ namespace Welbeza.DataAccessLayer {
                     }
                 }
 
-                sbResult.Append("</ASSEMBLY></ASSEMBLYCOLLECTION>");
+                sbResult.Append("</ASSEMBLYCOLLECTION>");
                 str_OutputXml = sbResult.ToString();
             }
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using Welbeza.DataAccessLayer;
 using Xunit;
 
@@ -16,11 +17,16 @@ namespace Welbeza.Tests.Part011
             var data = new DeferredQueryData();
             Assert.Null(data.AddRecordInAssemblyTable(DeferredQueryDataOperationType.NEW, Assembly(1, 10)));
             Assert.Null(data.AddRecordInAssemblyTable(DeferredQueryDataOperationType.NEW, Assembly(2, 20)));
+            Assert.Null(data.AddRecordInAssemblyTable(DeferredQueryDataOperationType.NEW, Assembly(3, 10)));
 
             string xml = null;
             Assert.Null(data.GetCreatedRecordsFromAssemblyTable("CONTAINERID=10", true, ref xml));
             Assert.Contains("<ASSEMBLYID>1</ASSEMBLYID>", xml);
             Assert.DoesNotContain("<ASSEMBLYID>2</ASSEMBLYID>", xml);
+            // One ASSEMBLY per row, as Authorization reads each linked CONTAINSID from its own element.
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml(xml);
+            Assert.Equal(new[] { "101", "103" }, doc.SelectNodes("ASSEMBLYCOLLECTION/ASSEMBLY/CONTAINSID[1]").Cast<System.Xml.XmlNode>().Select(n => n.InnerText).ToArray());
 
             string again = null;
             data.GetCreatedRecordsFromAssemblyTable("CONTAINERID=10", true, ref again);
