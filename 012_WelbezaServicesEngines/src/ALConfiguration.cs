@@ -458,7 +458,7 @@ namespace Welbeza.Services.Engines
                     SbInputScript.Append("<EXPRESSION>CONFIGCATEGORY</EXPRESSION>");
                     SbInputScript.Append("<OPERATOR>EQUALTO</OPERATOR>");
                     SbInputScript.AppendFormat("<EXPRESSIONVALUE>{0}</EXPRESSIONVALUE>",
-                        ConfigurationSectionNode.SelectSingleNode("CONFIGCATEGORY").InnerText);
+                        System.Security.SecurityElement.Escape(ConfigurationSectionNode.SelectSingleNode("CONFIGCATEGORY").InnerText));
                     SbInputScript.Append("<ISCASESENSITIVE>False</ISCASESENSITIVE>");
                     SbInputScript.Append("</FILTER>");
 
@@ -469,7 +469,7 @@ namespace Welbeza.Services.Engines
                     SbInputScript.Append("<EXPRESSION>CONFIGNAME</EXPRESSION>");
                     SbInputScript.Append("<OPERATOR>EQUALTO</OPERATOR>");
                     SbInputScript.AppendFormat("<EXPRESSIONVALUE>{0}</EXPRESSIONVALUE>",
-                        ConfigurationSectionNode.SelectSingleNode("CONFIGNAME").InnerText);
+                        System.Security.SecurityElement.Escape(ConfigurationSectionNode.SelectSingleNode("CONFIGNAME").InnerText));
                     SbInputScript.Append("<ISCASESENSITIVE>False</ISCASESENSITIVE>");
                     SbInputScript.Append("</FILTER>");
                 }
