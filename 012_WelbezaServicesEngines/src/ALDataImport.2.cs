@@ -732,7 +732,7 @@ namespace Welbeza.Services.Engines
                     {
                         nFileCount++;
                         sbFileSystem.AppendFormat("<FILE Operation='Create' Order='{0}'><FIELDNAME>{1}</FIELDNAME><NAME>",
-                            intAttachmentCount, strFieldName); //intAttachmentCount is sequence 
+                            intAttachmentCount++, strFieldName); //intAttachmentCount is sequence 
 
                         sbFileSystem.Append(ALSpecialCharHandling.TrimAndReplaceSpecialChars(strAttachment));
 
@@ -888,7 +888,7 @@ namespace Welbeza.Services.Engines
             if (xpNode != null && xpNode.Value.ToUpper().Equals("YES"))
             {
                 xpNode = xpNav_Field.SelectSingleNode("SHEETREFCOLUMN");
-                strFilter_tableKey = strFilter_tableKey + " and " + xpNode.Value + " = " + strWorkSheetName;
+                strFilter_tableKey = strFilter_tableKey + " and [" + xpNode.Value + "] = '" + strWorkSheetName + "'";
             }
 
             drCurRows = dt_CurWorksheet.Select(strFilter_tableKey);
