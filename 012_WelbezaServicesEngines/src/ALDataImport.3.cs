@@ -165,7 +165,7 @@ namespace Welbeza.Services.Engines
                     {
                         strReferenceColumnName = xpn.Value;
                     }
-                    if (dr_Obj[strReferenceColumnName] != null)
+                    if (!string.IsNullOrEmpty(strReferenceColumnName) && dr_Obj[strReferenceColumnName] != null)
                     {
                         strIdentifierPropertyName = ALSpecialCharHandling.TrimAndReplaceSpecialChars(dr_Obj[strReferenceColumnName].ToString());
                     }
@@ -327,7 +327,7 @@ namespace Welbeza.Services.Engines
                     ObjWorkSheet = (Worksheet)ObjWorkbook.Worksheets[WorkSheetOrder];
                     if (ObjWorkSheet != null)
                     {
-                        xpSheetIter = xpTempNav.Select("//*[translate(@IsMandatory,'abcdefghijklmnopqrstuvwxyz','ABCDEFGHIJKLMNOPQRSTUVWXYZ')='TRUE']");
+                        xpSheetIter = xpTempNav.Select("ancestor-or-self::WorkSheet[1]//*[translate(@IsMandatory,'abcdefghijklmnopqrstuvwxyz','ABCDEFGHIJKLMNOPQRSTUVWXYZ')='TRUE']");
                         foreach (XPathNavigator xpNav in xpSheetIter) //loops for Fields with IsMandatory = True
                         {
                             StartColumn = xpNav.GetAttribute("StartColumn", "");
