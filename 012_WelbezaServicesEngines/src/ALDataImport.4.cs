@@ -509,7 +509,8 @@ namespace Welbeza.Services.Engines
                                     str_ErrorMessage = GetIDFromDB(xpNav_Fields, str_FieldValue, ref str_ID);
                                     if (string.IsNullOrEmpty(str_ErrorMessage))
                                     {
-                                        // The key is "<FieldName>_<Value>", e.g. "NAME_Sales". A
+                                        // GetIDFromDB leaves xpNav_Fields on the parent, so the key is
+                                        // "<TableName>_<Value>", e.g. "BUSINESSUNIT_Sales". A
                                         // primary key field later looks values up by SearchKey, so
                                         // SearchKey must be built in this same format. Repeated
                                         // values keep the first ID found.
@@ -746,7 +747,7 @@ namespace Welbeza.Services.Engines
                                                 false, false, ref SearchXML);
 
             // On this path SearchXML, not RawXML, is parsed to find the values of the hierarchy.
-            if (string.IsNullOrEmpty(ErrorXml))
+            if (string.IsNullOrEmpty(RawXML))
             {
                 xpDoc = new XPathDocument(new StringReader(SearchXML));
                 xpNav_XMLStream = xpDoc.CreateNavigator();
@@ -919,7 +920,7 @@ namespace Welbeza.Services.Engines
                     case "BUSINESSUNIT":
                         XPathExpression = "BUSINESSUNITCOLLECTION/BUSINESSUNIT[" + FieldName + "="
                                            + ALXmlUtil.GetXpathValueString(Value) + "]/BUSINESSUNITID";
-                        str_AlasField = "BUSSINESSUNITID";
+                        str_AlasField = "BUSINESSUNITID";
                         break;
                     case "COSTCENTERS":
                         XPathExpression = "COSTCENTERSCOLLECTION/COSTCENTERS[" + FieldName + "="
