@@ -355,10 +355,9 @@ namespace Welbeza.Services.Engines
             object RangeValue = null;
             string str_RangeValue = null;
             int columnIndex = -1;
-            // Columns are scanned from CommonDataStartColumn up to the used range's column count,
-            // not up to the used range's last column index. If the used range does not start at
-            // column A, the rightmost columns are never checked.
-            for (int FieldCounter = CommonDataStartColumn; FieldCounter <= objUsedRange.Columns.Count; FieldCounter++)
+            // Columns are scanned from CommonDataStartColumn up to the used range's last column
+            // index, so every column of the used range is checked.
+            for (int FieldCounter = CommonDataStartColumn; FieldCounter <= objUsedRange.Column + objUsedRange.Columns.Count - 1; FieldCounter++)
             {
                 RangeValue = ((Range)ObjWorkSheet.Cells[CommonDataStartRow, FieldCounter]).Value2;
                 if (RangeValue != null)
