@@ -520,6 +520,7 @@ namespace Welbeza.Services.Engines
                     dict_ExceptionParams.Add("KEY", "ERR_ENGINECOMMON_INVALID_FORECASTDURATION_CONFIG");
                     dict_ExceptionParams.Add("FAILEDMESSAGE", "Forecast duration configuration for Plan, Campaign and Activity level should be Monthly.");
                     LogError("ERROR", "", "", null, null, dict_ExceptionParams, ref str_ImportDataError);
+                    return false;
                 }
             }
             else
@@ -759,7 +760,7 @@ namespace Welbeza.Services.Engines
                         // unparsable or 0, the value keeps all its digits.
                         int.TryParse(str_NoOfDecims, out numDecimals);
 
-                        if (!decimal.TryParse(str_value, out val1))
+                        if (!decimal.TryParse(str_value, NumberStyles.Number, CultureInfo.InvariantCulture, out val1))
                         {
                             return false;
                         }
@@ -771,7 +772,7 @@ namespace Welbeza.Services.Engines
                                 // With two digits, 1234.567 becomes 1234.57, and that rounded text
                                 // replaces the input.
                                 val1 = Math.Round(val1, numDecimals);
-                                str_value = val1.ToString();
+                                str_value = val1.ToString(CultureInfo.InvariantCulture);
                             }
                         }
                         break;
