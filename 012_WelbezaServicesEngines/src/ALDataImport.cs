@@ -152,12 +152,13 @@ namespace Welbeza.Services.Engines
                                     // as its first child, ahead of the mapped fields.
                                     sb_OMXML.Append("<" + str_EntityName + " MODIFIED='TRUE'>" + "<" + str_PrimaryKeyName + ">" + SecurityElement.Escape(str_ExceLFieldValue) + "</" + str_PrimaryKeyName + ">");
                                 }
+                                else sb_OMXML.Append("<" + str_EntityName + ">");
                             }
                             else sb_OMXML.Append("<" + str_EntityName + ">");
 
-                            // This holds only the result of the last node processed. Earlier node
-                            // errors are kept in bExcelError and the error collection.
-                            IsError = AppendFieldsToOMXML(xpNodeItr_RelatedObjects.Current, i_RowNo, i_ColCnt, arr_str_ExcelFieldNames, dt, SpecificFormatsXML, ref sb_OMXML, ref ErrorXML);
+                            // This keeps the combined result of every node processed, so an
+                            // earlier node error is not lost.
+                            IsError = AppendFieldsToOMXML(xpNodeItr_RelatedObjects.Current, i_RowNo, i_ColCnt, arr_str_ExcelFieldNames, dt, SpecificFormatsXML, ref sb_OMXML, ref ErrorXML) || IsError;
 
                             sb_OMXML.Append("</" + str_EntityName + ">" + "</" + str_Relation + ">");
                         }
@@ -310,6 +311,10 @@ namespace Welbeza.Services.Engines
             // Searching backwards by rows finds the bottom-most cell with a value. This gives the
             // last used row.
             objRangeGetLastValue = obj_UsedRange.Find("*", System.Type.Missing, XlFindLookIn.xlValues, XlLookAt.xlPart, XlSearchOrder.xlByRows, XlSearchDirection.xlPrevious, false, System.Type.Missing, System.Type.Missing);
+            if (objRangeGetfirstValue == null || objRangeGetLastValue == null)
+            {
+                return;
+            }
             // Combines the last row and the last column into the bottom-right corner. For example,
             // last row 40 and last column 6 give the range A1:F40.
             objRangeCellLastRowLastColumn = (Range)obj_WorkSheet.Cells[objRangeGetLastValue.Row, objRangeGetfirstValue.Column];
@@ -417,7 +422,7 @@ namespace Welbeza.Services.Engines
                         {
                             str_value = str_value.Replace(strDecimalSep, ".");
                         }
-                        return decimal.TryParse(str_value, out decDummy);
+                        return decimal.TryParse(str_value, NumberStyles.Number, CultureInfo.InvariantCulture, out decDummy);
                     case "DATETIME":
                         DateTime dtDummy;
 
@@ -433,7 +438,7 @@ namespace Welbeza.Services.Engines
                             str_value = str_value.Replace(strDecimalSep, ".");
                         }
 
-                        return decimal.TryParse(str_value, out decDummy);
+                        return decimal.TryParse(str_value, NumberStyles.Number, CultureInfo.InvariantCulture, out decDummy);
                     default:
                         return true;
                 }
@@ -1121,11 +1126,11 @@ namespace Welbeza.Services.Engines
                     }
                     if (strRelOperation.ToUpper().Equals("CREATE"))
                     {
-                        bProcessed = ProcessCreateRelations(arr_ChildDataRows, xpItr_MappedRelations.Current, dictCurrentIDs, sbXMLFromExcel);
+                        bProcessed = ProcessCreateRelations(arr_ChildDataRows, xpItr_MappedRelations.Current, dictCurrentIDs, sbXMLFromExcel) && bProcessed;
                     }
                     else
                     {
-                        bProcessed = ProcessRelationAssociation(xpItr_MappedRelations.Current, sbXMLFromExcel, ref dictCurrentIDs, arr_ChildDataRows);
+                        bProcessed = ProcessRelationAssociation(xpItr_MappedRelations.Current, sbXMLFromExcel, ref dictCurrentIDs, arr_ChildDataRows) && bProcessed;
                     }
                 }
             }
