@@ -154,7 +154,7 @@ namespace Welbeza.Services.Engines
                                             // rejected facet only drops that facet, while the
                                             // parent row still imports.
                                             XMNL_FacetsList = XN_RootNode.SelectNodes(xpath);
-                                            foreach (XmlNode xNode_FacetNode in XMNL_FacetsList)
+                                            foreach (XmlNode xNode_FacetNode in XMNL_FacetsList.Cast<XmlNode>().ToList())
                                             {
                                                 // Check for Mandatory fields
                                                 xNode_FacetInstanceNode = xNode_FacetNode;
