@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Specialized;
 using System.Reflection;
 using System.Text;
+using System.Globalization;
 using System.Runtime.Serialization.Formatters;
 using System.Xml;
 using System.Xml.Serialization;
@@ -336,10 +337,8 @@ namespace Welbeza.Services.Engines
 			 
 					m_ErrorType = rowNode.SelectSingleNode("ERRORTYPE").InnerText;
 					m_ObjectType = rowNode.SelectSingleNode("OBJECTTYPE").InnerText;
-					// The parts are joined day first, as in "5/3/2024 14:7:9", and
-					// Convert.ToDateTime reads them with the current thread culture. The stored
-					// date therefore depends on that culture agreeing with the day/month/year
-					// order.
+					// The parts are joined day first, as in "5/3/2024 14:7:9", and are read
+					// with that fixed day/month/year order whatever the current thread culture.
 					dateString = rowNode.SelectSingleNode("LOGDATETIME/DAY").InnerText + "/" +
 						rowNode.SelectSingleNode("LOGDATETIME/MONTH").InnerText + "/" +
 						rowNode.SelectSingleNode("LOGDATETIME/YEAR").InnerText + " " +
@@ -347,7 +346,7 @@ namespace Welbeza.Services.Engines
 						rowNode.SelectSingleNode("LOGDATETIME/MINUTE").InnerText + ":" +
 						rowNode.SelectSingleNode("LOGDATETIME/SECOND").InnerText;
 			 
-					m_LogDateTime = Convert.ToDateTime(dateString);
+					m_LogDateTime = DateTime.ParseExact(dateString, "d/M/yyyy H:m:s", CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces);
 					m_ErrorMessage = rowNode.SelectSingleNode("MESSAGE").InnerText;
 					m_ObjTypeName = rowNode.SelectSingleNode("OBJECTTYPENAME").InnerText;
 					m_ExceptionType = rowNode.SelectSingleNode("EXCEPTIONTYPE").InnerText;
