@@ -199,7 +199,7 @@ namespace Welbeza.Services.Engines
                                                                 <OPERATOR>EQUALTO</OPERATOR>
                                                                 <EXPRESSIONVALUE>{0}</EXPRESSIONVALUE>
                                                                 <ISCASESENSITIVE>False</ISCASESENSITIVE>                                                                  
-                                                            </FILTER>", CartContentID);
+                                                            </FILTER>", System.Security.SecurityElement.Escape(CartContentID));
                     }
                     else
                     {
@@ -227,7 +227,7 @@ namespace Welbeza.Services.Engines
                                 cartContChildNodeList = childCartContentNode.SelectNodes("*/*");
                                 foreach (System.Xml.XmlNode node in cartContChildNodeList)
                                 {
-                                    duplicateChildIDXPath.AppendFormat("{0}{1}", duplicateChildID,node.InnerText);
+                                    duplicateChildIDXPath.AppendFormat("{0}{1}", duplicateChildID, System.Security.SecurityElement.Escape(node.InnerText));
                                     duplicateChildID = ",";
                                 }
 
