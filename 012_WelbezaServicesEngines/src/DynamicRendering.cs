@@ -341,7 +341,7 @@ namespace Welbeza.Services.Engines
 
                 myThread.Start();
                 // Wait until the thread times out
-                if (!myThread.Join(ThreadTimeOut))
+                if (!myThread.Join(ThreadTimeOut > 0 ? ThreadTimeOut : Timeout.Infinite))
                 {
 
                     sBuilder.AppendFormat("ThreadFailure in {0} Generator", GeneratorName);
