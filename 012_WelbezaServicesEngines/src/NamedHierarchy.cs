@@ -104,6 +104,10 @@ namespace Welbeza.Services.Engines
                 OMInterfaceObj = new Welbeza.Framework.OMInterface(UserID, Language, TenantName);
 
                 errorXML = OMInterfaceObj.GetTypeData(inputXML, ref NamedHierarchyXML);
+                if (errorXML != null)
+                {
+                    return errorXML;
+                }
 
                 if (errorXML == null)
                 {
@@ -211,7 +215,7 @@ namespace Welbeza.Services.Engines
 
                 }
 
-                return null;
+                return errorXML;
 
             }
             catch (Exception exc)
@@ -253,6 +257,10 @@ namespace Welbeza.Services.Engines
                 OMInterfaceObj = new Welbeza.Framework.OMInterface(UserID, Language, TenantName);
 
                 errorXML = OMInterfaceObj.GetTypeData(inputXML, ref NamedHierarchyXML);
+                if (errorXML != null)
+                {
+                    return errorXML;
+                }
 
                 if (errorXML == null)
                 {
