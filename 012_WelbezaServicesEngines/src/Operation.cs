@@ -88,7 +88,14 @@ namespace Welbeza.Services.Engines
             {
                 ParameterNode = XMLDocument.CreateElement("PARAM");
                 ParameterNode.SetAttribute("Name", ParameterName);
-                ParameterNode.InnerXml = ParameterValue;
+                try
+                {
+                    ParameterNode.InnerXml = ParameterValue;
+                }
+                catch (XmlException)
+                {
+                    ParameterNode.InnerText = ParameterValue;
+                }
                 OperationNode.AppendChild(ParameterNode);
             }
             catch (Exception)
@@ -112,7 +119,14 @@ namespace Welbeza.Services.Engines
                     objNode = XMLDocument.CreateElement(strAttributeName);
                     if (!string.IsNullOrEmpty(strAttributeValue))
                     {
-                        objNode.InnerXml = strAttributeValue;
+                        try
+                        {
+                            objNode.InnerXml = strAttributeValue;
+                        }
+                        catch (XmlException)
+                        {
+                            objNode.InnerText = strAttributeValue;
+                        }
                     }
 
                     OperationNode.AppendChild(objNode);
