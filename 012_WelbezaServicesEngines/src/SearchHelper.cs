@@ -674,6 +674,10 @@ namespace Welbeza.Services.Engines
                             break;
                     }
 
+                    if (FacetFieldXMLNode != null)
+                    {
+                        EntityFieldXMLNode = FacetFieldXMLNode;
+                    }
                 }
 
                 //Add element only when fieldName is not null or empty string
@@ -821,7 +825,7 @@ namespace Welbeza.Services.Engines
                         FieldXMLElement.SetAttribute("FileRequired", "NO");
                     }
                     FieldXMLElement.InnerText = FieldName;
-                    EntityFieldXMLNode.AppendChild(FieldXMLElement);
+                    (FacetFieldXMLNode ?? EntityFieldXMLNode).AppendChild(FieldXMLElement);
                 }
 
                 FieldCollectionXMLNode = null;
