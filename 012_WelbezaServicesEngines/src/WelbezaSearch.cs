@@ -77,7 +77,7 @@ namespace Welbeza.Services.Engines
                         GetParametersForSearch(InputXMLDocument, childNode, ref SearchObjectNode,
                             ref FieldCollectionNode);
                         //Enable filters in results
-                        if (FilterModeNode != null && ((XmlElement)FilterModeNode).GetAttribute("ApplyFilter").ToUpper() == "YES")
+                        if (FieldCollectionNode != null && FilterModeNode != null && ((XmlElement)FilterModeNode).GetAttribute("ApplyFilter").ToUpper() == "YES")
                         {
                             FieldNodeList = FieldCollectionNode.SelectNodes("RELATEDFACETFIELDS");
                             FieldEntityNodeList = FieldCollectionNode.SelectNodes("RELATEDENTITYFIELDS");
