@@ -655,6 +655,7 @@ namespace DataMigrationCommonWorkSpaceForHotFix
                       blnExcludeIteration = false;
                       xpnodeFile = xpnavFile.Select("ExcludeList/ExcludeFile");
                       DirectoryName = DirectoryName.Replace("/", "\\");
+                      SubDirectories[i] = SubDirectories[i].Replace("/", "\\");
                       while (xpnodeFile.MoveNext())
                       {
                           // SetValue writes the resolved path back into the tenant config
@@ -668,13 +669,13 @@ namespace DataMigrationCommonWorkSpaceForHotFix
                           // Exclude values may use / or \, and they are compared only after both
                           // are normalised to \.
                           strExcludeItem = strExcludeItem.Replace("/", "\\");
-                          if (strExcludeItem == DirectoryName)
+                          if (strExcludeItem == SubDirectories[i])
                           {
                               blnExcludeIteration = true;
                               break;
                           }
                           
-                          if (strExcludeItem.Contains(DirectoryName))
+                          if (strExcludeItem.Contains(SubDirectories[i]))
                           {
                               blnExcludeIteration = true;
                               break;
@@ -686,6 +687,7 @@ namespace DataMigrationCommonWorkSpaceForHotFix
                       }
                   }
 
+                  blnExcludeIteration = false;
                   NewDirectory = DirectoryName.Replace(NTFSMigrationBackupFolder, HotFixCommon.GetBasePath());
                   if ((!blnExcludeIteration) && (!Directory.Exists(NewDirectory)))
                   {
@@ -1096,9 +1098,11 @@ namespace DataMigrationCommonWorkSpaceForHotFix
                                                                       }
                                                                       break;
                                                                   case "MODIFY":
-                                                                      xpTmpNav.MoveToAttribute(xpnavAttrib.GetAttribute("Name", ""), "");
-                                                                      xpTmpNav.SetValue(xpnavAttrib.Value);
-                                                                      xpTmpNav.MoveToParent();
+                                                                      if (xpTmpNav.MoveToAttribute(xpnavAttrib.GetAttribute("Name", ""), ""))
+                                                                      {
+                                                                          xpTmpNav.SetValue(xpnavAttrib.Value);
+                                                                          xpTmpNav.MoveToParent();
+                                                                      }
                                                                       break;
                                                                   case "DELETE":
                                                                       // Deleting the attribute leaves the navigator on its
@@ -1225,7 +1229,10 @@ namespace DataMigrationCommonWorkSpaceForHotFix
                       attributeVal = FilesToRestore[intCount];
 
                       restoredFile = new FileInfo(destinationFilePath);
-                      restoredFile.IsReadOnly = false;
+                      if (restoredFile.Exists)
+                      {
+                          restoredFile.IsReadOnly = false;
+                      }
 
                       File.Copy(attributeVal, destinationFilePath, true);
                       HotFixCommon.WriteLog(TenantLogFileName, "File (" + attributeVal + ") restored at " + destinationFilePath);
