@@ -2406,17 +2406,16 @@ namespace PostInstallationUpdateForHotFix
                     FilePath = InstallationPath + "Configuration\\XML\\Welbeza.xml";
                     if (HotFixCommon.IsFileDroppedByInstaller(FilePath))
                     {
-                        // File.Copy without overwrite throws if the file already exists on the
-                        // share. This code is outside an inner try, so a rerun against the same
-                        // share aborts the installer.
-                        File.Copy(InstallationPath + "Configuration\\XML\\Welbeza.xml", SharedDriveRootForLoadBalance + "Configuration\\XML\\Welbeza.xml");
+                        // File.Copy overwrites a file that already exists on the share, so a
+                        // rerun against the same share replaces it.
+                        File.Copy(InstallationPath + "Configuration\\XML\\Welbeza.xml", SharedDriveRootForLoadBalance + "Configuration\\XML\\Welbeza.xml", true);
                         HotFixCommon.WriteLog("1_PostInstallationUpdateLog", "Copied 'Welbeza.xml' to " + SharedDriveRootForLoadBalance + "Configuration\\XML\\Welbeza.xml");
                     }
 
                     FilePath = InstallationPath + "Configuration\\XML\\ALCleanUp.xml";
                     if (HotFixCommon.IsFileDroppedByInstaller(FilePath))
                     {
-                        File.Copy(InstallationPath + "Configuration\\XML\\ALCleanUp.xml", SharedDriveRootForLoadBalance + "Configuration\\XML\\ALCleanUp.xml");
+                        File.Copy(InstallationPath + "Configuration\\XML\\ALCleanUp.xml", SharedDriveRootForLoadBalance + "Configuration\\XML\\ALCleanUp.xml", true);
                         HotFixCommon.WriteLog("1_PostInstallationUpdateLog", "Copied 'ALCleanUp.xml' to " + SharedDriveRootForLoadBalance + "Configuration\\XML\\ALCleanUp.xml");
                     }
 
@@ -2425,27 +2424,27 @@ namespace PostInstallationUpdateForHotFix
                     FilePath = InstallationPath + "Configuration\\XML\\Welbeza Queue Manager Config.xml";
                     if (HotFixCommon.IsFileDroppedByInstaller(FilePath))
                     {
-                        File.Copy(InstallationPath + "Configuration\\XML\\Welbeza Queue Manager Config.xml", SharedDriveRootForLoadBalance + "Configuration\\XML\\Welbeza Queue Manager Config.xml");
+                        File.Copy(InstallationPath + "Configuration\\XML\\Welbeza Queue Manager Config.xml", SharedDriveRootForLoadBalance + "Configuration\\XML\\Welbeza Queue Manager Config.xml", true);
                         HotFixCommon.WriteLog("1_PostInstallationUpdateLog", "Copied 'Welbeza Queue Manager Config.xml' to " + SharedDriveRootForLoadBalance + "Configuration\\XML\\Welbeza Queue Manager Config.xml");
                     }
 
                     FilePath = InstallationPath + "Configuration\\XML\\MediaRequestRouter.xml";
                     if (HotFixCommon.IsFileDroppedByInstaller(FilePath))
                     {
-                        File.Copy(InstallationPath + "Configuration\\XML\\MediaRequestRouter.xml", SharedDriveRootForLoadBalance + "Configuration\\XML\\MediaRequestRouter.xml");
+                        File.Copy(InstallationPath + "Configuration\\XML\\MediaRequestRouter.xml", SharedDriveRootForLoadBalance + "Configuration\\XML\\MediaRequestRouter.xml", true);
                         HotFixCommon.WriteLog("1_PostInstallationUpdateLog", "Copied 'MediaRequestRouter.xml' to " + SharedDriveRootForLoadBalance + "Configuration\\XML\\MediaRequestRouter.xml");
                     }
 
                     FilePath = InstallationPath + "Configuration\\XML\\FrameWork_Tree.xml";
                     if (HotFixCommon.IsFileDroppedByInstaller(FilePath))
                     {
-                        File.Copy(InstallationPath + "Configuration\\XML\\FrameWork_Tree.xml", SharedDriveRootForLoadBalance + "Configuration\\XML\\FrameWork_Tree.xml");
+                        File.Copy(InstallationPath + "Configuration\\XML\\FrameWork_Tree.xml", SharedDriveRootForLoadBalance + "Configuration\\XML\\FrameWork_Tree.xml", true);
                         HotFixCommon.WriteLog("1_PostInstallationUpdateLog", "Copied 'FrameWork_Tree.xml' to " + SharedDriveRootForLoadBalance + "Configuration\\XML\\FrameWork_Tree.xml");
                     }
                 }
 
-                // The same set of files is copied to the multi-machine share, under the same
-                // no-overwrite rule as above.
+                // The same set of files is copied to the multi-machine share, overwriting
+                // existing copies as above.
                 if (!string.IsNullOrEmpty(SharedDriveRootForMultiMachine))
                 {
                     if (!Directory.Exists(SharedDriveRootForMultiMachine + "Configuration"))
@@ -2462,35 +2461,35 @@ namespace PostInstallationUpdateForHotFix
                     FilePath = InstallationPath + "Configuration\\XML\\Welbeza.xml";
                     if (HotFixCommon.IsFileDroppedByInstaller(FilePath))
                     {
-                        File.Copy(InstallationPath + "Configuration\\XML\\Welbeza.xml", SharedDriveRootForMultiMachine + "Configuration\\XML\\Welbeza.xml");
+                        File.Copy(InstallationPath + "Configuration\\XML\\Welbeza.xml", SharedDriveRootForMultiMachine + "Configuration\\XML\\Welbeza.xml", true);
                         HotFixCommon.WriteLog("1_PostInstallationUpdateLog", "Copied 'Welbeza.xml' to " + SharedDriveRootForMultiMachine + "Configuration\\XML\\Welbeza.xml");
                     }
 
                     FilePath = InstallationPath + "Configuration\\XML\\ALCleanUp.xml";
                     if (HotFixCommon.IsFileDroppedByInstaller(FilePath))
                     {
-                        File.Copy(InstallationPath + "Configuration\\XML\\ALCleanUp.xml", SharedDriveRootForMultiMachine + "Configuration\\XML\\ALCleanUp.xml");
+                        File.Copy(InstallationPath + "Configuration\\XML\\ALCleanUp.xml", SharedDriveRootForMultiMachine + "Configuration\\XML\\ALCleanUp.xml", true);
                         HotFixCommon.WriteLog("1_PostInstallationUpdateLog", "Copied 'ALCleanUp.xml' to " + SharedDriveRootForMultiMachine + "Configuration\\XML\\ALCleanUp.xml");
                     }
 
                     FilePath = InstallationPath + "Configuration\\XML\\Welbeza Queue Manager Config.xml";
                     if (HotFixCommon.IsFileDroppedByInstaller(FilePath))
                     {
-                        File.Copy(InstallationPath + "Configuration\\XML\\Welbeza Queue Manager Config.xml", SharedDriveRootForMultiMachine + "Configuration\\XML\\Welbeza Queue Manager Config.xml");
+                        File.Copy(InstallationPath + "Configuration\\XML\\Welbeza Queue Manager Config.xml", SharedDriveRootForMultiMachine + "Configuration\\XML\\Welbeza Queue Manager Config.xml", true);
                         HotFixCommon.WriteLog("1_PostInstallationUpdateLog", "Copied 'Welbeza Queue Manager Config.xml' to " + SharedDriveRootForMultiMachine + "Configuration\\XML\\Welbeza Queue Manager Config.xml");
                     }
 
                     FilePath = InstallationPath + "Configuration\\XML\\MediaRequestRouter.xml";
                     if (HotFixCommon.IsFileDroppedByInstaller(FilePath))
                     {
-                        File.Copy(InstallationPath + "Configuration\\XML\\MediaRequestRouter.xml", SharedDriveRootForMultiMachine + "Configuration\\XML\\MediaRequestRouter.xml");
+                        File.Copy(InstallationPath + "Configuration\\XML\\MediaRequestRouter.xml", SharedDriveRootForMultiMachine + "Configuration\\XML\\MediaRequestRouter.xml", true);
                         HotFixCommon.WriteLog("1_PostInstallationUpdateLog", "Copied 'MediaRequestRouter.xml' to " + SharedDriveRootForMultiMachine + "Configuration\\XML\\MediaRequestRouter.xml");
                     }
 
                     FilePath = InstallationPath + "Configuration\\XML\\FrameWork_Tree.xml";
                     if (HotFixCommon.IsFileDroppedByInstaller(FilePath))
                     {
-                        File.Copy(InstallationPath + "Configuration\\XML\\FrameWork_Tree.xml", SharedDriveRootForMultiMachine + "Configuration\\XML\\FrameWork_Tree.xml");
+                        File.Copy(InstallationPath + "Configuration\\XML\\FrameWork_Tree.xml", SharedDriveRootForMultiMachine + "Configuration\\XML\\FrameWork_Tree.xml", true);
                         HotFixCommon.WriteLog("1_PostInstallationUpdateLog", "Copied 'FrameWork_Tree.xml' to " + SharedDriveRootForMultiMachine + "Configuration\\XML\\FrameWork_Tree.xml");
                     }
                 }
@@ -3225,10 +3224,9 @@ namespace PostInstallationUpdateForHotFix
                 HotFixCommon.WriteLog("1_PostInstallationUpdateLog", "Identity tag not present in backup file " + errorData + "Please manually add the password for \"ALUser\" in the file " + FilePath);
             }
 
-            // The password goes into the attribute exactly as read. A quote or ampersand in it
-            // would make the later InnerXml assignment fail with an XML parse error, and that
-            // failure is caught per file in AddImpersonationTag.
-            return "<identity impersonate=\"true\" userName=\"ALUser\" password=\"" + impersonationTag + "\"/>";
+            // The password is escaped for use as an attribute value before it goes into the
+            // tag.
+            return "<identity impersonate=\"true\" userName=\"ALUser\" password=\"" + System.Security.SecurityElement.Escape(impersonationTag) + "\"/>";
         }
         #endregion
     }
