@@ -336,8 +336,9 @@ namespace UpdateTenantFoldersForHotFix
                                             }
                                             
                                              string strTemplateFilePath = "";
-                                             strTemplateFilePath = DestinationPath.Substring(HotFixCommon.GetInstallationDir().Length);
-                                             strTemplateFilePath = HotFixCommon.GetInstallationDir() + strTemplateFilePath.Replace(TenantName, "ClientTemplate");
+                                             string strTemplateRoot = DestinationPath.Contains(HotFixCommon.GetBasePath().Replace('\\', Path.DirectorySeparatorChar)) ? HotFixCommon.GetBasePath() : HotFixCommon.GetInstallationDir();
+                                             strTemplateFilePath = DestinationPath.Substring(strTemplateRoot.Length);
+                                             strTemplateFilePath = strTemplateRoot + strTemplateFilePath.Replace(TenantName, "ClientTemplate");
                                              // The template path is moved to the base path before
                                              // the comparison, so XML destinations under the base
                                              // path are matched; the comparison ignores case.
