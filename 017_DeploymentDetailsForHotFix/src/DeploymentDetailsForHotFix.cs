@@ -76,6 +76,7 @@ namespace DeploymentDetailsForHotFix
             string hotFixNumber = null;
             string outputString;
             FileInfo hotFixXMLFileInfo = null;
+            bool hotFixNodeFound = false;
             try
             {
                 HotFixCommon.WriteToGlobalLog("Process to mark Installed HotFix Node as \"Source\" Started.");
@@ -161,9 +162,9 @@ namespace DeploymentDetailsForHotFix
                                                         HotFixCommon.AbortInstaller("Unable to locate current node from \"SASMOMHotFixesList.xml\" hence aborting installer.");
                                                     }
                                                 }
-                                                // If no node matches, the loop finishes without
-                                                // saving or logging anything and the installer is
-                                                // not aborted.
+                                                // If no node matches, the installer is aborted
+                                                // after the loop.
+                                                hotFixNodeFound = true;
                                                 break;
                                             }
                                         }
@@ -194,6 +195,12 @@ namespace DeploymentDetailsForHotFix
                                 HotFixCommon.WriteErrorToNTFS(HotFixCommon.PrepareErrorXML(null, "Unable to locate attribute \"OldVersionMajorNumber\" for one of the node from WelbezaUpdatesList.xml hence aborting installer.", System.Reflection.MethodBase.GetCurrentMethod().Name));
                                 HotFixCommon.AbortInstaller("Unable to locate attribute \"OldVersionMajorNumber\" for one of the node from WelbezaUpdatesList.xml hence aborting installer.");
                             }
+                        }
+                        if (!hotFixNodeFound)
+                        {
+                            HotFixCommon.WriteToGlobalLog("Unable to locate installed HotFix node in \"SASMOMHotFixesList.xml\" hence aborting installer.");
+                            HotFixCommon.WriteErrorToNTFS(HotFixCommon.PrepareErrorXML(null, "Unable to locate installed HotFix node in \"SASMOMHotFixesList.xml\" hence aborting installer.", System.Reflection.MethodBase.GetCurrentMethod().Name));
+                            HotFixCommon.AbortInstaller("Unable to locate installed HotFix node in \"SASMOMHotFixesList.xml\" hence aborting installer.");
                         }
                     }
                     else
