@@ -192,7 +192,12 @@ namespace HotFixCommonWorkSpace
             if (Result == null)
             {
                 TmpXPathDocument = new XPathDocument(new System.IO.StringReader(TenantXML));
-                SettingValue = TmpXPathDocument.CreateNavigator().SelectSingleNode("CONFIGURATION/" + SettingName).Value;
+                XPathNavigator SettingNode = TmpXPathDocument.CreateNavigator().SelectSingleNode("CONFIGURATION/" + SettingName);
+                if (SettingNode == null)
+                {
+                    return PrepareErrorXML(null, "Setting " + SettingName + " not found.", System.Reflection.MethodBase.GetCurrentMethod().Name);
+                }
+                SettingValue = SettingNode.Value;
             }
             return Result;
         }
