@@ -208,7 +208,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                     om = new OMInterface(this.UserID, this.Language, this.TenantName);
                     errorXML = om.Execute(ref deleteOPTXML);
                 }
-                return null;
+                return errorXML;
             }
             catch (Exception exp)
             {
