@@ -272,7 +272,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                             // Throws if a COLUMN has no SeriesID attribute.
                             sSeriesID = objGeneratedXMLNodeList[count].Attributes["SeriesID"].Value;
 
-                            sSeriesValueCollection = null;
+                            sSeriesValueCollection = "";
                             // One ID is drawn per row, so each draw advances the series even if
                             // the later import fails.
                             for (int SeriesCount = 0; SeriesCount < iRecordsToProcess; SeriesCount++)
@@ -285,8 +285,11 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                             }
                             // Removes the trailing "$AL$" separator of four characters, so
                             // "A1$AL$A2$AL$" becomes "A1$AL$A2". With a count of zero the
-                            // collection is still null and this line throws.
-                            sSeriesValueCollection = sSeriesValueCollection.Substring(0,(sSeriesValueCollection.Length - 4));
+                            // collection stays empty and is left as it is.
+                            if (sSeriesValueCollection.Length > 0)
+                            {
+                                sSeriesValueCollection = sSeriesValueCollection.Substring(0,(sSeriesValueCollection.Length - 4));
+                            }
                             // The generated IDs replace the row count in the same COLUMN, so the
                             // XML sent on now holds values instead of counts.
                             objGeneratedXMLNodeList[count].InnerText = sSeriesValueCollection;
