@@ -648,6 +648,8 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
 
                         if (!String.IsNullOrEmpty(strObjectIDSeriesName))
                         {
+                            strNextIDPK = null;
+                            strExistingNextIDPK = null;
                             xpNavigator_child_temp = xpNodeItr_Counter.Current.SelectSingleNode("NEXTIDPK");
                             if (xpNavigator_child_temp != null)
                             {
@@ -1751,7 +1753,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                     return ALEngineErrorObj.ErrorCollectionXML;
                 }
 
-                strEntityFileName = ALCommon.GetInnerValue(ref strEntityConfigXMLForFacetSeriesTemplate, "<EXCELFILENAME>", "</EXCELFILENAME>");
+                strEntityFileName = Path.GetFileName(ALCommon.GetInnerValue(ref strEntityConfigXMLForFacetSeriesTemplate, "<EXCELFILENAME>", "</EXCELFILENAME>"));
                 strCompleteEntityConfigFilePath = strMSOfficeProcessorNetworkPath + @"\" + strEntityFileName;
 
                 if (File.Exists(strCompleteEntityConfigFilePath))
@@ -2056,9 +2058,14 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
 
                     xpNavOmittedRelationship = xNavCopyConfigXml.SelectSingleNode("OMITTEDRELATIONS/RELATIONSHIP[@Name='" + strRelationship + "']");
                     xmlNodeListTopLevelRelatedNodes = xmlDocumentEntityCollection.SelectNodes("//" + strRelationship);
+                    List<XmlNode> listTopLevelRelatedNodes = new List<XmlNode>();
+                    foreach (XmlNode xmlNodeTopLevelRelated in xmlNodeListTopLevelRelatedNodes)
+                    {
+                        listTopLevelRelatedNodes.Add(xmlNodeTopLevelRelated);
+                    }
                     if (xpNavOmittedRelationship == null)
                     {
-                        foreach (XmlNode TopLevelNode in xmlNodeListTopLevelRelatedNodes)
+                        foreach (XmlNode TopLevelNode in listTopLevelRelatedNodes)
                         {
                             foreach (XmlNode SecondLevelNode in TopLevelNode.SelectNodes(strEntityNameRelatedToRelationship))
                             {
@@ -2095,7 +2102,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                         }
                         else
                         {
-                            foreach (XmlNode TopLevelNode in xmlNodeListTopLevelRelatedNodes)
+                            foreach (XmlNode TopLevelNode in listTopLevelRelatedNodes)
                             {
                                 TopLevelNode.ParentNode.RemoveChild(TopLevelNode);
                             }
