@@ -86,15 +86,14 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
 
                 if (!string.IsNullOrEmpty(PrivilegeXml))
                 {
-                    // Rights are attached with type ENTITY and type name PAGE. The result of this
-                    // call is not returned, so the page is reported as created even if granting
-                    // rights fails.
+                    // Rights are attached with type ENTITY and type name PAGE. A non-null result of
+                    // this call is returned to the caller as the error.
                     strOMOutputXML = objAuthSolHelperClass.AddAuthorizationEntries(PrivilegeXml, objParamNavigator.InnerXml, "ENTITY", "PAGE");
                 }
                 // PageXML is replaced with the engine's XML, so the caller gets the created page
                 // and its new ID.
                 PageXML = strOMInputXML;
-                return null;
+                return strOMOutputXML;
             }
             catch (Exception ex)
             {
