@@ -419,7 +419,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                         {
                             if (!string.IsNullOrEmpty(ListName))
                             {
-                                XPathNavigatorListName = XPathNavigatorObj.SelectSingleNode("descendant::LIST[@Name=" + ToXPathLiteral(ListName.ToUpper()) + "]");
+                                XPathNavigatorListName = XPathNavigatorObj.SelectSingleNode("descendant::LIST[@Name=" + ToXPathLiteral(ListName) + "]");
                                 if (XPathNavigatorListName != null)
                                 {
                                     XPathNavigator XPathNavigatorListPrefilterCurrent = XPathNavigatorListName.SelectSingleNode("PREDEFINEDFILTERS/PREDEFINEDFILTER[@IsCurrent='Yes']");
@@ -478,6 +478,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                     XPathNavigatorObj = XPathDocumentUserPersonalization.CreateNavigator();
                     if (ScreenName != null)
                     {
+                        UserPersonalizationXML = null;
                         XPathNavigatorObj = XPathNavigatorObj.SelectSingleNode("USERCOLLECTION/USER/USER_PERSONALIZATION/USERPERSONALIZATION/" + ColumnName.ToUpper());
                         if (XPathNavigatorObj != null)
                         {

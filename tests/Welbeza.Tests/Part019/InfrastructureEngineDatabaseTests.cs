@@ -35,6 +35,9 @@ namespace Welbeza.Tests.Part019
         {
             ulong user = CreateUser("p" + Guid.NewGuid().ToString("N").Substring(0, 10), "");
             var personalization = new UserPersonalization(0, user, "en-US", Tenant);
+            string none;
+            Assert.Null(personalization.GetUserPersonalization("ADHOCREPORTFILTERPERSONALIZATION", "RPT_7", out none));
+            Assert.Null(none);
             foreach (string value in new[] { "<FILTERLIST>first</FILTERLIST>", "<FILTERLIST>second</FILTERLIST>" })
             {
                 string stored = value, read;
