@@ -1518,7 +1518,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                     }
                     else if (!string.IsNullOrEmpty(AssociatedComponents))
                     {
-                        AssociatedComponents.Split(Separator, StringSplitOptions.RemoveEmptyEntries);
+                        string[] Arry_AssociatedComponents = AssociatedComponents.Split(Separator, StringSplitOptions.RemoveEmptyEntries);
                         Itr_JobDetails = xPathNavigator_JobDetails.Select("JOB/FILE");
                         if (Arry_UniqueIdentifier != null && Arry_UniqueIdentifier.Length > 0)
                         {
@@ -1547,7 +1547,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                     if (xPathNavigator_ComponentInfo.SelectSingleNode(ComponentFacetSeriesRelationName + "/" + str_TempPrimaryKey + "[" + str_ComponentFilter + "]") != null)
                                     {
                                         sComponentPrimaryKey = xPathNavigator_ComponentInfo.SelectSingleNode(ComponentFacetSeriesRelationName + "/" + str_TempPrimaryKey + "[" + str_ComponentFilter + "]/" + ComponentFacetSeriesPrimaryKey).Value;
-                                        if (!string.IsNullOrEmpty(sComponentPrimaryKey) && !string.IsNullOrEmpty(AssociatedComponents) && AssociatedComponents.Contains(sComponentPrimaryKey))
+                                        if (!string.IsNullOrEmpty(sComponentPrimaryKey) && !string.IsNullOrEmpty(AssociatedComponents) && Array.IndexOf(Arry_AssociatedComponents, sComponentPrimaryKey) >= 0)
                                         {
                                             strbuild.Append("<DIGITALASSET>");
                                             strbuild.AppendFormat("<NAME>{0}</NAME>", Welbeza.ALCommon.TrimAndReplaceSpecialChars(str_FileName));
@@ -2858,7 +2858,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         }
                         str_XmlBuilder.Append("</" + str_RelationShipName + ">");
                     }
-                    str_SelectedComponentXml = str_XmlBuilder.ToString();
+                    str_SelectedComponentXml = str_XmlBuilder != null ? str_XmlBuilder.ToString() : "<" + str_RelationShipName + "></" + str_RelationShipName + ">";
                 }
                 return str_ErrorXML;
             }
