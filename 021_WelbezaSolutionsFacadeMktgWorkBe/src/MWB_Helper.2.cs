@@ -409,10 +409,10 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 MyFilterInnerValue_XPATHNavigator = MyFilterInnerNode_XPATHNavigator.SelectSingleNode("FilterValueList/FilterValue");
 
                                 // These lookups run before the null check on FilterValue. A
-                                // DATERANGE filter that has no FilterValue therefore throws a
-                                // NullReferenceException here, and the check below never runs.
-                                XPATHNode_DateRange_StartDate = MyFilterInnerValue_XPATHNavigator.SelectSingleNode("StartDate");
-                                XPATHNode_DateRange_EndDate = MyFilterInnerValue_XPATHNavigator.SelectSingleNode("EndDate");
+                                // DATERANGE filter that has no FilterValue leaves both date nodes
+                                // null, and the check below skips the filter.
+                                XPATHNode_DateRange_StartDate = MyFilterInnerValue_XPATHNavigator != null ? MyFilterInnerValue_XPATHNavigator.SelectSingleNode("StartDate") : null;
+                                XPATHNode_DateRange_EndDate = MyFilterInnerValue_XPATHNavigator != null ? MyFilterInnerValue_XPATHNavigator.SelectSingleNode("EndDate") : null;
 
                                 switch (SearchType.ToUpper())
                                 {
@@ -746,11 +746,16 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                     ProjectManagerDoc = new XPathDocument(sr4ProjectManagerDoc);
                     ProjectManagerNav = ProjectManagerDoc.CreateNavigator();
 
-                    // Each lookup expects one matching node. A project with no PM or acting PM, or
-                    // a deliverable with no manager, throws a NullReferenceException here rather
-                    // than leaving the ID as "0". Only the first match is used.
+                    // Each lookup expects one matching node. A project with no PM, or a
+                    // deliverable with no manager, throws a NullReferenceException here rather
+                    // than leaving the ID as "0". A project with no acting PM keeps APMID as "0".
+                    // Only the first match is used.
                     PMID = ProjectManagerNav.SelectSingleNode("descendant::PROJECTMANAGER/USER/USERID").Value;
-                    APMID = ProjectManagerNav.SelectSingleNode("descendant::ACTINGPROJECTMANAGER/USER/USERID").Value;
+                    XPathNavigator APMNav = ProjectManagerNav.SelectSingleNode("descendant::ACTINGPROJECTMANAGER/USER/USERID");
+                    if (APMNav != null)
+                    {
+                        APMID = APMNav.Value;
+                    }
                     if (!string.IsNullOrEmpty(DeliverableID))
                     {
                         DMID = ProjectManagerNav.SelectSingleNode("descendant::DELIVERABLEMANAGER/USER/USERID").Value;
