@@ -566,6 +566,11 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
             //Process work flow transition node
             xelTransition = System.Xml.XPath.Extensions.XPathSelectElement(xelActivity, "PROCESS_ACTIVITY/WORKFLOWPROCESS/PROCESS_TRANSITION");
+            if (xelTransition == null)
+            {
+                b_TaskAutoIndependent = true;
+                return Output;
+            }
             // A transition counts as a blocking predecessor only if it ends at this task and
             // starts from an activity that is not the process start activity; if none exists the
             // task is auto-independent. A missing TOACTIVITY or FROMACTIVITY path inside any
