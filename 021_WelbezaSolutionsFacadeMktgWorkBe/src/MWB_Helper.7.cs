@@ -198,6 +198,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                     }
 
                     string str_Test = XMLDoc_ReplacableXMLPath.OuterXml;
+                    str_ReplacableXMLPath = str_Test;
                 }
 
                 return str_ReplacableXMLPath;
