@@ -562,7 +562,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 									sb_Filter.AppendFormat("<OPERATOR>{0}</OPERATOR>", ((XmlElement)filternode).GetAttribute("Operator"));
 
 									//Filter Value
-									sb_Filter.AppendFormat("<EXPRESSIONVALUE>{0}</EXPRESSIONVALUE>", filternode.SelectSingleNode("FilterValueList/FilterValue").InnerText);
+									sb_Filter.AppendFormat("<EXPRESSIONVALUE>{0}</EXPRESSIONVALUE>", System.Security.SecurityElement.Escape(filternode.SelectSingleNode("FilterValueList/FilterValue").InnerText));
 
 									sb_Filter.AppendFormat("<ISCASESENSITIVE>False</ISCASESENSITIVE>");
 									sb_Filter.AppendFormat("</FILTER>");
@@ -631,7 +631,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 				while (WFPNodes.MoveNext())
 				{
 					SubFlowNav = WFPNodes.Current;
-					ActivityItemNav = SubFlowNav.SelectSingleNode("descendant::PROCESS_ACTIVITY/ACTIVITY/ACTIVITY_ITEM");
+					ActivityItemNav = SubFlowNav.SelectSingleNode("descendant::PROCESS_ACTIVITY/ACTIVITY/ACTIVITY_ITEM[node()]");
 					// Only subflows whose STATUS reads COMPLETED (case-insensitive) and that
 					// contain at least one activity item with children get an entry. Other
 					// subflows add nothing to the collection.
@@ -654,8 +654,8 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 						while (EndSequenceNum > 1)
 						{
 							ActivityNav = SubFlowNav.SelectSingleNode("PROCESS_ACTIVITY/ACTIVITY[SEQUENCENUMBER = '" + EndSequenceNum.ToString() + "']");
-							ActivityStatus = ActivityNav.SelectSingleNode("STATUS").Value;
-							ActivityItemNav = ActivityNav.SelectSingleNode("ACTIVITY_ITEM");
+							ActivityStatus = ActivityNav != null ? ActivityNav.SelectSingleNode("STATUS").Value : "";
+							ActivityItemNav = ActivityNav != null ? ActivityNav.SelectSingleNode("ACTIVITY_ITEM") : null;
 							if (ActivityStatus.ToUpper() == "COMPLETED" && ActivityItemNav != null && ActivityItemNav.HasChildren == true)
 							{
 								sb_CatTasks.AppendFormat("{0}", ActivityNav.OuterXml);
