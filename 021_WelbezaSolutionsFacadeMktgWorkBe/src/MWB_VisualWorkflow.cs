@@ -378,6 +378,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                             while (actIter.MoveNext())
                             {
                                 string activityID = actIter.Current.SelectSingleNode("ACTIVITYID").Value;
+                                activityModified = false;
                                 XPathNavigator graphValue = actIter.Current.SelectSingleNode("GRAPHICSINFO");
                                 //add workflow duration
                                 if (actIter.Current.SelectSingleNode("ACTIVITY_SIMULATIONINFORMATION/SIMULATIONINFORMATION/DURATION") != null)
@@ -439,7 +440,8 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                         builder.Append("</ACTIVITY_INFORMATION>");
 
                                     }
-                                    builder.Append("</ACTIVITY>");
+                                    if (activityModified || activityInfoNode != null)
+                                        builder.Append("</ACTIVITY>");
                                 }
                             }
                             builder.Append("</PROCESS_ACTIVITY>");
