@@ -270,7 +270,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 // The planned resource for the new type is looked up by
                                 // RESOURCETYPE on the stored step. If the task has no resource of
                                 // that type, .Value throws.
-                                str_RPResID = TaskActNav.SelectSingleNode(string.Concat("ACTIVITY_RESOURCE/RESOURCE[RESOURCETYPE='", str_RPResType, "']/RESOURCEID")).Value;
+                                str_RPResID = TaskActNav.SelectSingleNode(string.Concat("ACTIVITY_RESOURCE/RESOURCE[RESOURCETYPE='", str_RATUserID, "']/RESOURCEID")).Value;
                                 // This closes the ACTIVITY_RESOURCE element opened above. The two
                                 // appends must stay together and in this order.
                                 strBuild_ActXML.Append(@$"<RESOURCE MODIFIED='TRUE'>
