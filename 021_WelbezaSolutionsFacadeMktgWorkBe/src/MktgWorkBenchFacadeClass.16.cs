@@ -362,7 +362,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                                                     sContributorID = column.GetAttribute(@"SelectedValue", column.NamespaceURI);
                                                                     if (sContributorID.ToUpper() != @"NONE")
                                                                     {
-                                                                        if (sProcessType.ToUpper() == @"ROUTE" && sApprovalType.ToUpper() == "SIMULTANEOUS")
+                                                                        if (!String.IsNullOrEmpty(sProcessType) && sProcessType.ToUpper() == @"ROUTE" && sApprovalType.ToUpper() == "SIMULTANEOUS")
                                                                         {
                                                                             string sAnc = "$" + sContributorID + "$";
                                                                             if (sbAncestors.Length > 0 && sbAncestors.ToString().Contains(sAnc))
@@ -393,7 +393,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                                                                     </ACTIVITY>", activityResourceTaskNav.SelectSingleNode(@"ACTIVITYID").Value
                                                                                 , sPerformerID, ALSpecialCharHandling.TrimAndReplaceSpecialChars(sParticipantType), sResourceName, sContributorID);
 
-                                                                            if (sProcessType.ToUpper() == @"ROUTE" && sApprovalType.ToUpper() == "SIMULTANEOUS")
+                                                                            if (!String.IsNullOrEmpty(sProcessType) && sProcessType.ToUpper() == @"ROUTE" && sApprovalType.ToUpper() == "SIMULTANEOUS")
                                                                             {
                                                                                 sbAncestors.Append(@"$" + sContributorID + @"$");
                                                                             }
