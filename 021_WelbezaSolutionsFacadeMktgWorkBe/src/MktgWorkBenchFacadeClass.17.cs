@@ -26,7 +26,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             string ResourceId = null;
             string sSubActivityCategory = null;
             string sWorkflowSubCategory = null;
-            string sRouteType = null;
+            string sRouteType = string.Empty;
             StringBuilder Builder = null;
             StringReader ListXMLReader = null;
             bool bGenerate = false;
@@ -237,7 +237,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                                                                         <ACTIVITY_CONTRIBUTOR TYPE='RELATION' DISASSOCIATE='TRUE'>{3}</ACTIVITY_CONTRIBUTOR>
                                                                                         <ACTIVITY_CONTRIBUTOR TYPE='RELATION'>{4}</ACTIVITY_CONTRIBUTOR>
                                                                                     </ACTIVITY>",
-                                                                                SubFlowNode.SelectSingleNode("ACTIVITYID").InnerText, ActivityId, WFPNode2.SelectSingleNode("RESOURCEID").InnerText, ResourceId, ContributorId, sSelectedResourceName);
+                                                                                SubFlowNode.SelectSingleNode("ACTIVITYID").InnerText, ActivityId, WFPNode2.SelectSingleNode("RESOURCEID").InnerText, ResourceId, System.Security.SecurityElement.Escape(ContributorId), sSelectedResourceName);
 
                                                         bGenerate = true;
                                                         if (!string.IsNullOrEmpty(sWorkflowSubCategory) && sWorkflowSubCategory.ToUpper() == "ROUTE" && sRouteType.ToUpper() == "SIMULTANEOUS")
@@ -326,7 +326,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                                                                     </ACTIVITY_RESOURCE>
                                                                                     <ACTIVITY_CONTRIBUTOR TYPE='RELATION'>{3}</ACTIVITY_CONTRIBUTOR>
                                                                               </ACTIVITY>",
-                                                                        SubFlowNode.SelectSingleNode("ACTIVITYID").InnerText, ActivityId, sSelectedResourceName, ContributorId);
+                                                                        SubFlowNode.SelectSingleNode("ACTIVITYID").InnerText, ActivityId, sSelectedResourceName, System.Security.SecurityElement.Escape(ContributorId));
 
                                                     bGenerate = true;
                                                     if (!string.IsNullOrEmpty(sWorkflowSubCategory) && sWorkflowSubCategory.ToUpper() == "ROUTE" && sRouteType.ToUpper() == "SIMULTANEOUS")
