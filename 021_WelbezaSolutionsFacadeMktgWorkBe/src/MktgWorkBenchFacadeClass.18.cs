@@ -92,8 +92,9 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         xmlNode = _XMLNodeListItem.ParentNode.ParentNode;
                         taskActivityId = xmlNode.SelectSingleNode("ACTIVITYID").InnerText;
                         xmlNodeWorkflowInformation = _XMLNodeListItem.SelectSingleNode("WORKFLOWPROCESS_WORKFLOWINFORMATION/WORKFLOWINFORMATION");
-                        // WORKFLOWSUBCATEGORY is likewise only refreshed when workflow information
-                        // exists. Otherwise the previous iteration's value is kept.
+                        // WORKFLOWSUBCATEGORY is read from the workflow information when it
+                        // exists. Otherwise it is empty for this sub-process.
+                        workflowSubCategory = string.Empty;
                         if (xmlNodeWorkflowInformation != null)                        
                             workflowSubCategory = xmlNodeWorkflowInformation.SelectSingleNode("WORKFLOWSUBCATEGORY").InnerText;                        
 
