@@ -792,6 +792,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
                         ActotivityName = ActivityNameNode.InnerText;
 
+                        WfProcessID = null;
                         WFProcessIDNode = objNode.SelectSingleNode("Column[@Name = 'WORKFLOWPROCESSID']");
 
                         if (WFProcessIDNode != null)
