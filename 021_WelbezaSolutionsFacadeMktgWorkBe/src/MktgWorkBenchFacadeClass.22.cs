@@ -117,8 +117,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
                         if (dueDate1.DayOfWeek== DayOfWeek.Sunday)
                             dueDate1 = dueDate1.AddDays(1);
-                        else
-                            dblminutesInaDay--;
+                        dblminutesInaDay--;
                     }
 
                 }
@@ -223,7 +222,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                             </RELATIONSHIP>
                                         </TARGETENTITY><SESSIONINFO TenantName='{1}' Language='English' UserID='{2}' SessionID='{3}' />
                                        </SEARCH>
-                                    ", SectionPath, TenantName, UserID, SessionID);
+                                    ", System.Security.SecurityElement.Escape(SectionPath), TenantName, UserID, SessionID);
 
                     objSearchConfiguration = new SearchConfiguration(SessionID, UserID, TenantName, "English");
 

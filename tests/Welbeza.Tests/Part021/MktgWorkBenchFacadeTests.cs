@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Xml;
 using Welbeza.Solutions.Facade.MktgWorkBenchFacade;
 using Welbeza.Tests.Part019;
@@ -46,6 +47,46 @@ namespace Welbeza.Tests.Part021
             Assert.Equal("MWBFACADE_DELIVERABLE_REVERSETIMELINE_FAILED", error.SelectSingleNode("ERRORCOLLECTION/ERROR/ERRORCODE").InnerText);
             Assert.Equal("EXCEPTION", error.SelectSingleNode("ERRORCOLLECTION/ERROR/ERRORTYPE").InnerText);
             Assert.Equal(new DateTime(1, 1, 1), start);
+        }
+
+        [Fact]
+        public void DueDateInASixDayWeekCountsTheMondayAfterSunday()
+        {
+            string tenant = "Wd" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string path = ALCommon.GetTenantXMLPath(tenant);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, "<CONFIGURATION><DATECALCULATION><WORKINGDAYS>6</WORKINGDAYS><WORKINGHOURS>8</WORKINGHOURS></DATECALCULATION></CONFIGURATION>");
+            try
+            {
+                // Four 8-hour days from Friday 8 March 2024: Friday, Saturday, Monday, Tuesday.
+                new MktgWorkBenchFacadeClass("0", "101", tenant, "English").GetDueDate(new DateTime(2024, 3, 8), "1920", out DateTime due);
+                Assert.Equal(new DateTime(2024, 3, 12), due);
+            }
+            finally
+            {
+                Directory.Delete(ALCommon.GetTenantPath(tenant), true);
+            }
+        }
+
+        [Fact]
+        public void ExpandingASubProcessWithARowAlreadyListedInsertsTheOthers()
+        {
+            var facade = new MktgWorkBenchFacadeClass("0", "101", Tenant, "English");
+            string current = "<List NumberOfRows='2'><Data><Group EndRow='2'>"
+                + "<Row Order='1'><Column Name='ACTIVITYID'>10</Column><Column Name='ACTIVITYNAME'>&lt;div/&gt;</Column></Row>"
+                + "<Row Order='2'><Column Name='ACTIVITYID'>21</Column></Row></Group></Data></List>";
+            string subProcess = "<List><Data><Group>"
+                + "<Row Order='1'><Column Name='ACTIVITYID'>20</Column></Row>"
+                + "<Row Order='2'><Column Name='ACTIVITYID'>21</Column></Row>"
+                + "<Row Order='3'><Column Name='ACTIVITYID'>22</Column></Row></Group></Data></List>";
+
+            facade.MergeCurrentAndSubProcessActivitiesXML("10", current, subProcess, "btn", out string merged);
+
+            var result = new XmlDocument();
+            result.LoadXml(merged);
+            XmlNodeList ids = result.SelectNodes("List/Data/Group/Row/Column[@Name='ACTIVITYID']");
+            Assert.Equal(new[] { "10", "20", "22", "21" }, new[] { ids[0].InnerText, ids[1].InnerText, ids[2].InnerText, ids[3].InnerText });
+            Assert.Equal("4", result.SelectSingleNode("List/@NumberOfRows").Value);
         }
     }
 }
