@@ -261,7 +261,10 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                         Convert.ToInt32(nodeStartDate.SelectSingleNode("MONTH").InnerText),
                                         Convert.ToInt32(nodeStartDate.SelectSingleNode("DAY").InnerText));
                                 else
+                                {
                                     dtStartDateInProcInfo =  new DateTime(1,1,1);
+                                    nodeStartDate.InnerXml = "<DAY/><MONTH/><YEAR/><HOUR/><MINUTE/><SECOND/>";
+                                }
 
                                 if(dtStartDateInProcInfo != DateTime.Today)
                                 {
@@ -297,7 +300,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 }
                             }
 
-                            if(nodeWorkflowProcess.SelectSingleNode("TASKINITIATOR")==null && string.Compare(nodeWorkflowProcess.SelectSingleNode("PROCESS_ACTIVITY/ACTIVITY/STATUS").Value,"Active", true)!=0)
+                            if(nodeWorkflowProcess.SelectSingleNode("TASKINITIATOR")==null && string.Compare(nodeWorkflowProcess.SelectSingleNode("PROCESS_ACTIVITY/ACTIVITY/STATUS").InnerText,"Active", true)!=0)
                             {    
                                 nodeWorkflowProcess.InnerXml += "<TASKINITIATOR TYPE='RELATION'>"+ UserID +"</TASKINITIATOR>";
                             }
@@ -308,7 +311,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                     nodeStatus.InnerText = "Active";
                                 }
                                  strActvityID=nodeWorkflowProcess.OuterXml;
-                                 if(string.Compare(nodeWorkflowProcess.SelectSingleNode("PROCESS_ACTIVITY/ACTIVITY/STATUS").Value,"Active", true)!=0)
+                                 if(string.Compare(nodeWorkflowProcess.SelectSingleNode("PROCESS_ACTIVITY/ACTIVITY/STATUS").InnerText,"Active", true)!=0)
                                  {
                                     
                                      isSubmitValid = IsSubmitValid(strWorkflowID);
