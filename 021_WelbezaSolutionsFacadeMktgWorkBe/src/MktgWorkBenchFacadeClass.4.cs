@@ -89,8 +89,8 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         ht_ActiveResources = new Hashtable();
                         //Copy all resource Types 
                         strarr_ResourceType = new string[obj_XPathNodeIterActiveRes.Count];
-                        // The Hashtable is keyed by resource type, so two resources of the same
-                        // type make Add throw, and the catch turns that into error XML.
+                        // The Hashtable is keyed by resource type, so for two resources of the
+                        // same type the later resource ID replaces the earlier one.
                         while (obj_XPathNodeIterActiveRes.MoveNext())
                         {
                             str_ActiveResourceID = obj_XPathNodeIterActiveRes.Current.SelectSingleNode("RESOURCEID").Value;
@@ -105,7 +105,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 // early, the trailing entries stay null when they are handed to
                                 // PrepareFilterValueForINClause.
                                 strarr_ResourceType[intCount++] = str_ActiveResourceType;
-                                ht_ActiveResources.Add(str_ActiveResourceType, str_ActiveResourceID);
+                                ht_ActiveResources[str_ActiveResourceType] = str_ActiveResourceID;
                             }
                             else
                             {
