@@ -422,11 +422,11 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             string strOut = null;
 
             bool bDeleteContributor = false;
+            bool bStepCalculateTimeLine = false;
 
-            // This is an out parameter, so it must be set before any return path. Each
-            // GetContributorXML call overwrites it, and a new contributor forces it to true. As a
-            // result it reflects the last existing activity processed, unless a new contributor
-            // set it afterwards.
+            // This is an out parameter, so it must be set before any return path. Any
+            // GetContributorXML call that asks for it, or a new contributor, sets it to true. As a
+            // result it is true when any processed activity needs the timeline recalculated.
             CalculateTimeLine = false;
 
             strBldr_UpdateTaskContributorXML = new StringBuilder(100);
@@ -496,7 +496,8 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
                 if (xpNav_JobActivityLogNode != null)
                 {
-                    GetContributorXML(strActivityID, xpNav_Activity, xpNav_JobActivityLogNode, strEmail, ref ht_Activities, out strActivityXML, out strContributorXML, out CalculateTimeLine, out bDeleteContributor);
+                    GetContributorXML(strActivityID, xpNav_Activity, xpNav_JobActivityLogNode, strEmail, ref ht_Activities, out strActivityXML, out strContributorXML, out bStepCalculateTimeLine, out bDeleteContributor);
+                    CalculateTimeLine = CalculateTimeLine || bStepCalculateTimeLine;
                     //Checking for deleted contributors
                     if (bDeleteContributor)
                     {
@@ -575,6 +576,10 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                     {
                         strInputXML = "<WORKFLOWPROCESS MODIFIED='TRUE'>\r\n                                <WORKFLOWPROCESSID>" + xpNav_TaskDetailXML.SelectSingleNode("WORKFLOWPROCESSID").Value + "</WORKFLOWPROCESSID>\r\n                                <PROCESS_ACTIVITY TYPE='RELATION'>" + strBldr_UpdateTaskXML.ToString() + "</PROCESS_ACTIVITY>";
                         //Added to update transition for Adhoc/serial
+                        if (!string.IsNullOrEmpty(strManagerBypassURL))
+                        {
+                            strInputXML += strManagerBypassURL;
+                        }
                         strTransitionXML = GetTransitionXML(xpNav_TaskDetailXML, TaskType, strStrtActivityID, strEndActivityID, strActivityType, str_NewRouteMethod, arrNewContributorIDs, blnAnyNewContributors);
 
                         if (!string.IsNullOrEmpty(strTransitionXML))
@@ -794,7 +799,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 xmlWFProcess = xpNav_TaskDetailXML.OuterXml;
 
                                 strXMLManagerMessage = new StringBuilder();
-                                strXMLManagerMessage.AppendFormat(@"<MESSAGE NewContributor='{0}'>{1}</MESSAGE>", strContributorName, xmlWFProcess);
+                                strXMLManagerMessage.AppendFormat(@"<MESSAGE NewContributor='{0}'>{1}</MESSAGE>", System.Security.SecurityElement.Escape(strContributorName), xmlWFProcess);
                                 strContributorName = null;
                                 strXMLManagerSubject = new StringBuilder();
                                 strXMLManagerSubject.AppendFormat(@"<SUBJECT>{0}</SUBJECT>", xmlWFProcess);
