@@ -114,10 +114,10 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         {
                             while (xi_Nodes.MoveNext())
                             {
-                                // The list id still has its suffix here, so starts-with lets a
-                                // plain selected GROUPID such as 42 find the listed 42_G. Only
+                                // The list id still has its suffix here, so a plain selected
+                                // GROUPID such as 42 is matched exactly against the listed 42_G. Only
                                 // groups not found in the list are added as new relations.
-                                if (xpdoc_ListSourceXml.CreateNavigator().SelectSingleNode("List/Data/Group/Row[Column[@Name='USERGROUPTYPE' and text()='Group']]/Column[@Name='USERGROUPID' and starts-with(text()," + ToXPathLiteral(xi_Nodes.Current.SelectSingleNode("GROUPID").Value) + ")]") == null)
+                                if (xpdoc_ListSourceXml.CreateNavigator().SelectSingleNode("List/Data/Group/Row[Column[@Name='USERGROUPTYPE' and text()='Group']]/Column[@Name='USERGROUPID' and (text()=" + ToXPathLiteral(xi_Nodes.Current.SelectSingleNode("GROUPID").Value) + " or text()=" + ToXPathLiteral(xi_Nodes.Current.SelectSingleNode("GROUPID").Value + "_G") + ")]") == null)
                                 {
                                     str_Sb.Append("<PROCESSREADER_GROUPS TYPE='RELATION'>" + SecurityElement.Escape(xi_Nodes.Current.SelectSingleNode("GROUPID").Value) + "</PROCESSREADER_GROUPS>");
                                     bool_UpdateReader = true;
@@ -131,7 +131,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         while (xi_Nodes.MoveNext())
                         {
                             // if User selected is not available in List
-                            if (xpdoc_ListSourceXml.CreateNavigator().SelectSingleNode("List/Data/Group/Row[Column[@Name='USERGROUPTYPE' and text()='User']]/Column[@Name='USERGROUPID' and starts-with(text()," + ToXPathLiteral(xi_Nodes.Current.SelectSingleNode("USERID").Value) + ")]") == null)
+                            if (xpdoc_ListSourceXml.CreateNavigator().SelectSingleNode("List/Data/Group/Row[Column[@Name='USERGROUPTYPE' and text()='User']]/Column[@Name='USERGROUPID' and (text()=" + ToXPathLiteral(xi_Nodes.Current.SelectSingleNode("USERID").Value) + " or text()=" + ToXPathLiteral(xi_Nodes.Current.SelectSingleNode("USERID").Value + "_U") + ")]") == null)
                             {
                                 str_Sb.Append("<READERS TYPE='RELATION'>" + SecurityElement.Escape(xi_Nodes.Current.SelectSingleNode("USERID").Value) + "</READERS>");
                                 bool_UpdateReader = true;
@@ -198,7 +198,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         // output is set alongside a non-empty error.
                         xml_ProcessXML = str_UGId;
                     }
-                    else if (bool_SendNotification == false) // PE-349
+                    else if (string.IsNullOrEmpty(str_Error) && bool_SendNotification == false) // PE-349
                     {
                         stb_SearchXML = new StringBuilder(200);
                         /* PE-349 
@@ -381,9 +381,9 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         {
                             while (xi_Nodes.MoveNext())
                             {
-                                // starts-with lets a plain selected GROUPID find the suffixed list
+                                // A plain selected GROUPID is matched exactly against the suffixed list
                                 // id. Only groups missing from the list are associated.
-                                if (xpdoc_ListSourceXml.CreateNavigator().SelectSingleNode("List/Data/Group/Row[Column[@Name='USERGROUPTYPE' and text()='Group']]/Column[@Name='USERGROUPID' and starts-with(text()," + ToXPathLiteral(xi_Nodes.Current.SelectSingleNode("GROUPID").Value) + ")]") == null)
+                                if (xpdoc_ListSourceXml.CreateNavigator().SelectSingleNode("List/Data/Group/Row[Column[@Name='USERGROUPTYPE' and text()='Group']]/Column[@Name='USERGROUPID' and (text()=" + ToXPathLiteral(xi_Nodes.Current.SelectSingleNode("GROUPID").Value) + " or text()=" + ToXPathLiteral(xi_Nodes.Current.SelectSingleNode("GROUPID").Value + "_G") + ")]") == null)
                                 {
                                     str_Sb.Append("<BRIEF_READER_GROUPS TYPE='RELATION'>" + SecurityElement.Escape(xi_Nodes.Current.SelectSingleNode("GROUPID").Value) + "</BRIEF_READER_GROUPS>");
                                     bool_UpdateReader = true;
@@ -397,7 +397,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         while (xi_Nodes.MoveNext())
                         {
                             // if User selected is not available in List
-                            if (xpdoc_ListSourceXml.CreateNavigator().SelectSingleNode("List/Data/Group/Row[Column[@Name='USERGROUPTYPE' and text()='User']]/Column[@Name='USERGROUPID' and starts-with(text()," + ToXPathLiteral(xi_Nodes.Current.SelectSingleNode("USERID").Value) + ")]") == null)
+                            if (xpdoc_ListSourceXml.CreateNavigator().SelectSingleNode("List/Data/Group/Row[Column[@Name='USERGROUPTYPE' and text()='User']]/Column[@Name='USERGROUPID' and (text()=" + ToXPathLiteral(xi_Nodes.Current.SelectSingleNode("USERID").Value) + " or text()=" + ToXPathLiteral(xi_Nodes.Current.SelectSingleNode("USERID").Value + "_U") + ")]") == null)
                             {
                                 str_Sb.Append("<BRIEF_READERS TYPE='RELATION'>" + SecurityElement.Escape(xi_Nodes.Current.SelectSingleNode("USERID").Value) + "</BRIEF_READERS>");
                                 bool_UpdateReader = true;
