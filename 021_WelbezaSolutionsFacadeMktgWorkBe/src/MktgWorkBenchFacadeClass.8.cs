@@ -292,6 +292,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 else if (!string.IsNullOrEmpty(str_EventFor) && str_EventFor.ToUpper() == "TASK")
                                 {                                    
                                     strURL = mwbHelper.GetEmailScreenURL(SolutionName, str_ProcessID, "READONLY", null);
+                                    str_return = notificationHelper.AddLink("RO_ProjectScreenURL", strURL);
                                 }
                             }
                             str_return = notificationHelper.AddSubject(stbSubject.ToString());
