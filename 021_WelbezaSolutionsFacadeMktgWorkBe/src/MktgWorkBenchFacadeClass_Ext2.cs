@@ -316,7 +316,11 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
                         // Step 2 already has its start link from the kept transition, so only its
                         // link to the end is added here.
-                        if (count == 2)
+                        if (count == 2 && count == i - 1)
+                        {
+                            // A single middle step already has both of its links from the kept transitions.
+                        }
+                        else if (count == 2)
                         {
                             str_grTrans.Append(@"<TRANSITION>
                                                 <FROMACTIVITY TYPE='RELATION'>" + str_currentact + "</FROMACTIVITY><TOACTIVITY TYPE='RELATION'>" + str_endact + "</TOACTIVITY></TRANSITION>");                            
