@@ -115,10 +115,9 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                             //i starts from 1 to incorporate the order..by which child nodes should be added 
                             for (i = 1; i <= ActivityNodeList.Count; i++)
                             {
-                                // Rows are taken by their Order attribute, 1 to Count, not by
-                                // document position, so they are inserted in the order the
-                                // sub-process list gives.
-                                SubProcRowNode = SubProcDocument.SelectSingleNode("List/Data/Group/Row[@Order = '" + i + "']");
+                                // Rows are taken by document position, so they are inserted in
+                                // the order the sub-process list gives.
+                                SubProcRowNode = ActivityNodeList.Item(i - 1);
                                 ParentIdAtt = SubProcDocument.CreateAttribute("ParentID");
                                 ParentIdAtt.InnerText = ActivityId;
                                 // ParentID is what GetCollapsListXML matches on to find and remove
