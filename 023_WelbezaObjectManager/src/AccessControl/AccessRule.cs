@@ -50,6 +50,7 @@ namespace Welbeza.ObjectManager.AccessControl
 			string strRead					= null;
             ulong entityTypeID				= 0;  
             StringBuilder trace             = null;
+            ulong defaultRuleID             = 0;
             bool bRollBack                  = false;
             bool boperationOwner            = false; 
 
@@ -57,13 +58,6 @@ namespace Welbeza.ObjectManager.AccessControl
 
 			try
 			{
-                if (OMDataManager.TraceEnabled)
-                {
-                    trace = new StringBuilder();
-                    trace.AppendFormat("{0}{1}", "Inside AccessRule: Delete Function Input Parameters AccessRuleID: ", AccessRuleID.ToString());
-                    ExceptionTracing.TraceLog(trace.ToString(), "AccessRule", TenantName, DateTime.Now);
-                }
-
                 // The DataManager is created here only when the caller supplied none. That makes
                 // this call the owner of the transaction, and only the owner commits or rolls
                 // back. Calls made with a shared DataManager leave the transaction to their
@@ -72,6 +66,13 @@ namespace Welbeza.ObjectManager.AccessControl
                 {
                     OMDataManager = new DataManager(TenantName);
                     boperationOwner = true;
+                }
+
+                if (OMDataManager.TraceEnabled)
+                {
+                    trace = new StringBuilder();
+                    trace.AppendFormat("{0}{1}", "Inside AccessRule: Delete Function Input Parameters AccessRuleID: ", AccessRuleID.ToString());
+                    ExceptionTracing.TraceLog(trace.ToString(), "AccessRule", TenantName, DateTime.Now);
                 }
 
                 // Read the AccessRule Details using ID
@@ -136,7 +137,21 @@ namespace Welbeza.ObjectManager.AccessControl
 
                 objClause = null;
 				// Apply Authorization on Object ID based on the Everyone Rule 
-				objError = this.ApplyAuthorizationForDefaultRule(AccessRuleID, objectIDList, entityTypeID);
+				if (objectIDList.Count > 0)
+				{
+					objError = ReadRuleByName(DEFAULT_RULE, ref strRead);
+					if (objError != null)
+					{
+						bRollBack = true;
+						objNotFoundError = new OMError(OMErrorCodes.AccessRuleDel, "Error reading Default Rule details", OMErrorObjectType.AccessRule, "AccessRule",
+							objError.ErrorType, objError.ExceptionObject, objError.ErrorXML);
+						return objNotFoundError;
+					}
+					objXMLDoc.LoadXml(strRead);
+					objRuleNode = objXMLDoc.SelectSingleNode("ACCESSRULECOLLECTION/ACCESSRULE/ACCESSRULEID");
+					defaultRuleID = Convert.ToUInt64(objRuleNode.InnerText);
+				}
+				objError = this.ApplyAuthorizationForDefaultRule(defaultRuleID, objectIDList, entityTypeID);
                 if (objError != null)
                 {
                     bRollBack = true;
@@ -245,17 +260,17 @@ namespace Welbeza.ObjectManager.AccessControl
             #endregion
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    boperationOwner = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     trace = new StringBuilder();
                     trace.AppendFormat("{0}{1}", "Inside AccessRule: DeleteAllForEntityType Function Input Parameters EntityTypeID: ", EntityTypeID.ToString());
                     ExceptionTracing.TraceLog(trace.ToString(), "AccessRule", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    boperationOwner = true;
                 }
 
                 //Check Entity Type Exists.
@@ -387,17 +402,17 @@ namespace Welbeza.ObjectManager.AccessControl
 
 			try
 			{
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    boperationOwner = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     trace = new StringBuilder();
                     trace.AppendFormat("{0}{1}", "Inside AccessRule: Update Function Input Parameters InputXML: ", InputXML);
                     ExceptionTracing.TraceLog(trace.ToString(), "AccessRule", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    boperationOwner = true;
                 }
 
 				objInputXMLDoc = new XmlDocument();
@@ -909,10 +924,10 @@ namespace Welbeza.ObjectManager.AccessControl
                 }
 
                 // ID not found
+                // No clauses on this entity type, so there is nothing to revoke.
                 if (clauseID == null || clauseID == "")
                 {
-                    objError = new OMError(OMErrorCodes.AccessRuleUpdate, "Clause Not Found", OMErrorObjectType.AccessRule, "AccessRule", OMErrorType.Data, null, null);
-                    return objError;
+                    return null;
                 }
 
                 objAccessAuthorization = new Authorization(OMDataManager);
@@ -1306,17 +1321,17 @@ namespace Welbeza.ObjectManager.AccessControl
 			
 			try
 			{
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    boperationOwner = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     trace = new StringBuilder();
                     trace.AppendFormat("{0}{1}", "Inside AccessRule: Create Function Input Parameters InputXML: ", InputXML);
                     ExceptionTracing.TraceLog(trace.ToString(), "AccessRule", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    boperationOwner = true;
                 }
 
 				objInputXMLDoc = new XmlDocument();
@@ -1486,7 +1501,10 @@ namespace Welbeza.ObjectManager.AccessControl
                         }
 
                         // Apply authorization of the new clauses on the objects
-                        objNodeList = objResultXmlDoc.SelectNodes("ACCESSRULECLAUSESCOLLECTION/ACCESSRULECLAUSES");
+                        if (objResultXmlDoc != null)
+                        {
+                            objNodeList = objResultXmlDoc.SelectNodes("ACCESSRULECLAUSESCOLLECTION/ACCESSRULECLAUSES");
+                        }
 
                         if (objNodeList.Count > 0)
                         {
@@ -1621,17 +1639,17 @@ namespace Welbeza.ObjectManager.AccessControl
 
 			try
 			{
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    boperationOwner = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     trace = new StringBuilder();
                     trace.AppendFormat("{0}{1}", "Inside AccessRule: Read Function Input Parameters AccessRuleID: ", AccessRuleID.ToString());
                     ExceptionTracing.TraceLog(trace.ToString(), "AccessRule", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    boperationOwner = true;
                 }
 
 				//Add clause
@@ -1793,17 +1811,17 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    boperationOwner = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     trace = new StringBuilder();
                     trace.AppendFormat("{0}{1}", "Inside AccessRule: ReadRulesForEntityType Function Input Parameters EntityTypeID: ", EntityTypeID.ToString());
                     ExceptionTracing.TraceLog(trace.ToString(), "AccessRule", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    boperationOwner = true;
                 }
 
                 // An unknown entity type is reported before any rule lookup is tried.
@@ -1992,17 +2010,17 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    boperationOwner = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     trace = new StringBuilder();
                     trace.AppendFormat("Inside AccessRule: ReadAll Function ");
                     ExceptionTracing.TraceLog(trace.ToString(), "AccessRule", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    boperationOwner = true;
                 }
 
                 // Get Data 
@@ -2134,17 +2152,17 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    boperationOwner = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     trace = new StringBuilder();
                     trace.AppendFormat("{0}{1}", "Inside AccessRule: ReadRuleByName Function Input Parameters RuleName: ", RuleName);
                     ExceptionTracing.TraceLog(trace.ToString(), "AccessRule", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    boperationOwner = true;
                 }
 
                 //Add clause
@@ -2472,17 +2490,17 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    boperationOwner = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     trace = new StringBuilder();
                     trace.AppendFormat("{0}{1}", "Inside AccessRule: ReadRuleByName Function Input Parameters RuleName: ", RuleName);
                     ExceptionTracing.TraceLog(trace.ToString(), "AccessRule", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    boperationOwner = true;
                 }
 
                 //Add clause
