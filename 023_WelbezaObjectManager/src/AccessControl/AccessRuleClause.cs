@@ -88,6 +88,13 @@ namespace Welbeza.ObjectManager.AccessControl
             bool bIsLocalDMCreation = false;
             try
             {
+                //To roll back unrelated createdrecords if there is any error while saving clause
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsLocalDMCreation = true;
+                }
+
                 // The trace builder exists only when tracing is on. The end-of-method trace reuses
                 // it.
                 if (OMDataManager.TraceEnabled)
@@ -95,13 +102,6 @@ namespace Welbeza.ObjectManager.AccessControl
                     TextToLog = new StringBuilder();
                     TextToLog.AppendFormat("{0}{1}", "Inside AccessRuleClauses: Create Function Input Parameters InputXML: ", InputXML);
                     ExceptionTracing.TraceLog(TextToLog.ToString(), "AccessRuleClauses", TenantName, DateTime.Now);
-                }
-
-                //To roll back unrelated createdrecords if there is any error while saving clause
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsLocalDMCreation = true;
                 }
 
                 XmlDoc = new XmlDocument();
@@ -240,17 +240,17 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsLocalDMCreation = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     TextToLog = new StringBuilder();
                     TextToLog.AppendFormat("{0}{1}", "Inside AccessRuleClauses: Delete Function Input Parameters ClauseID: ", ClauseID.ToString());
                     ExceptionTracing.TraceLog(TextToLog.ToString(), "AccessRuleClauses", TenantName, System.DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsLocalDMCreation = true;
                 }
 
 
@@ -352,16 +352,16 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsLocalDMCreation = true;
+                }
                 if (OMDataManager.TraceEnabled)
                 {
                     TextToLog = new StringBuilder();
                     TextToLog.AppendFormat("{0}{1}", "Inside AccessRuleClauses: DeleteAllByRule Function Input Parameters AccessRuleID: ", RuleID.ToString());
                     ExceptionTracing.TraceLog(TextToLog.ToString(), "AccessRuleClauses", TenantName, System.DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsLocalDMCreation = true;
                 }
 
                 // This single ACCESSRULEID condition, closed with None, selects every clause of
@@ -480,16 +480,16 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsLocalDMCreation = true;
+                }
                 if (OMDataManager.TraceEnabled)
                 {
                     TextToLog = new StringBuilder();
                     TextToLog.AppendFormat("{0}{1}", "Inside AccessRuleClauses: DeleteAllByRole Function Input Parameters AccessorRoleID: ", RoleID.ToString());
                     ExceptionTracing.TraceLog(TextToLog.ToString(), "AccessRuleClauses", TenantName, System.DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsLocalDMCreation = true;
                 }
 
                 // And joins the accessor id to the accessor type condition that follows. Only ROLE
@@ -557,7 +557,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     OMDataManager.DataProvider.Commit();
                 if (OMDataManager.TraceEnabled)
                 {
-                    bRollBack = true;
+                    bRollBack = false;
                     TextToLog.Remove(0, TextToLog.Length);
                     TextToLog.AppendFormat("End of AccessRuleClauses: DeleteAllByRole Function.");
                     ExceptionTracing.TraceLog(TextToLog.ToString(), "AccessRuleClauses", TenantName, DateTime.Now);
@@ -726,16 +726,16 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsLocalDMCreation = true;
+                }
                 if (OMDataManager.TraceEnabled)
                 {
                     TextToLog = new StringBuilder();
                     TextToLog.AppendFormat("{0}{1}", "Inside AccessRuleClauses: ReadAllClausesByRole Function Input Parameters AccesorRoleID: ", AccesorRoleID.ToString());
                     ExceptionTracing.TraceLog(TextToLog.ToString(), "AccessRuleClauses", TenantName, System.DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsLocalDMCreation = true;
                 }
                 // And joins the accessor id to the ROLE type condition that follows. EVERYONE
                 // clauses are never returned by this method.
@@ -840,16 +840,16 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsLocalDMCreation = true;
+                }
                 if (OMDataManager.TraceEnabled)
                 {
                     TextToLog = new StringBuilder();
                     TextToLog.AppendFormat("{0}{1}", "Inside AccessRuleClauses: ReadAllClausesByRule Function Input Parameters AccessRuleID: ", AccessRuleID.ToString());
                     ExceptionTracing.TraceLog(TextToLog.ToString(), "AccessRuleClauses", TenantName, System.DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsLocalDMCreation = true;
                 }
                 // All clauses of the rule match, whatever their accessor type or object type.
                 OMReturn = OMDataManager.DataProvider.AddClause("ACCESSRULEID", CDEF.OMFieldDataType.Int64, CDEF.OMOperator.Equal, AccessRuleID.ToString(), CDEF.OMConjunction.None);
@@ -938,16 +938,16 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsLocalDMCreation = true;
+                }
                 if (OMDataManager.TraceEnabled)
                 {
                     TextToLog = new StringBuilder();
                     TextToLog.AppendFormat("{0}{1}", "Inside AccessRuleClauses: ReadAllClausesByRule Function Input Parameters AccessRuleID: ", AccessRuleID.ToString());
                     ExceptionTracing.TraceLog(TextToLog.ToString(), "AccessRuleClauses", TenantName, System.DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsLocalDMCreation = true;
                 }
                 // And links this condition to the OBJECTTYPEID condition added next.
                 OMReturn = OMDataManager.DataProvider.AddClause("ACCESSRULEID", CDEF.OMFieldDataType.Int64, CDEF.OMOperator.Equal, AccessRuleID.ToString(), CDEF.OMConjunction.And);
@@ -1127,16 +1127,16 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsLocalDMCreation = true;
+                }
                 if (OMDataManager.TraceEnabled)
                 {
                     TextToLog = new StringBuilder();
                     TextToLog.AppendFormat("{0}{1}", "Inside AccessRuleClauses: Update Function Input Parameters InputXML: ", InputXML);
                     ExceptionTracing.TraceLog(TextToLog.ToString(), "AccessRuleClauses", TenantName, System.DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsLocalDMCreation = true;
                 }
                 XmlDoc1 = new XmlDocument();
                 XmlDoc1.XmlResolver = null;
