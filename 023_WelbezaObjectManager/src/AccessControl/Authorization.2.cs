@@ -328,15 +328,6 @@ namespace Welbeza.ObjectManager.AccessControl
 
 			try
 			{
-				// The trace check runs before the null check below, so it reads OMDataManager
-				// before any instance is created here.
-				if(OMDataManager.TraceEnabled)
-				{
-					ExceptionMessage = new StringBuilder();
-					ExceptionMessage.AppendFormat("{0}{1}","Inside Authorization: RevokeAuthorizationByRule Function Input Parameters RuleID: ",RuleID.ToString());
-					ExceptionTracing.TraceLog(ExceptionMessage.ToString(),"Authorization",this.TenantName,System.DateTime.Now);
-				}
-
 				//Create the data manager instance, if needed
 				if(OMDataManager == null)
 				{ 
@@ -345,6 +336,15 @@ namespace Welbeza.ObjectManager.AccessControl
 					// RevokeAuthorizationByClause below, see a non-null manager and leave the
 					// commit to this method, so the whole rule is revoked in one transaction.
 					isNewTransaction = true;
+				}
+
+				// The trace check runs after the null check above, so OMDataManager exists when
+				// it is read.
+				if(OMDataManager.TraceEnabled)
+				{
+					ExceptionMessage = new StringBuilder();
+					ExceptionMessage.AppendFormat("{0}{1}","Inside Authorization: RevokeAuthorizationByRule Function Input Parameters RuleID: ",RuleID.ToString());
+					ExceptionTracing.TraceLog(ExceptionMessage.ToString(),"Authorization",this.TenantName,System.DateTime.Now);
 				}
 	
 				//Creating the clause based on the AccessRuleID given
@@ -460,12 +460,6 @@ namespace Welbeza.ObjectManager.AccessControl
 
 			try
 			{
-				if(OMDataManager.TraceEnabled)
-				{
-					ExceptionMessage = new StringBuilder();
-					ExceptionMessage.AppendFormat("{0}{1}","Inside Authorization: RevokeAuthorizationByClause Function Input Parameters ClauseID: ",ClauseID.ToString());
-					ExceptionTracing.TraceLog(ExceptionMessage.ToString(),"Authorization",this.TenantName,System.DateTime.Now);
-				}
 				//Create the data manager instance, if needed
 				if(OMDataManager == null)
 				{ 
@@ -473,6 +467,12 @@ namespace Welbeza.ObjectManager.AccessControl
 					// this method neither commits nor rolls back.
 					OMDataManager = new DataManager(this.TenantName);
 					isNewTransaction = true;
+				}
+				if(OMDataManager.TraceEnabled)
+				{
+					ExceptionMessage = new StringBuilder();
+					ExceptionMessage.AppendFormat("{0}{1}","Inside Authorization: RevokeAuthorizationByClause Function Input Parameters ClauseID: ",ClauseID.ToString());
+					ExceptionTracing.TraceLog(ExceptionMessage.ToString(),"Authorization",this.TenantName,System.DateTime.Now);
 				}
 	
 				//Creating the clause based on the AccessRuleClauseID given and deleting the authorizations
@@ -559,6 +559,12 @@ namespace Welbeza.ObjectManager.AccessControl
 
 			try
 			{
+				//Create the data manager instance, if needed
+				if(OMDataManager == null)
+				{ 
+					OMDataManager = new DataManager(this.TenantName);
+					isNewTransaction = true;
+				}
 				if(OMDataManager.TraceEnabled)
 				{
 					OutputParameters = new StringBuilder();
@@ -566,12 +572,6 @@ namespace Welbeza.ObjectManager.AccessControl
 					ExceptionMessage = new  StringBuilder();
 					ExceptionMessage.AppendFormat("{0}{1}","Inside Authorization: RevokeAuthorizationForAccessor Function Input Parameters : ",OutputParameters.ToString());
 					ExceptionTracing.TraceLog(ExceptionMessage.ToString(),"Authorization",this.TenantName,System.DateTime.Now);
-				}
-				//Create the data manager instance, if needed
-				if(OMDataManager == null)
-				{ 
-					OMDataManager = new DataManager(this.TenantName);
-					isNewTransaction = true;
 				}
 
 				// Accessor types other than USER and GROUP delete nothing and return null.
@@ -584,8 +584,7 @@ namespace Welbeza.ObjectManager.AccessControl
 						ReturnError = new OMError(OMErrorCodes.NO_SUCH_OBJECT,"Authorization Deletion failed", OMErrorObjectType.Object,"Authorization" ,Error.ErrorType,Error.ExceptionObject );
 						return ReturnError ;
 					}
-					// The USER branch never sets ExceptionFlag, so the commit below is skipped on
-					// this path.
+					// The USER branch never sets ExceptionFlag.
 					Flag = false;
 				}
 		
@@ -599,9 +598,9 @@ namespace Welbeza.ObjectManager.AccessControl
 						return ReturnError ;
 					}
 				}
-				// Commit requires both that DeleteAuthForGroup set ExceptionFlag and that this
-				// method owns the transaction.
-				if(ExceptionFlag)
+				// Commit requires both that no step failed and that this method owns the
+				// transaction.
+				if(!ExceptionOccured)
 				{
 					if (isNewTransaction)
 					{
@@ -806,17 +805,17 @@ namespace Welbeza.ObjectManager.AccessControl
 
 			try
 			{
-				if(OMDataManager.TraceEnabled)
-				{
-					ExceptionMessage = new StringBuilder();
-					ExceptionMessage.AppendFormat("{0}{1}","Inside Authorization: RevokeAuthorizationOnInstance Function Input Parameters ObjectID: ",ObjectID.ToString());
-					ExceptionTracing.TraceLog(ExceptionMessage.ToString(),"Authorization",this.TenantName,System.DateTime.Now);
-				}
 				//Create the data manager instance, if needed
 				if(OMDataManager == null)
 				{ 
 					OMDataManager = new DataManager(this.TenantName);
 					isNewTransaction = true;
+				}
+				if(OMDataManager.TraceEnabled)
+				{
+					ExceptionMessage = new StringBuilder();
+					ExceptionMessage.AppendFormat("{0}{1}","Inside Authorization: RevokeAuthorizationOnInstance Function Input Parameters ObjectID: ",ObjectID.ToString());
+					ExceptionTracing.TraceLog(ExceptionMessage.ToString(),"Authorization",this.TenantName,System.DateTime.Now);
 				}
 	
 				//Creating the clause based on the ObjectID given
