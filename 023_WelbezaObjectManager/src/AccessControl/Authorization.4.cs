@@ -221,8 +221,15 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                // A data manager is created here only when none was supplied. The flag makes sure
+                // only one created here gets closed.
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    IsDataMangerObjNull = true;
+                }
                 // When the data provider says no access-control check is needed, access is granted
-                // at once, before any tracing and before the data manager is looked at.
+                // at once, before any tracing.
                 if (OMDataManager.DataProvider.IsAccessControlCheckRequired == false)
                 {
                     IsAccessVal = true;
@@ -237,13 +244,6 @@ namespace Welbeza.ObjectManager.AccessControl
                                                 AccessorID.ToString(), Privilege);
 					ExceptionTracing.TraceLog(TraceLogString.ToString(), "Authorization", TenantName, DateTime.Now);
 				}
-                // A data manager is created here only when none was supplied. The flag makes sure
-                // only one created here gets closed.
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    IsDataMangerObjNull = true;
-                }
                 IsAccessVal = false;
                 // The privilege name is turned into the number that the stored PRIVILEGEVALUE is
                 // compared against.
@@ -410,6 +410,14 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                // Same ownership rule as in IsAccessValid: only a data manager made here is closed
+                // by this method.
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    IsDataMangerObjNull = true;
+                }
+
                 //Tracing
                 if (OMDataManager.TraceEnabled)
                 {
@@ -423,14 +431,6 @@ namespace Welbeza.ObjectManager.AccessControl
                     "Inside Authorization: IsAccessValidQuery Function Input Parameters : ",
                     TraceLogStringParam.ToString());
                     ExceptionTracing.TraceLog(TraceLogString.ToString(), "Authorization", TenantName, DateTime.Now);
-                }
-
-                // Same ownership rule as in IsAccessValid: only a data manager made here is closed
-                // by this method.
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    IsDataMangerObjNull = true;
                 }
 
                 string strQuery;
@@ -463,12 +463,10 @@ namespace Welbeza.ObjectManager.AccessControl
                     {
                        GetPrivilegeValueFromName(Privilege, ref PrivilegeValue);
 
-                        // Since min is never above max, both bounds hold only when every matching
-                        // row carries exactly the requested value. For example, rows holding 2 and
-                        // 3 give min 2 and max 3, and no request passes. A value of 4 is always
-                        // refused here.
-                        if ((PrivilegeValue <= Convert.ToInt32(MyMinPrivilegeNode.InnerText)) &&
-                            (PrivilegeValue >= Convert.ToInt32(MyMaxPrivilegeNode.InnerText)) &&
+                        // Access is granted when the requested value is at least the highest stored
+                        // value (a lower value is a wider privilege). For example, a row holding 1
+                        // meets a request worth 1, 2 or 3. A value of 4 is always refused here.
+                        if ((PrivilegeValue >= Convert.ToInt32(MyMaxPrivilegeNode.InnerText)) &&
                             PrivilegeValue != 4
                            )
                         {
@@ -669,6 +667,12 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    IsDataMangerObjNull = true;
+                }
+
                 //Tracing
                 if (OMDataManager.TraceEnabled)
                 {
@@ -682,12 +686,6 @@ namespace Welbeza.ObjectManager.AccessControl
                     "Inside Authorization: ApplyAuthorization Function Input Parameters : ",
                     TraceLogStringParam.ToString());
                     ExceptionTracing.TraceLog(TraceLogString.ToString(), "Authorization", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    IsDataMangerObjNull = true;
                 }
 
 
