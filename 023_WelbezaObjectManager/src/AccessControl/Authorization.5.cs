@@ -49,6 +49,14 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                // When no data manager is supplied, this call opens its own and owns the
+                // transaction, which the commit and the finally block both depend on.
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    createConnection = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sb = new System.Text.StringBuilder();
@@ -58,14 +66,6 @@ namespace Welbeza.ObjectManager.AccessControl
                     methodExecutionInfo = new System.Text.StringBuilder();
                     methodExecutionInfo.AppendFormat("{0}{1}", "Inside Authorization: ApplyAuthorizationByClause Function Input Parameters : ", sb.ToString());
                     Diagnostic.ExceptionTracing.TraceLog(methodExecutionInfo.ToString(), "Authorization", TenantName, System.DateTime.Now);
-                }
-
-                // When no data manager is supplied, this call opens its own and owns the
-                // transaction, which the commit and the finally block both depend on.
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    createConnection = true;
                 }
 
                 accessRuleClause = new AccessRuleClause(OMDataManager);
@@ -273,6 +273,12 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    createConnection = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sb = new System.Text.StringBuilder();
@@ -282,12 +288,6 @@ namespace Welbeza.ObjectManager.AccessControl
                     methodExecutionInfo = new System.Text.StringBuilder();
                     methodExecutionInfo.AppendFormat("{0}{1}", "Inside Authorization: ApplyAuthorizationByRule Function Input Parameters : ", sb.ToString());
                     Diagnostic.ExceptionTracing.TraceLog(methodExecutionInfo.ToString(), "Authorization", TenantName, System.DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    createConnection = true;
                 }
 
                 accessRule = new AccessRule(OMDataManager);
@@ -444,6 +444,12 @@ namespace Welbeza.ObjectManager.AccessControl
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    createConnection = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sb = new System.Text.StringBuilder();
@@ -452,12 +458,6 @@ namespace Welbeza.ObjectManager.AccessControl
                     methodExecutionInfo = new System.Text.StringBuilder();
                     methodExecutionInfo.AppendFormat("{0}{1}", "Inside Authorization: ApplyAuthorizationByRule Function Input Parameters : ", sb.ToString());
                     Diagnostic.ExceptionTracing.TraceLog(methodExecutionInfo.ToString(), "Authorization", TenantName, System.DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    createConnection = true;
                 }
 
                 xmlDoc = new System.Xml.XmlDocument();
@@ -734,17 +734,17 @@ namespace Welbeza.ObjectManager.AccessControl
             bool createConnection = false;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    createConnection = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     methodExecutionInfo = new System.Text.StringBuilder();
                     methodExecutionInfo.AppendFormat("{0}{1}", "Inside Authorization: Create Function Input Parameters InputXML: ", InputXML);
                     Diagnostic.ExceptionTracing.TraceLog(methodExecutionInfo.ToString(), "Authorization", TenantName, System.DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    createConnection = true;
                 }
 
                 xmlDoc = new System.Xml.XmlDocument();
@@ -889,6 +889,10 @@ namespace Welbeza.ObjectManager.AccessControl
                             return lError;
                         }
                     }
+                }
+                if (createConnection)
+                {
+                    OMDataManager.DataProvider.Commit();
                 }
                 return null;
             }
