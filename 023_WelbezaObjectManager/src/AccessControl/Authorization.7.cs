@@ -293,11 +293,11 @@ ObjectManagerBase
                         // rethrown rather than returned as an OMError.
                         CheckPrivilegeValue = System.Convert.ToInt32(AppNodeElmnt.InnerText);
                         // Entries are checked in document order and the first one that decides
-                        // wins. DELETE is tested before the comparison, so an entry holding it
+                        // wins. DENY is tested before the comparison, so an entry holding it
                         // denies access even when its value would pass the test. With a request of
                         // 3, an entry of 2 or 3 grants access and an entry of 4 is passed over for
                         // the next entry.
-                        if (CheckPrivilegeValue == (int)OMPrivileges.DELETE)
+                        if (CheckPrivilegeValue == (int)OMPrivileges.DENY)
                         {
                             IsAccessVal = false;
                             break;
