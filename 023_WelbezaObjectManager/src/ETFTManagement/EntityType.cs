@@ -1031,9 +1031,18 @@ namespace Welbeza.ObjectManager.ETFTManagement
             XmlNode xmlFieldNodeDataType;
             XmlNode xmlFieldDBNodeDataType;
             string SQLXML = null;
+            bool blnLockTaken = false;
 
             try
             {
+
+                if (this.OMDataManager == null)
+                {
+                    // When no manager was supplied, this call owns one. blnTransactionInvolved
+                    // makes it commit on success and close the manager in the finally block.
+                    this.OMDataManager = new DataManager(this.TenantName);
+                    blnTransactionInvolved = true;
+                }
 
                 if (OMDataManager.TraceEnabled)
                 {
@@ -1043,14 +1052,6 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 }
 
                 /*					Start of create entity from XML              					*/
-
-                if (this.OMDataManager == null)
-                {
-                    // When no manager was supplied, this call owns one. blnTransactionInvolved
-                    // makes it commit on success and close the manager in the finally block.
-                    this.OMDataManager = new DataManager(this.TenantName);
-                    blnTransactionInvolved = true;
-                }
 
                 dbDocumentDataTypes = new XmlDocument();
 
@@ -1235,6 +1236,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 // below releases the lock first, and any new return added in this section must do
                 // the same.
                 Monitor.Enter(Lock);
+                blnLockTaken = true;
 
                 //Create Schema
                 ReturnOMError = OMDataManager.DataProvider.Execute(sbInsertStatement.ToString());
@@ -1269,6 +1271,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 // Released before the XSD is written, so file writing is not serialized. Each
                 // Create writes to its own path named after its type.
                 Monitor.Exit(Lock);
+                blnLockTaken = false;
 
                 // Runs after the database work. If it throws, for example when the type name
                 // resolves outside the XSD folder, the catch below reports
@@ -1289,6 +1292,11 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
                 catch (Exception ex)
             {
+                if (blnLockTaken)
+                {
+                    blnLockTaken = false;
+                    Monitor.Exit(Lock);
+                }
                 if (sbExceptionData != null)
                 {
                     sbExceptionData.Remove(0, sbExceptionData.Length);
@@ -1344,6 +1352,14 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
+                if (this.OMDataManager == null)
+                {
+                    // This overload creates a DataManagerWriter when none was supplied. It then
+                    // commits on success and closes the manager in the finally block.
+                    this.OMDataManager = new DataManagerWriter(this.TenantName);
+                    blnTransactionInvolved = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbExceptionData = new StringBuilder();
@@ -1352,13 +1368,6 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 }
 
                 /*					Start of EntityType Deletion          								*/
-                if (this.OMDataManager == null)
-                {
-                    // This overload creates a DataManagerWriter when none was supplied. It then
-                    // commits on success and closes the manager in the finally block.
-                    this.OMDataManager = new DataManagerWriter(this.TenantName);
-                    blnTransactionInvolved = true;
-                }
                 //Delete all the AccessorRoles for the EntityType
                 AccessorRoleObj = new AccessorRole(this.OMDataManager);
                 AccessorRoleObj.InternalCall = true;
@@ -1551,6 +1560,12 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 
             try
             {
+                if (this.OMDataManager == null)
+                {
+                    this.OMDataManager = new DataManager(this.TenantName);
+                    blnTransactionInvolved = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbExceptionData = new StringBuilder();
@@ -1559,12 +1574,6 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 }
 
                 /*					Start of Delete EntityType From Name            					*/
-                
-                if (this.OMDataManager == null)
-                {
-                    this.OMDataManager = new DataManager(this.TenantName);
-                    blnTransactionInvolved = true;
-                }
                 
                 // The name is upper-cased before the lookup.
                 ReturnOMError = OMDataManager.DataProvider.AddClause("ENTITYTYPENAME", OMFieldDataType.String, 
@@ -2166,6 +2175,12 @@ namespace Welbeza.ObjectManager.ETFTManagement
             
             try
             {
+                if (this.OMDataManager == null)
+                {
+                    this.OMDataManager = new DataManager(this.TenantName);
+                    blnTransactionInvolved = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbExceptionData = new StringBuilder();
@@ -2174,12 +2189,6 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 }
 
                 /*					Start Update EntityType From XML               						 */
-
-                if (this.OMDataManager == null)
-                {
-                    this.OMDataManager = new DataManager(this.TenantName);
-                    blnTransactionInvolved = true;
-                }
 
                 InputXMLDocument = new XmlDocument();
                 InputXMLDocument.LoadXml(InputXML);
@@ -2197,10 +2206,9 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     return ReturnOMError;
                 }
                 
-                // The stored table name is added to the clone only when the input has no
-                // TABLENAME. An input TABLENAME reaches UpdateTable as sent, while
-                // updateEntityType always uses the stored name.
-                tableNameNode = TypeNode.SelectSingleNode("TABLENAME");
+                // The stored table name is put on the clone, replacing any TABLENAME from the
+                // input, so UpdateTable and updateEntityType both use the stored name.
+                tableNameNode = EntityTypeNode.SelectSingleNode("TABLENAME");
                 if (tableNameNode == null)
                 {
                     // Created from InputXMLDocument, which also owns the clone, so it can be
@@ -2208,6 +2216,10 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     tableNameNode = InputXMLDocument.CreateNode(XmlNodeType.Element, "TABLENAME", "");
                     tableNameNode.InnerText = TableName;
                     EntityTypeNode.AppendChild(tableNameNode);
+                }
+                else
+                {
+                    tableNameNode.InnerText = TableName;
                 }
 
                 if (TypeNode.SelectNodes("FIELDCOLLECTION").Count > 0)
@@ -2379,6 +2391,12 @@ namespace Welbeza.ObjectManager.ETFTManagement
             
             try
             {
+                if (this.OMDataManager == null)
+                {
+                    this.OMDataManager = new DataManager(this.TenantName);
+                    blnTransactionInvolved = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbExceptionData = new StringBuilder();
@@ -2387,12 +2405,6 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 }
 
                 /*					Start of EntityType Read From  EntityTypeID              					*/
-                if (this.OMDataManager == null)
-                {
-                    this.OMDataManager = new DataManager(this.TenantName);
-                    blnTransactionInvolved = true;
-                }
-
                 ReturnOMError = OMDataManager.DataProvider.AddClause("ENTITYTYPEID", OMFieldDataType.Integer, OMOperator.Equal, EntityTypeID.ToString(), OMConjunction.AND);
                 if (ReturnOMError != null)
                 {
@@ -2612,6 +2624,12 @@ namespace Welbeza.ObjectManager.ETFTManagement
                    
             try
             {
+                if (this.OMDataManager == null)
+                {
+                    this.OMDataManager = new DataManager(this.TenantName);
+                    blnTransactionInvolved = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbExceptionData = new StringBuilder();
@@ -2621,12 +2639,6 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
                 /*					Start of EntityType Read From Name					*/
                 
-                if (this.OMDataManager == null)
-                {
-                    this.OMDataManager = new DataManager(this.TenantName);
-                    blnTransactionInvolved = true;
-                }
-
                 // The name is upper-cased before the lookup.
                 ReturnOMError = OMDataManager.DataProvider.AddClause("ENTITYTYPENAME", OMFieldDataType.String, OMOperator.Equal, 
                     EntityTypeName.ToUpper(), OMConjunction.AND);
@@ -2804,6 +2816,12 @@ namespace Welbeza.ObjectManager.ETFTManagement
      
             try
             {
+                if (this.OMDataManager == null)
+                {
+                    this.OMDataManager = new DataManager(this.TenantName);
+                    blnTransactionInvolved = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbExceptionData = new StringBuilder();
@@ -2812,12 +2830,6 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 }
 
                 /*					Start of All EntityType Read From Database				*/
-                if (this.OMDataManager == null)
-                {
-                    this.OMDataManager = new DataManager(this.TenantName);
-                    blnTransactionInvolved = true;
-                }
-
                 //gets all the EntityTypes
                 ReturnOMError = OMDataManager.DataProvider.ReadAllRecord("ENTITYTYPE", "ALOM_ENTITYTYPE", null, ref DBOutputXML);
                 if (ReturnOMError != null)
@@ -2965,6 +2977,12 @@ namespace Welbeza.ObjectManager.ETFTManagement
             
             try
             {
+                if (this.OMDataManager == null)
+                {
+                    this.OMDataManager = new DataManager(this.TenantName);
+                    blnTransactionInvolved = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbExceptionData = new StringBuilder();
@@ -2972,12 +2990,6 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     ExceptionTracing.TraceLog(sbExceptionData.ToString(), "ENTITYTYPE", this.TenantName, DateTime.Now);
                 }
                 /*					Start of All EntityType Read From Database				*/
-                if (this.OMDataManager == null)
-                {
-                    this.OMDataManager = new DataManager(this.TenantName);
-                    blnTransactionInvolved = true;
-                }
-
                 // Builds an IN list such as "(5,12)" from [5, 12]. Each entry goes through
                 // Convert.ToInt64, so a non-numeric entry throws and the read fails before
                 // reaching the clause. An empty list yields "()".
