@@ -71,17 +71,17 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
+                if ((object)OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(this.TenantName);
+                    IsLocallyCreated = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     ErrorMessage = new System.Text.StringBuilder();
                     ErrorMessage.AppendFormat("{0}{1}", "Entered the Create API of FacetType class in OM. Input Parameter InputXML: ", InputXML);
                     ExceptionTracing.TraceLog(ErrorMessage.ToString(), "FacetType", this.TenantName, DateTime.Now);
-                }
-
-                if ((object)OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(this.TenantName);
-                    IsLocallyCreated = true;
                 }
 
                 //Initialize the Variable
@@ -230,6 +230,8 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
                 // Execute the Generated Query
                 Monitor.Enter(Lock);
+                try
+                {
 
                 // Lock is static, so this pair of Execute calls is serialised across every
                 // FacetType instance in the process. The batch of ALOM_FACETTYPE and ALOM_SCHEMA
@@ -248,6 +250,13 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 {
                     Monitor.Exit(Lock);
                     return TempOMErrorObj;
+                }
+
+                }
+                catch
+                {
+                    Monitor.Exit(Lock);
+                    throw;
                 }
 
                 Monitor.Exit(Lock);
@@ -335,17 +344,17 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
+                if ((object)OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(this.TenantName);
+                    IsLocallyCreated = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     ErrorMessage = new System.Text.StringBuilder();
                     ErrorMessage.AppendFormat("{0}{1}", "Entered the Delete API of FacetType class in OM. Input Parameter FacetTypeID: ", FacetTypeID.ToString());
                     ExceptionTracing.TraceLog(ErrorMessage.ToString(), "FacetType", this.TenantName, DateTime.Now);
-                }
-
-                if ((object)OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(this.TenantName);
-                    IsLocallyCreated = true;
                 }
 
                 // Relationship types in which the facet type is either container or contained are
@@ -484,17 +493,17 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
+                if ((object)OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(this.TenantName);
+                    IsLocallyCreated = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     ErrorMessage = new System.Text.StringBuilder();
                     ErrorMessage.AppendFormat("{0}{1}", "Entered the Delete API of FacetType class in OM. Input Parameter FacetTypeName: ", FacetTypeName);
                     ExceptionTracing.TraceLog(ErrorMessage.ToString(), "FacetType", this.TenantName, DateTime.Now);
-                }
-
-                if ((object)OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(this.TenantName);
-                    IsLocallyCreated = true;
                 }
 
                 //Convert the FacetTypeName to upper case to prevent case insensitive errors in the queries.
@@ -597,17 +606,17 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
+                if ((object)OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(this.TenantName);
+                    IsLocallyCreated = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     ErrorMessage = new System.Text.StringBuilder();
                     ErrorMessage.AppendFormat("{0}{1}", "Entered the Read API of FacetType class in OM. Input Parameter FacetTypeID: ", FacetTypeID.ToString());
                     ExceptionTracing.TraceLog(ErrorMessage.ToString(), "FACETTYPE", this.TenantName, DateTime.Now);
-                }
-
-                if ((object)OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(this.TenantName);
-                    IsLocallyCreated = true;
                 }
 
                 OMErrorObj = OMDataManager.DataProvider.AddClause("FACETTYPEID", OMFieldDataType.OMInteger, OMOperator.OMEquals, FacetTypeID.ToString(), OMConjunction.OMAnd);
@@ -663,6 +672,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     return FinalOMErrorObj;
                 }
 
+                TypeNode = GeneratedXMLDocument.DocumentElement;
                 // The field collection is imported whole under TYPE, keeping the root element that
                 // ReadAllRecord returned.
                 if (FieldNodeListClob != null)
@@ -756,17 +766,17 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
+                if ((object)OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(this.TenantName);
+                    IsLocallyCreated = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     ErrorMessage = new System.Text.StringBuilder();
                     ErrorMessage.AppendFormat("{0}{1}", "Entered the Read API of FacetType class in OM. Input Parameter FacetTypeName: ", FacetTypeName);
                     ExceptionTracing.TraceLog(ErrorMessage.ToString(), "FACETTYPE", this.TenantName, DateTime.Now);
-                }
-
-                if ((object)OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(this.TenantName);
-                    IsLocallyCreated = true;
                 }
 
                 OMErrorObj = OMDataManager.DataProvider.AddClause("FACETTYPENAME", OMFieldDataType.OMChar, OMOperator.OMEquals, FacetTypeName.ToUpper(), OMConjunction.OMAnd);
@@ -830,6 +840,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     TypeNode.AppendChild(GeneratedXMLDocument.ImportNode(fieldCollectionNode, true));
                 }
 
+                TypeNode = GeneratedXMLDocument.DocumentElement;
                 // The ID is taken from the generated TYPE/TYPEID, which comes from FACETTYPEID in
                 // the stored record.
                 FacetTypeID = Convert.ToUInt64(GeneratedXMLDocument.SelectSingleNode("TYPE/TYPEID").InnerText);
@@ -907,17 +918,17 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
+                if ((object)OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(this.TenantName);
+                    IsLocallyCreated = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     ErrorMessage = new System.Text.StringBuilder();
                     ErrorMessage.AppendFormat("Entered the ReadAll API of FacetType class in OM.");
                     ExceptionTracing.TraceLog(ErrorMessage.ToString(), "FACETTYPE", this.TenantName, DateTime.Now);
-                }
-
-                if ((object)OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(this.TenantName);
-                    IsLocallyCreated = true;
                 }
 
                 OMErrorObj = OMDataManager.DataProvider.ReadAllRecord("FACETTYPE", "ALOM_FACETTYPE", null, ref FacetTypeClob);
@@ -1028,17 +1039,17 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
+                if ((object)OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(this.TenantName);
+                    IsLocallyCreated = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     ErrorMessage = new System.Text.StringBuilder();
                     ErrorMessage.AppendFormat("{0}{1}", "Entered the ReadAll API of FacetType class in OM. Input Parameter ObjectTypeIDArrayList: ", ObjectTypeIDArrayList.ToString());
                     ExceptionTracing.TraceLog(ErrorMessage.ToString(), "FACETTYPE", this.TenantName, DateTime.Now);
-                }
-
-                if ((object)OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(this.TenantName);
-                    IsLocallyCreated = true;
                 }
 
                 SeparatorTemp = "";
@@ -1161,17 +1172,17 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
+                if ((object)OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(this.TenantName);
+                    IsLocallyCreated = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     ErrorMessage = new System.Text.StringBuilder();
                     ErrorMessage.AppendFormat("{0}{1}", "Entered the Update API of FacetType class in OM. Input Parameter InputXML: ", InputXML);
                     ExceptionTracing.TraceLog(ErrorMessage.ToString(), "FACETTYPE", this.TenantName, DateTime.Now);
-                }
-
-                if ((object)OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(this.TenantName);
-                    IsLocallyCreated = true;
                 }
 
                 //Parse the Input XML
@@ -1194,14 +1205,18 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     return OMErrorObj;
                 }
 
-                // The TABLENAME read from the database is added to the copy only when the input
-                // has none. updateFacetType stores the database value in either case.
-                TableNameNode = FacetTypeNode.SelectSingleNode("TABLENAME");
+                // The TABLENAME read from the database is put on the copy, replacing any TABLENAME
+                // from the input. updateFacetType stores the database value in either case.
+                TableNameNode = FacetTypeNodeTemp.SelectSingleNode("TABLENAME");
                 if (TableNameNode == null)
                 {
                     TableNameNode = InputCAXMLDocument.CreateNode(XmlNodeType.Element, "TABLENAME", "");
                     TableNameNode.InnerText = TableName;
                     FacetTypeNodeTemp.AppendChild(TableNameNode);
+                }
+                else
+                {
+                    TableNameNode.InnerText = TableName;
                 }
 
                 // The field collection is cloned and removed from the type node, so only the
