@@ -61,7 +61,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 Efass = new EFAssociation(this.OMDataManager);
                 Efass.InternalCall = true;
                 omError = Efass.ReadAssociationByType(ContainerTypeID, ContainsTypeID, ref outputXML);
-                if (omError != null && omError.ErrorType != OMErrorType.ERROR && outputXML != null)
+                if ((omError == null || omError.ErrorType != OMErrorType.ERROR) && outputXML != null)
                 {
                     xmlDocument = new XmlDocument();
                     xmlDocument.LoadXml(outputXML);
@@ -390,6 +390,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     if (ParentTypeID != containsTypeId)
                     {
                         relationshipType = new RelationshipType(this.OMDataManager);
+                        outPutXML = null;
                         omErr = relationshipType.ReadAllByContainerType(containsTypeId, "FACET", "FACET", ref outPutXML);
                         // Only a non-empty result is expanded. The error from the read is not
                         // checked, and a not-found simply leaves this facet without children.
@@ -1098,7 +1099,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     return omErr;
                 }
 
-                omErr = OMDataManager.DataProvider.AddClause("RELATIONSHIPNAME", OMFieldDataType.STRING, OMOperator.NOTEQUALS, RelationShipName, OMConjunction.AND);
+                omErr = OMDataManager.DataProvider.AddClause("RELATIONSHIPNAME", OMFieldDataType.STRING, OMOperator.EQUALS, RelationShipName, OMConjunction.AND);
                 if (omErr != null)
                 {
                     bRollBack = true;
@@ -1739,6 +1740,11 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 ExceptionTracing.LogError(this.TenantName, omError);
                 return omError;
             }
+            finally
+            {
+                if (bMakeTransaction)
+                    this.OMDataManager.DataProvider.Close();
+            }
         }
 
         /// <summary>
@@ -1833,6 +1839,11 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 omError = new OMError(OMErrorCodes.ASSOCIATIONNOTFOUND, "Association Not Found", OMErrorObjectType.ASSOCIATION, "Association", OMErrorType.ERROR, ex, omErrors.ToString());
                 ExceptionTracing.LogError(this.TenantName, omError);
                 return omError;
+            }
+            finally
+            {
+                if (bMakeTransaction)
+                    this.OMDataManager.DataProvider.Close();
             }
         }
 
@@ -1973,8 +1984,8 @@ namespace Welbeza.ObjectManager.ETFTManagement
         public OMError ReadAllAncestorsandChildren(ulong ObjectTypeID, string ObjectType, ref string OutputXML)
         {
             // Returns, in one collection, the relationships in which the type is the container and
-            // those in which it is the contained one, with type names added. The container-side
-            // and contains-side reads must both return a result, or their error is returned.
+            // those in which it is the contained one, with type names added. A not-found of type
+            // NONE on either side leaves that side empty; any other error is returned.
             OMError omErr = null;
             OMError omError = null;
             StringBuilder omErrors = null;
@@ -2007,19 +2018,18 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 }
 
                 _relationshipType = new RelationshipType(this.OMDataManager);
-                // The container-side read must succeed. When it yields an empty string,
-                // ReadAllByContainerType returns a non-null "Association Not Found" error with
-                // ErrorType NONE. This method then returns that error and never reads the contains
-                // side.
+                // When the container-side read yields an empty string, ReadAllByContainerType
+                // returns a non-null "Association Not Found" error with ErrorType NONE, which
+                // leaves the container side empty.
                 omErr = _relationshipType.ReadAllByContainerType(ObjectTypeID, ObjectType, ObjectType, ref relationshipXml);
 
-                if (omErr != null)
+                if (omErr != null && omErr.ErrorType != OMErrorType.NONE)
                     return omErr;
                 // These are the relationships in which this type is the contained one. An empty
-                // result again comes back as a non-null error, which ends the method.
+                // result again comes back as an error of type NONE and leaves this side empty.
                 omErr = GetAllContainsEntityTypes(ObjectTypeID, ObjectType, ref relationshipXml1);
 
-                if (omErr != null)
+                if (omErr != null && omErr.ErrorType != OMErrorType.NONE)
                     return omErr;
 
                 sb = new StringBuilder();
@@ -2035,7 +2045,10 @@ namespace Welbeza.ObjectManager.ETFTManagement
                         xmlDocument1.LoadXml(relationshipXml1);
                         relationshipTypeCollectionNode1 = xmlDocument1.SelectSingleNode("RELATIONSHIPTYPECOLLECTION");
                         System.Xml.XmlNodeList xmlNodeList = relationshipTypeCollectionNode1.SelectNodes("RELATIONSHIPTYPE");
-                        foreach (System.Xml.XmlNode node in xmlNodeList)
+                        List<System.Xml.XmlNode> nodes = new List<System.Xml.XmlNode>();
+                        foreach (System.Xml.XmlNode listNode in xmlNodeList)
+                            nodes.Add(listNode);
+                        foreach (System.Xml.XmlNode node in nodes)
                         {
                             System.Xml.XmlNode containerTypeIdNode = node.SelectSingleNode("CONTAINERTYPEID");
                             System.Xml.XmlNode containsTypeIdNode = node.SelectSingleNode("CONTAINSTYPEID");

@@ -115,6 +115,24 @@ namespace Welbeza.Tests.Part015
         }
 
         [Fact]
+        public void RelationshipTypeDeletedByNameIsGone()
+        {
+            var t = CreateTypes();
+            Assert.Equal("", Execute(101, Operation("RELATION", "DISASSOCIATETYPEBYRELATIONSHIPNAME", Param("RELATIONSHIPNAME", t.Camera + "_LENS"))) ?? "");
+
+            DataManager manager = new DataManager(Tenant);
+            try
+            {
+                string output = null;
+                Assert.NotNull(new Welbeza.ObjectManager.ETFTManagement.RelationshipType(manager).ReadByRelationShipName(t.Camera + "_LENS", ref output));
+            }
+            finally
+            {
+                manager.Close();
+            }
+        }
+
+        [Fact]
         public void NamedHierarchyValuesComeBackInOrder()
         {
             ulong root = NewID(), first = NewID(), second = NewID();
