@@ -195,12 +195,6 @@ namespace Welbeza.ObjectManager.AccessControl
             try
             {
 
-                if (OMDataManager.TraceEnabled)
-                {
-                    lstrbldMessage = new StringBuilder();
-                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: Create Function Input Parameters InputXML: ", InputXML);
-                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
-                }
                 //Create a new DataManager Object if null is passed.
                 if (OMDataManager == null)
                 {
@@ -211,7 +205,13 @@ namespace Welbeza.ObjectManager.AccessControl
                     // decides.
                     inputLocal = true;
                 }
-        
+
+                if (OMDataManager.TraceEnabled)
+                {
+                    lstrbldMessage = new StringBuilder();
+                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: Create Function Input Parameters InputXML: ", InputXML);
+                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
+                }
 
                 // Create a XmlDocument to Load the input.
                 LocalXmlDocument = new XmlDocument();
@@ -395,12 +395,6 @@ namespace Welbeza.ObjectManager.AccessControl
             try
             {
 
-                if (OMDataManager.TraceEnabled)
-                {
-                    lstrbldMessage = new StringBuilder();
-                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: Delete Function Input Parameters AccessRoleID: ", AccessorRoleID.ToString());
-                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
-                }
                 //Create a new DataManager Object if null is passed.
                 if (OMDataManager == null)
                 {
@@ -409,7 +403,13 @@ namespace Welbeza.ObjectManager.AccessControl
                     // committed below or rolled back in the finally.
                     isLocalTransaction = true;
                 }
-        
+
+                if (OMDataManager.TraceEnabled)
+                {
+                    lstrbldMessage = new StringBuilder();
+                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: Delete Function Input Parameters AccessRoleID: ", AccessorRoleID.ToString());
+                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
+                }
 
                 // StringBuilder for Query formation
                 sql = new StringBuilder();
@@ -679,12 +679,6 @@ namespace Welbeza.ObjectManager.AccessControl
             try
             {
 
-                if (OMDataManager.TraceEnabled)
-                {
-                    lstrbldMessage = new StringBuilder();
-                    lstrbldMessage.AppendFormat("Inside AccessorRole: DeleteAll Function");
-                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
-                }
                 //Create a new DataManager Object if null is passed.
                 if (OMDataManager == null)
                 {
@@ -692,6 +686,12 @@ namespace Welbeza.ObjectManager.AccessControl
                     isLocalTransaction = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    lstrbldMessage = new StringBuilder();
+                    lstrbldMessage.AppendFormat("Inside AccessorRole: DeleteAll Function");
+                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
+                }
                 // Create an Arraylist to hold all the Role IDs of the accessor role
                 RoleValues = new ArrayList();
                 
@@ -810,12 +810,6 @@ namespace Welbeza.ObjectManager.AccessControl
             try
             {
 
-                if (OMDataManager.TraceEnabled)
-                {
-                    lstrbldMessage = new StringBuilder();
-                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: DeleteAllForEntityType Function Input Parameters EntityTypeID: ", EntityTypeID.ToString());
-                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
-                }
                 //Create a new DataManager Object if null is passed.
                 if (OMDataManager == null)
                 {
@@ -823,6 +817,12 @@ namespace Welbeza.ObjectManager.AccessControl
                     isLocalTransaction = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    lstrbldMessage = new StringBuilder();
+                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: DeleteAllForEntityType Function Input Parameters EntityTypeID: ", EntityTypeID.ToString());
+                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
+                }
                 if (!isEntityTypeExists(EntityTypeID))
                 {
                     blnIsException = true;
@@ -973,12 +973,6 @@ namespace Welbeza.ObjectManager.AccessControl
             // Add trace logs, if debug is enabled.
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    lstrbldMessage = new StringBuilder();
-                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: Update Function Input Parameters InputXML: ", InputXML);
-                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
-                }
                 //Create a new DataManager Object if null is passed.
                 if (OMDataManager == null)
                 {
@@ -986,6 +980,12 @@ namespace Welbeza.ObjectManager.AccessControl
                     inputLocal = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    lstrbldMessage = new StringBuilder();
+                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: Update Function Input Parameters InputXML: ", InputXML);
+                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
+                }
                 // Create a XmlDocument to Load the input.
                 LocalXmlDocument = new XmlDocument();
                 // Required nodes are ACCESSORROLE, ENTITYTYPEID, ACCESSORTYPE and ACCESSORROLEID;
@@ -1286,19 +1286,19 @@ namespace Welbeza.ObjectManager.AccessControl
             // Add trace logs, if debug is enabled.
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    lstrbldMessage = new StringBuilder();
-                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: Read Function Input Parameters AccessRoleID: ", AccessorRoleID.ToString());
-                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
-                }
                 //Create a new DataManager Object if null is passed.
                 if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     blnIsLocal = true;
                 }
-        
+
+                if (OMDataManager.TraceEnabled)
+                {
+                    lstrbldMessage = new StringBuilder();
+                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: Read Function Input Parameters AccessRoleID: ", AccessorRoleID.ToString());
+                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
+                }
                 // Add the condition to read the instance for the given Account Key.
                 ErrorObj = OMDataManager.DataProvider.AddClause("ACCESSORROLEID", OMFieldDataType.UnsignedLongInt, OMOperator.Equal, AccessorRoleID.ToString(), OMConjunction.And);
                 if (ErrorObj != null)
@@ -1419,19 +1419,19 @@ namespace Welbeza.ObjectManager.AccessControl
             // Add trace logs, if debug is enabled.
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    lstrbldMessage = new StringBuilder();
-                    lstrbldMessage.AppendFormat("Inside AccessorRole: ReadAll Function.");
-                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
-                }
                 //Create a new DataManager Object if null is passed.
                 if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     blnIsLocal = true;
                 }
-        
+
+                if (OMDataManager.TraceEnabled)
+                {
+                    lstrbldMessage = new StringBuilder();
+                    lstrbldMessage.AppendFormat("Inside AccessorRole: ReadAll Function.");
+                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
+                }
 
                 // Call the Read Query.            
                 ErrorObj = OMDataManager.DataProvider.ReadAllRecord("AccessorRole", "ALOM_ACCESSORROLE", null, ref OutputXML);
@@ -1540,12 +1540,6 @@ namespace Welbeza.ObjectManager.AccessControl
             // Add trace logs, if debug is enabled.
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    lstrbldMessage = new StringBuilder();
-                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: ReadRoleByName Function Input Parameters Role Name: ", RoleName);
-                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
-                }
                 //Create a new DataManager Object if null is passed.
                 if (OMDataManager == null)
                 {
@@ -1553,6 +1547,12 @@ namespace Welbeza.ObjectManager.AccessControl
                     blnIsLocal = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    lstrbldMessage = new StringBuilder();
+                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: ReadRoleByName Function Input Parameters Role Name: ", RoleName);
+                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
+                }
         
 // Add the condition to read the instance for the given Account Key.
                 ErrorObj = OMDataManager.DataProvider.AddClause("ACCESSORROLENAME", OMFieldDataType.VarChar, OMOperator.Equal, RoleName, OMConjunction.And);
@@ -1666,19 +1666,19 @@ namespace Welbeza.ObjectManager.AccessControl
             // Add trace logs, if debug is enabled.
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    lstrbldMessage = new StringBuilder();
-                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: ReadAllRolesForEntityType Function Input Parameters EntityTypeID: ", EntityTypeID.ToString());
-                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
-                }
                 //Create a new DataManager Object if null is passed.
                 if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     blnIsLocal = true;
                 }
-        
+
+                if (OMDataManager.TraceEnabled)
+                {
+                    lstrbldMessage = new StringBuilder();
+                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: ReadAllRolesForEntityType Function Input Parameters EntityTypeID: ", EntityTypeID.ToString());
+                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
+                }
                 if (!isEntityTypeExists(EntityTypeID))
                 {
                     OutputErrorObj = new OMError(OMErrorCodes.ReadAccessorRoleFailed, "Entity Type Not Found", OMErrorObjectType.AccessorRole, "EntityType");
@@ -1849,12 +1849,6 @@ namespace Welbeza.ObjectManager.AccessControl
             // Add trace logs, if debug is enabled.
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    lstrbldMessage = new StringBuilder();
-                    lstrbldMessage.AppendFormat("{0}{1}{2}{3}", "Inside AccessorRole: ReadObjectsForAccessorRole Function Input Parameters AccessorRoleName: ", AccessorRoleName, " EntityTypeName: ", EntityTypeName);
-                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
-                }
                 //Create a new DataManager Object if null is passed.
                 if (OMDataManager == null)
                 {
@@ -1862,6 +1856,12 @@ namespace Welbeza.ObjectManager.AccessControl
                     isLocal = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    lstrbldMessage = new StringBuilder();
+                    lstrbldMessage.AppendFormat("{0}{1}{2}{3}", "Inside AccessorRole: ReadObjectsForAccessorRole Function Input Parameters AccessorRoleName: ", AccessorRoleName, " EntityTypeName: ", EntityTypeName);
+                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
+                }
                 // Both names are trimmed before use. The role name is trimmed later, only once the
                 // entity type has been found. A null EntityTypeName throws here and ends in the
                 // catch.
@@ -2163,12 +2163,6 @@ namespace Welbeza.ObjectManager.AccessControl
             // Add trace logs, if debug is enabled.
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    lstrbldMessage = new StringBuilder();
-                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: ReadObjectsForAccessorRole Function Input Parameters AccessorRoleNameArrList: ", AccessorRoleNameArrList.ToString());
-                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
-                }
                 //Create a new DataManager Object if null is passed.
                 if (OMDataManager == null)
                 {
@@ -2176,6 +2170,12 @@ namespace Welbeza.ObjectManager.AccessControl
                     isLocal = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    lstrbldMessage = new StringBuilder();
+                    lstrbldMessage.AppendFormat("{0}{1}", "Inside AccessorRole: ReadObjectsForAccessorRole Function Input Parameters AccessorRoleNameArrList: ", AccessorRoleNameArrList.ToString());
+                    ExceptionTracing.TraceLog(lstrbldMessage.ToString(), TAGNAME, TenantName, DateTime.Now);
+                }
                 cArr = new char[1];
                 cArr[0] = Convert.ToChar(",");
                 EntityTypeName = EntityTypeName.Trim();

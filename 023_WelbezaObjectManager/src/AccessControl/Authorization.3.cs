@@ -65,15 +65,6 @@ namespace Welbeza.ObjectManager.AccessControl
                     + " FacetTypeID: " + FacetTypeID.ToString()
                     + " FacetID: " + FacetID.ToString());
 
-                // Tracing runs before the null check on OMDataManager below, so that check only
-                // matters for code reached after it.
-                if (OMDataManager.TraceEnabled)
-                {
-                    sbInputParamTrace = new StringBuilder();
-                    sbInputParamTrace.AppendFormat("{0}{1}", "Inside Authorization: ApplyAuthorizationForAssociateEntityFacet Function Input Parameters : ", sbTrace.ToString());
-                    ExceptionTracing.TraceLog(sbInputParamTrace.ToString(), "Authorization", TenantName, System.DateTime.Now);
-                }
-                //End of code to be added for trace functionality.
                 if (OMDataManager == null)
                 {
                     // A data manager created here belongs to this call. IsSelfTransaction marks
@@ -82,6 +73,13 @@ namespace Welbeza.ObjectManager.AccessControl
                     IsSelfTransaction = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    sbInputParamTrace = new StringBuilder();
+                    sbInputParamTrace.AppendFormat("{0}{1}", "Inside Authorization: ApplyAuthorizationForAssociateEntityFacet Function Input Parameters : ", sbTrace.ToString());
+                    ExceptionTracing.TraceLog(sbInputParamTrace.ToString(), "Authorization", TenantName, System.DateTime.Now);
+                }
+                //End of code to be added for trace functionality.
                 // A returned error means the lookup failed. An empty result with no error means
                 // the entity type has no rule, and the default-rule branch is taken.
                 omError = GetRuleForObjectTypeID(EntityTypeID.ToString(), ref strAccessRuleXML);
@@ -356,6 +354,12 @@ namespace Welbeza.ObjectManager.AccessControl
                     + " ContainsTypeID: " + ContainsTypeID.ToString()
                     + " ContainsID: " + ContainsID.ToString());
 
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    IsSelfTransaction = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbInputParamTrace = new StringBuilder();
@@ -363,12 +367,6 @@ namespace Welbeza.ObjectManager.AccessControl
                     ExceptionTracing.TraceLog(sbInputParamTrace.ToString(), "Authorization", TenantName, System.DateTime.Now);
                 }
                 //End of code to be added for trace functionality.
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    IsSelfTransaction = true;
-                }
-
                 // The container type's rules are looked up first. A lookup error stops the call
                 // before anything is written.
                 omError = GetRuleForObjectTypeID(ContainerTypeID.ToString(), ref strAccessRuleXML);
@@ -678,6 +676,12 @@ namespace Welbeza.ObjectManager.AccessControl
             try
             {
                 //Start of code to be added for trace functionality.
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    IsSelfTransaction = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbTrace = new StringBuilder();
@@ -686,12 +690,6 @@ namespace Welbeza.ObjectManager.AccessControl
                     ExceptionTracing.TraceLog(sbTrace.ToString(), "Authorization", TenantName, System.DateTime.Now);
                 }
                 //End of code to be added for trace functionality.
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    IsSelfTransaction = true;
-                }
 
                 ObjectsDS = new ArrayList(); 
                 //Get PrivilegeValue by Name
@@ -863,6 +861,12 @@ namespace Welbeza.ObjectManager.AccessControl
             try
             {
                 //Start of code to be added for trace functionality.
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    IsSelfTransaction = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbTrace = new StringBuilder();
@@ -871,12 +875,6 @@ namespace Welbeza.ObjectManager.AccessControl
                     ExceptionTracing.TraceLog(sbTrace.ToString(), "Authorization", TenantName, System.DateTime.Now);
                 }
                 //End of code to be added for trace functionality.
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    IsSelfTransaction = true;
-                }
-
                 AuthorizationDSObject = new ArrayList();
                 AuthorizationObjectDSObject = new ArrayList();
 

@@ -879,11 +879,6 @@ namespace Welbeza.ObjectManager.AccessControl
             {
                 strLogMsg1 = "InputXML: " + InputXML;
                 strTrc = "Inside Authorization: RevokeAuthorization Function Input Parameters: " + strLogMsg1;
-                if (OMDataManager.TraceEnabled)
-                {
-                    ExceptionTracing.TraceLog(strTrc, "Authorization", this.TenantName, System.DateTime.Now);
-                }
-               
                 // A data manager created here belongs to this call. The bOMDataManager flag
                 // records that ownership for the finally block.
                 if (this.OMDataManager == null)
@@ -892,6 +887,11 @@ namespace Welbeza.ObjectManager.AccessControl
                     bOMDataManager = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    ExceptionTracing.TraceLog(strTrc, "Authorization", this.TenantName, System.DateTime.Now);
+                }
+               
                 xmlInputDoc = new XmlDocument();
                 xmlInputDoc.LoadXml(InputXML);
                 xmlObjectList = xmlInputDoc.SelectNodes("REVOKELIST/OBJECT");

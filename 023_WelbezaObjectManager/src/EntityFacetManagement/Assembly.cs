@@ -377,6 +377,12 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    DataManagerFlag = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbErrorString = new StringBuilder();
@@ -390,12 +396,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                     ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
                 }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    DataManagerFlag = true;
-                }
-
                 // InternalCall is set on this instance and stays true after the call returns.
                 InternalCall = true;
 
@@ -585,6 +585,12 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    DataManagerFlag = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbErrorString = new StringBuilder();
@@ -596,12 +602,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                     ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
                 }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    DataManagerFlag = true;
-                }
-
                 InternalCall = true;
 
                 // A missing link comes back from Read as ASSEMBLY_NOT_FOUND and is returned as
@@ -752,6 +752,12 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             string AssemblyID, tmpDeleteEntID;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    DataManagerFlag = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbErrorString = new StringBuilder();
@@ -759,12 +765,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                     "Entered the DisassociateEntities API of Assembly class in OM. Input Parameters EntityID: ", EntityID);
                     ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
                 }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    DataManagerFlag = true;
-                }
-
                 InternalCall = true;
 
                 // With no links, ReadByType returns null and leaves OutputXML empty. That case
@@ -964,13 +964,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool DataManagerFlag = false;
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    sbErrorString = new StringBuilder();
-                    sbErrorString.AppendFormat("{0}{1}",
-                    "Entered the DisassociateFacets API of Assembly class in OM. Input Parameters FacetID: ", FacetID);
-                    ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
-                }
                 if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
@@ -978,6 +971,13 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    sbErrorString = new StringBuilder();
+                    sbErrorString.AppendFormat("{0}{1}",
+                    "Entered the DisassociateFacets API of Assembly class in OM. Input Parameters FacetID: ", FacetID);
+                    ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
+                }
                 InternalCall = true;
 
                 // Only links whose TYPE is FACET are returned, so contained items are always
@@ -1129,6 +1129,12 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    DataManagerFlag = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbErrorString = new StringBuilder();
@@ -1140,12 +1146,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                     ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
                 }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    DataManagerFlag = true;
-                }
-
                 InternalCall = true;
 
                 // A container with no links of this type comes back from ReadByRelationshipType as
@@ -1282,6 +1282,12 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    DataManagerFlag = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbErrorString = new StringBuilder();
@@ -1291,11 +1297,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                      " Type: ", Type);
 
                     ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    DataManagerFlag = true;
                 }
                 // The brackets keep the OR from binding against the TYPE test. For id 42 the
                 // filter starts ( CONTAINERID = 42 OR CONTAINSID = 42 ) AND ..., which matches
@@ -1469,6 +1470,13 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool DataManagerFlag = false;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    DataManagerFlag = true;
+
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbErrorString = new StringBuilder();
@@ -1480,13 +1488,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                     ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
                 }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    DataManagerFlag = true;
-
-                }
-
                 // The conjunction given with a clause joins it to the next one, so the last clause
                 // always takes NONE. Here the filter is CONTAINERID = 10 AND CONTAINSID = 20.
                 // Clauses build up on the shared DataProvider, so no other query may be built on
@@ -1604,6 +1605,13 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool assoAlreadyDeleted = false;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    DataManagerFlag = true;
+
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbErrorString = new StringBuilder();
@@ -1617,13 +1625,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                     ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
                 }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    DataManagerFlag = true;
-
-                }
-
                 // All three conditions are joined with AND, so only the link of this one
                 // relationship type between the pair is matched. Read, by contrast, ignores the
                 // relationship type.
@@ -1750,6 +1751,13 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool DataManagerFlag = false;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    DataManagerFlag = true;
+
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbErrorString = new StringBuilder();
@@ -1761,13 +1769,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                     ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
                 }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    DataManagerFlag = true;
-
-                }
-
 
                 // Filter: CONTAINERTYPEID = a AND CONTAINSTYPEID = b, for example CONTAINERTYPEID
                 // = 2 AND CONTAINSTYPEID = 4.
@@ -1872,6 +1873,12 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool DataManagerFlag = false;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    DataManagerFlag = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbErrorString = new StringBuilder();
@@ -1883,12 +1890,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                     ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
                 }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    DataManagerFlag = true;
-                }
-
                 ErrorReturn = OMDataManager.DataProvider.AddClause("CONTAINERID", OMFieldDataType.BIG_INT, OMOperator.EQUAL_TO, ContainerID.ToString(), OMConjunction.AND);
                 if (ErrorReturn != null)
                 {
@@ -1984,6 +1985,13 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool DataManagerFlag = false;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    DataManagerFlag = true;
+
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbErrorString = new StringBuilder();
@@ -1995,13 +2003,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                     ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
                 }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    DataManagerFlag = true;
-
-                }
-
 
                 ErrorReturn = OMDataManager.DataProvider.AddClause("CONTAINERTYPEID", OMFieldDataType.BIG_INT, OMOperator.EQUAL_TO, ContainerTypeID.ToString(), OMConjunction.AND);
                 if (ErrorReturn != null)
@@ -2105,6 +2106,13 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool DataManagerFlag = false;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    DataManagerFlag = true;
+
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbErrorString = new StringBuilder();
@@ -2116,13 +2124,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                     ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
                 }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    DataManagerFlag = true;
-
-                }
-
 
                 ErrorReturn = OMDataManager.DataProvider.AddClause("CONTAINSTYPEID", OMFieldDataType.BIG_INT, OMOperator.EQUAL_TO, ContainsTypeID.ToString(), OMConjunction.AND);
                 if (ErrorReturn != null)
@@ -2226,6 +2227,12 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool DataManagerFlag = false;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    DataManagerFlag = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbErrorString = new StringBuilder();
@@ -2239,12 +2246,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                     ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
                 }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    DataManagerFlag = true;
-                }
-
 
                 ErrorReturn = OMDataManager.DataProvider.AddClause("CONTAINERTYPEID", OMFieldDataType.BIG_INT, OMOperator.EQUAL_TO, ContainerTypeID.ToString(), OMConjunction.AND);
                 if (ErrorReturn != null)
@@ -2368,6 +2369,12 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool DataManagerFlag = false;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    DataManagerFlag = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbErrorString = new StringBuilder();
@@ -2381,12 +2388,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                     ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
                 }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    DataManagerFlag = true;
-                }
-
 
                 ErrorReturn = OMDataManager.DataProvider.AddClause("CONTAINSTYPEID", OMFieldDataType.BIG_INT, OMOperator.EQUAL_TO, ContainsTypeID.ToString(), OMConjunction.AND);
                 if (ErrorReturn != null)
@@ -2849,6 +2850,13 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool DataManagerFlag = false;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    DataManagerFlag = true;
+
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbErrorString = new StringBuilder();
@@ -2862,13 +2870,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                     ExceptionTracing.TraceLog(sbErrorString.ToString(), "ASSEMBLY", TenantName, DateTime.Now);
                 }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    DataManagerFlag = true;
-
-                }
-
                 InternalCall = true;
 
                 ErrorReturn = getRelationShipByName(RelationName, ref tmpstrRelationshipTypeNode);

@@ -87,12 +87,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
-                if (OMDataManager.TraceEnabled == true)
-                {
-                    loMessage = new StringBuilder();
-                    loMessage.AppendFormat("{0}{1}", "Entered the Associate API of EFAssociation class in OM. Input Parameters InputXML: ", InputXML);
-                    ExceptionTracing.TraceLog(loMessage.ToString(), "EFASSOCIATION", TenantName, DateTime.Now);
-                }
                 // Whoever creates the DataManager owns the transaction. This method commits and
                 // closes only a manager it created here. A manager passed in by a caller is left
                 // open so that several calls can share one transaction.
@@ -102,6 +96,13 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                     // lbNeedToCommit also decides whether the finally block closes the provider,
                     // even on an early return or an exception.
                     lbNeedToCommit = true;
+                }
+
+                if (OMDataManager.TraceEnabled == true)
+                {
+                    loMessage = new StringBuilder();
+                    loMessage.AppendFormat("{0}{1}", "Entered the Associate API of EFAssociation class in OM. Input Parameters InputXML: ", InputXML);
+                    ExceptionTracing.TraceLog(loMessage.ToString(), "EFASSOCIATION", TenantName, DateTime.Now);
                 }
                 loXMLDoc = new XmlDocument();
                 loXMLDoc.LoadXml(InputXML);
@@ -283,16 +284,17 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    lbNeedToCommit = true;
+                }
+
                 if (OMDataManager.TraceEnabled == true)
                 {
                     loMessage = new StringBuilder();
                     loMessage.AppendFormat("{0}{1}", "Entered the DisassociateFacets API of EFAssociation class in OM. Input Parameters EntityID: ", EntityID.ToString());
                     ExceptionTracing.TraceLog(loMessage.ToString(), "EFASSOCIATION", TenantName, DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    lbNeedToCommit = true;
                 }
                 // This reads only top-level links, where PARENTID is 0. Part links are removed by
                 // the recursive disassociation of their parent facet.
@@ -380,16 +382,17 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool lbNeedToCommit = false;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    lbNeedToCommit = true;
+                }
+
                 if (OMDataManager.TraceEnabled == true)
                 {
                     loMessage = new StringBuilder();
                     loMessage.AppendFormat("{0}{1}", "Entered the DisassociateEnitites API of EFAssociation class in OM. Input Parameters FacetID: ", FacetID.ToString());
                     ExceptionTracing.TraceLog(loMessage.ToString(), "EFASSOCIATION", TenantName, DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    lbNeedToCommit = true;
                 }
                 //1.Method used to disassociate Entities linked to this Facet.
                 //Each Time we will call the ReadByParentID 
@@ -462,16 +465,17 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool lbNeedToCommit = false;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    lbNeedToCommit = true;
+                }
+
                 if (OMDataManager.TraceEnabled == true)
                 {
                     loMessage = new StringBuilder();
                     loMessage.AppendFormat("{0}{1}{2}{3}", "Entered the Disassociate API of EFAssociation class in OM. Input Parameters EntityID: ", EntityID.ToString(), "FacetID: ", FacetID.ToString());
                     ExceptionTracing.TraceLog(loMessage.ToString(), "EFASSOCIATION", TenantName, DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    lbNeedToCommit = true;
                 }
                 // An AssemblyFacetID of 0 is passed. The link is removed, and the facet too when
                 // no other entity uses it.
@@ -539,16 +543,17 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool lbNeedToCommit = false;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    lbNeedToCommit = true;
+                }
+
                 if (OMDataManager.TraceEnabled == true)
                 {
                     loMessage = new StringBuilder();
                     loMessage.AppendFormat("{0}{1}{2}{3}", "Entered the Disassociate API of EFAssociation class in OM. Input Parameters EntityID: ", EntityID.ToString(), "EntityTypeID: ", EntityTypeID.ToString(), "FacetTypeID: ", FacetTypeID.ToString());
                     ExceptionTracing.TraceLog(loMessage.ToString(), "EFASSOCIATION", TenantName, DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    lbNeedToCommit = true;
                 }
                 //Set the ENTITYID field
                 loOMErrorlocal = OMDataManager.DataProvider.AddClause("ENTITYID", OMFieldDataType.UInt64, OMOperator.Equal, EntityID.ToString(), OMConjunction.And);
@@ -808,16 +813,17 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool lbNeedToCommit = false;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    lbNeedToCommit = true;
+                }
+
                 if (OMDataManager.TraceEnabled == true)
                 {
                     loMessage = new StringBuilder();
                     loMessage.AppendFormat("{0}{1}{2}{3}", "Entered the ReadByParentID API of EFAssociation class in OM. Input Parameters EntityID: ", EntityID.ToString(), "ParentID: ", ParentID.ToString());
                     ExceptionTracing.TraceLog(loMessage.ToString(), "EFASSOCIATION", TenantName, DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    lbNeedToCommit = true;
                 }
                 //Set the EntityID field
                 loOMError = OMDataManager.DataProvider.AddClause("ENTITYID", OMFieldDataType.UInt64, OMOperator.Equal, EntityID.ToString(), OMConjunction.And);
@@ -916,16 +922,17 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             string lsAssocIds = null;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    lbNeedToCommit = true;
+                }
+
                 if (OMDataManager.TraceEnabled == true)
                 {
                     loMessage = new StringBuilder();
                     loMessage.AppendFormat("{0}{1}", "Entered the ReadByFacetID API of EFAssociation class in OM. Input Parameters FacetID: ", FacetID.ToString());
                     ExceptionTracing.TraceLog(loMessage.ToString(), "EFASSOCIATION", TenantName, DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    lbNeedToCommit = true;
                 }
                 // In a deferred batch, rows already marked for deletion are still in the table.
                 // They are left out by association id with NOT IN.
@@ -1053,16 +1060,17 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    lbNeedToCommit = true;
+                }
+
                 if (OMDataManager.TraceEnabled == true)
                 {
                     loMessage = new StringBuilder();
                     loMessage.AppendFormat("{0}{1}", "Entered the ReadByEntityID API of EFAssociation class in OM. Input Parameters EntityID: ", EntityID.ToString());
                     ExceptionTracing.TraceLog(loMessage.ToString(), "EFASSOCIATION", TenantName, DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    lbNeedToCommit = true;
                 }
                 //Set the EntityID field
                 loOMError = OMDataManager.DataProvider.AddClause("ENTITYID", OMFieldDataType.UInt64, OMOperator.Equal, EntityID.ToString(), OMConjunction.And);
@@ -1238,16 +1246,17 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    lbNeedToCommit = true;
+                }
+
                 if (OMDataManager.TraceEnabled == true)
                 {
                     loMessage = new StringBuilder();
                     loMessage.AppendFormat("{0}{1}{2}{3}", "Entered the ReadAssociationByType API of EFAssociation class in OM. Input Parameters EntityTypeID: ", EntityTypeID.ToString(), " FacetTypeID: ", FacetTypeID.ToString());
                     ExceptionTracing.TraceLog(loMessage.ToString(), "EFASSOCIATION", TenantName, DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    lbNeedToCommit = true;
                 }
                 //Set the ENTITYTYPEID field
                 loOMError = OMDataManager.DataProvider.AddClause("ENTITYTYPEID", OMFieldDataType.UInt64, OMOperator.Equal, EntityTypeID.ToString(), OMConjunction.And);
@@ -1341,16 +1350,17 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    lbNeedToCommit = true;
+                }
+
                 if (OMDataManager.TraceEnabled == true)
                 {
                     loMessage = new StringBuilder();
                     loMessage.AppendFormat("{0}{1}" + "{2}{3}", "Entered the Read API of EFAssociation class in OM. Input Parameters EntityID: ", EntityID.ToString(), " FacetID: ", FacetID.ToString());
                     ExceptionTracing.TraceLog(loMessage.ToString(), "EFASSOCIATION", TenantName, DateTime.Now);
-                }
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    lbNeedToCommit = true;
                 }
                 //Set the EntityID field
                 loOMError = OMDataManager.DataProvider.AddClause("ENTITYID", OMFieldDataType.UInt64, OMOperator.Equal, EntityID.ToString(), OMConjunction.And);

@@ -133,18 +133,18 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             UInt64 ulTypeId = UInt64.MinValue;
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    StrLogging = new StringBuilder();
-                    StrLogging.AppendFormat("{0}{1}", "Entered the Create API of Facet class in OM. Input Parameter InputXML: ", InputXML);
-                    ExceptionTracing.TraceLog(StrLogging.ToString(), AreaNames.Facet,TenantName,DateTime.Now);
-                }
                 if ((object)OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     internalTransaction = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    StrLogging = new StringBuilder();
+                    StrLogging.AppendFormat("{0}{1}", "Entered the Create API of Facet class in OM. Input Parameter InputXML: ", InputXML);
+                    ExceptionTracing.TraceLog(StrLogging.ToString(), AreaNames.Facet,TenantName,DateTime.Now);
+                }
                 XmlDocToDB = new XmlDocument();
                 XmlDocToDB.LoadXml(InputXML);
                 FacetName = XmlDocToDB.ChildNodes[0].Name;
@@ -289,18 +289,18 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    strLogging = new StringBuilder();
-                    strLogging.AppendFormat("{0}{1}", "Entered the Update API of Facet class in OM. Input Parameter InputXML: ", InputXML);
-                    ExceptionTracing.TraceLog(strLogging.ToString(), AreaNames.Facet,TenantName,DateTime.Now);
-                }
-
                 if ((object)OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     internalTransaction = true;
                     InternalCall = true;
+                }
+
+                if (OMDataManager.TraceEnabled)
+                {
+                    strLogging = new StringBuilder();
+                    strLogging.AppendFormat("{0}{1}", "Entered the Update API of Facet class in OM. Input Parameter InputXML: ", InputXML);
+                    ExceptionTracing.TraceLog(strLogging.ToString(), AreaNames.Facet,TenantName,DateTime.Now);
                 }
 
                 XmlDocInput = new XmlDocument();
@@ -438,12 +438,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    StrLogging = new StringBuilder();
-                    StrLogging.AppendFormat("{0}{1}{2}{3}", "Entered the Delete API of Facet class in OM. Input Parameters FacetID: ", FacetID.ToString(), " FacetTypeID: ", FacetTypeID.ToString());
-                    ExceptionTracing.TraceLog(StrLogging.ToString(), AreaNames.Facet, TenantName, DateTime.Now);
-                }
                 if ((object)OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
@@ -451,6 +445,12 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                     InternalCall = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    StrLogging = new StringBuilder();
+                    StrLogging.AppendFormat("{0}{1}{2}{3}", "Entered the Delete API of Facet class in OM. Input Parameters FacetID: ", FacetID.ToString(), " FacetTypeID: ", FacetTypeID.ToString());
+                    ExceptionTracing.TraceLog(StrLogging.ToString(), AreaNames.Facet, TenantName, DateTime.Now);
+                }
                 omError = getFacetTypeDetailsFromDB(FacetTypeID, ref XmlDocFacetTypeInfo);
 
                 if (omError != null)
@@ -712,17 +712,18 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    StrLogging = new StringBuilder();
-                    StrLogging.AppendFormat("{0}{1}{2}{3}", "Entered the Delete API of Facet class in OM. Input Parameters FacetID: ", FacetID.ToString(), " FacetTypeName: ", FacetTypeName);
-                    ExceptionTracing.TraceLog(StrLogging.ToString(), AreaNames.Facet,TenantName,DateTime.Now);
-                }
                 if ((object)OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     internalTransaction = true;
                     InternalCall = true;
+                }
+
+                if (OMDataManager.TraceEnabled)
+                {
+                    StrLogging = new StringBuilder();
+                    StrLogging.AppendFormat("{0}{1}{2}{3}", "Entered the Delete API of Facet class in OM. Input Parameters FacetID: ", FacetID.ToString(), " FacetTypeName: ", FacetTypeName);
+                    ExceptionTracing.TraceLog(StrLogging.ToString(), AreaNames.Facet,TenantName,DateTime.Now);
                 }
                 OMError = getFacetTypeDetailsFromDB(FacetTypeName, ref FacetTypeXMLDoc);
 
@@ -848,12 +849,6 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool internalTransaction = false;
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    StrLogging = new StringBuilder();
-                    StrLogging.AppendFormat("{0}{1}{2}{3}", "Entered the DeleteFacetFromDB API of Facet class in OM. Input Parameters FacetID: ", FacetID.ToString(), " FacetTypeID: ", FacetTypeID.ToString());
-                    ExceptionTracing.TraceLog(StrLogging.ToString(), AreaNames.Facet,TenantName,DateTime.Now);
-                }
                 if ((object)OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
@@ -861,6 +856,12 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                     InternalCall = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    StrLogging = new StringBuilder();
+                    StrLogging.AppendFormat("{0}{1}{2}{3}", "Entered the DeleteFacetFromDB API of Facet class in OM. Input Parameters FacetID: ", FacetID.ToString(), " FacetTypeID: ", FacetTypeID.ToString());
+                    ExceptionTracing.TraceLog(StrLogging.ToString(), AreaNames.Facet,TenantName,DateTime.Now);
+                }
                 OMError = getFacetTypeDetailsFromDB(FacetTypeID, ref FacetTypeXMLDoc);
 
                 if (OMError != null)

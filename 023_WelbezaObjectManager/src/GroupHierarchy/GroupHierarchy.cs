@@ -698,16 +698,17 @@ namespace Welbeza.ObjectManager.GroupHierarchy
 
             try
             {
+                if (this.OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    blDataProvider = true;
+                }
+
                 if (OMDataManager.TraceEnabled == true)
                 {
                     tempStrBuilder = new StringBuilder();
                     tempStrBuilder.AppendFormat("Entered AddMembership Method of Group Hierarchy : Input Parameters : GroupID = {0},ParentIDList = {1}, ChildIDList = {2}", GroupID, ParentIDList, ChildIDList);
                     ExceptionTracing.TraceLog(tempStrBuilder.ToString(), "GROUPHIERARCHY", this.TenantName, DateTime.Now);
-                }
-                if (this.OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    blDataProvider = true;
                 }
                 //Add the first level Group to the Group Hierarchy
                 this.AddPathForGroup(GroupID.ToString(), "." + GroupID.ToString() + ".");
@@ -793,17 +794,17 @@ namespace Welbeza.ObjectManager.GroupHierarchy
 
             try
             {
+                if (this.OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    blDataProvider = true;
+                }
+
                 if (OMDataManager.TraceEnabled == true)
                 {
                     tempStrBuilder = new StringBuilder();
                     tempStrBuilder.AppendFormat("Entered RemoveMembership Method of Group Hierarchy : Input Parameters : GroupID = {0},ParentIDList = {1}, ChildIDList = {2}", GroupID, ParentIDList, ChildIDList);
                     ExceptionTracing.TraceLog(tempStrBuilder.ToString(), "GROUPHIERARCHY", this.TenantName, DateTime.Now);
-                }
-
-                if (this.OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    blDataProvider = true;
                 }
 
                 if (ParentIDList != null)
@@ -880,16 +881,17 @@ namespace Welbeza.ObjectManager.GroupHierarchy
 
             try
             {
+                if (this.OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    blDataProvider = true;
+                }
+
                 if (OMDataManager.TraceEnabled == true)
                 {
                     tempStrBuilder = new StringBuilder();
                     tempStrBuilder.AppendFormat("Entered DeleteGroup Method of Group Hierarchy : Input Parameters : GroupIDList = {0}", GroupIDListXML);
                     ExceptionTracing.TraceLog(tempStrBuilder.ToString(), "GROUPHIERARCHY", TenantName, DateTime.Now);
-                }
-                if (this.OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    blDataProvider = true;
                 }
                 ColumnsXML = new XmlDocument();
 
@@ -978,16 +980,17 @@ namespace Welbeza.ObjectManager.GroupHierarchy
                 // made.
                 if (GroupIDListXML == null || GroupIDListXML == "")
                     return omError;
+                if (this.OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    blDataProvider = true;
+                }
+
                 if (OMDataManager.TraceEnabled == true)
                 {
                     tempStrBuilder = new StringBuilder();
                     tempStrBuilder.AppendFormat("Entered ReadAncestors Method of Group Hierarchy : Input Parameters : GroupIDListXML = {0}", GroupIDListXML);
                     ExceptionTracing.TraceLog(tempStrBuilder.ToString(), "GROUPHIERARCHY", this.TenantName, DateTime.Now);
-                }
-                if (this.OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    blDataProvider = true;
                 }
                 ColumnsXML = new XmlDocument();
                 // form the FieldCollection string
@@ -1079,16 +1082,17 @@ namespace Welbeza.ObjectManager.GroupHierarchy
             {
                 if (GroupIDListXML == null || GroupIDListXML == "")
                     return omError;
+                if (this.OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    blDataProvider = true;
+                }
+
                 if (OMDataManager.TraceEnabled == true)
                 {
                     tempStrBuilder = new StringBuilder();
                     tempStrBuilder.AppendFormat("Entered ReadDescendents Method of Group Hierarchy : Input Parameters : GroupIDListXML = {0}", GroupIDListXML);
                     ExceptionTracing.TraceLog(tempStrBuilder.ToString(), "GROUPHIERARCHY", this.TenantName, DateTime.Now);
-                }
-                if (this.OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    blDataProvider = true;
                 }
                 ColumnsXML = new XmlDocument();
                 // form the FieldCollection string
@@ -1169,18 +1173,18 @@ namespace Welbeza.ObjectManager.GroupHierarchy
             QueryText = new System.Text.StringBuilder();
             try
             {
-                if (OMDataManager.TraceEnabled == true)
-                {
-                    tempStrBuilder = new StringBuilder();
-                    tempStrBuilder.AppendFormat("Entered ReadFirstLevelGroup Method of Group Hierarchy : ");
-                    ExceptionTracing.TraceLog(tempStrBuilder.ToString(), "GROUPHIERARCHY", this.TenantName, DateTime.Now);
-                }
                 if (this.OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     blDataProvider = true;
                 }
 
+                if (OMDataManager.TraceEnabled == true)
+                {
+                    tempStrBuilder = new StringBuilder();
+                    tempStrBuilder.AppendFormat("Entered ReadFirstLevelGroup Method of Group Hierarchy : ");
+                    ExceptionTracing.TraceLog(tempStrBuilder.ToString(), "GROUPHIERARCHY", this.TenantName, DateTime.Now);
+                }
                 // Every group gets its own ".ID." row when it is added. A group with exactly one
                 // row has no parent path, so it counts as a top-level group.
                 QueryText.AppendFormat("{0}", "SELECT GROUPID, COUNT (GROUPID)AS MYCOUNT FROM ALOM_GROUPHIERARCHY GROUP BY GROUPID HAVING COUNT (GROUPID) = 1");
@@ -1247,18 +1251,18 @@ namespace Welbeza.ObjectManager.GroupHierarchy
 
             try
             {
-                if (OMDataManager.TraceEnabled == true)
-                {
-                    tempStrBuilder = new StringBuilder();
-                    tempStrBuilder.AppendFormat("Entered ReadAncestors Method of Group Hierarchy : Input Parameters : UserID= {0}", UserID);
-                    ExceptionTracing.TraceLog(tempStrBuilder.ToString(), "GROUPHIERARCHY", this.TenantName, DateTime.Now);
-                }
                 if (this.OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     blDataProvider = true;
                 }
 
+                if (OMDataManager.TraceEnabled == true)
+                {
+                    tempStrBuilder = new StringBuilder();
+                    tempStrBuilder.AppendFormat("Entered ReadAncestors Method of Group Hierarchy : Input Parameters : UserID= {0}", UserID);
+                    ExceptionTracing.TraceLog(tempStrBuilder.ToString(), "GROUPHIERARCHY", this.TenantName, DateTime.Now);
+                }
                 //Build the Columns XML for specifying the column names
                 ColumnsXML = new XmlDocument();
                 //FieldCollection element

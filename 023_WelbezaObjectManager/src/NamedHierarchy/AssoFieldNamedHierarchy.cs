@@ -71,13 +71,6 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    sbTrace = new StringBuilder();
-                    sbTrace.AppendFormat("Entered Create Method of AssoFieldNamedHierarchy : Input Parameters : AssociationID = {0} : NameHierarchyID = {1} : SchemaID = {2} : Sortorder = {3}", AssociationID, NameHierarchyID, SchemaID, Sortorder);
-                    Diagnostic.ExceptionTracing.TraceLog(sbTrace.ToString(), "ASSOFIELDNAMEDHIERARCHY", TenantName, DateTime.Now);
-                }
-
                 // With no DataManager supplied, this method owns the connection. bIsWorkFlow
                 // records that ownership so that only this method commits and closes it; a
                 // caller's transaction is left for the caller to commit.
@@ -85,6 +78,13 @@ namespace Welbeza.ObjectManager.NamedHierarchy
                 {
                     OMDataManager = new DataManager(TenantName);
                     bIsWorkFlow = true;
+                }
+
+                if (OMDataManager.TraceEnabled)
+                {
+                    sbTrace = new StringBuilder();
+                    sbTrace.AppendFormat("Entered Create Method of AssoFieldNamedHierarchy : Input Parameters : AssociationID = {0} : NameHierarchyID = {1} : SchemaID = {2} : Sortorder = {3}", AssociationID, NameHierarchyID, SchemaID, Sortorder);
+                    Diagnostic.ExceptionTracing.TraceLog(sbTrace.ToString(), "ASSOFIELDNAMEDHIERARCHY", TenantName, DateTime.Now);
                 }
 
                 // The read doubles as an existence check. MasterRecordNotFound is the expected
@@ -216,17 +216,17 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsWorkFlow = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbTrace = new StringBuilder();
                     sbTrace.AppendFormat("Entered CreateAndUpdateNHLevel Method of AssoFieldNamedHierarchy : Input Parameters : AssociationID = {0} : NameHierarchyID = {1} : SchemaID = {2} : Sortorder = {3} :  NHLevel = {4} ", AssociationID, NameHierarchyID, SchemaID, Sortorder, NHLevel);
                     Diagnostic.ExceptionTracing.TraceLog(sbTrace.ToString(), "ASSOFIELDNAMEDHIERARCHY", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsWorkFlow = true;
                 }
 
                 // The read doubles as an existence check. MasterRecordNotFound means the field is
@@ -343,17 +343,17 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsWorkFlow = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbTrace = new StringBuilder();
                     sbTrace.AppendFormat("Entered ReadBySchemaID Method of AssoFieldNamedHierarchy : Input Parameters : SchemaID = {0} ", SchemaID);
                     Diagnostic.ExceptionTracing.TraceLog(sbTrace.ToString(), "ASSOFIELDNAMEDHIERARCHY", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsWorkFlow = true;
                 }
 
                 // The clause is added to the provider and applies to the next read.
@@ -433,17 +433,17 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsWorkFlow = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbTrace = new StringBuilder();
                     sbTrace.AppendFormat("Entered ReadByObectTypeID Method of AssoFieldNamedHierarchy : Input Parameters : ObjectTypeID = {0} ", ObjectTypeID);
                     Diagnostic.ExceptionTracing.TraceLog(sbTrace.ToString(), "ASSOFIELDNAMEDHIERARCHY", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsWorkFlow = true;
                 }
 
                 // This FIELDCOLLECTION/FIELD/FIELDNAME element is passed to the read as the column
@@ -578,6 +578,12 @@ namespace Welbeza.ObjectManager.NamedHierarchy
             StringBuilder sbTrace = null;
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsWorkFlow = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbTrace = new StringBuilder();
@@ -585,12 +591,6 @@ namespace Welbeza.ObjectManager.NamedHierarchy
                     Diagnostic.ExceptionTracing.TraceLog(sbTrace.ToString(), "ASSOFIELDNAMEDHIERARCHY", TenantName, DateTime.Now);
                 }
 
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsWorkFlow = true;
-                }
-              
                 objOMError = OMDataManager.DataProvider.AddClause("NAMEDHIERARCHYID", OMFieldDataType.Long, OMOperator.Equal_To, NamedHierarchyID.ToString(), OMConjunction.And);
                 if (objOMError == null)
                 {
@@ -661,17 +661,17 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsWorkFlow = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbTrace = new StringBuilder();
                     sbTrace.AppendFormat("Entered Update Method of AssoFieldNamedHierarchy : Input Parameters : AssociationID = {0} : SortOrder = {1}", AssociationID, SortOrder);
                     Diagnostic.ExceptionTracing.TraceLog(sbTrace.ToString(), "ASSOFIELDNAMEDHIERARCHY", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsWorkFlow = true;
                 }
 
                 xmlOutPut = new XmlDocument();
@@ -764,17 +764,17 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsWorkFlow = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbTrace = new StringBuilder();
                     sbTrace.AppendFormat("Entered Delete Method of AssoFieldNamedHierarchy : Input Parameters : AssociationID = {0}", AssociationID);
                     Diagnostic.ExceptionTracing.TraceLog(sbTrace.ToString(), "ASSOFIELDNAMEDHIERARCHY", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsWorkFlow = true;
                 }
 
 
@@ -901,17 +901,17 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsWorkFlow = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbTrace = new StringBuilder();
                     sbTrace.AppendFormat("Entered DeleteUsingSchemaID Method of AssoFieldNamedHierarchy : Input Parameters : SchemaID = {0}", SchemaID);
                     Diagnostic.ExceptionTracing.TraceLog(sbTrace.ToString(), "ASSOFIELDNAMEDHIERARCHY", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsWorkFlow = true;
                 }
 
                 objOMError = OMDataManager.DataProvider.AddClause("SCHEMAID", OMFieldDataType.Long, OMOperator.Equal_To, SchemaID.ToString(), OMConjunction.And);
@@ -1002,18 +1002,18 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsWorkFlow = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbTrace = new StringBuilder();
                     sbTrace.AppendFormat("Entered DeleteAllUsingNamedHierarchyID Method of AssoFieldNamedHierarchy : Input Parameters : NamedHierarchyID = {0}", NamedHierarchyID);
                     Diagnostic.ExceptionTracing.TraceLog(sbTrace.ToString(), "ASSOFIELDNAMEDHIERARCHY", 
                         TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsWorkFlow = true;
                 }
 
                 objOMError = OMDataManager.DataProvider.AddClause("NAMEDHIERARCHYID", OMFieldDataType.Long, OMOperator.Equal_To, NamedHierarchyID.ToString(), OMConjunction.And);
@@ -1141,17 +1141,17 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
+                if (OMDataManager == null)
+                {
+                    OMDataManager = new DataManager(TenantName);
+                    bIsWorkFlow = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     sbTrace = new StringBuilder();
                     sbTrace.AppendFormat("Entered DeleteAllUsingObjectTypeID Method of AssoFieldNamedHierarchy : Input Parameters : ObjectTypeID = {0}", ObjectTypeID);
                     Diagnostic.ExceptionTracing.TraceLog(sbTrace.ToString(), "ASSOFIELDNAMEDHIERARCHY", TenantName, DateTime.Now);
-                }
-
-                if (OMDataManager == null)
-                {
-                    OMDataManager = new DataManager(TenantName);
-                    bIsWorkFlow = true;
                 }
 
                 if (OMDataManager == null)

@@ -598,18 +598,18 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    Nodepath = new StringBuilder();
-                    Nodepath.AppendFormat("Entered Create Method of Named Hierarchy : Input Parameters : NamedHierarchyXML = {0}", NamedHierarchyXML);
-                    Diagnostic.ExceptionTracing.TraceLog(Nodepath.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
-                }
                 if (OMDataManager == null)
                     {
                         OMDataManager = new DataManager(TenantName);
                         bCreatedConn = true;
                     }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    Nodepath = new StringBuilder();
+                    Nodepath.AppendFormat("Entered Create Method of Named Hierarchy : Input Parameters : NamedHierarchyXML = {0}", NamedHierarchyXML);
+                    Diagnostic.ExceptionTracing.TraceLog(Nodepath.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
+                }
                     //We need to traverse thro the Named Hierarchy Value Nodes and update the path Column
                     InputXMLDocument = new XmlDocument();
                     InputXMLDocument.LoadXml(NamedHierarchyXML);
@@ -934,18 +934,18 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    StrBld = new StringBuilder();
-                    StrBld.AppendFormat("Entered Read Method of Named Hierarchy : Input Parameters : NamedHierarchyID = {0} : ObsoleteFlag = {1}", NamedHierarchyID, ObsoleteFlag);
-                    Diagnostic.ExceptionTracing.TraceLog(StrBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
-                }
                 if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     bCreatedConn = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    StrBld = new StringBuilder();
+                    StrBld.AppendFormat("Entered Read Method of Named Hierarchy : Input Parameters : NamedHierarchyID = {0} : ObsoleteFlag = {1}", NamedHierarchyID, ObsoleteFlag);
+                    Diagnostic.ExceptionTracing.TraceLog(StrBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
+                }
                 //Check For Existance of the NamedHierarchy
                 if ((OMErrorObj = OMDataManager.DataProvider.AddClause("NAMEDHIERARCHYID", OMFieldDataType.INT, OMOperator.EQUAL, NamedHierarchyID.ToString(), OMConjunction.AND)) == null)
                 {
@@ -1109,18 +1109,18 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    strBld = new StringBuilder();
-                    strBld.AppendFormat("Entered Read Method of Named Hierarchy : Input Parameters : NamedHierarchyName = {0} : ObsoleteFlag = {1}", NamedHierarchyName, ObsoleteFlag);
-                    Diagnostic.ExceptionTracing.TraceLog(strBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
-                }
                 if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     createdConn = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    strBld = new StringBuilder();
+                    strBld.AppendFormat("Entered Read Method of Named Hierarchy : Input Parameters : NamedHierarchyName = {0} : ObsoleteFlag = {1}", NamedHierarchyName, ObsoleteFlag);
+                    Diagnostic.ExceptionTracing.TraceLog(strBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
+                }
                 if ((objError = OMDataManager.DataProvider.AddClause("NAME", OMFieldDataType.STRING, OMOperator.EQUAL, NamedHierarchyName, OMConjunction.NONE)) == null)
                 {
                     if ((objError = OMDataManager.DataProvider.AddClause("PARENTID", OMFieldDataType.INT, OMOperator.EQUAL, "0", OMConjunction.AND)) == null)
@@ -1227,18 +1227,18 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    StrBld = new StringBuilder();
-                    StrBld.AppendFormat("Entered ReadByIDwithOneLevel Method of Named Hierarchy : Input Parameters : NamedHierarchyID = {0} : ObsoleteFlag = {1}", NamedHierarchyID, IsObsolete);
-                    Diagnostic.ExceptionTracing.TraceLog(StrBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
-                }
                 if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     bCreatedConn = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    StrBld = new StringBuilder();
+                    StrBld.AppendFormat("Entered ReadByIDwithOneLevel Method of Named Hierarchy : Input Parameters : NamedHierarchyID = {0} : ObsoleteFlag = {1}", NamedHierarchyID, IsObsolete);
+                    Diagnostic.ExceptionTracing.TraceLog(StrBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
+                }
                 //Check For Existance of the NamedHierarchy
                 if ((OMErrorObj = OMDataManager.DataProvider.AddClause("NAMEDHIERARCHYID", OMFieldDataType.INT, OMOperator.EQUAL, NamedHierarchyID.ToString(), OMConjunction.AND)) == null)
                 {
@@ -1405,18 +1405,18 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    LogBuilder = new StringBuilder();
-                    LogBuilder.AppendFormat("Entered ReadByIDList Method of Named Hierarchy : Input Parameters : IDListXML = {0}", IDListXML);
-                    Diagnostic.ExceptionTracing.TraceLog(LogBuilder.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
-                }
                 if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     bCreatedConn = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    LogBuilder = new StringBuilder();
+                    LogBuilder.AppendFormat("Entered ReadByIDList Method of Named Hierarchy : Input Parameters : IDListXML = {0}", IDListXML);
+                    Diagnostic.ExceptionTracing.TraceLog(LogBuilder.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
+                }
                 IDListDOM = new XmlDocument();
                 IDListDOM.LoadXml(IDListXML);
                 IDList = IDListDOM.DocumentElement;
@@ -1501,18 +1501,18 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    strBld = new StringBuilder();
-                    strBld.AppendFormat("Entered ReadAll Method of Named Hierarchy : Input Parameters : ObsoleteFlag = {0} ", ObsoleteFlag.ToString());
-                    Diagnostic.ExceptionTracing.TraceLog(strBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
-                }
                 if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     bCreatedConn = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    strBld = new StringBuilder();
+                    strBld.AppendFormat("Entered ReadAll Method of Named Hierarchy : Input Parameters : ObsoleteFlag = {0} ", ObsoleteFlag.ToString());
+                    Diagnostic.ExceptionTracing.TraceLog(strBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
+                }
                 if (!ObsoleteFlag)
                 {
                     if ((objError = OMDataManager.DataProvider.AddClause("OBSOLETE", OMFieldDataType.STRING, OMOperator.EQUAL, "FALSE", OMConjunction.NONE)) != null)
@@ -1683,18 +1683,18 @@ namespace Welbeza.ObjectManager.NamedHierarchy
             Boolean NamedHierarchyExsists = true;
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    StrBld = new StringBuilder();
-                    StrBld.AppendFormat("Entered Update Method of Named Hierarchy : Inutput Parameters : NamedHierarchyXML = {0} : ModifyInstances = {1}", NamedHierarchyXML, ModifyInstances);
-                    Diagnostic.ExceptionTracing.TraceLog(StrBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
-                }
                 if (OMDataManager== null)
                 {
                     OMDataManager= new DataManagerWriter(TenantName);
                     createdConn = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    StrBld = new StringBuilder();
+                    StrBld.AppendFormat("Entered Update Method of Named Hierarchy : Inutput Parameters : NamedHierarchyXML = {0} : ModifyInstances = {1}", NamedHierarchyXML, ModifyInstances);
+                    Diagnostic.ExceptionTracing.TraceLog(StrBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
+                }
                 NamedHierarchyDOM = new XmlDocument();
                 NamedHierarchyDOM.LoadXml(NamedHierarchyXML);
                 NamedHierarchyRoot = NamedHierarchyDOM.DocumentElement;
@@ -1910,18 +1910,18 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    StrBld = new StringBuilder();
-                    StrBld.AppendFormat("Entered Update Method of Named Hierarchy : Input Parameters : NamedHierarchyID = {0}", NamedHierarchyID);
-                    Diagnostic.ExceptionTracing.TraceLog(StrBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
-                }
                 if (OMDataManager == null)
                 {
                     OMDataManager = new DataManagerWriter(TenantName);
                     bCreatedConn = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    StrBld = new StringBuilder();
+                    StrBld.AppendFormat("Entered Update Method of Named Hierarchy : Input Parameters : NamedHierarchyID = {0}", NamedHierarchyID);
+                    Diagnostic.ExceptionTracing.TraceLog(StrBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
+                }
                 GenerateFieldCollectionXML("NAMEDHIERARCHYID;PATH;PARENTID", ref Fields);
                 if ((OMErrorObj = OMDataManager.DataProvider.AddClause("NAMEDHIERARCHYID", OMFieldDataType.INT, OMOperator.EQUAL, NamedHierarchyID.ToString(), OMConjunction.AND)) == null)
                 {
@@ -2107,18 +2107,18 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    StrBld = new StringBuilder();
-                    StrBld.AppendFormat("Entered ReadBySchemaID Method of Named Hierarchy : Input Parameters : SchemaID = {0}", SchemaID);
-                    Diagnostic.ExceptionTracing.TraceLog(StrBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
-                }
                 if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     bCreatedConn = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    StrBld = new StringBuilder();
+                    StrBld.AppendFormat("Entered ReadBySchemaID Method of Named Hierarchy : Input Parameters : SchemaID = {0}", SchemaID);
+                    Diagnostic.ExceptionTracing.TraceLog(StrBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
+                }
                 assoobj = new AssoFieldNamedHierarchy(OMDataManager);
 
                 if ((objError = assoobj.ReadBySchemaID(SchemaID, ref NamedHierarchyID)) == null)
@@ -2203,16 +2203,17 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
+                if (OMDataManager== null)
+                {
+                    OMDataManager= new DataManager(TenantName);
+                    bCreatedConn = true;
+                }
+
                 if (OMDataManager.TraceEnabled)
                 {
                     StrBld = new StringBuilder();
                     StrBld.AppendFormat("Entered ReadByObjectTypeID Method of Named Hierarchy : Input Parameters : ObjectTypeID = {0}", ObjectTypeID);
                     Diagnostic.ExceptionTracing.TraceLog(StrBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
-                }
-                if (OMDataManager== null)
-                {
-                    OMDataManager= new DataManager(TenantName);
-                    bCreatedConn = true;
                 }
                 assoobj = new AssoFieldNamedHierarchy(OMDataManager);
                 if ((objError = assoobj.ReadByObectTypeID(ObjectTypeID,ref NamedHierarchyIDCollectionXML)) == null)
@@ -2318,18 +2319,18 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    objTrace = new StringBuilder();
-                    objTrace.AppendFormat("Entered AddNamedHieararchyValue Method of Named Hierarchy : Input Parameters : ParentNamedHierarchyID = {0} : NamedHierarchyID = {1} : NHValue = {2} : NHDescription = {3}", ParentNamedHierarchyID, NamedHierarchyID, NHValue, NHDescription);
-                    Diagnostic.ExceptionTracing.TraceLog(objTrace.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
-                }
                 if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     createConn = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    objTrace = new StringBuilder();
+                    objTrace.AppendFormat("Entered AddNamedHieararchyValue Method of Named Hierarchy : Input Parameters : ParentNamedHierarchyID = {0} : NamedHierarchyID = {1} : NHValue = {2} : NHDescription = {3}", ParentNamedHierarchyID, NamedHierarchyID, NHValue, NHDescription);
+                    Diagnostic.ExceptionTracing.TraceLog(objTrace.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
+                }
                 if (ParentNamedHierarchyID == 0)
                 {
                     parentNamedHierarchyPath = NamedHierarchyID.ToString();             
@@ -2449,18 +2450,18 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    objTrace = new StringBuilder();
-                    objTrace.AppendFormat("Entered AddNamedHierarchyValueEx Method of Named Hierarchy : Input Parameters : ParentNamedHierarchyID = {0} : NamedHierarchyID = {1} : NHValue = {2} : NHDescription = {3} : DisplayOrder = {4}", ParentNamedHierarchyID, NamedHierarchyID, NHValue, NHDescription, DisplayOrder);
-                    Diagnostic.ExceptionTracing.TraceLog(objTrace.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
-                }
                 if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     createConn = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    objTrace = new StringBuilder();
+                    objTrace.AppendFormat("Entered AddNamedHierarchyValueEx Method of Named Hierarchy : Input Parameters : ParentNamedHierarchyID = {0} : NamedHierarchyID = {1} : NHValue = {2} : NHDescription = {3} : DisplayOrder = {4}", ParentNamedHierarchyID, NamedHierarchyID, NHValue, NHDescription, DisplayOrder);
+                    Diagnostic.ExceptionTracing.TraceLog(objTrace.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
+                }
                 if (ParentNamedHierarchyID == 0)
                 {
                     parentNamedHierarchyPath = NamedHierarchyID.ToString();
@@ -2575,18 +2576,18 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
             try
             {
-                if (OMDataManager.TraceEnabled)
-                {
-                    objTrace = new StringBuilder();
-                    objTrace.AppendFormat("Entered UpdateNamedHierarchyValue Method of Named Hierarchy : Input Parameters : ParentNamedHierarchyID = {0} : NHValue = {1} : NHDescription = {2}", NamedHierarchyID, NHValue, NHDescription);
-                    Diagnostic.ExceptionTracing.TraceLog(objTrace.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
-                }
                 if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     createConn = true;
                 }
 
+                if (OMDataManager.TraceEnabled)
+                {
+                    objTrace = new StringBuilder();
+                    objTrace.AppendFormat("Entered UpdateNamedHierarchyValue Method of Named Hierarchy : Input Parameters : ParentNamedHierarchyID = {0} : NHValue = {1} : NHDescription = {2}", NamedHierarchyID, NHValue, NHDescription);
+                    Diagnostic.ExceptionTracing.TraceLog(objTrace.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
+                }
 
                 if ((OMErrorObj = OMDataManager.DataProvider.AddClause("NAMEDHIERARCHYID", OMFieldDataType.INT, OMOperator.EQUAL, NamedHierarchyID.ToString(), OMConjunction.AND)) == null)
                 {
