@@ -6,6 +6,7 @@ using System.Xml;
 using System.IO;
 using System.Xml.XPath;
 using System.Collections.Generic;
+using System.Linq;
 using System.Collections.Specialized;
 using Welbeza.Services.Engines.TMSEngine;
 using Welbeza.Services.Engines.NotificationEngine;
@@ -2058,11 +2059,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
 
                     xpNavOmittedRelationship = xNavCopyConfigXml.SelectSingleNode("OMITTEDRELATIONS/RELATIONSHIP[@Name='" + strRelationship + "']");
                     xmlNodeListTopLevelRelatedNodes = xmlDocumentEntityCollection.SelectNodes("//" + strRelationship);
-                    List<XmlNode> listTopLevelRelatedNodes = new List<XmlNode>();
-                    foreach (XmlNode xmlNodeTopLevelRelated in xmlNodeListTopLevelRelatedNodes)
-                    {
-                        listTopLevelRelatedNodes.Add(xmlNodeTopLevelRelated);
-                    }
+                    List<XmlNode> listTopLevelRelatedNodes = xmlNodeListTopLevelRelatedNodes.Cast<XmlNode>().ToList();
                     if (xpNavOmittedRelationship == null)
                     {
                         foreach (XmlNode TopLevelNode in listTopLevelRelatedNodes)

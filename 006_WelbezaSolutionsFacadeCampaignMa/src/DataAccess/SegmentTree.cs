@@ -1,6 +1,7 @@
 #region NameSpaces
 using System;
 using System.Xml;
+using System.Linq;
 using System.Text;
 using System.Security;
 
@@ -868,14 +869,8 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.DataAccess
                 Level = Level + 1;
 
                 //Using this doc to get the child elements
-                XmlNodeList ChildNodes = SegmentTreeElementsXmlDoc.SelectNodes("//SEGMENTTREEELEMENT[(contains(STELEMENTIDPATH/text()," + "'" +
-                    RootSegmentTreeElement.SelectSingleNode("STELEMENTIDPATH").InnerText + "'" + ")) and (STELEMENTLEVEL/text()= " + "'" + Level + "'" + ")]");
-                XmlNode[] ChildNodeArray = new XmlNode[ChildNodes.Count];
-                for (int i = 0; i < ChildNodeArray.Length; i++)
-                {
-                    ChildNodeArray[i] = ChildNodes[i];
-                }
-                foreach (XmlNode Node in ChildNodeArray)
+                foreach (XmlNode Node in SegmentTreeElementsXmlDoc.SelectNodes("//SEGMENTTREEELEMENT[(contains(STELEMENTIDPATH/text()," + "'" +
+                    RootSegmentTreeElement.SelectSingleNode("STELEMENTIDPATH").InnerText + "'" + ")) and (STELEMENTLEVEL/text()= " + "'" + Level + "'" + ")]").Cast<XmlNode>().ToList())
                 {
                     //Create the child group element only once
                     if (NodeGroup == null)
