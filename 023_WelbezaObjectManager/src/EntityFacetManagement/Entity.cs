@@ -220,7 +220,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                 if (DBErrorObj1 != null)
                 {
-                return ErrorObj;
+                return DBErrorObj1;
                 }
 
                 DBErrorObj2 = OMDataManager.DataProvider.UpdateRecord(TableName, InputXMLDoc.InnerXml);
@@ -426,11 +426,17 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                             {
                                 if(fieldNode.SelectSingleNode("FIELDTYPE").InnerText.ToUpper().CompareTo("FILE") == 0)
                                 {
-                                    fileDoc = new XmlDocument();
-                                    fileDoc.LoadXml(XmlNodeContent);
-                                    fileNode = fileDoc.SelectSingleNode("//FILE");
-                                    DBErrorObj = null;
-                                    fileSystemBuilder.AppendFormat("<FILE Operation='Delete'>{0}</FILE>", fileNode.InnerXml);
+                                    if (!string.IsNullOrEmpty(XmlNodeContent))
+                                    {
+                                        fileDoc = new XmlDocument();
+                                        fileDoc.LoadXml(XmlNodeContent);
+                                        fileNode = fileDoc.SelectSingleNode("//FILE");
+                                        DBErrorObj = null;
+                                        if (fileNode != null)
+                                        {
+                                            fileSystemBuilder.AppendFormat("<FILE Operation='Delete'>{0}</FILE>", fileNode.InnerXml);
+                                        }
+                                    }
                                 }
                                 else
                                 {
