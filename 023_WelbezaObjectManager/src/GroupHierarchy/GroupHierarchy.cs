@@ -136,6 +136,11 @@ namespace Welbeza.ObjectManager.GroupHierarchy
                 FieldName.InnerText = "GROUPPATH";
                 Field.AppendChild(FieldName);
                 FieldCollection.AppendChild(Field);
+                Field = ColumnDoc.CreateElement("FIELD");
+                FieldName = ColumnDoc.CreateElement("FIELDNAME");
+                FieldName.InnerText = "GROUPHIERARCHYID";
+                Field.AppendChild(FieldName);
+                FieldCollection.AppendChild(Field);
                 ColumnString = FieldCollection.OuterXml;
 
                 // The pattern "%.ID.%" matches every stored path that has the group anywhere in
@@ -440,7 +445,12 @@ namespace Welbeza.ObjectManager.GroupHierarchy
                     {
                         MyPath = new StringBuilder();
                         // Same form as for parents: each path of the parent gets "ChildID."
-                        // appended. No circular check is made in this direction.
+                        // appended, after the same circular check.
+                        if (this.CheckIfCircularPath(ChildGroupID, Node.InnerText.Trim()))
+                        {
+                            omError = new OMError(OMErrorCodes.NAMEDHIERARCHYSTATUS_DELETION_FAILED, "GROUPPATH_ALREADY_EXIST", OMErrorObjectType.SPECIALIZED_CLASS, "GROUPHIERARCHY", OMErrorType.UserError, null, "");
+                            return omError;
+                        }
                         MyPath.AppendFormat("{0}{1}{2}", Node.InnerText.Trim(), ChildGroupID, ".");
                         AddPathForGroup(ChildGroupID, MyPath.ToString());
                     }
@@ -479,6 +489,11 @@ namespace Welbeza.ObjectManager.GroupHierarchy
                 Field = ColumnDoc.CreateElement("FIELD");
                 FieldName = ColumnDoc.CreateElement("FIELDNAME");
                 FieldName.InnerText = "GROUPPATH";
+                Field.AppendChild(FieldName);
+                FieldCollection.AppendChild(Field);
+                Field = ColumnDoc.CreateElement("FIELD");
+                FieldName = ColumnDoc.CreateElement("FIELDNAME");
+                FieldName.InnerText = "GROUPHIERARCHYID";
                 Field.AppendChild(FieldName);
                 FieldCollection.AppendChild(Field);
                 ColumnString = FieldCollection.OuterXml;
