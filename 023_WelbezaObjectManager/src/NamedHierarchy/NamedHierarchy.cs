@@ -154,7 +154,7 @@ namespace Welbeza.ObjectManager.NamedHierarchy
             {
                 NodePath = new StringBuilder();
                 NodePath.Remove(0, NodePath.Length);
-                NodePath.AppendFormat("Update ALOM_NAMEDHIERARCHY set ISBUILTIN = {0} where PATH LIKE '{1}%'", Convert.ToUInt32(NewbuiltIn), tempNode.InnerText.Replace("'", "''"));
+                NodePath.AppendFormat("Update ALOM_NAMEDHIERARCHY set ISBUILTIN = {0} where (PATH = '{1}' OR PATH LIKE '{1}.%')", Convert.ToUInt32(NewbuiltIn), tempNode.InnerText.Replace("'", "''"));
                 if ((OMErrorObj = OMDataManager.DataProvider.Execute(NodePath.ToString())) != null)
                 {
                     returnError = new OMError(OMErrorCodes.INSERT, "Modification Failed", OMErrorObjectType.CLASS, "NamedHierarchy", OMErrorObj.ErrorType, OMErrorObj.ExceptionObject, OMErrorObj.ErrorXML);
@@ -284,7 +284,7 @@ namespace Welbeza.ObjectManager.NamedHierarchy
             {
                 ID = Node.SelectSingleNode("NAMEDHIERARCHYID").InnerText;
 
-                ModifiedNamedHierarchy = ModifiedNamedHierarchyRoot.SelectSingleNode("NAMEDHIERARCHYVALUECOLLECTION/NAMEDHIERARCHYVALUE[NAMEDHIERARCHYID ='" + ID + "']");
+                ModifiedNamedHierarchy = ModifiedNamedHierarchyRoot.SelectSingleNode(".//NAMEDHIERARCHYVALUE[NAMEDHIERARCHYID ='" + ID + "']");
 
                 ModiFiedName = ModifiedNamedHierarchy.SelectSingleNode("NAME").InnerText;
                 CurrentName = Node.SelectSingleNode("NAME").InnerText;
@@ -1922,7 +1922,7 @@ namespace Welbeza.ObjectManager.NamedHierarchy
                     StrBld.AppendFormat("Entered Update Method of Named Hierarchy : Input Parameters : NamedHierarchyID = {0}", NamedHierarchyID);
                     Diagnostic.ExceptionTracing.TraceLog(StrBld.ToString(), "NAMEDHIERARCHY", TenantName, System.DateTime.Now);
                 }
-                GenerateFieldCollectionXML("NAMEDHIERARCHYID;PATH;PARENTID", ref Fields);
+                GenerateFieldCollectionXML("NAMEDHIERARCHYID;PATH;PARENTID;DEFAULTORDER", ref Fields);
                 if ((OMErrorObj = OMDataManager.DataProvider.AddClause("NAMEDHIERARCHYID", OMFieldDataType.INT, OMOperator.EQUAL, NamedHierarchyID.ToString(), OMConjunction.AND)) == null)
                 {
                     if ((OMErrorObj = OMDataManager.DataProvider.ReadRecord("ROOT", "ALOM_NAMEDHIERARCHY", Fields, ref ReadResult)) != null)
@@ -2071,7 +2071,6 @@ namespace Welbeza.ObjectManager.NamedHierarchy
             }
             finally
             {
-                if (bCreatedConn) { OMDataManager.DataProvider.Close();  }
                 if (bCreatedConn)
                 {
                     if (transactionfailed)
@@ -2079,6 +2078,7 @@ namespace Welbeza.ObjectManager.NamedHierarchy
                         OMDataManager.DataProvider.RollBack();
                     }
                 }
+                if (bCreatedConn) { OMDataManager.DataProvider.Close();  }
 
             }
         }
@@ -2378,7 +2378,7 @@ namespace Welbeza.ObjectManager.NamedHierarchy
                 sbNamedHierarchy.AppendFormat("{0}{1}{2}", "<OBSOLETE>", "FALSE", "</OBSOLETE>");
                 sbNamedHierarchy.AppendFormat("{0}{1}{2}", "<NOOFCHILDREN>","0","</NOOFCHILDREN>");
                 sbNamedHierarchy.AppendFormat("{0}{1}{2}", "<DEFAULTORDER>", iNoOfChild.ToString(), "</DEFAULTORDER>");
-                if (parentNamedHierarchyPath == "")
+                if (parentNamedHierarchyPath == "" || ParentNamedHierarchyID == 0)
                 {
                     parentNamedHierarchyPath = NamedHierarchyID.ToString();
                 }
@@ -2508,7 +2508,7 @@ namespace Welbeza.ObjectManager.NamedHierarchy
                 sbNamedHierarchy.AppendFormat("{0}{1}{2}", "<OBSOLETE>", "FALSE", "</OBSOLETE>");
                 sbNamedHierarchy.AppendFormat("{0}{1}{2}", "<NOOFCHILDREN>", "0", "</NOOFCHILDREN>");
                 sbNamedHierarchy.AppendFormat("{0}{1}{2}", "<DEFAULTORDER>", DisplayOrder, "</DEFAULTORDER>");
-                if (parentNamedHierarchyPath == "")
+                if (parentNamedHierarchyPath == "" || ParentNamedHierarchyID == 0)
                 {
                     parentNamedHierarchyPath = NamedHierarchyID.ToString();
                 }

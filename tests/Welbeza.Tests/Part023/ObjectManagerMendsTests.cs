@@ -1,5 +1,6 @@
 using System;
 using Welbeza.DataAccessLayer;
+using Welbeza.ObjectManager.NamedHierarchy;
 using Xunit;
 using Groups = Welbeza.ObjectManager.GroupHierarchy.GroupHierarchy;
 
@@ -36,5 +37,18 @@ namespace Welbeza.Tests.Part023
             finally { dm.DataProvider.Close(); }
         }
 
+        [Fact]
+        public void ANamedHierarchyWithoutLinkedFieldsIsDeleted()
+        {
+            DataManager dm = new DataManager(Tenant);
+            try
+            {
+                ulong root = NewID();
+                Assert.Null(new NamedHierarchy(dm).AddNamedHierarchyValue(0, root, "Colours", ""));
+                Assert.Null(new AssoFieldNamedHierarchy(dm).DeleteAllUsingNamedHierarchyID(root));
+                Assert.Null(new NamedHierarchy(dm).Delete(root));
+            }
+            finally { dm.DataProvider.Close(); }
+        }
     }
 }
