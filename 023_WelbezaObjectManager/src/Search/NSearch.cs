@@ -379,6 +379,10 @@ namespace Welbeza.ObjectManager.Search
                 if (NSearchCommonObj.IsAuthorizationRequired)
                 {
                     OMErrorObj_Temp = GetGroupIDList(ref NSearchCommonObj.GroupIDList, this.UserID);
+                    if (OMErrorObj_Temp != null)
+                    {
+                        return OMErrorObj_Temp;
+                    }
                 }
 
                 List<string> DynamicSQLs = null;
@@ -959,6 +963,10 @@ namespace Welbeza.ObjectManager.Search
 
                 foreach (XmlNode RelationshipNodesnodes in RelationshipNodes)
                 {
+                    if (OMErrorObj != null)
+                    {
+                        return OMErrorObj;
+                    }
                     NamedRelationshipNode = (XmlElement)RelationshipNodesnodes;
                     if (HierarchyObj.m_RelationshipName != null)
                     {
@@ -2337,7 +2345,11 @@ namespace Welbeza.ObjectManager.Search
                 {
                     if (!string.IsNullOrEmpty(TempSearchResult))
                     {
-                        FormResultWithXMLData(TempSearchResult, ref TempOutputSearchResult);
+                        OMErrorObj = FormResultWithXMLData(TempSearchResult, ref TempOutputSearchResult);
+                        if (OMErrorObj != null)
+                        {
+                            return OMErrorObj;
+                        }
                     }
 
                     if (!string.IsNullOrEmpty(TempSearchResult))
