@@ -160,11 +160,16 @@ namespace Welbeza.ObjectManager.Search
 								}
 								else if(temp.ToUpper() == "NOT" && index + 1 < strArr.Length )
 								{
-									// NOT consumes the next raw piece and becomes "AND -term", so
-									// no NOT token ever reaches the list from here; the piece is
-									// not looked up as a placeholder.
+									// NOT consumes the next non-empty piece and becomes "AND -term",
+									// so no NOT token ever reaches the list from here; a quoted
+									// phrase's placeholder is restored to the phrase.
 									++index;
-									temp = "-" + strArr[index];
+									while(index + 1 < strArr.Length && strArr[index] == "")
+									{
+										++index;
+									}
+									temp = stringHash.ContainsKey(strArr[index]) ? stringHash[strArr[index]] : strArr[index];
+									temp = "-" + temp;
 									m_SearchString.Add("AND");
 									m_SearchString.Add(temp);
 								}

@@ -28,6 +28,8 @@ namespace Welbeza.Tests.Part023
         public void KeepsQuotedPhrasesAndTurnsNotIntoANegatedTerm()
         {
             Assert.Equal(new[] { "red cat", "-dog", "AND" }, PostFix("\"red cat\" NOT dog"));
+            Assert.Equal(new[] { "cat", "-red dog", "AND" }, PostFix("cat NOT \"red dog\""));
+            Assert.Equal(new[] { "cat", "-dog", "AND" }, PostFix("cat NOT  dog"));
         }
 
         [Theory]
