@@ -103,7 +103,7 @@ namespace Welbeza.ObjectManager.Search
                         }
                         else
                         {
-                            S.Push(st);
+                            S.Push(GetCaseDependentClause(FieldName, "LIKE", string.Format("{0}", OMDataManager.DataProvider.GetStringValue(st, "LIKE")), m_IsCaseSensitive).ToString());
                         }
                     }
                     else
@@ -347,6 +347,10 @@ namespace Welbeza.ObjectManager.Search
                     if (hourNode != null && minuteNode != null && secondsNode != null)
                     {
                         sbTemp.AppendFormat("'{0}/{1}/{2} {3}:{4}:{5}'", DatePart(monthNode), DatePart(dayNode), DatePart(yearNode), DatePart(hourNode), DatePart(minuteNode), DatePart(secondsNode));
+                    }
+                    else if (SearchOperator.Equals(" <=") || SearchOperator.Equals(" >"))
+                    {
+                        sbTemp.AppendFormat("'{0}/{1}/{2} 23:59:59'", DatePart(monthNode), DatePart(dayNode), DatePart(yearNode));
                     }
                     else
                     {
