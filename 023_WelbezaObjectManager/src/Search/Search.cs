@@ -141,7 +141,11 @@ namespace Welbeza.ObjectManager.Search
                 {
                     GetHierarchialData_InputXML.AppendFormat("<SORTLIST>\r\n\t\t\t                                                        <SORTEXPRESSION>\r\n                                                                        <COLUMNNAME>{0}</COLUMNNAME> ",XPNav_Temp.Value);
                     XPNav_Temp = XPNav_SearchXML.SelectSingleNode("SEARCH/SORTORDER");
-                    GetHierarchialData_InputXML.AppendFormat("<SORTORDER>{0}</SORTORDER></SORTEXPRESSION></SORTLIST>",XPNav_Temp.Value);
+                    if (XPNav_Temp != null)
+                    {
+                        GetHierarchialData_InputXML.AppendFormat("<SORTORDER>{0}</SORTORDER>",XPNav_Temp.Value);
+                    }
+                    GetHierarchialData_InputXML.Append("</SORTEXPRESSION></SORTLIST>");
                 }
                 if (!string.IsNullOrEmpty(FieldListXML))
                 {
