@@ -89,9 +89,9 @@ namespace Welbeza.ObjectManager.Search
             // Null means the Read was successful
             if (Error == null)
             {
-                // A successful read with a null XML string means no type has this id. That case is
+                // A successful read with a null or empty XML string means no type has this id. That case is
                 // reported as not found rather than as success.
-                if (strTypeXML != null)
+                if (!string.IsNullOrEmpty(strTypeXML))
                 {
                     // Get the XML Document Element
                     XmlDocument TypeDoc = new XmlDocument();
@@ -149,7 +149,7 @@ namespace Welbeza.ObjectManager.Search
             // Null means the Read was successful
             if (Error == null)
             {
-                if (strTypeXML != null)
+                if (!string.IsNullOrEmpty(strTypeXML))
                 {
                     // Get the XML Document Element
                     TypeDoc = new XmlDocument();
@@ -182,7 +182,7 @@ namespace Welbeza.ObjectManager.Search
         {
             // The data manager is created only when none is set. Once created it stays on the
             // instance, so later calls reuse the same reader and connection.
-            bool IsLocal = true;
+            bool IsLocal = false;
             OMError RetError = null;
             OMError Error = null;
 
@@ -246,7 +246,7 @@ namespace Welbeza.ObjectManager.Search
         /// <returns>OMError.</returns>
         public OMError GetXML(string QueryString, string ObjectTypeName, ref XmlNode DataCollectionNode)
         {
-            bool IsLocal = true;
+            bool IsLocal = false;
             XmlDocument DataCollectionXML = null;
             OMError RetError = null;
             OMError Error = null;
@@ -318,7 +318,7 @@ namespace Welbeza.ObjectManager.Search
         public OMError ReadRelations(ulong ContainerTypeID, string ContainerType, string ContainsType, ref XmlNodeList RelationShipTypes)
         {
             RelationshipType Relation = null;
-            bool IsLocal = true;
+            bool IsLocal = false;
             XmlDocument RelationDoc = null;
             OMError RetError = null;
             OMError Error = null;
@@ -379,7 +379,7 @@ namespace Welbeza.ObjectManager.Search
         public OMError ReadByRelationShipName(string RelationShipName, ref XmlNode RootNode)
         {
             RelationshipType Relation = null;
-            bool IsLocal = true;
+            bool IsLocal = false;
             XmlDocument RelationDoc = null;
             OMError RetError = null;
             OMError Error = null;
