@@ -303,9 +303,9 @@ namespace Welbeza
                             {
                                 XmlDocument xmldoc = new XmlDocument();
                                 xmldoc.LoadXml(ODSTableTypeXML);
+                                PrimaryKeyNumber = GetODSPrimaryKeyNumber(strTypeName);
                                 if (string.IsNullOrEmpty(FieldNameForODS))
                                 {
-                                    PrimaryKeyNumber = GetODSPrimaryKeyNumber(strTypeName);
                                     FieldNameForODS = "FIELD" + (PrimaryKeyNumber + 1).ToString();
                                 }
                                 XmlNodeList xmlnodeFieldList = xmldoc.SelectNodes("TYPE/FIELDCOLLECTION/FIELD");
@@ -664,9 +664,9 @@ namespace Welbeza
                     }
                 }
 
+                PrimaryKeyNumber = GetODSPrimaryKeyNumber(strTypeName);
                 if (string.IsNullOrEmpty(FieldName))
                 {
-                    PrimaryKeyNumber = GetODSPrimaryKeyNumber(strTypeName);
                     FieldName = "FIELD" + (PrimaryKeyNumber + 1).ToString();
                 }
                 PrimaryKeyFieldXML = PrepareTEPrimaryFieldNode(false, PrimaryKeyNumber, ObjectTypeID.ToString(), FieldCounter, TableName, strObjectType, FieldName);
@@ -1240,6 +1240,10 @@ namespace Welbeza
                                     if ((element.InnerXml != null) && (element.InnerXml != ""))
                                     {                                        
                                         strValues += strLogicalOperator + "N'" + OMDataManager.DataProvider.ReplaceSingleQuote(OMDataManager.DataProvider.TruncateData(element.InnerXml, Convert.ToInt32(fieldSize))) + "' ";
+                                    }
+                                    else
+                                    {
+                                        strValues += strLogicalOperator + "'' ";
                                     }
                                     break;
                                 case "BIGINT":
