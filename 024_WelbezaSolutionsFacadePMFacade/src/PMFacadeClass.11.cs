@@ -211,20 +211,17 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                     packageErrorMsg.Append(Localization.GetString("ALErrorResource", TenantName, "ERR_PD_ValidateXPDL_CostUnitForThePackageIsDifferentThenTheOnesDefinedInthesystem", placeholdersForMessages));
                                     placeholdersForMessages.Clear();
                                     tnodelist = _tnode.SelectNodes("descendant::NAME");
-                                    if (tnodelist.Count > 0)
+                                    if (tnodelist.Count > 1)
                                     {
-                                        // The replacement takes the second NAME in the hierarchy
-                                        // (index 1), not the first. Item returns null when the
-                                        // list holds only one entry, and reading its InnerText
-                                        // then throws.
+                                        // The first NAME is the hierarchy's own name, so the
+                                        // replacement takes the first cost unit (index 1).
                                         costUnitNode.InnerText = tnodelist.Item(1).InnerText;
                                     }
                                     packageWarningMsg = new System.Text.StringBuilder();
                                     placeholdersForMessages.Add("COSTUNITNAME", costUnitNameStr);
-                                    // This runs even when the list is empty, so Item(1) is null
-                                    // here whenever fewer than two NAME entries exist, and the
-                                    // InnerText read throws.
-                                    placeholdersForMessages.Add("EXISTINGCOSTUNIT", tnodelist.Item(1).InnerText);
+                                    // This runs even when no cost unit exists, so an empty name is
+                                    // reported then.
+                                    placeholdersForMessages.Add("EXISTINGCOSTUNIT", tnodelist.Count > 1 ? tnodelist.Item(1).InnerText : string.Empty);
                                     packageWarningMsg.AppendFormat(Localization.GetString("ALErrorResource", TenantName, "ERR_PD_ValidateXPDL_CostUnitForPackageIsReplacedWithCostUnit", placeholdersForMessages));
                                     placeholdersForMessages.Clear();
                                     FoundWarning(packageErrorMsg.ToString(), packageWarningMsg.ToString(), packageNameStr);
@@ -239,19 +236,20 @@ namespace Welbeza.Solutions.Facade.PMFacade
                             costUnitNode = dom.CreateElement("CostUnit");
                             packageHeaderNode.AppendChild(costUnitNode);
 
-                            // This branch reads _tnode without the null check used in the
-                            // header-missing branch. It depends on the "Currency Types" hierarchy
-                            // having loaded.
-                            tnodelist = _tnode.SelectNodes("descendant::NAME");
-                            if (tnodelist.Count > 0)
+                            // As in the header-missing branch, the node stays empty when the
+                            // "Currency Types" hierarchy did not load.
+                            if (_tnode != null)
                             {
-                                costUnitNode.InnerText = tnodelist.Item(1).InnerText;
+                                tnodelist = _tnode.SelectNodes("descendant::NAME");
+                                if (tnodelist.Count > 1)
+                                {
+                                    costUnitNode.InnerText = tnodelist.Item(1).InnerText;
+                                }
                             }
 
                             packageErrorMsg = new System.Text.StringBuilder();
-							// This reads Item(1) outside the Count check above, so it needs at
-							// least two cost unit names.
-							placeholdersForMessages.Add("EXISTINGCOSTUNIT", tnodelist.Item(1).InnerText);
+							// This reports the cost unit chosen above, which is empty when none exists.
+							placeholdersForMessages.Add("EXISTINGCOSTUNIT", costUnitNode.InnerText);
                             packageErrorMsg.AppendFormat(Localization.GetString("ALErrorResource", TenantName, "ERR_PD_ValidateXPDL_CostUnitHasbeenSelectedForThePackage", placeholdersForMessages));
                             placeholdersForMessages.Clear();
                             FoundWarning(Localization.GetString("ALErrorResource", TenantName, "ERR_PD_ValidateXPDL_CostUnitForPackageIsNotProvide"), packageErrorMsg.ToString(), packageNameStr);
@@ -299,7 +297,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                         if (_tnode != null)
                         {
                             tnodelist = _tnode.SelectNodes("descendant::NAME");
-                            if (tnodelist.Count > 0)
+                            if (tnodelist.Count > 1)
                             {
                                 costUnitNode.InnerText = tnodelist.Item(1).InnerText;
                             }
