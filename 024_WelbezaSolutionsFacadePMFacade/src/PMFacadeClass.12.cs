@@ -41,6 +41,9 @@ namespace Welbeza.Solutions.Facade.PMFacade
                         xmlError = GetGroupsDetails(str_IDList, out userResult);
                     }
 
+                    if (!string.IsNullOrEmpty(xmlError))
+                        throw new Exception(xmlError);
+
                     if (string.IsNullOrEmpty(xmlError) && !string.IsNullOrEmpty(userResult))
                     {
                         xmlUserDoc = new XPathDocument(new System.IO.StringReader(userResult));
@@ -465,7 +468,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                     }
                                 }
                             }
-                            else
+                            else if (childTransitionNode.ParentNode == xmlTransitionsNode)
                             {
                                 xmlParentNode = OwnerDocument.CreateElement("ConnectorGraphicsInfos");
                                 childTransitionNode.AppendChild(xmlParentNode);
