@@ -214,7 +214,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                    {
                        IsStartActivityAvailable = true;
                    }
-                   if (ActicitesNdTmp.Attributes.GetNamedItem("EndActivity").Value.ToUpper() == "TRUE")
+                   if (ActicitesNdTmp.Attributes.GetNamedItem("EndActivity") != null && ActicitesNdTmp.Attributes.GetNamedItem("EndActivity").Value.ToUpper() == "TRUE")
                    {
                        IsEndActivity = true;
                    }
@@ -400,7 +400,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                            WarningMessage = null;
                            // Default sizes are 30 by 30 for start and end activities and 150 by 80
                            // for all other activities.
-                           if (ActicitesNdTmp.Attributes.GetNamedItem("StartActivity").Value.ToUpper() == "TRUE" || ActicitesNdTmp.Attributes.GetNamedItem("EndActivity").Value.ToUpper() == "TRUE")
+                           if (ActicitesNdTmp.Attributes.GetNamedItem("StartActivity").Value.ToUpper() == "TRUE" || IsEndActivity)
                            {
                                ((XmlElement)NodeGraphicsInfosNd).SetAttribute("Width", "30");
                                ((XmlElement)NodeGraphicsInfosNd).SetAttribute("Height", "30");
@@ -497,7 +497,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                        ActicitesNdTmp.AppendChild(NodeGraphicsInfosNd);
                        NodeGraphicsInfoNd = DocInputXPDLProcess.CreateElement("NodeGraphicsInfo");
                        NodeGraphicsInfosNd.AppendChild(NodeGraphicsInfoNd);
-                       if (ActicitesNdTmp.Attributes.GetNamedItem("StartActivity").Value.ToUpper() == "TRUE" || ActicitesNdTmp.Attributes.GetNamedItem("EndActivity").Value.ToUpper() == "TRUE")
+                       if (ActicitesNdTmp.Attributes.GetNamedItem("StartActivity").Value.ToUpper() == "TRUE" || IsEndActivity)
                        {
                            ((XmlElement)NodeGraphicsInfoNd).SetAttribute("Width", "30");
                            ((XmlElement)NodeGraphicsInfoNd).SetAttribute("Height", "30");
@@ -592,13 +592,13 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                    ErrorMessage.AppendFormat(Localization.GetString("ALErrorResource", TenantName, "ERR_PD_ValidateXPDL_PerformerCostUnitForThePerformerInActivityIsDifferentThenOnesDefinedInTheSystem", resultDictionary));
                                                    resultDictionary.Clear();
                                                    CostUnitNodeLst = ExistingCostUnitRootNode.SelectNodes("descendant::NAME");
-                                                   if (CostUnitNodeLst.Count > 0)
+                                                   if (CostUnitNodeLst.Count > 1)
                                                    {
                                                        PerformerTagInactivityTmp.Attributes.GetNamedItem("CostUnit").Value = CostUnitNodeLst.Item(1).InnerText;
                                                    }
                                                    WarningMessage = new StringBuilder();
                                                    resultDictionary.Add("PERFORMERCOSTUNIT", PerformerCostUnit);
-                                                   resultDictionary.Add("EXISTINGCOSTUNITS", CostUnitNodeLst.Item(1).InnerText);
+                                                   resultDictionary.Add("EXISTINGCOSTUNITS", CostUnitNodeLst.Count > 1 ? CostUnitNodeLst.Item(1).InnerText : String.Empty);
                                                    WarningMessage.Append(Localization.GetString("ALErrorResource", TenantName, "ERR_PD_ValidateXPDL_PerformerCostUnitForThePerformerIsReplacedWithTheCostUnit", resultDictionary));
                                                    resultDictionary.Clear();
                                                    FoundWarning(ErrorMessage.ToString(), WarningMessage.ToString(), ProcessName);
@@ -675,7 +675,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
                                    if (!PerformersTagNd.HasChildNodes)
                                    {
-                                       ActicitesNdTmp.RemoveChild(PerformersTagNd);
+                                       ImplementationTaskManualNd.RemoveChild(PerformersTagNd);
                                    }
                                }
                                else
@@ -753,6 +753,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                            // elements of the whole input XPDL. The PackageRef path is tried only
                            // when no such process was found.
                            requestDictionary = new StringDictionary();
+                           bPkgRefFoundInXPDLProcess = false;
                            IdNd = ImplementationSubflowNd.Attributes.GetNamedItem("Id");
                            if (IdNd != null && ImplementationSubflowNd.Attributes.GetNamedItem("Id").Value != null && ImplementationSubflowNd.Attributes.GetNamedItem("Id").Value != "")
                            {
@@ -775,7 +776,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                        // process. Any that do not are removed and reported one at
                                        // a time. The flag is reset after each warning so that no
                                        // parameter is reported twice.
-                                       DataFieldNd = SubFlowDataFieldNds.SelectSingleNode("DataField[@Id = " + ToXPathLiteral(ActualParameterIDString) + "]");
+                                       DataFieldNd = SubFlowDataFieldNds != null ? SubFlowDataFieldNds.SelectSingleNode("DataField[@Id = " + ToXPathLiteral(ActualParameterIDString) + "]") : null;
                                        if (DataFieldNd == null)
                                        {
                                            IsMissingDataField = true;
@@ -810,10 +811,10 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                    // The referenced package must already be stored. The process Id
                                    // is then looked for under that package's stored XPDL, and a
                                    // missing process is an error.
-                                   PackageIdNdLst = ExistingPackDefRootNode.SelectNodes(ActivityIDStringBuilder.ToString());
+                                   PackageIdNdLst = ExistingPackDefRootNode != null ? ExistingPackDefRootNode.SelectNodes(ActivityIDStringBuilder.ToString()) : null;
                                    ActivityIDStringBuilder = null;
                                    #endregion
-                                   if (PackageIdNdLst.Count > 0)
+                                   if (PackageIdNdLst != null && PackageIdNdLst.Count > 0)
                                    {
                                        ParentNd = PackageIdNdLst.Item(0).ParentNode;
                                        if (ParentNd != null)
@@ -842,7 +843,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                    foreach (XmlNode ActualParameterNd in ActualParametersLstNd)
                                                    {
                                                        ActualParameterIDString = ActualParameterNd.Attributes.GetNamedItem("ActualParameterID").Value;
-                                                       DataFieldNd = SubFlowDataFieldNds.SelectSingleNode("DataField[@Id = " + ToXPathLiteral(ActualParameterIDString) + "]");
+                                                       DataFieldNd = SubFlowDataFieldNds != null ? SubFlowDataFieldNds.SelectSingleNode("DataField[@Id = " + ToXPathLiteral(ActualParameterIDString) + "]") : null;
                                                        if (DataFieldNd == null)
                                                        {
                                                            IsMissingDataField = true;
