@@ -332,7 +332,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                 PDFName = System.IO.Path.GetFileName(File.ReadAllText(WebDAVLocation));
 
                                 //decode the file name.
-                                PDFName = HttpUtility.UrlDecode(PDFName).Replace("%20", " ");
+                                PDFName = System.IO.Path.GetFileName(HttpUtility.UrlDecode(PDFName).Replace("%20", " "));
 
                                 //form the physical path by combining the physical path and the file name
                                 if (string.IsNullOrEmpty(str_ReviewFileID))
