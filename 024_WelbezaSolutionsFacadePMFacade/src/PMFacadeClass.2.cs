@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.XPath;
 using Welbeza.Solutions.Facade.TMSFacade;
@@ -101,7 +102,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                     // runs only after the Id and Name attributes are set, because
                                     // replacing InnerXml rebuilds the children but keeps the
                                     // element's own attributes.
-                                    XProcess.InnerXml = XProcess.InnerXml.Replace(OldID, NewID.ToString());
+                                    XProcess.InnerXml = Regex.Replace(XProcess.InnerXml, "(?<!\\d)" + Regex.Escape(OldID) + "(?!\\d)", NewID.ToString());
                                     // A separator goes in only before the second and later
                                     // entries, so neither list starts with a comma.
                                     if (strDefIds.Length > 0)
@@ -152,7 +153,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                 // whole process markup, so references to the
                                                 // activity from elsewhere in the process also point
                                                 // to its new id.
-                                                XProcess.InnerXml = XProcess.InnerXml.Replace(OldID, NewID.ToString());
+                                                XProcess.InnerXml = Regex.Replace(XProcess.InnerXml, "(?<!\\d)" + Regex.Escape(OldID) + "(?!\\d)", NewID.ToString());
                                                 if (XTransition != null)
                                                 {
                                                     // Transitions refer to activities by id, so the same
@@ -160,7 +161,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                     // transitions markup each time an activity is
                                                     // renumbered.
                                                     propNameTobeRetrieved = XTransition.InnerXml;
-                                                    propNameTobeRetrieved = propNameTobeRetrieved.Replace(OldID, NewID.ToString());
+                                                    propNameTobeRetrieved = Regex.Replace(propNameTobeRetrieved, "(?<!\\d)" + Regex.Escape(OldID) + "(?!\\d)", NewID.ToString());
                                                     XTransition.InnerXml = propNameTobeRetrieved;                                                    
                                                 }
 
@@ -169,6 +170,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                         }
                                     }
 
+                                    XTransition = XProcess.SelectSingleNode("Transitions");
                                     if (XTransition != null)
                                     {
                                         XNodes = XTransition.SelectNodes("Transition");
