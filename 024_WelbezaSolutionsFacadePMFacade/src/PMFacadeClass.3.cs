@@ -115,7 +115,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                     // is reused and its attributes are overwritten, so a repeated call does not
                     // add a second entry.
                     _xmlNode_FormNode = xmlDoc_StdFormDoc.SelectSingleNode("Form");
-                    _xmlElementfacetdNode = (XmlElement)_xmlNode_FormNode.SelectSingleNode("RELATEDFACETS/FACET/RELATEDFACETS/FACET [@TYPENAME='" + str_FacetTypeName + "']");
+                    _xmlElementfacetdNode = (XmlElement)_xmlNode_FormNode.SelectSingleNode("RELATEDFACETS/FACET [@TYPENAME='" + RelObjectName + "']/RELATEDFACETS/FACET [@TYPENAME='" + str_FacetTypeName + "']");
                     if (_xmlElementfacetdNode == null)
                     {
                         _xmlElementfacetdNode = xmlDoc_StdFormDoc.CreateElement("FACET");
@@ -195,8 +195,8 @@ namespace Welbeza.Solutions.Facade.PMFacade
                     else
                     {
                         // For Component Form, using 100 px per field.
-                        int localfieldcount = _xpathDoc_Typeinfo.CreateNavigator().Select(
-                                            "TYPE/FIELDCOLLECTION/FIELD [(FIELDNAME/text() != '" + str_PrimaryKey + "') and (FIELDUITYPE/text() = 'EDITBOX' or FIELDUITYPE/text() = 'TEXTAREA' or FIELDUITYPE/text() = 'DROPDOWNLIST' or FIELDUITYPE/text() = 'CALENDAR' or FIELDUITYPE/text() = 'TREEVIEW') and (FIELDTYPE/text() != 'BOOLEAN')]").Count;
+                        int localfieldcount = xpTypeInfoNav.Select(
+                                            "FIELDCOLLECTION/FIELD [(FIELDNAME/text() != '" + str_PrimaryKey + "') and (FIELDUITYPE/text() = 'EDITBOX' or FIELDUITYPE/text() = 'TEXTAREA' or FIELDUITYPE/text() = 'DROPDOWNLIST' or FIELDUITYPE/text() = 'CALENDAR' or FIELDUITYPE/text() = 'TREEVIEW') and (FIELDTYPE/text() != 'BOOLEAN')]").Count;
 
                         xmlEle_newField.SetAttribute("SectionWidth", System.Convert.ToString(localfieldcount * 100));
                     }
@@ -375,10 +375,11 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                 else
                                 {
                                     // Get the Additional FacetTypes that are related to this required FacetType
+                                    _xmlNode_SubFacetType = null;
                                     _str_LocalError = objTMFacade.GetAssociatedAdditionalFacets("FACET", _str_FacetTypeName, "FACET", out _str_AdditionalFacetsInfoXML);
 
-                                    // An empty result with no error skips building the section,
-                                    // but the loop over related types below still runs.
+                                    // An empty result with no error skips building the section
+                                    // and the loop over related types below.
                                     if (String.IsNullOrEmpty(_str_LocalError) && !String.IsNullOrEmpty(_str_AdditionalFacetsInfoXML))
                                     {
                                         _xmldoc_AdditionalFacetTypes = new XmlDocument();
@@ -437,6 +438,9 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                         return _str_LocalError;
                                     }
 
+
+                                    if (_xmlNode_SubFacetType == null)
+                                        continue;
 
                                     // Do not show the Additional facets as separate tabs within the Main form.
                                     _xmlNodeList_Types = _xmlNode_SubFacetType.SelectNodes("RELATEDFACETTYPECOLLECTION/TYPE");
@@ -532,6 +536,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
 				foreach (XmlNode _xmlnode_Form in _xmlnodelist_Forms)
 				{
 					b_FacetSeries = false;
+					str_strFacetTypenameforExcel = null;
 					str_formName = ((XmlElement)_xmlnode_Form).GetAttribute("Name");
 					// Non-workflow categories are always processed. For "Workflowprocess", the
 					// first clause always holds because the XPath above already keeps only names
