@@ -623,17 +623,20 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                             }
                                         }
 
-                                        objMessage = objServiceDescription.Messages[objOperation.Messages.Output.Message.Name];
-
-                                        str_Mode = Localization.GetString("ALResource", base.TenantName, "PD_OUT_Shared");//"Out";
-                                        strtempInput = null;
-                                        ii = 0;
-                                        foreach (MessagePart msgPart in objMessage.Parts)
+                                        if (objOperation.Messages.Output != null)
                                         {
-                                            strtempInput = GetMessageParamaters(msgPart, ++ii);
-                                            if (!string.IsNullOrEmpty(strtempInput))
+                                            objMessage = objServiceDescription.Messages[objOperation.Messages.Output.Message.Name];
+
+                                            str_Mode = Localization.GetString("ALResource", base.TenantName, "PD_OUT_Shared");//"Out";
+                                            strtempInput = null;
+                                            ii = 0;
+                                            foreach (MessagePart msgPart in objMessage.Parts)
                                             {
-                                                strBldr_ParamXmlSubTree.Append(strtempInput);
+                                                strtempInput = GetMessageParamaters(msgPart, ++ii);
+                                                if (!string.IsNullOrEmpty(strtempInput))
+                                                {
+                                                    strBldr_ParamXmlSubTree.Append(strtempInput);
+                                                }
                                             }
                                         }
                                         strBldr_ParamXmlSubTree.Append("</PARAMETERCOLLECTION>");
@@ -786,15 +789,18 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
                                                 }
 
-                                                objMessage = objServiceDescription.Messages[objOperation.Messages.Output.Message.Name];
-                                                str_Mode = Localization.GetString("ALResource", base.TenantName, "PD_OUT_Shared"); //"Out";
-                                                ii = 0;
-                                                foreach (MessagePart msgPart in objMessage.Parts)
+                                                if (objOperation.Messages.Output != null)
                                                 {
-                                                    strtempInput = GetMessageParamaters(msgPart,++ii);
-                                                    if (!string.IsNullOrEmpty(strtempInput))
+                                                    objMessage = objServiceDescription.Messages[objOperation.Messages.Output.Message.Name];
+                                                    str_Mode = Localization.GetString("ALResource", base.TenantName, "PD_OUT_Shared"); //"Out";
+                                                    ii = 0;
+                                                    foreach (MessagePart msgPart in objMessage.Parts)
                                                     {
-                                                        strBildr_InputXml.Append(strtempInput);
+                                                        strtempInput = GetMessageParamaters(msgPart,++ii);
+                                                        if (!string.IsNullOrEmpty(strtempInput))
+                                                        {
+                                                            strBildr_InputXml.Append(strtempInput);
+                                                        }
                                                     }
                                                 }
                                                 strBildr_InputXml.Append("</PARAMETERCOLLECTION>");
