@@ -234,12 +234,14 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                 }
                                             }
 
-                                            message_WSDL = serviceDescription_WSDL.Messages[operation_WSDL.Messages.Output.Message.Name];
+                                            // A one-way operation has no output message, so it has no OUT parts.
+                                            message_WSDL = (operation_WSDL.Messages.Output != null) ? serviceDescription_WSDL.Messages[operation_WSDL.Messages.Output.Message.Name] : null;
 
                                             //Internationalized the word 'OUT'.
                                             str_Mode = Localization.GetString("ALResource", this.TenantName, "PD_OUT_Shared");
                                             i_ParaSequenceNumber = 0;
 
+                                            if (message_WSDL != null)
                                             foreach (MessagePart Obj_MessagePart in message_WSDL.Parts)
                                             {
                                                 string str_MessageParameters = GetMessageParamaters(Obj_MessagePart, ++i_ParaSequenceNumber);
