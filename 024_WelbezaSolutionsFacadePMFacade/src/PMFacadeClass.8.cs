@@ -273,8 +273,9 @@ namespace Welbeza.Solutions.Facade.PMFacade
                         str_ReviewFileStatus = ((XElement)xEle_FileForApproval.Parent.Parent).XPathSelectElement("STATUS").Value;
                         str_ReviewStatus = ((XElement)xEle_FileForApproval.Parent.Parent).XPathSelectElement("REVIEWSTATUS").Value;
                         // A per-review-file annotation method overrides the workflow-level one.
-                        // Nothing resets the value between files, so once one file sets it, later
-                        // files without their own method keep that override.
+                        // Each file starts from the workflow-level method, so an override applies
+                        // only to that file.
+                        str_CheckPDFProcessorRequired = str_Status;
                         if (((XElement)xEle_FileForApproval.Parent.Parent).XPathSelectElement("ANNOTATIONMETHOD") != null && !string.IsNullOrEmpty(((XElement)xEle_FileForApproval.Parent.Parent).XPathSelectElement("ANNOTATIONMETHOD").Value))
                         {
                             str_CheckPDFProcessorRequired = ((XElement)xEle_FileForApproval.Parent.Parent).XPathSelectElement("ANNOTATIONMETHOD").Value.ToUpper();
