@@ -103,16 +103,16 @@ namespace Welbeza.Solutions.Facade.PMFacade
             foreach (XmlNode node_Row in nodeLst_Groups)
             {
                 node_Item = node_Row.SelectSingleNode("Column[@Name='LOGINNAME']/Item/Value");
-                if (node_Item != null)
+                if (node_Item != null && node_Item.InnerText != "0")
                 {
                     // Only the part before the first "$ALGRP$" marker is used as the login name,
                     // so "jdoe$ALGRP$12" and "jdoe$ALGRP$15" count as the same reviewer. A value
                     // that is only the marker leaves an empty array and throws here.
                     str_LoginName = node_Item.InnerText.Split(new string[] { "$ALGRP$" }, StringSplitOptions.RemoveEmptyEntries)[0];
 
-                    // contains() matches substrings, so login "ann" also counts rows for "joann".
+                    // Rows match on the exact login, alone or followed by the "$ALGRP$" marker.
                     // Only rows whose STATUS is NEW or ACTIVE, in any letter case, are counted.
-                    nodeLst_Temp = xmldoc_User.SelectNodes("List/Data/Group/Row[(Column[@Name='LOGINNAME']/Item/Value[contains(.,'" + str_LoginName + "')]) and (translate(Column[@Name='STATUS'],'abcdefghijklmnopqrstuvwxyz','ABCDEFGHIJKLMNOPQRSTUVWXYZ')='NEW' or translate(Column[@Name='STATUS'],'abcdefghijklmnopqrstuvwxyz','ABCDEFGHIJKLMNOPQRSTUVWXYZ')='ACTIVE')]");
+                    nodeLst_Temp = xmldoc_User.SelectNodes("List/Data/Group/Row[(Column[@Name='LOGINNAME']/Item/Value[. = '" + str_LoginName + "' or starts-with(.,'" + str_LoginName + "$ALGRP$')]) and (translate(Column[@Name='STATUS'],'abcdefghijklmnopqrstuvwxyz','ABCDEFGHIJKLMNOPQRSTUVWXYZ')='NEW' or translate(Column[@Name='STATUS'],'abcdefghijklmnopqrstuvwxyz','ABCDEFGHIJKLMNOPQRSTUVWXYZ')='ACTIVE')]");
 
                     // A login with more than one live row is a duplicate. Every NEW row for it is
                     // blanked, including the first one, while ACTIVE rows are kept. Two NEW rows
@@ -126,10 +126,9 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                 node_BlankItem = node_GroupRow.SelectSingleNode("Column[@Name='LOGINNAME']");
                                 if (node_BlankItem != null)
                                 {
-                                    // The value 0 is what the row filter above excludes, so a row
-                                    // blanked here is skipped when the outer loop reaches it. The
-                                    // outer node list was selected before any change, though, so
-                                    // it still visits the row.
+                                    // The value 0 is what the row filter above excludes. The
+                                    // outer node list was selected before any change, so the
+                                    // outer loop checks for this value to skip a row blanked here.
                                     node_BlankItem.InnerXml = "<Item><DisplayValue></DisplayValue><Value>0</Value></Item>";
                                 }
                             }
@@ -691,10 +690,9 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
                             str_FDFPath = str_WebDAVLocation;
                             str_FDFPath += "\\" + TenantName + "\\" + str_WorkFlowProcessID + "\\" + str_ReviewFileID;
-                            // The space before the backslash is part of the path, so the form file
-                            // is written as " \<user>.fdf" inside the review folder, while the URL
-                            // built below has no such space.
-                            str_FDFPath = str_FDFPath + " \\" + str_UserName + ".fdf";
+                            // The form file is written as "<user>.fdf" inside the review folder,
+                            // matching the URL built below.
+                            str_FDFPath = str_FDFPath + "\\" + str_UserName + ".fdf";
 
                             bt_Bytes = null;
                             bt_Bytes = System.Text.Encoding.UTF8.GetBytes(str_Template);

@@ -10,6 +10,17 @@ namespace Welbeza.Tests.Part024
     public class PMFacadeMendsTests
     {
         [Fact]
+        public void AReviewerWhoseLoginHoldsAnotherLoginIsNoDuplicate()
+        {
+            string list = "<List><Data><Group>" + Row("ann", "Active") + Row("joann", "New") + "</Group></Data></List>";
+            Assert.False(new PMFacadeClass("0", "101", "T", "English").CheckForDuplicateReviewers(ref list));
+            Assert.Contains("<Value>joann</Value>", list);
+        }
+
+        static string Row(string login, string status) =>
+            "<Row><Column Name='LOGINNAME'><Item><Value>" + login + "</Value></Item></Column><Column Name='STATUS'>" + status + "</Column></Row>";
+
+        [Fact]
         public void DeletingAFacetKeepsTheSeriesFilesOfFormsWithoutIt()
         {
             string tenant = "Df" + Guid.NewGuid().ToString("N").Substring(0, 8);
