@@ -339,6 +339,10 @@ namespace Welbeza.Solutions.Facade.PMFacade
                 WSTypeMaintenace.ALServiceHeaderValue = objTMSServiceHeaderValue;
 				WSTypeMaintenace.Url=GetWebServiceURL("ALTMSWS");
 				str_OutError = WSTypeMaintenace.GetAssociatedNamedHierarchy(SchemaID, ref str_NamedHierarchyXML);
+				if (!string.IsNullOrEmpty(str_OutError))
+				{
+					return str_OutError;
+				}
 				NamedHierarchyXMLObj.LoadXml(str_NamedHierarchyXML);
 				NamedHierarchyIDNodeObj = NamedHierarchyXMLObj.SelectSingleNode("descendant::NAMEDHIERARCHYID");
 				str_OutError = WSTypeMaintenace.getChildvalues(NamedHierarchyIDNodeObj.InnerText, false, ref OutputXML);
