@@ -1422,9 +1422,10 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                             fieldName = iteratorTempEntityTypeImplObj2.Current.GetAttribute("Name", "");
                                             // Each data field is expected to have a Storage
                                             // element with InDatabase True and a NavigationPath.
-                                            // Without one, HasNavigator is null and the next call
-                                            // throws.
+                                            // Without one, HasNavigator is null and the storage
+                                            // checks are skipped.
                                             HasNavigator = iteratorTempEntityTypeImplObj2.Current.SelectSingleNode("Storage[@InDatabase='True']/NavigationPath");
+                                            if (HasNavigator != null) {
                                             HasNavigator1 = HasNavigator.CreateNavigator();
                                             DeclaredTypeNavigator = HasNavigator1.Clone();
                                             DeclaredTypeNavigator.MoveToFirstChild();
@@ -1486,6 +1487,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                     }
                                                 }
                                             }
+                                            }
                                             DeclaredTypeNavigator = iteratorTempEntityTypeImplObj2.Current.SelectSingleNode("DataType/DeclaredType");
                                             if (DeclaredTypeNavigator != null && DeclaredTypeNavigator.GetAttribute("Id", "") != String.Empty && DeclaredTypeNavigator.GetAttribute("Id", "").ToUpper() == "BINDER" && string.IsNullOrEmpty(iteratorTempEntityTypeImplObj2.Current.GetAttribute("OverwriteBinderFiles", ""))) {
                                                 // Release 2.1
@@ -1511,7 +1513,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                         foreach (System.Xml.XmlNode nods in FormalDataParametersList) {
                                             fieldName = nods.Attributes.GetNamedItem("Id").Value;
                                             strParamName = nods.Attributes.GetNamedItem("Name").Value;
-                                            WFProcessAttribute16 = WFProcessAttribute13.SelectSingleNode("DataField[@Id = '" + fieldName + "']");
+                                            WFProcessAttribute16 = WFProcessAttribute13 == null ? null : WFProcessAttribute13.SelectSingleNode("DataField[@Id = '" + fieldName + "']");
                                             if ((WFProcessAttribute16 == null)) {
                                                 // node is not found.
                                                 WFProcessAttribute14 = nods.ParentNode;
@@ -1704,7 +1706,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                             hashVariable.Clear();
 
                                                             partNodeList1 = ExistingCostUnitRootNode.SelectNodes("descendant::NAME");
-                                                            if (partNodeList1.Count > 0) {
+                                                            if (partNodeList1.Count > 1) {
                                                                 WFProcessAttribute1.Attributes.GetNamedItem("Value").Value = partNodeList1.Item(1).InnerText;
                                                             }
 
@@ -1712,7 +1714,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
                                                             hashVariable.Add("PARTICIPANTCOSTUNIT", existingCostUnit);
                                                             hashVariable.Add("PARTICIPANTTYPE", sAPISequence);
-                                                            hashVariable.Add("EXISTINGCOSTUNITS", partNodeList1.Item(1).InnerText);
+                                                            hashVariable.Add("EXISTINGCOSTUNITS", partNodeList1.Count > 1 ? partNodeList1.Item(1).InnerText : "");
                                                             strWarning.Append(Localization.GetString("ALErrorResource", this.TenantName, "ERR_PD_ValidateXPDL_CostUnitForParticipantIsReplacedWithExistingCostUnit", hashVariable));
                                                             hashVariable.Clear();
 
@@ -1728,7 +1730,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                     // added when the participant has an
                                                     // ExtendedAttributes element.
                                                     partNodeList1 = ExistingCostUnitRootNode.SelectNodes("descendant::NAME");
-                                                    if (partNodeList1.Count > 0) {
+                                                    if (partNodeList1.Count > 1) {
                                                         WFProcessAttribute3 = nods.SelectSingleNode("ExtendedAttributes");
                                                         if ((WFProcessAttribute3 != null)) {
                                                             WFProcessAttribute1 = xmlFileDoc.CreateElement("ExtendedAttribute");
@@ -1749,7 +1751,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                     strErrorInfo.Append(Localization.GetString("ALErrorResource", this.TenantName, "ERR_PD_ValidateXPDL_CostUnitForParticipantIsNotProvided", hashVariable));
                                                     hashVariable.Clear();
                                                     strWarning = new System.Text.StringBuilder();
-                                                    hashVariable.Add("EXISTINGCOSTUNIT", partNodeList1.Item(1).InnerText);
+                                                    hashVariable.Add("EXISTINGCOSTUNIT", partNodeList1.Count > 1 ? partNodeList1.Item(1).InnerText : "");
                                                     hashVariable.Add("PARTICIPANTTYPE", sAPISequence);
                                                     strWarning.Append(Localization.GetString("ALErrorResource", this.TenantName, "ERR_PD_ValidateXPDL_CostUnitHasBeenSelectedForTheParticipant", hashVariable));
                                                     hashVariable.Clear();
@@ -1785,9 +1787,14 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                         ((System.Xml.XmlElement)WFProcessAttribute1).SetAttribute("Value", "1");
                                                     }
                                                 } else {
-                                                    // A missing Count is appended as raw XML, which
-                                                    // requires an existing ExtendedAttributes element.
-                                                    nods.SelectSingleNode("ExtendedAttributes").InnerXml += "<ExtendedAttribute Name='Count' Value='1'/>";
+                                                    // A missing Count is appended as raw XML, creating
+                                                    // the ExtendedAttributes element if needed.
+                                                    WFProcessAttribute3 = nods.SelectSingleNode("ExtendedAttributes");
+                                                    if (WFProcessAttribute3 == null) {
+                                                        WFProcessAttribute3 = xmlFileDoc.CreateElement("ExtendedAttributes");
+                                                        nods.AppendChild(WFProcessAttribute3);
+                                                    }
+                                                    WFProcessAttribute3.InnerXml += "<ExtendedAttribute Name='Count' Value='1'/>";
                                                     strWarning = new System.Text.StringBuilder(75);
                                                     strErrorInfo = new System.Text.StringBuilder(50);
                                                     hashVariable.Clear();
