@@ -500,6 +500,8 @@ namespace Welbeza.ProcessManager
                         // The relationship name is cleared on each pass so that a RESPONSE name
                         // from one parameter is not applied to the next one.
                         str_RelationshipName = null;
+                        str_TransferType = null;
+                        objEntityFacetCollection = null;
                         navXPath_ChildActivityActualParameters = objXPath_ProcessFormalParameterIterator.Current;
 
                         str_FormalParameterId = navXPath_ChildActivityActualParameters.SelectSingleNode("FORMALPARAMETERID").Value;
