@@ -332,6 +332,12 @@ namespace Welbeza.Services.Engines.ReportEngine
                     LocalQueueObj.AddOperation(LocalOperation);
                     OperationXML = LocalQueueObj.Xml;
                     OMErrorXML = OMInterfaceObj.Execute(ref OperationXML);
+                    if (OMErrorXML != null)
+                    {
+                        ALEngineErrorObj.AppendError("REPORTENGINE_SCHEDULEREPORT_UPDATEREPORTSCHEDULEINSTANCEFORNEXTRUNFAILED",
+                        this.GetType().ToString(), "UpdateReportScheduleInstanceForNextRun", null, OMErrorXML);
+                        ErrorXML = ALEngineErrorObj.ErrorCollectionXML;
+                    }
                 }
             }
             catch (Exception e)
