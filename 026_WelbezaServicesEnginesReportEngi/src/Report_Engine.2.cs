@@ -97,6 +97,7 @@ namespace Welbeza.Services.Engines.ReportEngine
                 XmlNode oRootNode = oXMLDoc.DocumentElement;
                 Common.PrepareDateTimeNode(ref oXMLDoc, oRootNode, "LASTUPDATEDON");
                 String LastModifiedByUserID = null;
+                ErrorXML = null;
                 // The previous modifier comes from LASTMODIFIEDBYUSERID in the input when it is
                 // present. Otherwise it is looked up by REPORTID, so the input must then contain
                 // REPORTID or InnerText throws.
