@@ -30,7 +30,7 @@ namespace Welbeza.Services.Engines.ReportEngine
             XmlDocument ParametersXmlDoc = null;
             DataSet ReportDataSet = null;
             DataTableReader ReportDataTableReader = null;
-            SqlDataReader Reader;
+            SqlDataReader Reader = null;
 
             try
             {
@@ -85,11 +85,14 @@ namespace Welbeza.Services.Engines.ReportEngine
                 // the rows, called with the same parameters.
                 if (m_DatabaseType == "POSTGRESQL")
                 {
-                    Npgsql.NpgsqlCommand PgCommand = new Npgsql.NpgsqlCommand(StoredProcedureName, new Npgsql.NpgsqlConnection(m_ConnectionString)) { CommandType = CommandType.StoredProcedure };
-                    foreach (SqlParameter Parameter in Command.Parameters)
-                        PgCommand.Parameters.AddWithValue(Parameter.ParameterName, Parameter.Value);
-                    PgCommand.Connection.Open();
-                    return ReturnErrorXML = exportCrystalReportDataToExcel(PgCommand.ExecuteReader(), ExcelFilePath);
+                    using (Npgsql.NpgsqlConnection PgConnection = new Npgsql.NpgsqlConnection(m_ConnectionString))
+                    {
+                        Npgsql.NpgsqlCommand PgCommand = new Npgsql.NpgsqlCommand(StoredProcedureName, PgConnection) { CommandType = CommandType.StoredProcedure };
+                        foreach (SqlParameter Parameter in Command.Parameters)
+                            PgCommand.Parameters.AddWithValue(Parameter.ParameterName, Parameter.Value);
+                        PgConnection.Open();
+                        return ReturnErrorXML = exportCrystalReportDataToExcel(PgCommand.ExecuteReader(), ExcelFilePath);
+                    }
                 }
                 Command.Connection = new SqlConnection(m_ConnectionString);
                 // The connection stays open while exportCrystalReportDataToExcel reads the live
@@ -111,6 +114,18 @@ namespace Welbeza.Services.Engines.ReportEngine
                 ALEngineErrorObj.AppendError("ERR_RPT_REPORTENGINE_EXPORTFAILED",
                                     this.GetType().ToString(), "ExportCrystalReportToExcel", Ex, null);
                 ReturnErrorXML = ALEngineErrorObj.ErrorCollectionXML;
+            }
+            finally
+            {
+                if (Reader != null)
+                {
+                    Reader.Close();
+                }
+                if (Command != null && Command.Connection != null)
+                {
+                    Command.Connection.Close();
+                    Command.Connection.Dispose();
+                }
             }
             return ReturnErrorXML;
         }
