@@ -112,8 +112,8 @@ namespace Welbeza.Services.Engines.ReportEngine
             System.Xml.XPath.XPathDocument objXpathDoc = null;
             System.Xml.XPath.XPathNavigator objNavigator = null;
             System.Xml.XPath.XPathExpression objXPathExpr = null;
-            // The data type and order are declared once, outside the loop. Once a DATETIME,
-            // INTEGER or FLOAT field switches the type to Number, every later key also sorts
+            // The data type and order are declared once, outside the loop. The data type is
+            // reset for each field, so only DATETIME, INTEGER, FLOAT or CURRENCY keys sort
             // numerically. Every key sorts ascending.
             System.Xml.XPath.XmlDataType objSortDataType = System.Xml.XPath.XmlDataType.Text;
             System.Xml.XPath.XmlSortOrder objXmlSortOrder = System.Xml.XPath.XmlSortOrder.Ascending;
@@ -145,9 +145,10 @@ namespace Welbeza.Services.Engines.ReportEngine
                     strFieldDataType = selectedNav.GetAttribute("DataType", "").ToUpper();
                     strObjectName = selectedNav.GetAttribute("ObjectName", "");
 
+                    objSortDataType = System.Xml.XPath.XmlDataType.Text;
                     if (!string.IsNullOrEmpty(strFieldDataType))
                     {
-                        if (string.Compare(strFieldDataType, "DATETIME") == 0 || string.Compare(strFieldDataType, "INTEGER") == 0 || string.Compare(strFieldDataType, "FLOAT") == 0)
+                        if (string.Compare(strFieldDataType, "DATETIME") == 0 || string.Compare(strFieldDataType, "INTEGER") == 0 || string.Compare(strFieldDataType, "FLOAT") == 0 || string.Compare(strFieldDataType, "CURRENCY") == 0)
                         {
                             objSortDataType = System.Xml.XPath.XmlDataType.Number;
                         }
