@@ -602,7 +602,7 @@ namespace Welbeza.Services.Engines.ReportEngine
                     TempHTMLString.Append("<td align=\"left\" style=\"width: 20%;font-family:Verdana,Arial,Helvetica,sans-serif;text-decoration:none;font-weight:normal;font-size:11px\" valign=\"top\">");
                     // An empty value shows "--". Only "0" is No, and any other non-empty value is
                     // Yes. This is the reverse of the series handlers, where only "1" is Yes.
-                    if (!string.IsNullOrEmpty(xPthNodeNavigator.SelectSingleNode("descendant::" + strName).Value))
+                    if (xPthNodeNavigator.SelectSingleNode("descendant::" + strName) != null && !string.IsNullOrEmpty(xPthNodeNavigator.SelectSingleNode("descendant::" + strName).Value))
                     {
                         if (xPthNodeNavigator.SelectSingleNode("descendant::" + strName).Value == "0")
                         {
@@ -683,7 +683,7 @@ namespace Welbeza.Services.Engines.ReportEngine
                 else if (strDataType.ToUpper() == "BOOLEAN")
                 {
                     TempHTMLString.Append("<td align=\"left\" style=\"width: 20%;font-family:Verdana,Arial,Helvetica,sans-serif;text-decoration:none;font-weight:normal;font-size:11px\" valign=\"top\">");
-                    if (!string.IsNullOrEmpty(xPthNodeNavigator.SelectSingleNode(strRelation + "/" + strObjectName + "/" + strName).Value))
+                    if (xPthNodeNavigator.SelectSingleNode(strRelation + "/" + strObjectName + "/" + strName) != null && !string.IsNullOrEmpty(xPthNodeNavigator.SelectSingleNode(strRelation + "/" + strObjectName + "/" + strName).Value))
                     {
                         if (xPthNodeNavigator.SelectSingleNode(strRelation + "/" + strObjectName + "/" + strName).Value == "0")
                         {
