@@ -555,7 +555,7 @@ namespace Welbeza.Services.Engines.ReportEngine
            {
 
               // Getting the configuration columns for grouping
-              var configColumns = from @field in xDoc_Config.Root.Elements("CONFIGCOLUMNS") where int.Parse(@field.Element("GROUPBYLEVEL").Value) == currLevel select new { ColumnName = @field.Element("FIELDNAME").Value, NodeName = @field.Element("OBJECTNAME").Value, RelationShipName = @field.Element("RELATIONSHIPNAME").Value, FieldDataType = @field.Element("FIELDDATATYPE").Value, SortOrder = @field.Element("SORTORDER").Value.ToUpper() };
+              var configColumns = from @field in xDoc_Config.Root.Elements("CONFIGCOLUMNS") where @field.Element("GROUPBYLEVEL").Value.ToUpper() != "NONE" && int.Parse(@field.Element("GROUPBYLEVEL").Value) == currLevel select new { ColumnName = @field.Element("FIELDNAME").Value, NodeName = @field.Element("OBJECTNAME").Value, RelationShipName = @field.Element("RELATIONSHIPNAME").Value, FieldDataType = @field.Element("FIELDDATATYPE").Value, SortOrder = @field.Element("SORTORDER").Value.ToUpper() };
 
 
 
@@ -658,6 +658,7 @@ namespace Welbeza.Services.Engines.ReportEngine
                         // after that call.
                         sb_HierarichalXML.AppendFormat("<GROUPDATA NAME='{0}' VALUE='{1}'", relationshipColumnName, groupByColumnValue);
                         sb_GroupDataXML = new StringBuilder();
+                        HashSet<XElement> groupRows = new HashSet<XElement>();
                           foreach (var objresult in result.groupData)
                           {
 
@@ -678,6 +679,13 @@ namespace Welbeza.Services.Engines.ReportEngine
                                   xEle = xEle.Parent.Parent;
 
 
+                              }
+
+                              // A row is emitted once per group, even if several of its
+                              // relations share this group's value.
+                              if (!groupRows.Add(xEle))
+                              {
+                                  continue;
                               }
 
                               // Works on a copy so that trimming relationships below does not
