@@ -163,9 +163,10 @@ namespace Welbeza.Services.Engines.ReportEngine
                     }
                     else
                     {
-                        // Distinct() here uses reference equality, so copies of the same related
-                        // node that came from duplicated groups are still counted more than once.
-                        result = xEle_GroupData.Elements(str_TargetObjectTypeName).Elements(aggregationConfig.RelationshipName).Elements(aggregationConfig.NodeName).Distinct().Elements(aggregationConfig.ColumnName);
+                        // Rows copied from one target object (same primary key) carry copies of the
+                        // same related node; each such node is counted once per target object.
+                        result = xEle_GroupData.Elements(str_TargetObjectTypeName).GroupBy(t => (string)t.Element(str_TargetObjectPK))
+                            .SelectMany(g => g.Elements(aggregationConfig.RelationshipName).Elements(aggregationConfig.NodeName).Distinct<XElement>(XNode.EqualityComparer)).Elements(aggregationConfig.ColumnName);
                     }
 
                     if (aggregationConfig.FieldDataType == "CURRENCY")
@@ -449,12 +450,12 @@ namespace Welbeza.Services.Engines.ReportEngine
                 // client.
                 if (string.IsNullOrEmpty(str_JobId))
                 {
-                    // The values are joined into the string without XML escaping.
-                    FileCollectionXML = @"<FILECOLLECTION><FILE><PATH>" + str_FilePath + "</PATH><NAME>" + str_ExcelFileName + "</NAME><REPORTNAME>" + str_DisplayReportName + "</REPORTNAME></FILE></FILECOLLECTION>";
+                    // The values are XML-escaped before they are joined into the string.
+                    FileCollectionXML = @"<FILECOLLECTION><FILE><PATH>" + System.Security.SecurityElement.Escape(str_FilePath) + "</PATH><NAME>" + System.Security.SecurityElement.Escape(str_ExcelFileName) + "</NAME><REPORTNAME>" + System.Security.SecurityElement.Escape(str_DisplayReportName) + "</REPORTNAME></FILE></FILECOLLECTION>";
                 }
                 else
                 {
-                    FileCollectionXML = @"<FILECOLLECTION><FILE><PATH>" + str_FilePath + "</PATH><NAME>" + str_ExcelFileName + "</NAME></FILE></FILECOLLECTION>";
+                    FileCollectionXML = @"<FILECOLLECTION><FILE><PATH>" + System.Security.SecurityElement.Escape(str_FilePath) + "</PATH><NAME>" + System.Security.SecurityElement.Escape(str_ExcelFileName) + "</NAME></FILE></FILECOLLECTION>";
                 }
             }
             catch (Exception ex)
@@ -833,7 +834,7 @@ namespace Welbeza.Services.Engines.ReportEngine
                         // The date is stored as an OLE Automation serial number so that Excel
                         // shows it with the date style, style 2. Parsing uses the current thread
                         // culture.
-                        data = dou.ToString();
+                        data = dou.ToString(CultureInfo.InvariantCulture);
                     }
                     CellAttrs.Add(new OpenXmlAttribute("s", null, "2"));
                     CellAttrs.Add(new OpenXmlAttribute("t", null, "n"));

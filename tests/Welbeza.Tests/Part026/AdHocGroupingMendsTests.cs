@@ -21,6 +21,15 @@ namespace Welbeza.Tests.Part026
         }
 
         [Fact]
+        public void ABudgetSharedByTheCopiesOfOneTaggedAssetIsSummedOnce()
+        {
+            XElement result = Group(new[] { Col("ASSET", "ASSET", "REGION", "1", "None"), Col("ASSET_BUDGET", "BUDGET", "AMOUNT", "None", "SUM") },
+                "<ASSET><ASSETID>1</ASSETID><REGION>West</REGION><ASSET_BUDGET><BUDGET><AMOUNT>10</AMOUNT></BUDGET></ASSET_BUDGET><ASSET_TAG><TAG><T>x</T></TAG><TAG><T>y</T></TAG></ASSET_TAG></ASSET>" +
+                "<ASSET><ASSETID>2</ASSETID><REGION>West</REGION><ASSET_BUDGET><BUDGET><AMOUNT>10</AMOUNT></BUDGET></ASSET_BUDGET></ASSET>");
+            Assert.Equal("20", result.Element("GROUPDATA").Attribute("ASSET_BUDGET.AMOUNT").Value);
+        }
+
+        [Fact]
         public void AnAssetWithTwoEqualTagsIsListedOnceInItsGroup()
         {
             XElement result = Group(new[] { Col("ASSET_TAG", "TAG", "T", "1", "None"), Col("ASSET", "ASSET", "ASSETID", "None", "None") },
