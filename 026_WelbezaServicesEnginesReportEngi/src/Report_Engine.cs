@@ -56,6 +56,7 @@ namespace Welbeza.Services.Engines.ReportEngine
         public Report_Engine(UInt64 SessionID, UInt64 UserID, string Language, string TenantName, string ReportType)
             : base(SessionID, UserID, Language, TenantName)
         {
+            ALEngineErrorObj = new ALEngineError();
             if (ReportType.ToUpper() == "CRYSTAL REPORT")
             {
                 XPathDocument XPDoc;
