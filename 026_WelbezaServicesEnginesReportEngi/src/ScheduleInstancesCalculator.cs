@@ -446,6 +446,8 @@ namespace Welbeza.Services.Engines.ReportEngine
                         }
                         catch (System.ArgumentOutOfRangeException)
                         {
+                            if (ms.DayOfMonth < 1 || ms.DayOfMonth > 31)
+                                throw;
                         }
                     }
                 }
@@ -513,11 +515,12 @@ namespace Welbeza.Services.Engines.ReportEngine
 
         private ScheduleInstance GetFirstQuarterlyDate(DateTime scheduleStartDate, QuarterlySchedule quarterlySchedule, string TimeOfSendingReport)
         {
-            // The start date passed in is not used; the search starts from the starting month in
-            // the current year and moves forward three months at a time until it reaches a date
-            // not in the past.
-            scheduleStartDate = Helper.FixTime(new DateTime(DateTime.Now.Year, quarterlySchedule.StartingMonthOfYear, 1), TimeOfSendingReport);
-            while (Helper.IsPastDate(scheduleStartDate))
+            // The search starts from the starting month in the year of the start date and moves
+            // forward three months at a time until it reaches a date not in the past and not
+            // before the start date.
+            DateTime givenStartDate = scheduleStartDate;
+            scheduleStartDate = Helper.FixTime(new DateTime(scheduleStartDate.Year, quarterlySchedule.StartingMonthOfYear, 1), TimeOfSendingReport);
+            while (Helper.IsPastDate(scheduleStartDate) || scheduleStartDate < givenStartDate)
             {
                 // The date is reset to the first of the month at the send time before adding three
                 // months, so every quarterly send falls on day 1.
@@ -546,8 +549,9 @@ namespace Welbeza.Services.Engines.ReportEngine
         }
 
         /// <summary>
-        /// Uses the DDMM date in the current year, or the next year that has it (29 February moves
-        /// on to a leap year); returns null if that date has already gone.
+        /// Uses the DDMM date in the year of the start date (this year for a start in a past
+        /// year), or the next year that has it (29 February moves on to a leap year); returns null
+        /// if that date has already gone or is before the start date.
         /// </summary>
         private ScheduleInstance GetFirstYearlyDate(DateTime scheduleStartDate, YearlySchedule yearlySchedule, string TimeOfSendingReport)
         {
@@ -557,11 +561,12 @@ namespace Welbeza.Services.Engines.ReportEngine
             int.TryParse(yearlySchedule.DateMonth.Substring(2, 2), out tempMonth);
             bool validDateFound = false;
             int yearAddition = 0;
+            DateTime givenStartDate = scheduleStartDate;
             while (!validDateFound)
             {
                 try
                 {
-                    scheduleStartDate = Helper.FixTime(new DateTime(DateTime.Now.Year + yearAddition, tempMonth, tempDate), TimeOfSendingReport);
+                    scheduleStartDate = Helper.FixTime(new DateTime(Math.Max(givenStartDate.Year, DateTime.Now.Year) + yearAddition, tempMonth, tempDate), TimeOfSendingReport);
                     validDateFound = true;
                 }
                 catch (System.ArgumentOutOfRangeException)
@@ -569,7 +574,7 @@ namespace Welbeza.Services.Engines.ReportEngine
                     yearAddition = yearAddition + 1;
                 }
             }
-            if (Helper.IsPastDate(scheduleStartDate))
+            if (Helper.IsPastDate(scheduleStartDate) || scheduleStartDate < givenStartDate)
             {
                 return null;
             }

@@ -66,5 +66,19 @@ namespace Welbeza.Tests.Part026
             Assert.All(runs, r => { Assert.Equal(DayOfWeek.Monday, r.DayOfWeek); Assert.True(r.Day <= 7); });
             Assert.Equal(2, runs.Length);
         }
+
+        [Fact]
+        public void QuarterlyStartsOnOrAfterAFutureStartDate()
+        {
+            DateTime[] runs = Run(new SchedulerTimeStructure { RunCycle = EnumRunCycleTypes.QUARTERLY, StartDate = new DateTime(Year, 5, 10), EndDate = new DateTime(Year, 12, 31), quarterlySchedule = new QuarterlySchedule { StartingMonthOfYear = 1 } });
+            Assert.Equal(new[] { 7, 10 }.Select(m => new DateTime(Year, m, 1, 9, 30, 0)), runs);
+        }
+
+        [Fact]
+        public void YearlyStartsOnOrAfterAFutureStartDate()
+        {
+            DateTime[] runs = Run(new SchedulerTimeStructure { RunCycle = EnumRunCycleTypes.YEARLY, StartDate = new DateTime(Year, 1, 1), EndDate = new DateTime(Year + 1, 12, 31), yearlySchedule = new YearlySchedule { DateMonth = "3112" } });
+            Assert.Equal(new[] { Year, Year + 1 }.Select(y => new DateTime(y, 12, 31, 9, 30, 0)), runs);
+        }
     }
 }
