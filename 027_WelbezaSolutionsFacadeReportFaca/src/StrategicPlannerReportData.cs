@@ -231,8 +231,8 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                 }
                 if (sBunitquery != null)
                 {
-                    // The clause opens with "where" only here. Every later condition is appended
-                    // with a leading "and".
+                    // The clause opens with "where" here. Every later condition is appended with
+                    // a leading "and", which becomes "where" below when no market unit is chosen.
                     whereClause.AppendFormat("where B_UINT_TABLE.BUSINESSUNITID in ({0})", sBunitquery);
                 }
 
@@ -367,9 +367,18 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                 EndPlanfrom_2 = FormatDateField(splitDate4, new CultureInfo(UIculturename));
             }
 
+            if (sBunitquery == null && whereClause.Length > 0)
+            {
+                string clause = whereClause.ToString().TrimStart();
+                whereClause.Length = 0;
+                whereClause.Append("where ").Append(clause.Substring(3));
+            }
+
             // Encodes the special characters in the finished clause before it is stored as a
             // stored procedure argument.
             ALSpecialCharHandling.EncodeSpecialCharacters(ref whereClause);
+            whereClause.Replace("&amp;lt;", "&lt;");
+            whereClause.Replace("&amp;gt;", "&gt;");
 
             // The quotes that were needed for SQL are stripped for display. For example, 'Y1' ,
             // 'Y2' becomes Y1 , Y2.
@@ -1402,7 +1411,7 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                            showgl, false, objParameterField);
             // The detail labels are added only for the _CmtInvDetails layouts. The plain layouts
             // receive only the Activity# label, which carries localized text there instead of "#".
-            if (showcmt == "1")
+            if (showcmt != "0")
             {
                 AddReportParameter(objReportCommon, objReportDocument, xmlDocReportInput,
                                "Label_Commitment",
