@@ -34,7 +34,11 @@ namespace Welbeza.Services.WindowsService
 				EncryptedSystemUserName = ALCommon.Encrypt(SystemUserName);
 				EncryptedSystemUserPwd = ALCommon.Encrypt(SystemUserPwd);
 
-				Welbeza.Services.WindowsService.Infrastructure.SystemConnect(EncryptedSystemUserName, EncryptedSystemUserPwd, ref ImpersonationToken);
+				string strConnectError = Welbeza.Services.WindowsService.Infrastructure.SystemConnect(EncryptedSystemUserName, EncryptedSystemUserPwd, ref ImpersonationToken);
+				if(strConnectError != null)
+				{
+					throw new Exception(strConnectError);
+				}
 
 			}
 			catch(Exception ex)
