@@ -176,10 +176,13 @@ namespace Welbeza.SessionManager
                     xpNav_Session = xpNav_Configuration.SelectSingleNode("SESSION");
                     if (xpNav_Session != null)
                     {
-                        // When SESSION exists, Timeout is always overwritten. GetAttribute returns
-                        // an empty string for a missing attribute, and int.TryParse then writes 0
-                        // over the 43200 default.
-                        int.TryParse(xpNav_Session.GetAttribute("Timeout", ""), out m_Timeout);
+                        // GetAttribute returns an empty string for a missing attribute, so the
+                        // empty check keeps the 43200 default.
+                        strValue = xpNav_Session.GetAttribute("Timeout", "");
+                        if (!String.IsNullOrEmpty(strValue))
+                        {
+                            int.TryParse(strValue, out m_Timeout);
+                        }
 
                         strValue = xpNav_Session.GetAttribute("DatabaseUpdateInterval", "");
                         if (!String.IsNullOrEmpty(strValue))

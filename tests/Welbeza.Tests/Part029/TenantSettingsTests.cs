@@ -55,5 +55,14 @@ namespace Welbeza.Tests.Part029
             Assert.True(settings.PasswordPolicySettings.EnablePasswordExpiry);
             Assert.Equal(30, settings.PasswordPolicySettings.ExpiryAfterDays);
         }
+
+        [Fact]
+        public void ASessionElementWithoutATimeoutKeepsTheDefault()
+        {
+            string tenant = "Session" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            m_Install.WriteTenantConfiguration(tenant, "<CONFIGURATION><SESSION DatabaseUpdateInterval=\"60\"/></CONFIGURATION>");
+
+            Assert.Equal(43200, new TenantSettings(tenant).SessionSettings.Timeout);
+        }
     }
 }
