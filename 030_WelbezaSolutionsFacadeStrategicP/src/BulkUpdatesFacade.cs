@@ -703,10 +703,10 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
             string UserName = null;
             try
             {
-                objWinID.Impersonate();
                 objSPStatus = new SP_ProceassingStatusClass(false, "PENDING", null, false, null);
-                UserName = ALSolutionCommon.GetFormattedUserName(UserID, TenantName);
                 strArr_Params = (string[])obj_Params;
+                objWinID.Impersonate();
+                UserName = ALSolutionCommon.GetFormattedUserName(UserID, TenantName);
                 UpdateStatus(strArr_Params[0], objSPStatus);
                 objSandBoxBFR = new BudgetForecastSandbox(SessionID, UserID, TenantName, CurrentLanguage, SolutionName);
                 objSandBoxBFR.SandboxName = strArr_Params[1];
@@ -748,8 +748,8 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                     sb_SandboxIDXML.Append(@"<SANDBOX>
                                                 <SANDBOXID>" + strArr_Params[0] + @"</SANDBOXID>
                                                 <SANDBOX_XML>" + strSandBoxXML + @"</SANDBOX_XML>
-                                                <COMMENTS>" + strArr_Params[6] + @"</COMMENTS>
-                                                <ADDITIONALINFORMATION>" + strArr_Params[5] + @"</ADDITIONALINFORMATION>
+                                                <COMMENTS>" + System.Security.SecurityElement.Escape(strArr_Params[6]) + @"</COMMENTS>
+                                                <ADDITIONALINFORMATION>" + System.Security.SecurityElement.Escape(strArr_Params[5]) + @"</ADDITIONALINFORMATION>
                                                 <ISSANDBOXLOCKED>0</ISSANDBOXLOCKED>
                                                 <SANDBOX_LOCKEDBY TYPE='RELATION' DISASSOCIATE='TRUE'>" + strArr_Params[7] + @"</SANDBOX_LOCKEDBY>
                                                 <SANDBOX_SANDBOXLOGINFO TYPE='RELATION'>
@@ -870,7 +870,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
             string strPath = null;
             SP_ProceassingStatusClass objStatus;
             strPath = GetStatusFilePath(SandboxID);
-            f1 = new FileStream(strPath,FileMode.Open);
+            f1 = new FileStream(strPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             serializer = new XmlSerializer(typeof(SP_ProceassingStatusClass));
             objStatus = (SP_ProceassingStatusClass)serializer.Deserialize(f1);
             f1.Close();
