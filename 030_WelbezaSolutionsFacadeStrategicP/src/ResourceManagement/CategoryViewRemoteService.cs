@@ -556,7 +556,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
                     }
 
                     sbAllocation.Append("</ALLOCATIONCOLLECTION>");
-                    outPut = allocationObj.UpdateAllocations(sbAllocation.ToString());
+                    outPut = allocationObj.UpdateAllocations(sbAllocation.ToString()) ?? outPut;
                 }
 
                 // Get all records for DELETE
@@ -567,7 +567,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
                     deletedIDList = deletedIDList + xEle_Allocation.Attribute("id").Value + ",";
                 }
 
-                outPut = allocationObj.DeleteAllocations(deletedIDList);
+                outPut = allocationObj.DeleteAllocations(deletedIDList) ?? outPut;
 
             }
 
