@@ -613,9 +613,13 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
                 sb_TreeXML.Append("</TreeNode>");
                 sb_TreeXML.Append("</TreeNodes>");
             }
+            else
+            {
+                return null;
+            }
             string strTreeXML = sb_TreeXML.ToString();
-            // The tree is sorted by NodeData, the display name. On a failed search sb_TreeXML is
-            // still null here.
+            // The tree is sorted by NodeData, the display name. A failed search has already
+            // returned null.
             strTreeXML = Helper.SortTree(strTreeXML, "NodeData");
             return "<Chart>" + strTreeXML + sb_ResCatXML.ToString() + "</Chart>";
         }
