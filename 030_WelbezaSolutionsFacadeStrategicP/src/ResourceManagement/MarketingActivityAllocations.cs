@@ -394,22 +394,20 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
 
                     while (xpathNdeIterRoot.MoveNext())
                     {
+                        resourcecatid = null;
                         if ((xpathNdeIterRoot.Current.SelectSingleNode(@"RESCAT_RESREQUEST/RESOURCECAT/RESOURCECATID")) != null)
                         {
-                            // resourcecatid is not reset per request, so a request without a
-                            // category reuses the previous request's category id in its request
-                            // and allocation events.
+                            // resourcecatid is reset per request, so a request without a
+                            // category has no category id in its request and allocation events.
                             resourcecatid = xpathNdeIterRoot.Current.SelectSingleNode(@"RESCAT_RESREQUEST/RESOURCECAT/RESOURCECATID").Value;
                         }
 
                         if ((xpathNdeIterRoot.Current.SelectSingleNode(@"RESOURCEREQUESTID")) != null)
                         {
                             requestid = xpathNdeIterRoot.Current.SelectSingleNode(@"RESOURCEREQUESTID").Value;
-                            // Duplicate check is a substring test on the whole request XML built
-                            // so far, not an exact id match, so an id that is a substring of an
-                            // earlier id or of any other text in the list counts as already
-                            // present and its request is skipped.
-                            if (requestList == null || (!requestList.Contains(requestid)))
+                            // Duplicate check matches the exact id attribute of the events in the
+                            // request XML built so far.
+                            if (requestList == null || (!requestList.Contains("<Event id='" + requestid + "'")))
                             {
                                 startDate = ALCommon.FormatDateTimeField(ALCommon.GetFormatXMLPath(TenantName),
                                 xpathNdeIterRoot.Current.SelectSingleNode(@"FROMDATE/DAY").Value,
@@ -441,10 +439,9 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
 
                         if (xpathNdeIterRoot.Current.SelectSingleNode(@"RESCAT_RESREQUEST/RESOURCECAT") != null)
                         {
-                            // Same substring-based duplicate test as for requests; the category is
-                            // added only when its id text does not already appear anywhere in
-                            // categoryList.
-                            if (categoryList == null || (!categoryList.Contains(resourcecatid)))
+                            // Same exact-id duplicate test as for requests; the category is
+                            // added only when no event in categoryList has its id.
+                            if (categoryList == null || (!categoryList.Contains("<Event id='" + resourcecatid + "'")))
                             {
                                 // ownername and activitypath are reused here to hold the category
                                 // name and category path; the activity event built above already
@@ -483,20 +480,20 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
                             xpathNdeIterChild.Current.SelectSingleNode(@"TODATE/SECOND").Value,
                             cultInfo, "yyyy/MM/dd");
 
+                            resourcedefid = null;
                             if ((xpathNdeIterChild.Current.SelectSingleNode(@"RESOURCEDEFALLOCATION/RESOURCEDEF/RESOURCEDEFID")) != null)
                             {
-                                // resourcedefid keeps its value across allocations; an allocation
-                                // with no resource definition carries the last seen id into its
-                                // allocation event.
+                                // resourcedefid is reset per allocation; an allocation with no
+                                // resource definition has an empty id in its allocation event.
                                 resourcedefid = xpathNdeIterChild.Current.SelectSingleNode(@"RESOURCEDEFALLOCATION/RESOURCEDEF/RESOURCEDEFID").Value;
                             }
                             if ((xpathNdeIterChild.Current.SelectSingleNode(@"RESOURCEDEFALLOCATION/RESOURCEDEF")) != null)
                             {
                                 //Get Resource Definition IDs
                                 resultXML = resultXML + resourcedefid + ",";
-                                // Substring-based duplicate test: a resource definition id found
-                                // anywhere in resourceDefList text suppresses the new entry.
-                                if ((resourceDefList == null) || (!resourceDefList.Contains(resourcedefid)))
+                                // Exact-id duplicate test: a resource definition already listed
+                                // with this id suppresses the new entry.
+                                if ((resourceDefList == null) || (!resourceDefList.Contains("<Event id='" + resourcedefid + "'")))
                                 {
                                     // ownername is reused again, now for the resource definition
                                     // name.
