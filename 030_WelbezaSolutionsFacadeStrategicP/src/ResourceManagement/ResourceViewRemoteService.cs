@@ -269,6 +269,9 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
                                     {
                                         resourceCatList = resourceCatList + " " + resourceDefAllocId + ",";
                                         resources = resources + resourceDefAllocId + ",";
+                                    }
+                                    if (!("," + resourcedefs + ",").Contains("," + resourceDefAllocId + ","))
+                                    {
                                         if (resourcedefs == "")
                                         {
                                             resourcedefs = resourceDefAllocId;
@@ -1124,7 +1127,11 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
 
                     resourceRequestXml = strInputXML.ToString();
 
-                    res = objResourceRequest.UpdateResourceRequests(ref resourceRequestXml);
+                    string updateRes = objResourceRequest.UpdateResourceRequests(ref resourceRequestXml);
+                    if (res == null)
+                    {
+                        res = updateRes;
+                    }
                 }
                 #endregion
 
@@ -1160,7 +1167,11 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
                     strInputXML.Append("</RESOURCEREQUESTCOLLECTION>");
 
                     resourceRequestXml = strInputXML.ToString();
-                    res = objResourceRequest.DeleteResourceRequests(resourceRequestXml);
+                    string deleteRes = objResourceRequest.DeleteResourceRequests(resourceRequestXml);
+                    if (res == null)
+                    {
+                        res = deleteRes;
+                    }
                 }
                 #endregion
             }
