@@ -591,7 +591,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                     // Appending the relationship before the activity filter list puts both inside
                     // TARGETENTITY, after the SELECTLIST opened in the header. The closing tags
                     // added below end that element and the SEARCH root.
-                    sb_SearchXML.Append(sb_MA_Relations.ToString());
+                    sb_SearchXML.Append(sb_MA_Relations != null ? sb_MA_Relations.ToString() : string.Empty);
                     sb_SearchXML.Append(sb_MA_MA_Selection_FilterList.ToString());
                     sb_SearchXML.Append(@"</TARGETENTITY>
                                 </SEARCH>");
