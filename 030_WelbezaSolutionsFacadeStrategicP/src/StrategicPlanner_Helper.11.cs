@@ -467,7 +467,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
 
                     if (OperationName != null)
                     {
-                        objNF = new NotificationFacadeClass(SessionID, UserID, TenantName, SolutionName, SolutionName);
+                        objNF = new NotificationFacadeClass(SessionID, UserID, TenantName, CurrentLanguage, SolutionName);
                         // The recipients are the edited xmldoc, which at this point holds only the
                         // newly added authors or readers. The subject and body both carry the
                         // unedited plan XML.
