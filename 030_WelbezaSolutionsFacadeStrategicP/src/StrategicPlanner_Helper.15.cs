@@ -338,7 +338,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
             XmlDocument Xml_Doc_UsersAndGroups = null;
             XmlElement Xml_Ele_SelectedUsers = null;
             StringBuilder Str_InviteeUsers = null;
-            string File_InviteeUsers_Data = null;
+            string File_InviteeUsers_Data = string.Empty;
             XPathNodeIterator xni_SelectedUsers = null;
 
             Str_PermittedUsersAndGroups = new StringBuilder(50);
