@@ -334,6 +334,10 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                     xmlDoc_ActivityRO = new XPathDocument(new System.IO.StringReader(strActivityRO));
                     xPNav_Activity = xmlDoc_ActivityRO.CreateNavigator();
                     xPNav_Activity = xPNav_Activity.SelectSingleNode(@"MARKETINGACTIVITYCOLLECTION/MARKETINGACTIVITY");
+                    if (xPNav_Activity == null)
+                    {
+                        return null;
+                    }
                     // The inner XML of MARKETINGACTIVITY is what gets cached and returned, not the
                     // whole collection document.
                     strActivityRO = xPNav_Activity.InnerXml;
@@ -542,13 +546,21 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
             {
                 if (SearchOutPutNavigator != null)
                 {
-                    // The id is taken before the call. If no users are selected, iFilterCount has
-                    // still moved on by one.
+                    // The id is taken before the call. If no users are selected, iFilterCount is
+                    // stepped back again below.
                     FilterSelectedUsers(SearchOutPutNavigator, (++iFilterCount).ToString(), ref strUserFilter);
                     if (!string.IsNullOrEmpty(strUserFilter))
                     {
                         strFilterList.Append(strUserFilter);
+                        if (strFilterCombination == "<FILTERCOMBINATION>")
+                        {
+                            strFilterCombination += "((1)";
+                        }
                         strFilterCombination += "AND(" + iFilterCount + ")";
+                    }
+                    else
+                    {
+                        --iFilterCount;
                     }
                 }
             }
