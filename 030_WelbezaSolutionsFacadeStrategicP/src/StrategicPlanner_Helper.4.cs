@@ -758,10 +758,11 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                 Month = GetMonthNumeric(FiscalMonth);
                 // When years are named by their end year, one is subtracted to get the start year.
                 // For example, fiscal year 2021 with an April start begins on 1 April 2020. Year 1
-                // is not decreased, because DateTime has no year 0.
+                // is not decreased, because DateTime has no year 0, nor is a year from January,
+                // which starts in the year it is named after.
                 if (CurrfYear_PrevYear)
                 {
-                    if (FiscalYear != 1)
+                    if (FiscalYear != 1 && !string.IsNullOrEmpty(FiscalMonth) && !FiscalMonth.ToUpper().Equals("JANUARY"))
                     {
                         FiscalYear--;
                     }                    

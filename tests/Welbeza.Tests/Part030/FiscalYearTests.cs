@@ -33,6 +33,15 @@ namespace Welbeza.Tests.Part030
         }
 
         [Fact]
+        public void AJanuaryYearNamedByItsEndYearIsTheCalendarYear()
+        {
+            XPathNavigator january = new XPathDocument(new StringReader("<SolutionConfiguration><FISCALMONTH>JANUARY</FISCALMONTH>" +
+                "<FISCALMONTHFORPREVIOUSYEAR>YES</FISCALMONTHFORPREVIOUSYEAR></SolutionConfiguration>")).CreateNavigator();
+
+            Assert.Equal("2020-01-01 2020-12-31", Dates(january, new DateTime(2020, 5, 15)));
+        }
+
+        [Fact]
         public void TheFiscalYearOfAStoredPeriodCoveringTheDateIsTaken()
         {
             string config = "<INPUTXML><OPERATION><OBJECTNAME>ENTITY</OBJECTNAME><METHOD>CREATEDATA</METHOD><PARAM Name=\"INPUTXML\"><FORECASTCONFIGURATION><FISCALYEAR>2040</FISCALYEAR>" +
