@@ -650,7 +650,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                     }
                 }
 
-                editStatusNode = (XmlElement)entityStatusNode.SelectSingleNode("Value");
+                editStatusNode = entityStatusNode == null ? null : (XmlElement)entityStatusNode.SelectSingleNode("Value");
                 if (editStatusNode != null)
                 {
                     editStatus = editStatusNode.InnerText;
@@ -687,8 +687,8 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
 
                         }
                     }
-                    itemNode = (XmlElement)entityStatusNode.SelectSingleNode("Item[Value=" + ALXmlUtil.GetXpathValueString(editStatus) + "]");
-                    if (itemNode == null)
+                    itemNode = entityStatusNode == null ? null : (XmlElement)entityStatusNode.SelectSingleNode("Item[Value=" + ALXmlUtil.GetXpathValueString(editStatus) + "]");
+                    if (itemNode == null && entityStatusNode != null)
                     {
                         itemNode = formDetailsXml.CreateElement("Item");
                         valueNode = formDetailsXml.CreateElement("Value");
