@@ -647,7 +647,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                 if (strGetfor.ToUpper().Equals("CONFIGURED"))
                 {
                     strResult = GetConfiguredActivityList(strGetfor, ICMConfigID);
-                    strSearchString = strSearchString.Replace(searchFlag, strResult.Replace("$RELNAME$", "").Replace("$FILTEROP$", "OR"));
+                    strSearchString = strSearchString.Replace(searchFlag, strResult == null ? "" : strResult.Replace("$RELNAME$", "").Replace("$FILTEROP$", "OR"));
                     strResult = GetConfiguredActivityList_Relations(strGetfor, ICMConfigID);
                     strSearchString = strSearchString.Replace(searchFlagRel, strResult.Replace("$FILTEROP$", "AND"));
                 }
