@@ -415,9 +415,11 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
 
                 getFiscalYear(str_DataSetInputXMLPath, ref str_FiscalYear);
 
-                // This is the only place xslArgumentListObj gets created. If any forecast duration
-                // is missing it stays null, and the AddParam calls below throw.
+                // This is where xslArgumentListObj normally gets created. If any forecast duration
+                // is missing it stays null, so an empty list is created for the parameters below.
                 GetForecastConfiguration(str_TenantName, str_SolutionName, str_FiscalYear, ref xslArgumentListObj, ref str_ForecastTitle);
+                if (xslArgumentListObj == null)
+                    xslArgumentListObj = new XsltArgumentList();
                 GetPlanBulkUpdatesSettings(str_TenantName, str_SolutionName, ref b_IsBFReallocationRequired, ref b_IsBAddForecastAttributes, ref b_IsMultiYearMA);
                 GetForecastPeriodCount(str_FiscalYear, out iForecastColumnCount);
 
