@@ -492,9 +492,15 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                 nv_UserID = nv_Plan.SelectSingleNode("USERID");
                 if (nv_UserID != null)
                 {
-                    // This is a text search over the whole user list string, not a compare of
-                    // USERID elements.
-                    b_IsContains = str_UserListXML.Contains(nv_UserID.Value);
+                    // This compares the USERID elements of the user list with the universe user's ID.
+                    b_IsContains = false;
+                    foreach (XmlNode node_ExistingID in str_NewUserList.SelectNodes("USERCOLLECTION/USER/USERID"))
+                    {
+                        if (node_ExistingID.InnerText == nv_UserID.Value)
+                        {
+                            b_IsContains = true;
+                        }
+                    }
                     if (!b_IsContains)
                     {
                         XmlNode node = str_NewUserList.SelectSingleNode("USERCOLLECTION");
