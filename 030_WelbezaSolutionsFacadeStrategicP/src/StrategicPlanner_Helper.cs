@@ -755,7 +755,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                                                 ObjMAFacade.GetNHPath("MARKETINGACTIVITYTYPE", ALSpecialCharHandling.TrimAndReplaceSpecialChars(SearchVal), ref strReturnValue);
                                                 if (!string.IsNullOrEmpty(strReturnValue))
                                                 {
-                                                    stbFilterBuilder.AppendFormat("{0}", ALSpecialCharHandling.TrimAndReplaceSpecialChars(strReturnValue.Replace("'", "''")));
+                                                    stbFilterBuilder.AppendFormat("'{0}'", ALSpecialCharHandling.TrimAndReplaceSpecialChars(strReturnValue.Replace("'", "''")));
                                                 }
                                                 else
                                                 {
