@@ -1484,6 +1484,8 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                     {
                         lsEntityID = childNode.SelectSingleNode("ENTITYID").InnerText;
                         llEntityID = Convert.ToUInt64(lsEntityID);
+                        lsAssociationID = childNode.OuterXml;
+                        lsAssocOutputXMLInner = null;
                         // This finds the facets linked under this facet, as their parent, for the
                         // same entity. Each one is walked recursively before the parent link is
                         // deleted, so the hierarchy is removed bottom-up.
