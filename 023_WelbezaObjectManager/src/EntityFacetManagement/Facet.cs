@@ -336,7 +336,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                 if (omError != null)
                 {
-                    return OMErrorTmp;
+                    return omError;
                 }
                 else
                 {
@@ -398,7 +398,10 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                     OMDataManager.DataProvider.Close();
                 }
 
-                InputXML = XmlDocInput.OuterXml;
+                if (XmlDocInput != null)
+                {
+                    InputXML = XmlDocInput.OuterXml;
+                }
             }
         }
 
@@ -587,11 +590,17 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                             {
                                 if (fileField.SelectSingleNode("FIELDTYPE").InnerText.ToUpper().CompareTo("FILE") == 0)
                                 {
-                                    FilesToBeDeletedDoc = new XmlDocument();
-                                    FilesToBeDeletedDoc.LoadXml(strFilesToBeDeleted);
-                                    FileNode = FilesToBeDeletedDoc.SelectSingleNode("//FILE");
-                                    OMDisassociateError = null;
-                                    FileSystemData.AppendFormat("<FILE Operation='Delete'>{0}</FILE>", FileNode.InnerXml);
+                                    if (!string.IsNullOrEmpty(strFilesToBeDeleted))
+                                    {
+                                        FilesToBeDeletedDoc = new XmlDocument();
+                                        FilesToBeDeletedDoc.LoadXml(strFilesToBeDeleted);
+                                        FileNode = FilesToBeDeletedDoc.SelectSingleNode("//FILE");
+                                        OMDisassociateError = null;
+                                        if (FileNode != null)
+                                        {
+                                            FileSystemData.AppendFormat("<FILE Operation='Delete'>{0}</FILE>", FileNode.InnerXml);
+                                        }
+                                    }
                                 }
                                 else
                                 {
@@ -816,16 +825,16 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             {
                 if (internalTransaction)
                 {
-                    OMDataManager.DataProvider.Close();
-                }
-
-                if (internalTransaction)
-                {
                     if (bError)
                     {
                         OMDataManager.DataProvider.RollBack();
                     }
 
+                }
+
+                if (internalTransaction)
+                {
+                    OMDataManager.DataProvider.Close();
                 }
             }
         }
@@ -933,14 +942,14 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             {
                 if (internalTransaction)
                 {
-                    OMDataManager.DataProvider.Close();
-                }
-                if (internalTransaction)
-                {
                     if (bError)
                     {
                         OMDataManager.DataProvider.RollBack();
                     }
+                }
+                if (internalTransaction)
+                {
+                    OMDataManager.DataProvider.Close();
                 }
             }
         }
