@@ -1142,12 +1142,12 @@ namespace Welbeza.ObjectManager.ETFTManagement
             finally
             {
                 if (bMakeTransaction)
-                    this.OMDataManager.DataProvider.Close();
-                if (bMakeTransaction)
                 {
                     if (bRollBack)
                         this.OMDataManager.DataProvider.RollBack();
                 }
+                if (bMakeTransaction)
+                    this.OMDataManager.DataProvider.Close();
             }
         }
 

@@ -739,6 +739,7 @@ namespace Welbeza.ObjectManager.NamedHierarchy
                 {
                     if (bRoolBack)
                         OMDataManager.DataProvider.RollBack();
+                    OMDataManager.DataProvider.Close();
                 }
             }
         }
@@ -881,6 +882,7 @@ namespace Welbeza.ObjectManager.NamedHierarchy
                 {
                     if (bRollBack)
                         OMDataManager.DataProvider.RollBack();
+                    OMDataManager.DataProvider.Close();
                 }
             }
         }
@@ -973,6 +975,7 @@ namespace Welbeza.ObjectManager.NamedHierarchy
                 {
                     if (bRollBack)
                         OMDataManager.DataProvider.RollBack();
+                    OMDataManager.DataProvider.Close();
                 }
             }
         }
@@ -1049,7 +1052,7 @@ namespace Welbeza.ObjectManager.NamedHierarchy
 
                 // Update Schema
 
-                if (objReadError == null)
+                if (objReadError == null && strOutXml != null)
                 {
                     objDoc = new XmlDocument();
                     objDoc.LoadXml(strOutXml);
@@ -1114,6 +1117,7 @@ namespace Welbeza.ObjectManager.NamedHierarchy
                 {
                     if (bRollBack)
                         OMDataManager.DataProvider.RollBack();
+                    OMDataManager.DataProvider.Close();
                 }
             }
         }
@@ -1285,13 +1289,13 @@ namespace Welbeza.ObjectManager.NamedHierarchy
             {
                 if (bIsWorkFlow)
                 {
-                    OMDataManager.DataProvider.Close();
+                    if (bRollBack)
+                        OMDataManager.DataProvider.RollBack();
                 }
 
                 if (bIsWorkFlow)
                 {
-                    if (bRollBack)
-                        OMDataManager.DataProvider.RollBack();
+                    OMDataManager.DataProvider.Close();
                 }
             }
         }
