@@ -493,14 +493,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                 if (nv_UserID != null)
                 {
                     // This compares the USERID elements of the user list with the universe user's ID.
-                    b_IsContains = false;
-                    foreach (XmlNode node_ExistingID in str_NewUserList.SelectNodes("USERCOLLECTION/USER/USERID"))
-                    {
-                        if (node_ExistingID.InnerText == nv_UserID.Value)
-                        {
-                            b_IsContains = true;
-                        }
-                    }
+                    b_IsContains = str_NewUserList.SelectSingleNode("USERCOLLECTION/USER[USERID=" + ALXmlUtil.GetXpathValueString(nv_UserID.Value) + "]") != null;
                     if (!b_IsContains)
                     {
                         XmlNode node = str_NewUserList.SelectSingleNode("USERCOLLECTION");
