@@ -2747,7 +2747,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             XmlDocument doc_Temp = null;
             XmlNode Node_FieldNode = null;
             XmlNodeList List_Nodes = null;
-            XmlNodeList List_Nodes2 = null;
+            XmlNodeList List_RelatedEntities = null;
 
             try
             {
@@ -2767,10 +2767,10 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                             ((XmlElement)Temp_Node).SetAttribute("IsReadOnly", "true");
                         }
 
-                        List_Nodes2 = Node_FieldNode.SelectNodes("Configuration/DisplayLayout/List/DisplayColumns/RelatedEntities/RelatedEntity");
-                        foreach (XmlNode Temp_Node2 in List_Nodes2)
+                        List_RelatedEntities = Node_FieldNode.SelectNodes("Configuration/DisplayLayout/List/DisplayColumns/RelatedEntities/RelatedEntity");
+                        foreach (XmlNode Temp_RelatedEntity in List_RelatedEntities)
                         {
-                            List_Nodes = Temp_Node2.SelectNodes("Column[(translate(@IsReadOnly,'abcdefghijklmnopqrstuvwxyz','ABCDEFGHIJKLMNOPQRSTUVWXYZ')='FALSE')]");
+                            List_Nodes = Temp_RelatedEntity.SelectNodes("Column[(translate(@IsReadOnly,'abcdefghijklmnopqrstuvwxyz','ABCDEFGHIJKLMNOPQRSTUVWXYZ')='FALSE')]");
                             foreach (XmlNode Temp_Node in List_Nodes)
                             {
                                 ((XmlElement)Temp_Node).SetAttribute("IsReadOnly", "true");

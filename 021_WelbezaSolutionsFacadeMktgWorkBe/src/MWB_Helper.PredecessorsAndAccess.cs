@@ -29,11 +29,11 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
         /// </summary>
         private string UpdatePredecessors(XmlNode Process_TransitionNode, string ParentID, string FilePath)
         {
-            string str_ReplacableXMLPath = null;
-            XmlDocument XMLDoc_ReplacableXMLPath = null;
+            string str_UpdateXML = null;
+            XmlDocument XMLDoc_UpdateXML = null;
             XmlNode Parent_Node = null;
             XmlNode WorkflowID_Node = null;
-            XmlNode XMLNode_ReplacableXMLPath = null;
+            XmlNode XMLNode_TargetActivity = null;
             XmlNode Predecessor_Node = null;
             XmlNode Successor_Node = null;
             XmlNode ParentTransition_Node = null;
@@ -51,12 +51,12 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
             try
             {
-                XMLDoc_ReplacableXMLPath = new XmlDocument();
+                XMLDoc_UpdateXML = new XmlDocument();
 
                 objMktgWorkBenchFacade = new MktgWorkBenchFacadeClass(base.SessionID, base.UserID, base.TenantName, base.CurrentLanguage);
-                Parent_Node = XMLDoc_ReplacableXMLPath.CreateElement("WORKFLOWPROCESS");
-                XMLDoc_ReplacableXMLPath.AppendChild(Parent_Node);
-                WorkflowID_Node = XMLDoc_ReplacableXMLPath.CreateElement("WORKFLOWPROCESSID");
+                Parent_Node = XMLDoc_UpdateXML.CreateElement("WORKFLOWPROCESS");
+                XMLDoc_UpdateXML.AppendChild(Parent_Node);
+                WorkflowID_Node = XMLDoc_UpdateXML.CreateElement("WORKFLOWPROCESSID");
                 WorkflowID_Node.InnerText = ParentID;
                 Parent_Node.AppendChild(WorkflowID_Node);
 
@@ -71,12 +71,12 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                     {
                         if (xmlnode_Transition.Attributes.GetNamedItem("Operation").InnerText.ToUpper() == "DELETED")
                         {
-                            Predecessor_Node = XMLDoc_ReplacableXMLPath.CreateElement("PROCESS_TRANSITION");
-                            type_Attribute = XMLDoc_ReplacableXMLPath.CreateAttribute("TYPE");
+                            Predecessor_Node = XMLDoc_UpdateXML.CreateElement("PROCESS_TRANSITION");
+                            type_Attribute = XMLDoc_UpdateXML.CreateAttribute("TYPE");
                             type_Attribute.InnerText = "RELATION";
                             Predecessor_Node.Attributes.Append(type_Attribute);
 
-                            disassociate_Attribute = XMLDoc_ReplacableXMLPath.CreateAttribute("DISASSOCIATE");
+                            disassociate_Attribute = XMLDoc_UpdateXML.CreateAttribute("DISASSOCIATE");
                             disassociate_Attribute.InnerText = "TRUE";
                             Predecessor_Node.Attributes.Append(disassociate_Attribute);
 
@@ -102,9 +102,9 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 ChildSuccessor_Node.RemoveChild(ChildPredecessor_Node);
                                 ChildSuccessor_Node.InnerText = str_Activity1ID;
                                 ToActivity_Node = ChildTransition_Node.SelectSingleNode("TOACTIVITY");
-                                XMLNode_ReplacableXMLPath = ToActivity_Node.SelectSingleNode("ACTIVITY");
-                                str_Activity2ID = XMLNode_ReplacableXMLPath.SelectSingleNode("ACTIVITYID").InnerText;
-                                ToActivity_Node.RemoveChild(XMLNode_ReplacableXMLPath);
+                                XMLNode_TargetActivity = ToActivity_Node.SelectSingleNode("ACTIVITY");
+                                str_Activity2ID = XMLNode_TargetActivity.SelectSingleNode("ACTIVITYID").InnerText;
+                                ToActivity_Node.RemoveChild(XMLNode_TargetActivity);
                                 ToActivity_Node.InnerText = str_Activity2ID;
 
                                 // Successor_Node is created on first use and then reused. All
@@ -113,15 +113,15 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 // transition.
                                 if (Successor_Node != null)
                                 {
-                                    Successor_Node.AppendChild(XMLDoc_ReplacableXMLPath.ImportNode(ChildTransition_Node, true));
+                                    Successor_Node.AppendChild(XMLDoc_UpdateXML.ImportNode(ChildTransition_Node, true));
                                 }
                                 else
                                 {
-                                    Successor_Node = XMLDoc_ReplacableXMLPath.CreateElement("PROCESS_TRANSITION");
-                                    type_Attribute = XMLDoc_ReplacableXMLPath.CreateAttribute("TYPE");
+                                    Successor_Node = XMLDoc_UpdateXML.CreateElement("PROCESS_TRANSITION");
+                                    type_Attribute = XMLDoc_UpdateXML.CreateAttribute("TYPE");
                                     type_Attribute.InnerText = "RELATION";
                                     Successor_Node.Attributes.Append(type_Attribute);
-                                    Successor_Node.AppendChild(XMLDoc_ReplacableXMLPath.ImportNode(ChildTransition_Node, true));
+                                    Successor_Node.AppendChild(XMLDoc_UpdateXML.ImportNode(ChildTransition_Node, true));
                                     Parent_Node.AppendChild(Successor_Node);
                                 }
                             }
@@ -136,22 +136,22 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 ChildSuccessor_Node.RemoveChild(ChildPredecessor_Node);
                                 ChildSuccessor_Node.InnerText = str_Activity1ID;
                                 ToActivity_Node = ChildTransition_Node2.SelectSingleNode("TOACTIVITY");
-                                XMLNode_ReplacableXMLPath = ToActivity_Node.SelectSingleNode("ACTIVITY");
-                                str_Activity2ID = XMLNode_ReplacableXMLPath.SelectSingleNode("ACTIVITYID").InnerText;
-                                ToActivity_Node.RemoveChild(XMLNode_ReplacableXMLPath);
+                                XMLNode_TargetActivity = ToActivity_Node.SelectSingleNode("ACTIVITY");
+                                str_Activity2ID = XMLNode_TargetActivity.SelectSingleNode("ACTIVITYID").InnerText;
+                                ToActivity_Node.RemoveChild(XMLNode_TargetActivity);
                                 ToActivity_Node.InnerText = str_Activity2ID;
 
                                 if (Successor_Node != null)
                                 {
-                                    Successor_Node.AppendChild(XMLDoc_ReplacableXMLPath.ImportNode(ChildTransition_Node2, true));
+                                    Successor_Node.AppendChild(XMLDoc_UpdateXML.ImportNode(ChildTransition_Node2, true));
                                 }
                                 else
                                 {
-                                    Successor_Node = XMLDoc_ReplacableXMLPath.CreateElement("PROCESS_TRANSITION");
-                                    type_Attribute = XMLDoc_ReplacableXMLPath.CreateAttribute("TYPE");
+                                    Successor_Node = XMLDoc_UpdateXML.CreateElement("PROCESS_TRANSITION");
+                                    type_Attribute = XMLDoc_UpdateXML.CreateAttribute("TYPE");
                                     type_Attribute.InnerText = "RELATION";
                                     Successor_Node.Attributes.Append(type_Attribute);
-                                    Successor_Node.AppendChild(XMLDoc_ReplacableXMLPath.ImportNode(ChildTransition_Node2, true));
+                                    Successor_Node.AppendChild(XMLDoc_UpdateXML.ImportNode(ChildTransition_Node2, true));
                                     Parent_Node.AppendChild(Successor_Node);
                                 }
                             }
@@ -176,32 +176,32 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                             // After flattening FROMACTIVITY, the same variable is reused for the
                             // TOACTIVITY element.
                             ChildTransition_Node = xmlnode_Transition.SelectSingleNode("TOACTIVITY");
-                            XMLNode_ReplacableXMLPath = ChildTransition_Node.SelectSingleNode("ACTIVITY");
-                            str_Activity2ID = XMLNode_ReplacableXMLPath.SelectSingleNode("ACTIVITYID").InnerText;
-                            ChildTransition_Node.RemoveChild(XMLNode_ReplacableXMLPath);
+                            XMLNode_TargetActivity = ChildTransition_Node.SelectSingleNode("ACTIVITY");
+                            str_Activity2ID = XMLNode_TargetActivity.SelectSingleNode("ACTIVITYID").InnerText;
+                            ChildTransition_Node.RemoveChild(XMLNode_TargetActivity);
                             ChildTransition_Node.InnerText = str_Activity2ID;
 
                             if (Successor_Node != null)
                             {
-                                Successor_Node.AppendChild(XMLDoc_ReplacableXMLPath.ImportNode(xmlnode_Transition, true));
+                                Successor_Node.AppendChild(XMLDoc_UpdateXML.ImportNode(xmlnode_Transition, true));
                             }
                             else
                             {
-                                Successor_Node = XMLDoc_ReplacableXMLPath.CreateElement("PROCESS_TRANSITION");
-                                type_Attribute = XMLDoc_ReplacableXMLPath.CreateAttribute("TYPE");
+                                Successor_Node = XMLDoc_UpdateXML.CreateElement("PROCESS_TRANSITION");
+                                type_Attribute = XMLDoc_UpdateXML.CreateAttribute("TYPE");
                                 type_Attribute.InnerText = "RELATION";
                                 Successor_Node.Attributes.Append(type_Attribute);
-                                Successor_Node.AppendChild(XMLDoc_ReplacableXMLPath.ImportNode(xmlnode_Transition, true));
+                                Successor_Node.AppendChild(XMLDoc_UpdateXML.ImportNode(xmlnode_Transition, true));
                                 Parent_Node.AppendChild(Successor_Node);
                             }
                         }
                     }
 
-                    string str_Test = XMLDoc_ReplacableXMLPath.OuterXml;
-                    str_ReplacableXMLPath = str_Test;
+                    string str_Test = XMLDoc_UpdateXML.OuterXml;
+                    str_UpdateXML = str_Test;
                 }
 
-                return str_ReplacableXMLPath;
+                return str_UpdateXML;
             }
 
             catch (Exception exp)
@@ -221,8 +221,8 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
         /// </summary>
         private void CheckForAtleastOnePredecessor(XmlNode TransitionNode, string FilePath, out XmlNode StartNode, out XmlNode EndNode)
         {
-            XmlDocument XMLDoc_MathematicalFormula = null;
-            XmlDocument XMLDoc_PreReqXMLsPath = null;
+            XmlDocument XMLDoc_Process = null;
+            XmlDocument XMLDoc_NewTransition = null;
             XmlNode ProcessNode = null;
             XmlNode TransitionCheckNode = null;
             XmlNode StartActivityNode = null;
@@ -237,12 +237,12 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
             try
             {
-                XMLDoc_MathematicalFormula = new XmlDocument();
-                XMLDoc_PreReqXMLsPath = new XmlDocument();
-                XMLDoc_MathematicalFormula.Load(FilePath);
+                XMLDoc_Process = new XmlDocument();
+                XMLDoc_NewTransition = new XmlDocument();
+                XMLDoc_Process.Load(FilePath);
                 // Only the first PROCESS_TRANSITION element of the process is searched and
                 // extended.
-                ProcessNode = XMLDoc_MathematicalFormula.SelectSingleNode("WORKFLOWPROCESS");
+                ProcessNode = XMLDoc_Process.SelectSingleNode("WORKFLOWPROCESS");
                 ToPreReqActivityNode = TransitionNode.SelectSingleNode("TOACTIVITY/ACTIVITY");
                 ToActivityID = ToPreReqActivityNode.SelectSingleNode("ACTIVITYID").InnerText;
                 FromPreReqActivityNode = TransitionNode.SelectSingleNode("FROMACTIVITY/ACTIVITY");
@@ -261,16 +261,16 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
                     if (StartActivityNode != null)
                     {
-                        XMLDoc_PreReqXMLsPath = null;
+                        XMLDoc_NewTransition = null;
                         // The new transition lives in a separate document. The node handed back to
                         // the caller therefore stays detached from the loaded file, and only the
                         // imported copy is saved.
-                        XMLDoc_PreReqXMLsPath = new XmlDocument();
+                        XMLDoc_NewTransition = new XmlDocument();
                         sb_XMLString = new StringBuilder();
                         // Each created transition takes a fresh ID from UniqueID.
                         UniqueID.Read(ref uniqueIdValue);
-                        TransitionNode = XMLDoc_PreReqXMLsPath.CreateElement("TRANSITION");
-                        XMLDoc_PreReqXMLsPath.AppendChild(TransitionNode);
+                        TransitionNode = XMLDoc_NewTransition.CreateElement("TRANSITION");
+                        XMLDoc_NewTransition.AppendChild(TransitionNode);
                         sb_XMLString.AppendFormat("<TRANSITIONID>{0}</TRANSITIONID>", uniqueIdValue.ToString());
                         sb_XMLString.AppendFormat("<TRANSITIONNAME>From Activity {0} To Acivity {1}</TRANSITIONNAME>", StartActivityNode.SelectSingleNode("ACTIVITYNAME").InnerText, ToPreReqActivityNode.SelectSingleNode("ACTIVITYNAME").InnerText);
                         // The full start activity element, with all its children, is embedded.
@@ -280,8 +280,8 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         TransitionNode.InnerXml = sb_XMLString.ToString();
                         // The node is imported because it belongs to another document. Appending
                         // it directly would throw.
-                        TransitionCheckNode.AppendChild(XMLDoc_MathematicalFormula.ImportNode(TransitionNode, true));
-                        XMLDoc_MathematicalFormula.Save(FilePath);
+                        TransitionCheckNode.AppendChild(XMLDoc_Process.ImportNode(TransitionNode, true));
+                        XMLDoc_Process.Save(FilePath);
                         StartNode = TransitionNode;
                     }
                     else
@@ -306,10 +306,10 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
                     if (EndActivityNode != null)
                     {
-                        XMLDoc_PreReqXMLsPath = null;
-                        XMLDoc_PreReqXMLsPath = new XmlDocument();
-                        TransitionNode = XMLDoc_PreReqXMLsPath.CreateElement("TRANSITION");
-                        XMLDoc_PreReqXMLsPath.AppendChild(TransitionNode);
+                        XMLDoc_NewTransition = null;
+                        XMLDoc_NewTransition = new XmlDocument();
+                        TransitionNode = XMLDoc_NewTransition.CreateElement("TRANSITION");
+                        XMLDoc_NewTransition.AppendChild(TransitionNode);
 
                         // The builder is reused when the start link was built. It must be cleared
                         // first, or the end link would contain both sets of elements.
@@ -324,8 +324,8 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         sb_XMLString.AppendFormat("<FROMACTIVITY TYPE='RELATION'>{0}</FROMACTIVITY>", FromPreReqActivityNode.OuterXml);
                         sb_XMLString.AppendFormat("<TOACTIVITY TYPE='RELATION'>{0}</TOACTIVITY>", EndActivityNode.OuterXml);
                         TransitionNode.InnerXml = sb_XMLString.ToString();
-                        TransitionCheckNode.AppendChild(XMLDoc_MathematicalFormula.ImportNode(TransitionNode, true));
-                        XMLDoc_MathematicalFormula.Save(FilePath);
+                        TransitionCheckNode.AppendChild(XMLDoc_Process.ImportNode(TransitionNode, true));
+                        XMLDoc_Process.Save(FilePath);
                         EndNode = TransitionNode;
                     }
                     else
@@ -355,10 +355,10 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             XPathDocument XPathDoc_SearchData = null;
             XPathNavigator XPathNav_CommonNavigator = null;
             XPathNavigator XPathNav_ReferenceNode = null;
-            XPathNodeIterator XPathNodeIter_CommonNode = null;
-            XPathNodeIterator XPathNodeIter_CommonNode2 = null;
-            StringBuilder sb_CommonBuilder = null;
-            StringBuilder sb_CommonBuilder2 = null;
+            XPathNodeIterator XPathNodeIter_RestrictedGroupIDs = null;
+            XPathNodeIterator XPathNodeIter_UserRelations = null;
+            StringBuilder sb_RestrictedGroupList = null;
+            StringBuilder sb_SearchXML = null;
             string str_SearchResult = null;
             string str_SearchData = null;
             bool bln_Flag = false;
@@ -379,35 +379,35 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
                 if (bln_Flag)
                 {
-                    XPathNodeIter_CommonNode = xpNav_SolutionConfigRoot.Select("GROUPACCESS/COMPLELETEACCESS/COMPLELETEACCESSGROUPLIST/FilterCollection/RestrictedGroupList/GROUPID");
+                    XPathNodeIter_RestrictedGroupIDs = xpNav_SolutionConfigRoot.Select("GROUPACCESS/COMPLELETEACCESS/COMPLELETEACCESSGROUPLIST/FilterCollection/RestrictedGroupList/GROUPID");
 
                     // Builds a parenthesised, comma-separated list for the IN filter. For example,
                     // GROUPIDs 4 and 9 give "(4,9)". With no GROUPID nodes the builder stays null
                     // and no group relationship is requested.
-                    if (XPathNodeIter_CommonNode != null && XPathNodeIter_CommonNode.Count > 0)
+                    if (XPathNodeIter_RestrictedGroupIDs != null && XPathNodeIter_RestrictedGroupIDs.Count > 0)
                     {
-                        sb_CommonBuilder = new StringBuilder(20);
-                        sb_CommonBuilder.Append("(");
+                        sb_RestrictedGroupList = new StringBuilder(20);
+                        sb_RestrictedGroupList.Append("(");
 
-                        while (XPathNodeIter_CommonNode.MoveNext())
+                        while (XPathNodeIter_RestrictedGroupIDs.MoveNext())
                         {
-                            sb_CommonBuilder.AppendFormat("{0},", XPathNodeIter_CommonNode.Current.InnerXml);
+                            sb_RestrictedGroupList.AppendFormat("{0},", XPathNodeIter_RestrictedGroupIDs.Current.InnerXml);
                         }
 
                         // Drops the trailing comma left by the loop before the closing
                         // parenthesis.
-                        sb_CommonBuilder.Remove(sb_CommonBuilder.Length - 1, 1);
-                        sb_CommonBuilder.Append(")");
+                        sb_RestrictedGroupList.Remove(sb_RestrictedGroupList.Length - 1, 1);
+                        sb_RestrictedGroupList.Append(")");
                     }
                 }
 
                 Obj_SearchConfig_MA = new SearchConfiguration(base.SessionID, base.UserID, base.TenantName, base.CurrentLanguage);
 
                 // To search for respective user in the Marketing Activity Owner, Marketin Coordinator, Marketing Creator, Marketing Readers and Budget Manager.
-                sb_CommonBuilder2 = new StringBuilder();
+                sb_SearchXML = new StringBuilder();
                 // {2} appears twice. It fills both the session UserID and the USERID filter, so
                 // the search is always about the current user.
-                sb_CommonBuilder2.AppendFormat(@"<SEARCH>
+                sb_SearchXML.AppendFormat(@"<SEARCH>
                                                 <AUTHORIZATIONREQUIRED>FALSE</AUTHORIZATIONREQUIRED>
                                                 <TARGETOBJECT>USER</TARGETOBJECT>
                                                 <TARGETOBJECTTYPE>ENTITY</TARGETOBJECTTYPE>
@@ -433,9 +433,9 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
                 // Sent only when complete access is required and at least one restricted group is
                 // configured.
-                if (sb_CommonBuilder != null)
+                if (sb_RestrictedGroupList != null)
                 {
-                    sb_CommonBuilder2.AppendFormat(@"<RELATIONSHIP NAME='GROUP_MEMBERUSER'>
+                    sb_SearchXML.AppendFormat(@"<RELATIONSHIP NAME='GROUP_MEMBERUSER'>
                                                         <SELECTLIST>
                                                             <EXPRESSION>
                                                                 <FIELDNAME>GROUPID</FIELDNAME>
@@ -451,13 +451,13 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 			                                                    <ISCASESENSITIVE>False</ISCASESENSITIVE>				                                        
 		                                                    </FILTER>
                                                         </FILTERLIST>
-                                                    </RELATIONSHIP>", sb_CommonBuilder.ToString());
+                                                    </RELATIONSHIP>", sb_RestrictedGroupList.ToString());
 
                 }
 
                 // Every relationship filters on the same ActivityID. The template ends the SEARCH
                 // document, so it must be appended after any optional group relationship.
-                sb_CommonBuilder2.AppendFormat(@" <RELATIONSHIP NAME='MARKETING_ACTIVITY_OWNER'>
+                sb_SearchXML.AppendFormat(@" <RELATIONSHIP NAME='MARKETING_ACTIVITY_OWNER'>
                                                         <SELECTLIST>
                                                             <EXPRESSION>
                                                                 <FIELDNAME>MARKETINGACTIVITYID</FIELDNAME>
@@ -545,7 +545,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                                 </TARGETENTITY>                                                    
                                               </SEARCH>", ActivityID);
 
-                str_SearchResult = Obj_SearchConfig_MA.GetHierarchialData(sb_CommonBuilder2.ToString(), ref str_SearchData);
+                str_SearchResult = Obj_SearchConfig_MA.GetHierarchialData(sb_SearchXML.ToString(), ref str_SearchData);
 
                 // A null result means the search succeeded. Any other value leaves access at
                 // false.
@@ -556,15 +556,15 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                     // Access is decided from the first USER element's children. A matching
                     // relationship shows up as a child element named after it.
                     XPathNav_CommonNavigator = XPathNav_CommonNavigator.SelectSingleNode("USERCOLLECTION/USER");
-                    XPathNodeIter_CommonNode2 = XPathNav_CommonNavigator.SelectChildren(XPathNodeType.All);
+                    XPathNodeIter_UserRelations = XPathNav_CommonNavigator.SelectChildren(XPathNodeType.All);
 
-                    if (XPathNodeIter_CommonNode2.Count > 0)
+                    if (XPathNodeIter_UserRelations.Count > 0)
                     {
                         String XPathNodeIter_Name = null;
 
-                        while (XPathNodeIter_CommonNode2.MoveNext())
+                        while (XPathNodeIter_UserRelations.MoveNext())
                         {
-                            XPathNodeIter_Name = XPathNodeIter_CommonNode2.Current.Name;
+                            XPathNodeIter_Name = XPathNodeIter_UserRelations.Current.Name;
 
                             // Names are compared after upper-casing, so the casing of relationship
                             // names in the result does not matter. The first matching child is

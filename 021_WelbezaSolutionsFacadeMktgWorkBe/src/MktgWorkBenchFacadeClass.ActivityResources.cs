@@ -30,7 +30,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             // contributors are always selected. When b_GetTask is true, the workflow process
             // around the activity is also selected. Returns the response text, or an empty or null
             // string on failure, in which case str_ActivityResource holds the error text.
-            string str = null;
+            string str_SearchResult = null;
             SearchConfiguration searchConfig = null;
             string str_ResponseError = null;
             System.Text.StringBuilder str_XMLString = null;
@@ -371,12 +371,12 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                 // The service reports failure through an empty response plus the error text passed
                 // back by reference. That error text is copied into the out parameter only when
                 // the response is empty, so callers should test the returned string first.
-                str = searchConfig.GetHierarchialData(str_XMLString.ToString(), ref str_ResponseError);
-                if (string.IsNullOrEmpty(str))
+                str_SearchResult = searchConfig.GetHierarchialData(str_XMLString.ToString(), ref str_ResponseError);
+                if (string.IsNullOrEmpty(str_SearchResult))
                 {
                     str_ActivityResource = str_ResponseError;
                 }
-                return str;
+                return str_SearchResult;
             }
             catch (Exception objException)
             {

@@ -21,14 +21,14 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
         private void StampNotificationForChangedContributor(string TaskXml, string str_NewContributorName, string str_NewContributorID)
         {
             XmlDocument xmlDocument = null;
-            XmlNode xmlNode = null;
-            XmlNode xmlNode2 = null;
-            XmlNode xmlNode3 = null;
+            XmlNode taskNode = null;
+            XmlNode personNode = null;
+            XmlNode activityNode = null;
             string workflowProcessId = null;
             string activityID = null;
             string notification = null;
-            StringBuilder stringBuilder;
-            StringBuilder stringBuilder2;
+            StringBuilder messageBuilder;
+            StringBuilder subjectBuilder;
             MWB_Helper mwb_Helper = null;
             string errorMsg = null;
 
@@ -41,40 +41,40 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                 // TaskXml must be well-formed. LoadXml throws XmlException otherwise, and that
                 // exception leaves through the catch below.
                 xmlDocument.LoadXml(TaskXml);
-                xmlNode = xmlDocument.DocumentElement;
-                xmlNode3 = xmlNode.SelectSingleNode("PROCESS_ACTIVITY/ACTIVITY");
+                taskNode = xmlDocument.DocumentElement;
+                activityNode = taskNode.SelectSingleNode("PROCESS_ACTIVITY/ACTIVITY");
                 // Everything below runs only when the task XML has a PROCESS_ACTIVITY/ACTIVITY
                 // node. Without one, the method returns without sending any notification and
                 // without reporting anything.
-                if (xmlNode3 != null)
+                if (activityNode != null)
                 {
                     // WORKFLOWPROCESSID and ACTIVITYID must be present once ACTIVITY exists. If
                     // either is missing, InnerText on a null node throws, and the exception is
                     // rethrown to the caller before any email is built.
-                    workflowProcessId = xmlNode.SelectSingleNode("WORKFLOWPROCESSID").InnerText;
-                    activityID = xmlNode3.SelectSingleNode("ACTIVITYID").InnerText;
+                    workflowProcessId = taskNode.SelectSingleNode("WORKFLOWPROCESSID").InnerText;
+                    activityID = activityNode.SelectSingleNode("ACTIVITYID").InnerText;
                     // Each manager node that is present gets a display-name attribute built from
                     // its USER child. A node without a USER child makes CreateNavigator throw on
                     // null.
-                    xmlNode2 = xmlNode.SelectSingleNode("DELIVERABLE_TASK/WORKFLOWPROCESS/PROJECT_DELIVERABLE/WORKFLOWPROCESS/PROJECTMANAGER");
-                    if (xmlNode2 != null)
+                    personNode = taskNode.SelectSingleNode("DELIVERABLE_TASK/WORKFLOWPROCESS/PROJECT_DELIVERABLE/WORKFLOWPROCESS/PROJECTMANAGER");
+                    if (personNode != null)
                     {
-                        ((XmlElement)xmlNode2).SetAttribute("ProjectManager", mwb_Helper.getUserName(xmlNode2.SelectSingleNode("USER").CreateNavigator()));
+                        ((XmlElement)personNode).SetAttribute("ProjectManager", mwb_Helper.getUserName(personNode.SelectSingleNode("USER").CreateNavigator()));
                     }
-                    xmlNode2 = xmlNode.SelectSingleNode("DELIVERABLE_TASK/WORKFLOWPROCESS/PROJECT_DELIVERABLE/WORKFLOWPROCESS/ACTINGPROJECTMANAGER");
-                    if (xmlNode2 != null)
+                    personNode = taskNode.SelectSingleNode("DELIVERABLE_TASK/WORKFLOWPROCESS/PROJECT_DELIVERABLE/WORKFLOWPROCESS/ACTINGPROJECTMANAGER");
+                    if (personNode != null)
                     {
-                        ((XmlElement)xmlNode2).SetAttribute("ActingProjectManager", mwb_Helper.getUserName(xmlNode2.SelectSingleNode("USER").CreateNavigator()));
+                        ((XmlElement)personNode).SetAttribute("ActingProjectManager", mwb_Helper.getUserName(personNode.SelectSingleNode("USER").CreateNavigator()));
                     }
-                    xmlNode2 = xmlNode.SelectSingleNode("DELIVERABLE_TASK/WORKFLOWPROCESS/DELIVERABLEMANAGER");
-                    if (xmlNode2 != null)
+                    personNode = taskNode.SelectSingleNode("DELIVERABLE_TASK/WORKFLOWPROCESS/DELIVERABLEMANAGER");
+                    if (personNode != null)
                     {
-                        ((XmlElement)xmlNode2).SetAttribute("DeliverableManager", mwb_Helper.getUserName(xmlNode2.SelectSingleNode("USER").CreateNavigator()));
+                        ((XmlElement)personNode).SetAttribute("DeliverableManager", mwb_Helper.getUserName(personNode.SelectSingleNode("USER").CreateNavigator()));
                     }
-                    xmlNode2 = xmlNode.SelectSingleNode("TASKINITIATOR");
-                    if (xmlNode2 != null)
+                    personNode = taskNode.SelectSingleNode("TASKINITIATOR");
+                    if (personNode != null)
                     {
-                        ((XmlElement)xmlNode2).SetAttribute("TaskInitiator", mwb_Helper.getUserName(xmlNode2.SelectSingleNode("USER").CreateNavigator()));
+                        ((XmlElement)personNode).SetAttribute("TaskInitiator", mwb_Helper.getUserName(personNode.SelectSingleNode("USER").CreateNavigator()));
                     }
                     // One notification facade instance stamps both notices, so both use the same
                     // session, user, tenant and language.
@@ -91,16 +91,16 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         EmailChannel emailChannel = new EmailChannel(0, false);
                         emailChannel.AddRecipient("TO", str_NewContributorID, false);
                         notificationHelper.AddChannel(emailChannel);
-                        stringBuilder = new StringBuilder(500);
+                        messageBuilder = new StringBuilder(500);
                         // OuterXml is read here, after the name attributes above were set. So the
                         // message and subject carry the resolved manager and initiator names. If
                         // the stamping steps are moved below this line, the names drop out of the
                         // email.
-                        stringBuilder.Append("<MESSAGE>" + xmlNode.OuterXml + "</MESSAGE>");
-                        stringBuilder2 = new StringBuilder(500);
-                        stringBuilder2.Append("<SUBJECT>" + xmlNode.OuterXml + "</SUBJECT>");
-                        errorMsg = notificationHelper.AddSubject(stringBuilder2.ToString());
-                        errorMsg = notificationHelper.AddMessage(stringBuilder.ToString());
+                        messageBuilder.Append("<MESSAGE>" + taskNode.OuterXml + "</MESSAGE>");
+                        subjectBuilder = new StringBuilder(500);
+                        subjectBuilder.Append("<SUBJECT>" + taskNode.OuterXml + "</SUBJECT>");
+                        errorMsg = notificationHelper.AddSubject(subjectBuilder.ToString());
+                        errorMsg = notificationHelper.AddMessage(messageBuilder.ToString());
                         // The link sends the new contributor to the RESPONSE screen of this
                         // workflow process and activity. That is why both IDs had to be read
                         // before this point.
@@ -124,25 +124,25 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         // str_NewContributorID. So the recipient is whoever that XML records as
                         // the activity's contributor. If the node is absent, no second email is
                         // sent.
-                        xmlNode2 = xmlNode3.SelectSingleNode("ACTIVITY_CONTRIBUTOR");
-                        if (xmlNode2 != null)
+                        personNode = activityNode.SelectSingleNode("ACTIVITY_CONTRIBUTOR");
+                        if (personNode != null)
                         {
                             NotificationHelper notificationHelper = new NotificationHelper(Convert.ToUInt64(this.UserID), Convert.ToUInt64(this.SessionID), this.CurrentLanguage, this.TenantName);
                             notificationHelper.Init("5007", this.UserID);
                             EmailChannel emailChannel = new EmailChannel(0, false);
                             // USER/USERID must exist under ACTIVITY_CONTRIBUTOR. Otherwise this
                             // throws after the first notice may already have been stamped.
-                            emailChannel.AddRecipient("TO", xmlNode2.SelectSingleNode("USER/USERID").InnerText, false);
+                            emailChannel.AddRecipient("TO", personNode.SelectSingleNode("USER/USERID").InnerText, false);
                             notificationHelper.AddChannel(emailChannel);
-                            stringBuilder = new StringBuilder(500);
+                            messageBuilder = new StringBuilder(500);
                             // The new contributor's name goes inside a single-quoted attribute. It
                             // passes through TrimAndReplaceSpecialChars first so the MESSAGE
                             // element stays well-formed XML.
-                            stringBuilder.Append("<MESSAGE NewContributor='" + ALSolutionCommon.TrimAndReplaceSpecialChars(str_NewContributorName) + "'>" + xmlNode.OuterXml + "</MESSAGE>");
-                            stringBuilder2 = new StringBuilder(500);
-                            stringBuilder2.Append("<SUBJECT>" + xmlNode.OuterXml + "</SUBJECT>");
-                            errorMsg = notificationHelper.AddSubject(stringBuilder2.ToString());
-                            errorMsg = notificationHelper.AddMessage(stringBuilder.ToString());
+                            messageBuilder.Append("<MESSAGE NewContributor='" + ALSolutionCommon.TrimAndReplaceSpecialChars(str_NewContributorName) + "'>" + taskNode.OuterXml + "</MESSAGE>");
+                            subjectBuilder = new StringBuilder(500);
+                            subjectBuilder.Append("<SUBJECT>" + taskNode.OuterXml + "</SUBJECT>");
+                            errorMsg = notificationHelper.AddSubject(subjectBuilder.ToString());
+                            errorMsg = notificationHelper.AddMessage(messageBuilder.ToString());
                             errorMsg = notificationHelper.GetNotificationXML(out notification);
                             // This is the same check as for the first notice: only a null error
                             // and a non-null notification XML lead to stamping.

@@ -35,8 +35,8 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             System.Xml.XPath.XPathDocument ListXPathDocOut = null;
             System.Xml.XPath.XPathNavigator ListXPathNavOut = null;
             System.Xml.XmlNode WFPNode = null;
-            System.Xml.XmlNode WFPNode2 = null;
-            System.Xml.XmlNode WFPNode3 = null;
+            System.Xml.XmlNode ActualResourceNode = null;
+            System.Xml.XmlNode ActivityResourceNode = null;
             System.Xml.XmlNode ParentActivityNode = null;
             System.Xml.XPath.XPathNavigator ListFinalData = null;
             System.Xml.XPath.XPathNavigator ListNode = null;
@@ -135,22 +135,22 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                 foreach (XmlNode SubFlowNode in ChildNodes)
                                 {
                                     ResourceId = null;
-                                    WFPNode2 = SubFlowNode.SelectSingleNode("descendant::ACTUAL_RESOURCE/RESOURCE");
-                                    if (WFPNode2 != null)
+                                    ActualResourceNode = SubFlowNode.SelectSingleNode("descendant::ACTUAL_RESOURCE/RESOURCE");
+                                    if (ActualResourceNode != null)
                                     {
                                         // WFPNode is reused here for the RESOURCE that holds the
                                         // ACTUAL_RESOURCE; from here on it no longer points at the
                                         // deliverable root.
-                                        WFPNode = WFPNode2.ParentNode.ParentNode;
+                                        WFPNode = ActualResourceNode.ParentNode.ParentNode;
                                         ActivityId = WFPNode.SelectSingleNode("RESOURCEID").InnerText;
                                         ResourceType = WFPNode.SelectSingleNode("RESOURCETYPE").InnerText;
                                         // A role of type EVERYONE is never given an individual
                                         // contributor, so it is skipped.
                                         if (ResourceType.ToUpper() != "EVERYONE")
                                         {
-                                            if (WFPNode2.SelectSingleNode("RESOURCE_USER/USER") != null)
+                                            if (ActualResourceNode.SelectSingleNode("RESOURCE_USER/USER") != null)
                                             {
-                                                ResourceId = WFPNode2.SelectSingleNode("RESOURCE_USER/USER/USERID").InnerText;
+                                                ResourceId = ActualResourceNode.SelectSingleNode("RESOURCE_USER/USER/USERID").InnerText;
                                             }
                                             // The role's RESOURCETYPE is matched against the
                                             // RESOURCENAME column of the submitted list.
@@ -188,7 +188,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                                                                         </ACTIVITY_RESOURCE>
                                                                                         <ACTIVITY_CONTRIBUTOR TYPE='RELATION' DISASSOCIATE='TRUE'>{3}</ACTIVITY_CONTRIBUTOR>
                                                                                     </ACTIVITY>",
-                                                                            SubFlowNode.SelectSingleNode("ACTIVITYID").InnerText, ActivityId, WFPNode2.SelectSingleNode("RESOURCEID").InnerText, ResourceId);
+                                                                            SubFlowNode.SelectSingleNode("ACTIVITYID").InnerText, ActivityId, ActualResourceNode.SelectSingleNode("RESOURCEID").InnerText, ResourceId);
                                                         bGenerate = true;
                                                         if (!string.IsNullOrEmpty(sWorkflowSubCategory) && sWorkflowSubCategory.ToUpper() == "ROUTE" && sRouteType.ToUpper() == "SIMULTANEOUS")
                                                         {
@@ -237,7 +237,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                                                                         <ACTIVITY_CONTRIBUTOR TYPE='RELATION' DISASSOCIATE='TRUE'>{3}</ACTIVITY_CONTRIBUTOR>
                                                                                         <ACTIVITY_CONTRIBUTOR TYPE='RELATION'>{4}</ACTIVITY_CONTRIBUTOR>
                                                                                     </ACTIVITY>",
-                                                                                SubFlowNode.SelectSingleNode("ACTIVITYID").InnerText, ActivityId, WFPNode2.SelectSingleNode("RESOURCEID").InnerText, ResourceId, System.Security.SecurityElement.Escape(ContributorId), sSelectedResourceName);
+                                                                                SubFlowNode.SelectSingleNode("ACTIVITYID").InnerText, ActivityId, ActualResourceNode.SelectSingleNode("RESOURCEID").InnerText, ResourceId, System.Security.SecurityElement.Escape(ContributorId), sSelectedResourceName);
 
                                                         bGenerate = true;
                                                         if (!string.IsNullOrEmpty(sWorkflowSubCategory) && sWorkflowSubCategory.ToUpper() == "ROUTE" && sRouteType.ToUpper() == "SIMULTANEOUS")
@@ -265,7 +265,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                                                                     </ACTIVITY_RESOURCE>
                                                                                     <ACTIVITY_CONTRIBUTOR TYPE='RELATION' DISASSOCIATE='TRUE'>{3}</ACTIVITY_CONTRIBUTOR>
                                                                                 </ACTIVITY>",
-                                                                            SubFlowNode.SelectSingleNode("ACTIVITYID").InnerText, ActivityId, WFPNode2.SelectSingleNode("RESOURCEID").InnerText, ResourceId);
+                                                                            SubFlowNode.SelectSingleNode("ACTIVITYID").InnerText, ActivityId, ActualResourceNode.SelectSingleNode("RESOURCEID").InnerText, ResourceId);
                                                     bGenerate = true;
                                                     if (!string.IsNullOrEmpty(sWorkflowSubCategory) && sWorkflowSubCategory.ToUpper() == "ROUTE" && sRouteType.ToUpper() == "SIMULTANEOUS")
                                                     {
@@ -281,9 +281,9 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                                         // With no ACTUAL_RESOURCE, the task has never been
                                         // assigned; its first ACTIVITY_RESOURCE child is taken as
                                         // the role definition.
-                                        WFPNode3 = SubFlowNode.SelectSingleNode("ACTIVITY_RESOURCE");
-                                        ActivityId = WFPNode3.FirstChild.SelectSingleNode("RESOURCEID").InnerText;
-                                        ResourceType = WFPNode3.FirstChild.SelectSingleNode("RESOURCETYPE").InnerText;
+                                        ActivityResourceNode = SubFlowNode.SelectSingleNode("ACTIVITY_RESOURCE");
+                                        ActivityId = ActivityResourceNode.FirstChild.SelectSingleNode("RESOURCEID").InnerText;
+                                        ResourceType = ActivityResourceNode.FirstChild.SelectSingleNode("RESOURCETYPE").InnerText;
                                         ListNode = ListXPathNavOut.SelectSingleNode("List/Data/Group/Row[Column[@Name = 'RESOURCENAME'] = " + ALXmlUtil.GetXpathValueString(ResourceType) + "]");
                                         if (ListNode != null)
                                         {

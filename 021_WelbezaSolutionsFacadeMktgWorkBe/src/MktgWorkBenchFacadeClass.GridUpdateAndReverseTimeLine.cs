@@ -575,8 +575,8 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             StringBuilder _SB = null;
             XPathDocument _XPathDoc = null;
             XPathNavigator _XPathNav = null;
-            XPathNavigator _XPathNav1 = null;
-            XPathNavigator _XPathNav2 = null;
+            XPathNavigator _DateCalculationNav = null;
+            XPathNavigator _WorkingDaysNav = null;
             try
             {
                 _SB = new StringBuilder(100);
@@ -584,13 +584,13 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                 _SB.AppendFormat("{0}", Welbeza.ALCommon.GetTenantXMLPath(TenantName));
                 _XPathDoc = new XPathDocument(_SB.ToString());
                 _XPathNav = _XPathDoc.CreateNavigator();
-                _XPathNav1= _XPathNav.SelectSingleNode("CONFIGURATION/DATECALCULATION");
-                if (_XPathNav1 != null && _XPathNav1.HasChildren)
+                _DateCalculationNav= _XPathNav.SelectSingleNode("CONFIGURATION/DATECALCULATION");
+                if (_DateCalculationNav != null && _DateCalculationNav.HasChildren)
                 {
-                    _XPathNav2 = _XPathNav1.SelectSingleNode("WORKINGDAYS");
-                    if (_XPathNav2 != null && !string.IsNullOrEmpty(_XPathNav2.Value))
+                    _WorkingDaysNav = _DateCalculationNav.SelectSingleNode("WORKINGDAYS");
+                    if (_WorkingDaysNav != null && !string.IsNullOrEmpty(_WorkingDaysNav.Value))
                     {
-                        _WorkingDays = _XPathNav2.Value;
+                        _WorkingDays = _WorkingDaysNav.Value;
                     }
                     else
                     {

@@ -707,7 +707,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
         {
             DataTransfer objDataTransfer = null;
             StringBuilder sb_FilterInputXml = null;
-            string str_OutputXml1 = null;
+            string str_TransferredDataXml = null;
             string str_Error = null;
 
             XPathDocument xml_MediaContent = null;
@@ -741,13 +741,13 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                     
                     // The CREATE transfer is used here. A non-empty error or an empty result
                     // leaves str_OutputXml as "".
-                    str_Error = objDataTransfer.GetTransferredDataXML("CREATE", out str_OutputXml1);
+                    str_Error = objDataTransfer.GetTransferredDataXML("CREATE", out str_TransferredDataXml);
 
-                    if (string.IsNullOrEmpty(str_Error) && (!string.IsNullOrEmpty(str_OutputXml1)))
+                    if (string.IsNullOrEmpty(str_Error) && (!string.IsNullOrEmpty(str_TransferredDataXml)))
                     {
                         //To provide with only the attributes, capabilities, and sm actions nodes that are needed to set the property values
 
-                        xml_MediaContent = new XPathDocument(new StringReader(str_OutputXml1));                        
+                        xml_MediaContent = new XPathDocument(new StringReader(str_TransferredDataXml));                        
                         // Only the inner XML of the first DIGITALASSET under
                         // DIGITALASSETCOLLECTION is returned. Further assets in the collection are
                         // ignored.
@@ -777,7 +777,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
         {
             DataTransfer objDataTransfer = null;
             StringBuilder sb_FilterInputXml = null;
-            string str_OutputXml1 = null;
+            string str_TransferredDataXml = null;
             string str_Error = null;
             XPathDocument xml_MediaContent = null;
             XPathNodeIterator iterator = null;
@@ -810,13 +810,13 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                     objDataTransfer.AddSourceFilter("SRC_TARGET_FILTER", sb_FilterInputXml.ToString());
                     objDataTransfer.SolutionName = this.SolutionName;
 
-                    str_Error = objDataTransfer.GetNLevelTransferredDataXML(out str_OutputXml1);
+                    str_Error = objDataTransfer.GetNLevelTransferredDataXML(out str_TransferredDataXml);
 
-                    if (string.IsNullOrEmpty(str_Error) && (!string.IsNullOrEmpty(str_OutputXml1)))
+                    if (string.IsNullOrEmpty(str_Error) && (!string.IsNullOrEmpty(str_TransferredDataXml)))
                     {
                         //To provide with only the attributes, capabilities, and sm actions nodes that are needed to set the property values
 
-                        xml_MediaContent = new XPathDocument(new StringReader(str_OutputXml1));
+                        xml_MediaContent = new XPathDocument(new StringReader(str_TransferredDataXml));
                         str_OutputXml = xml_MediaContent.CreateNavigator().SelectSingleNode("DIGITALASSETCOLLECTION/DIGITALASSET").InnerXml;
 
                         // Each child of the asset marked TYPE='RELATION' contributes the name of
