@@ -197,8 +197,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         }
                     }
 
-                    string str_Test = XMLDoc_UpdateXML.OuterXml;
-                    str_UpdateXML = str_Test;
+                    str_UpdateXML = XMLDoc_UpdateXML.OuterXml;
                 }
 
                 return str_UpdateXML;

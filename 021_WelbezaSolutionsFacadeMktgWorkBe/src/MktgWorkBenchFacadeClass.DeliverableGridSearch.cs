@@ -88,7 +88,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         // negative value or one above ulong.MaxValue.
                         NotificationHelper notificationHelper = new NotificationHelper(Convert.ToUInt64(this.UserID), Convert.ToUInt64(this.SessionID), this.CurrentLanguage, this.TenantName);
                         notificationHelper.Init("5003", this.UserID);
-                        EmailChannel emailChannel = new EmailChannel(0, false);
+                        EmailChannel emailChannel = new EmailChannel(PriorityType.Normal, false);
                         emailChannel.AddRecipient("TO", str_NewContributorID, false);
                         notificationHelper.AddChannel(emailChannel);
                         messageBuilder = new StringBuilder(500);
@@ -129,7 +129,7 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         {
                             NotificationHelper notificationHelper = new NotificationHelper(Convert.ToUInt64(this.UserID), Convert.ToUInt64(this.SessionID), this.CurrentLanguage, this.TenantName);
                             notificationHelper.Init("5007", this.UserID);
-                            EmailChannel emailChannel = new EmailChannel(0, false);
+                            EmailChannel emailChannel = new EmailChannel(PriorityType.Normal, false);
                             // USER/USERID must exist under ACTIVITY_CONTRIBUTOR. Otherwise this
                             // throws after the first notice may already have been stamped.
                             emailChannel.AddRecipient("TO", personNode.SelectSingleNode("USER/USERID").InnerText, false);
