@@ -396,11 +396,11 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
             EmailChannel objEmailChannel = null;
             string str_Result = null;
             string str_NotifyXML = null;
-            string str_ActivityStatus = null;
+            string str_ActivityID = null;
             XmlNodeList xmlNodeList_Approvers = null;
-            // This marker is searched for inside each reviewer's status value from the hash. The
-            // text after it becomes the status passed in the response link.
-            const string pendingAction = "PA";
+            // This marker is searched for inside each reviewer's activity value from the hash. The
+            // text after it becomes the activity ID passed in the response link.
+            const string processActivitySeparator = "PA";
 
             string[] temp;
             try
@@ -460,17 +460,17 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                     str_ApproverUserID = xmlNode_Approver.SelectSingleNode("USERID").InnerText;
                     // Every selected user ID must be a key in the hash. A missing key gives null,
                     // and ToString then throws, which stops all the remaining notifications.
-                    str_ActivityStatus = obj_NewActivityHash[str_ApproverUserID].ToString();
+                    str_ActivityID = obj_NewActivityHash[str_ApproverUserID].ToString();
                      // Contains is case sensitive, so only the exact uppercase marker triggers the
                      // split.
-                     if(str_ActivityStatus.Contains(pendingAction))
+                     if(str_ActivityID.Contains(processActivitySeparator))
                     {
                         // Splits on the marker and drops empty pieces, then keeps the second
                         // piece. For example, "10PA20" splits into ["10","20"] and gives "20".
                         // There must be text both before and after the marker. "PA20" gives only
                         // ["20"], and temp[1] then throws.
-                        temp = str_ActivityStatus.Split(new string[] { pendingAction }, StringSplitOptions.RemoveEmptyEntries);
-                        str_ActivityStatus = temp[1];
+                        temp = str_ActivityID.Split(new string[] { processActivitySeparator }, StringSplitOptions.RemoveEmptyEntries);
+                        str_ActivityID = temp[1];
                     }
                     // A new helper is created for each reviewer, so each notification has exactly
                     // one recipient. UserID and SessionID must be numeric text, because
@@ -502,8 +502,8 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
 
                     str_Result = objNotificationHelper.AddMessage(strBuild_Message.ToString());
                     // The link opens the task in the MarketingWorkbench response view. It uses the
-                    // status worked out above for this reviewer.
-                    str_Result = objNotificationHelper.AddLink("TaskScreenURL", obj_MWBHelper.GetEmailScreenURL("MarketingWorkbench", str_TaskID, "RESPONSE", str_ActivityStatus));
+                    // activity ID worked out above for this reviewer.
+                    str_Result = objNotificationHelper.AddLink("TaskScreenURL", obj_MWBHelper.GetEmailScreenURL("MarketingWorkbench", str_TaskID, "RESPONSE", str_ActivityID));
                    
                     // A null result together with non-null XML means the notification was built.
                     // In any other case nothing is stamped for this reviewer, and the loop moves
