@@ -339,7 +339,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
                     xmlResourceDefNames,
                     holidays);
 
-            string abc = xmlChart.ToString();
+            string chartXML = xmlChart.ToString();
             string control = "";
 
             #region Save in user personalization
@@ -470,7 +470,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
             ALCommon.GetFormatDetails(TenantName, ref formatPath);
             CultureInfo ci = new CultureInfo(formatPath);
             string formatTag = "<NumberFormatting DecimalSeparator='" + ci.NumberFormat.NumberDecimalSeparator + "' GroupSeparator='" + ci.NumberFormat.NumberGroupSeparator + "' DecimalDigits='2'/>";
-            string strReturnXML = "<ROOT>" + formatTag + abc + control + "</ROOT>";
+            string strReturnXML = "<ROOT>" + formatTag + chartXML + control + "</ROOT>";
             return strReturnXML;
         }
 
@@ -1023,7 +1023,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
             ResourceRequest objResourceRequest = null;
             string resourceRequestXml = null;
             Hashtable colHorObjectsRef = null;
-            ulong omidPartner = 0;
+            ulong resourceRequestID = 0;
             if (!string.IsNullOrEmpty(AllocationXML))
             {
                 this.SessionID = session.SessionID;
@@ -1057,8 +1057,8 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
                             activityId = group.GroupByColumnValue.TrimAndReplaceSpecialChars();
                             foreach (XElement item in group.groupData)
                             {
-                                ALCommon.GenerateUniqueID(ref omidPartner);
-                                colHorObjectsRef.Add(item.Attribute("id").Value, omidPartner);
+                                ALCommon.GenerateUniqueID(ref resourceRequestID);
+                                colHorObjectsRef.Add(item.Attribute("id").Value, resourceRequestID);
                                 string rescatId = item.Attribute("rescatid").Value;
                                 string percentComplete = item.Attribute("percentcomplete").Value;
                                 string startDate = item.Attribute("startdate").Value;
@@ -1067,7 +1067,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
                                 string comments = item.Attribute("comments") == null ? "" : item.Attribute("comments").Value.TrimAndReplaceSpecialChars();
                                 xdocResourceToAllocs.Root.XPathSelectElement("Event[@id='" + rescatId + "']");
                                 strInputXML.Append("<RESOURCEREQUEST>");
-                                strInputXML.AppendFormat("<RESOURCEREQUESTID>{0}</RESOURCEREQUESTID>", omidPartner.ToString());
+                                strInputXML.AppendFormat("<RESOURCEREQUESTID>{0}</RESOURCEREQUESTID>", resourceRequestID.ToString());
                                 strInputXML.AppendFormat("<FROMDATE>{0}</FROMDATE>", Helper.ConvertStringToDateXML(startDate));
                                 strInputXML.AppendFormat("<TODATE>{0}</TODATE>", Helper.ConvertStringToDateXML(endDate));
                                 strInputXML.AppendFormat("<ALLOCATION>{0}</ALLOCATION>", allocation);
