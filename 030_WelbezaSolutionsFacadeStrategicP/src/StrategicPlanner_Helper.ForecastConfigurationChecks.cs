@@ -675,12 +675,12 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                         {
                             if (GridConfigurationHeaderNode.MoveToAttribute("displaytextid", ""))
                             {
-                                GridConfigurationHeaderNode.SetValue((string)PeriodName);//24RES641
+                                GridConfigurationHeaderNode.SetValue(PeriodName);//24RES641
                                 GridConfigurationHeaderNode.MoveToParent();
                             }
                             else
                             {
-                                GridConfigurationHeaderNode.CreateAttribute("", "displaytextid", "", (string)PeriodName);//24RES641
+                                GridConfigurationHeaderNode.CreateAttribute("", "displaytextid", "", PeriodName);//24RES641
                             }
                         }
                     }

@@ -647,7 +647,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                 sb_ActivityStatus.Append("<FilterValue IsSelected='TRUE'><Value>None</Value><DisplayValue>None</DisplayValue></FilterValue>");
                 sb_ActivityStatus.Append("</FilterValueList>");
 
-                return (sb_ActivityStatus != null) ? sb_ActivityStatus.ToString() : (string)null;
+                return (sb_ActivityStatus != null) ? sb_ActivityStatus.ToString() : null;
             }
             catch (Exception exp)
             {
