@@ -644,8 +644,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
         public string PersonalizeSliderDates(string SliderActiveStart, string SliderActiveEnd, Session session)
         {
             CommonService serviceObj = new CommonService(session);
-            string strOutputXML = serviceObj.PersonalizeSliderDates("", "", SliderActiveStart, SliderActiveEnd, session);
-            return strOutputXML;
+            return serviceObj.PersonalizeSliderDates("", "", SliderActiveStart, SliderActiveEnd, session);
         }
 
         /// <summary>

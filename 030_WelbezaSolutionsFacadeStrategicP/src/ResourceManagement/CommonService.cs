@@ -214,8 +214,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
             // Uses the server's local clock to pick the current fiscal year under the tenant's
             // solution configuration.
             DateTime curDateTime = DateTime.Now;
-            String strAlCurrentFiscalYear = solutionHelper.CalculateFisalYear_Year(xpNavSolConfig, curDateTime);
-            return strAlCurrentFiscalYear;
+            return solutionHelper.CalculateFisalYear_Year(xpNavSolConfig, curDateTime);
         }
 
         public string GetPlanListforFiscalYr(string str_FiscalYr)

@@ -710,8 +710,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
         public String GetSTDHolidaysAndWeekends(String startDate, String endDate, Session session)
         {
             CommonService objMSPObject = new CommonService(session);
-            String result = objMSPObject.GetSTDHolidaysAndWeekends(startDate, endDate);
-            return result;
+            return objMSPObject.GetSTDHolidaysAndWeekends(startDate, endDate);
         }
 
 

@@ -470,8 +470,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
             ALCommon.GetFormatDetails(TenantName, ref formatPath);
             CultureInfo ci = new CultureInfo(formatPath);
             string formatTag = "<NumberFormatting DecimalSeparator='" + ci.NumberFormat.NumberDecimalSeparator + "' GroupSeparator='" + ci.NumberFormat.NumberGroupSeparator + "' DecimalDigits='2'/>";
-            string strReturnXML = "<ROOT>" + formatTag + chartXML + control + "</ROOT>";
-            return strReturnXML;
+            return "<ROOT>" + formatTag + chartXML + control + "</ROOT>";
         }
 
         /// <summary>
@@ -1206,15 +1205,13 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
             string holidays = objService.GetSTDHolidaysAndWeekends(SliderStart, SliderEnd);
             string dates = objService.PersonalizeSliderDates(SliderStart, SliderEnd, "", "", session);
 
-            string returnString = "<Chart>" + holidays + dates + "</Chart>";
-            return returnString;
+            return "<Chart>" + holidays + dates + "</Chart>";
         }
 
         public string PersonalizeSliderDates(string SliderActiveStart, string SliderActiveEnd, Session session)
         {
             CommonService objService = new CommonService(session);
-            string strRetXML = objService.PersonalizeSliderDates("", "", SliderActiveStart, SliderActiveEnd, session);
-            return strRetXML;
+            return objService.PersonalizeSliderDates("", "", SliderActiveStart, SliderActiveEnd, session);
         }
         #region Private Methods
 
