@@ -377,20 +377,20 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
     {
       string InParam = null;
       ulong strActID = 0;
-      XPathNodeIterator myNodeIter = null;
-      XPathNodeIterator myNodeIter1 = null;
+      XPathNodeIterator budgetManagerNodeIter = null;
+      XPathNodeIterator coordinatorNodeIter = null;
       XPathNavigator t_Nav = null;
-      XPathNodeIterator myNodeIter2 = null;
-      XPathNodeIterator myNodeIter3 = null;
+      XPathNodeIterator ownerNodeIter = null;
+      XPathNodeIterator readerNodeIter = null;
       string ActivityLevel = null;
       XPathNavigator tempNav_Activity = null;
       XPathNavigator tempNav1_Activity = null;
       string Nomenclature = null;
       string status = null;
-      int GateCheck1 = 0;
-      int GateCheck2 = 0;
-      int GateCheck3 = 0;
-      int GateCheck4 = 0;
+      int BudgetManagerGateCheck = 0;
+      int CoordinatorGateCheck = 0;
+      int OwnerGateCheck = 0;
+      int ReaderGateCheck = 0;
       string notificationEventType = null;
       string notificationXML = null;
       XmlDocument document = null;
@@ -437,50 +437,50 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
           root.InnerXml = root.InnerXml + "<MARKETINGACTIVITYPATH>" + Welbeza.ALCommon.TrimAndReplaceSpecialChars(status) + "</MARKETINGACTIVITYPATH>";
           DeleteFileSystemNodes(ref document);
           InParam = document.InnerXml;
-          myNodeIter = t_Nav.Select("BUDGETMANAGER/USER");
-          if (myNodeIter != null)
+          budgetManagerNodeIter = t_Nav.Select("BUDGETMANAGER/USER");
+          if (budgetManagerNodeIter != null)
           {
-            myNodeIter.MoveNext();
+            budgetManagerNodeIter.MoveNext();
             // Count is the total number of matches, whatever position MoveNext has reached, so
             // each gate is set when the relationship has at least one USER.
-            if (myNodeIter.Count > 0)
+            if (budgetManagerNodeIter.Count > 0)
             {
-              GateCheck1 = 1;
+              BudgetManagerGateCheck = 1;
             }
           }
 
-          myNodeIter1 = t_Nav.Select("MARKETING_ACTIVITY_COORDINATOR/USER");
-          if (myNodeIter1 != null)
+          coordinatorNodeIter = t_Nav.Select("MARKETING_ACTIVITY_COORDINATOR/USER");
+          if (coordinatorNodeIter != null)
           {
-            myNodeIter1.MoveNext();
-            if (myNodeIter1.Count > 0)
+            coordinatorNodeIter.MoveNext();
+            if (coordinatorNodeIter.Count > 0)
             {
-              GateCheck2 = 1;
+              CoordinatorGateCheck = 1;
             }
           }
 
-          myNodeIter2 = t_Nav.Select("MARKETING_ACTIVITY_OWNER/USER");
-          if (myNodeIter2 != null)
+          ownerNodeIter = t_Nav.Select("MARKETING_ACTIVITY_OWNER/USER");
+          if (ownerNodeIter != null)
           {
-            myNodeIter2.MoveNext();
-            if (myNodeIter2.Count > 0)
+            ownerNodeIter.MoveNext();
+            if (ownerNodeIter.Count > 0)
             {
-              GateCheck3 = 1;
+              OwnerGateCheck = 1;
             }
           }
 
-          myNodeIter3 = t_Nav.Select("MARKETING_ACTIVITY_READERS/USER");
-          if (myNodeIter3 != null)
+          readerNodeIter = t_Nav.Select("MARKETING_ACTIVITY_READERS/USER");
+          if (readerNodeIter != null)
           {
-            myNodeIter3.MoveNext();
-            if (myNodeIter3.Count > 0)
+            readerNodeIter.MoveNext();
+            if (readerNodeIter.Count > 0)
             {
-              GateCheck4 = 1;
+              ReaderGateCheck = 1;
             }
           }
           // A notification goes out only if at least one budget manager, coordinator, owner or
           // reader is listed. With no recipients the method returns null and sends nothing.
-          if (GateCheck1 == 1 || GateCheck2 == 1 || GateCheck3 == 1 || GateCheck4 == 1)
+          if (BudgetManagerGateCheck == 1 || CoordinatorGateCheck == 1 || OwnerGateCheck == 1 || ReaderGateCheck == 1)
           {
             notificationEventType = "DELETE_ACTIVITY";
             notificationXML = SendNotificationToUsers(InParam, notificationEventType, Nomenclature);
