@@ -38,13 +38,13 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
     public ActivityDeleteConditions CheckForActivityDeleteAccess(string strActivityIDs,  XPathNavigator  xp_ActivityNav, ref XPathNavigator  NotificationsNav,
       bool CompleteAccessReq, bool CompleteAccess)
     {
-        XPathNavigator t_Nav = null;
-        XPathNavigator t_Nav1 = null;
-        XPathNavigator t_Nav2 = null;
-        XPathNavigator t_Nav3 = null;
-        XPathNavigator t_Nav4 = null;
+        XPathNavigator t_CreatorNav = null;
+        XPathNavigator t_OwnerNav = null;
+        XPathNavigator t_CoordinatorNav = null;
+        XPathNavigator t_ActivityNav = null;
+        XPathNavigator t_ModifierNav = null;
       XPathDocument doc = null;
-      XPathNavigator Nav3 = null;
+      XPathNavigator searchResultNav = null;
       XPathNavigator tempNav_Activity = null;
       int iCount = 0;
       ulong strActIDs = 0;
@@ -63,17 +63,17 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
         {
           StringBuilder strBuilderActivity = new StringBuilder();
           strBuilderActivity.AppendFormat("//MARKETINGACTIVITY[MARKETINGACTIVITYID='{0}']", strActivityIDs);
-          t_Nav3 = xp_ActivityNav.SelectSingleNode(strBuilderActivity.ToString());
+          t_ActivityNav = xp_ActivityNav.SelectSingleNode(strBuilderActivity.ToString());
 
-          if (t_Nav3 != null)
+          if (t_ActivityNav != null)
           {
             // The flag is looked for under two relationship names, because the activity XML can
             // hang the plan under either one.
-            statusNav = t_Nav3.SelectSingleNode("MARKETING_ACTIVITIES_FOR_PLAN/PLAN/BULKUPDATESFLAG");
+            statusNav = t_ActivityNav.SelectSingleNode("MARKETING_ACTIVITIES_FOR_PLAN/PLAN/BULKUPDATESFLAG");
             if (statusNav == null)
             {
               statusNav =
-                t_Nav3.SelectSingleNode("PLAN_MARKETINGACTIVITIES/PLAN/BULKUPDATESFLAG");
+                t_ActivityNav.SelectSingleNode("PLAN_MARKETINGACTIVITIES/PLAN/BULKUPDATESFLAG");
             }
           }
 
@@ -94,9 +94,9 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
           }
 
 
-          if (t_Nav3 != null)
+          if (t_ActivityNav != null)
           {
-            tempNav_Activity = t_Nav3.SelectSingleNode("STATUS");
+            tempNav_Activity = t_ActivityNav.SelectSingleNode("STATUS");
           }
 
           if (tempNav_Activity != null)
@@ -245,37 +245,37 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
               {
 
                 doc = new XPathDocument(new System.IO.StringReader(bulkUpdateXML));
-                Nav3 = doc.CreateNavigator();
+                searchResultNav = doc.CreateNavigator();
                 // The search result is assumed to hold one MARKETINGACTIVITY; if it is missing,
-                // t_Nav3 is null here and the next SelectSingleNode throws a
+                // t_ActivityNav is null here and the next SelectSingleNode throws a
                 // NullReferenceException, which the catch rethrows.
-                t_Nav3 = Nav3.SelectSingleNode("MARKETINGACTIVITYCOLLECTION/MARKETINGACTIVITY");
+                t_ActivityNav = searchResultNav.SelectSingleNode("MARKETINGACTIVITYCOLLECTION/MARKETINGACTIVITY");
                 // The caller gets the freshly fetched activity, with its user relationships,
                 // through this ref parameter, but only when the search succeeds. On every earlier
                 // return it keeps the value the caller passed in.
-                NotificationsNav = t_Nav3;
+                NotificationsNav = t_ActivityNav;
                 // The checks run in a fixed order and the first hit wins: sub-activities, then
                 // estimates, then commitments, then invoices, then user rights. An activity with
                 // both estimates and invoices therefore reports only ESTIMATESPRESENT.
-                tempNav_Activity = t_Nav3.SelectSingleNode("MARKETINGACTIVITY_HIERARCHY/MARKETINGACTIVITY/MARKETINGACTIVITYID");
+                tempNav_Activity = t_ActivityNav.SelectSingleNode("MARKETINGACTIVITY_HIERARCHY/MARKETINGACTIVITY/MARKETINGACTIVITYID");
                 if (tempNav_Activity != null)
                 {
                   return ActivityDeleteConditions.SUBACTIVITIESPRESENT;
                 }
 
-                tempNav_Activity = t_Nav3.SelectSingleNode("MARKETINGACTIVITY_ESTIMATE/ESTIMATE/ESTIMATEID");
+                tempNav_Activity = t_ActivityNav.SelectSingleNode("MARKETINGACTIVITY_ESTIMATE/ESTIMATE/ESTIMATEID");
                 if (tempNav_Activity != null)
                 {
                   return ActivityDeleteConditions.ESTIMATESPRESENT;
                 }
 
-                tempNav_Activity = t_Nav3.SelectSingleNode("COMMITMENT_LIST/COMMITMENT/COMMITMENTID");
+                tempNav_Activity = t_ActivityNav.SelectSingleNode("COMMITMENT_LIST/COMMITMENT/COMMITMENTID");
                 if (tempNav_Activity != null)
                 {
                   return ActivityDeleteConditions.COMMITMENTSPRESENT;
                 }
 
-                tempNav_Activity = t_Nav3.SelectSingleNode("INVOICE_LIST/INVOICE/INVOICEID");
+                tempNav_Activity = t_ActivityNav.SelectSingleNode("INVOICE_LIST/INVOICE/INVOICEID");
                 if (tempNav_Activity != null)
                 {
                   return ActivityDeleteConditions.INVOICESPRESENT;
@@ -294,15 +294,15 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                 // Any one of the owner, creator, coordinator or modifier relationships is enough
                 // to allow the deletion. Readers and budget managers are fetched by the search but
                 // never grant delete access here.
-                t_Nav1 = t_Nav3.SelectSingleNode("MARKETING_ACTIVITY_OWNER/USER[USERID='" + UserID + "']");
-                if (t_Nav1 != null)
+                t_OwnerNav = t_ActivityNav.SelectSingleNode("MARKETING_ACTIVITY_OWNER/USER[USERID='" + UserID + "']");
+                if (t_OwnerNav != null)
                 {
                   iCount = 1;
                 }
                 if (iCount == 0)
                 {
-                  t_Nav = t_Nav3.SelectSingleNode("MARKETING_ACTIVITY_CREATOR/USER[USERID='" + UserID + "']");
-                  if (t_Nav != null)
+                  t_CreatorNav = t_ActivityNav.SelectSingleNode("MARKETING_ACTIVITY_CREATOR/USER[USERID='" + UserID + "']");
+                  if (t_CreatorNav != null)
                   {
                     iCount =1;
                   }
@@ -310,16 +310,16 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
 
                 if (iCount == 0)
                 {
-                  t_Nav2 = t_Nav3.SelectSingleNode("MARKETING_ACTIVITY_COORDINATOR/USER[USERID='" + UserID + "']");
-                  if (t_Nav2 != null)
+                  t_CoordinatorNav = t_ActivityNav.SelectSingleNode("MARKETING_ACTIVITY_COORDINATOR/USER[USERID='" + UserID + "']");
+                  if (t_CoordinatorNav != null)
                   {
                     iCount = 1;
                   }
                 }
                 if (iCount == 0)
                 {
-                  t_Nav4 = t_Nav3.SelectSingleNode("MARKETING_ACTIVITY_MODIFIER/USER[USERID='" + UserID + "']");
-                  if (t_Nav4 != null)
+                  t_ModifierNav = t_ActivityNav.SelectSingleNode("MARKETING_ACTIVITY_MODIFIER/USER[USERID='" + UserID + "']");
+                  if (t_ModifierNav != null)
                   {
                     iCount = 1;
                   }
