@@ -386,7 +386,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
       XPathNavigator tempNav_Activity = null;
       XPathNavigator tempNav1_Activity = null;
       string Nomenclature = null;
-      string status = null;
+      string activityPath = null;
       int BudgetManagerGateCheck = 0;
       int CoordinatorGateCheck = 0;
       int OwnerGateCheck = 0;
@@ -425,7 +425,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
           XPathNavigator activityPathNav = t_Nav.SelectSingleNode("MARKETINGACTIVITYPATH");
           if (activityPathNav != null)
               {
-                  status = activityPathNav.Value;
+                  activityPath = activityPathNav.Value;
               }
 
           document = new XmlDocument();
@@ -434,7 +434,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
           // The path is appended as escaped text to the copy that goes out in the notification,
           // not to the source navigator. A null path still appends an element, whose content
           // depends on TrimAndReplaceSpecialChars.
-          root.InnerXml = root.InnerXml + "<MARKETINGACTIVITYPATH>" + Welbeza.ALCommon.TrimAndReplaceSpecialChars(status) + "</MARKETINGACTIVITYPATH>";
+          root.InnerXml = root.InnerXml + "<MARKETINGACTIVITYPATH>" + Welbeza.ALCommon.TrimAndReplaceSpecialChars(activityPath) + "</MARKETINGACTIVITYPATH>";
           DeleteFileSystemNodes(ref document);
           InParam = document.InnerXml;
           budgetManagerNodeIter = t_Nav.Select("BUDGETMANAGER/USER");
