@@ -714,18 +714,18 @@ namespace ALReportScheduler
             StringBuilder sb = null;
             XPathDocument xPathdoc = null;
             XPathNavigator rootNav = null;
-            XPathNodeIterator nodeIterator1 = null;
+            XPathNodeIterator InstanceIterator = null;
             string ReportScheduleInstanceXml = null;
             int intTimeout = 3600000;
             string WebServiceTimeout = null;
-            XPathNodeIterator nodeIterator2 = null;
+            XPathNodeIterator DiagnosticsIterator = null;
             string tempScheduledReportInstanceID = null;
             StringBuilder sbUpdateXML = null;
             StringBuilder sbUpdateErrorXML = null;
             bool HasError = false;
             Welbeza.WebServices.ALSearchWS.Search searchWS = null;
-            Welbeza.WebServices.ALReportWS.ALReportWS objALRPT1 = null;
-            Welbeza.WebServices.ALReportWS.ALServiceHeader objALHeader1 = null;
+            Welbeza.WebServices.ALReportWS.ALReportWS objALRPT = null;
+            Welbeza.WebServices.ALReportWS.ALServiceHeader objALHeader = null;
             try
             {
                 WebServiceTimeout = System.Configuration.
@@ -853,32 +853,32 @@ namespace ALReportScheduler
                     int.TryParse(WebServiceTimeout, out intTimeout);
                 }
                 // Create Header
-                objALHeader1 = new Welbeza.WebServices.ALReportWS.ALServiceHeader();
+                objALHeader = new Welbeza.WebServices.ALReportWS.ALServiceHeader();
                 // Create WebService Instance
-                objALRPT1 = new Welbeza.WebServices.ALReportWS.ALReportWS();
+                objALRPT = new Welbeza.WebServices.ALReportWS.ALReportWS();
                 // Set URL
-                objALRPT1.Url = Welbeza.ALCommon.GetWebServiceURL("ALReportWS");
+                objALRPT.Url = Welbeza.ALCommon.GetWebServiceURL("ALReportWS");
                 // Set Timeout
-                objALRPT1.Timeout = intTimeout;
+                objALRPT.Timeout = intTimeout;
 
-                objALHeader1.SessionID = sc.curSessionID;
-                objALHeader1.UserID = sc.curUserID;
-                objALHeader1.TenantName = TenantName;
-                objALHeader1.Language = sc.curLanguage;
+                objALHeader.SessionID = sc.curSessionID;
+                objALHeader.UserID = sc.curUserID;
+                objALHeader.TenantName = TenantName;
+                objALHeader.Language = sc.curLanguage;
 
-                objALRPT1.ALServiceHeaderValue = objALHeader1;
+                objALRPT.ALServiceHeaderValue = objALHeader;
 
 
 
-                nodeIterator1 = rootNav.Select("SCHEDULEDREPORTINSTANCESCOLLECTION/SCHEDULEDREPORTINSTANCES");
+                InstanceIterator = rootNav.Select("SCHEDULEDREPORTINSTANCESCOLLECTION/SCHEDULEDREPORTINSTANCES");
                 sbUpdateXML = new StringBuilder(100);
                 sbUpdateErrorXML = new StringBuilder(100);
 
-                while (nodeIterator1.MoveNext())
+                while (InstanceIterator.MoveNext())
                 {
                     HasError = false;
 
-                    tempScheduledReportInstanceID = nodeIterator1.Current.SelectSingleNode("SCHEDREPORTINSTANCEID").InnerXml;
+                    tempScheduledReportInstanceID = InstanceIterator.Current.SelectSingleNode("SCHEDREPORTINSTANCEID").InnerXml;
 
 
                     sbUpdateXML.Remove(0, sbUpdateXML.Length);
@@ -887,27 +887,27 @@ namespace ALReportScheduler
                     // The search asks only for recipients whose status is not SENT. No remaining
                     // recipient status therefore means every recipient was sent, and the instance
                     // becomes Delivered. A notification with no recipients at all also lands here.
-                    if ((nodeIterator1.Current.Select("SCHRPTINSTANCE_NOTIFICATION/NOTIFICATION/NOTIFICATION_NOTIFICATIONRECIPIENT/NOTIFICATIONRECIPIENT/STATUS").Count == 0))
+                    if ((InstanceIterator.Current.Select("SCHRPTINSTANCE_NOTIFICATION/NOTIFICATION/NOTIFICATION_NOTIFICATIONRECIPIENT/NOTIFICATIONRECIPIENT/STATUS").Count == 0))
                     {
                         sbUpdateXML.Append("<SCHEDULEDREPORTINSTANCES>");
                         sbUpdateXML.AppendFormat("<SCHEDREPORTINSTANCEID>{0}</SCHEDREPORTINSTANCEID><STATUS>Delivered</STATUS>", tempScheduledReportInstanceID);
                         sbUpdateXML.Append("</SCHEDULEDREPORTINSTANCES>");
                     }
-                    else if (nodeIterator1.Current.Select("SCHRPTINSTANCE_NOTIFICATION/NOTIFICATION/NOTIFICATION_NOTIFICATIONRECIPIENT/NOTIFICATIONRECIPIENT/STATUS[text()='NEW']").Count == 0)
+                    else if (InstanceIterator.Current.Select("SCHRPTINSTANCE_NOTIFICATION/NOTIFICATION/NOTIFICATION_NOTIFICATIONRECIPIENT/NOTIFICATIONRECIPIENT/STATUS[text()='NEW']").Count == 0)
                     {
                         // Reached when some recipient is not SENT and none is still NEW. Only
                         // recipients in NOTSENT with diagnostics turn the instance into Error, and
                         // their diagnostics become its error XML.
-                        nodeIterator2 = nodeIterator1.Current.Select("SCHRPTINSTANCE_NOTIFICATION/NOTIFICATION/NOTIFICATION_NOTIFICATIONRECIPIENT/NOTIFICATIONRECIPIENT[STATUS[text()='NOTSENT']]/NOTIFICATION_DIAGNOSTICS/NOTIFICATIONDIAGNOSTICS");
-                        if (nodeIterator2.Count > 0)
+                        DiagnosticsIterator = InstanceIterator.Current.Select("SCHRPTINSTANCE_NOTIFICATION/NOTIFICATION/NOTIFICATION_NOTIFICATIONRECIPIENT/NOTIFICATIONRECIPIENT[STATUS[text()='NOTSENT']]/NOTIFICATION_DIAGNOSTICS/NOTIFICATIONDIAGNOSTICS");
+                        if (DiagnosticsIterator.Count > 0)
                         {
                             sbUpdateXML.Append("<SCHEDULEDREPORTINSTANCES>");
                             sbUpdateXML.AppendFormat("<SCHEDREPORTINSTANCEID>{0}</SCHEDREPORTINSTANCEID><STATUS>Error</STATUS>", tempScheduledReportInstanceID);
                             HasError = true;
-                            if (nodeIterator2.Count > 0)
+                            if (DiagnosticsIterator.Count > 0)
                             {
                                 sbUpdateErrorXML.Append("<ERRORCOLLECTION>");
-                                foreach (XPathNavigator nav in nodeIterator2)
+                                foreach (XPathNavigator nav in DiagnosticsIterator)
                                 {
                                     // nav sits on the NOTIFICATIONDIAGNOSTICS entity element. The
                                     // selected field of the same name is its child, hence the
@@ -928,7 +928,7 @@ namespace ALReportScheduler
                     }
 
                     //Update Report Schedule
-                    output = objALRPT1.UpdateReportSchedule(sbUpdateXML.ToString(), false);
+                    output = objALRPT.UpdateReportSchedule(sbUpdateXML.ToString(), false);
                     if (output != null)
                     {
                         sbError.Remove(0, sbError.Length);
@@ -940,9 +940,9 @@ namespace ALReportScheduler
                     if (HasError)
                     {
                         StampNotificationErrorReportNotSend(
-                                      nodeIterator1.Current.SelectSingleNode("SCHEDULEDREPORT_INSTANCES/SCHEDULEDREPORTDETAILS/SCHRPT_OWNER"),
-                                      nodeIterator1.Current.SelectSingleNode("SCHEDULEDREPORT_INSTANCES/SCHEDULEDREPORTDETAILS/SCHEDREPORTINSTANCENAME"),
-                                      nodeIterator1.Current.SelectSingleNode("INSTANCEDATETIME"),
+                                      InstanceIterator.Current.SelectSingleNode("SCHEDULEDREPORT_INSTANCES/SCHEDULEDREPORTDETAILS/SCHRPT_OWNER"),
+                                      InstanceIterator.Current.SelectSingleNode("SCHEDULEDREPORT_INSTANCES/SCHEDULEDREPORTDETAILS/SCHEDREPORTINSTANCENAME"),
+                                      InstanceIterator.Current.SelectSingleNode("INSTANCEDATETIME"),
                                       TenantName);
                     }
 
@@ -1118,8 +1118,8 @@ namespace ALReportScheduler
             int intTimeout = 3600000;
             string WebServiceTimeout = null;
 
-            Welbeza.WebServices.ALReportWS.ALReportWS objALRPT1 = null;
-            Welbeza.WebServices.ALReportWS.ALServiceHeader objALHeader1 = null;
+            Welbeza.WebServices.ALReportWS.ALReportWS objALRPT = null;
+            Welbeza.WebServices.ALReportWS.ALServiceHeader objALHeader = null;
             try
             {
                 WebServiceTimeout = System.Configuration.
@@ -1130,26 +1130,26 @@ namespace ALReportScheduler
                     int.TryParse(WebServiceTimeout, out intTimeout);
                 }
                 // Create Header
-                objALHeader1 = new Welbeza.WebServices.ALReportWS.ALServiceHeader();
+                objALHeader = new Welbeza.WebServices.ALReportWS.ALServiceHeader();
                 // Create WebService Instance
-                objALRPT1 = new Welbeza.WebServices.ALReportWS.ALReportWS();
+                objALRPT = new Welbeza.WebServices.ALReportWS.ALReportWS();
                 // Set URL
-                objALRPT1.Url = Welbeza.ALCommon.GetWebServiceURL("ALReportWS");
+                objALRPT.Url = Welbeza.ALCommon.GetWebServiceURL("ALReportWS");
                 // Set Timeout
-                objALRPT1.Timeout = intTimeout;
+                objALRPT.Timeout = intTimeout;
 
-                objALHeader1.SessionID = sc.curSessionID;
-                objALHeader1.UserID = sc.curUserID;
-                objALHeader1.TenantName = TenantName;
-                objALHeader1.Language = sc.curLanguage;
+                objALHeader.SessionID = sc.curSessionID;
+                objALHeader.UserID = sc.curUserID;
+                objALHeader.TenantName = TenantName;
+                objALHeader.Language = sc.curLanguage;
 
 
-                objALRPT1.ALServiceHeaderValue = objALHeader1;
+                objALRPT.ALServiceHeaderValue = objALHeader;
 
                 StringBuilder sb = new StringBuilder(1024);
                 sbError = new StringBuilder(100);
 
-                Result = objALRPT1.DeleteScheduleReportInstanceDetails();
+                Result = objALRPT.DeleteScheduleReportInstanceDetails();
                 if (Result != null)
                 {
                     sbError.Remove(0, sbError.Length);
@@ -1243,7 +1243,7 @@ namespace ALReportScheduler
 
             Oracle.DataAccess.Client.OracleConnection Oracon = null;
             Oracle.DataAccess.Client.OracleCommand Oracmd = null;
-            Oracle.DataAccess.Client.OracleCommand Oracmd1 = null;
+            Oracle.DataAccess.Client.OracleCommand Oracmd_GetGlobalTempTable = null;
             Oracle.DataAccess.Client.OracleDataAdapter dataadapter = null;
 
             DataSet dsReport = null;
@@ -1315,13 +1315,13 @@ namespace ALReportScheduler
                             TeraCommand.CommandTimeout = 300;
                             if (!string.IsNullOrEmpty(WhereClause))
                             {
-                                TdParameter parameter1 = TeraCommand.CreateParameter();
+                                TdParameter WhereParameter = TeraCommand.CreateParameter();
                                 string StrParam = "WHERE";
-                                parameter1.ParameterName = StrParam.ToUpper();
-                                parameter1.Value = WhereClause;
-                                parameter1.TdType = TdType.LongVarChar;
-                                parameter1.Direction = ParameterDirection.Input;
-                                TeraCommand.Parameters.Add(parameter1);
+                                WhereParameter.ParameterName = StrParam.ToUpper();
+                                WhereParameter.Value = WhereClause;
+                                WhereParameter.TdType = TdType.LongVarChar;
+                                WhereParameter.Direction = ParameterDirection.Input;
+                                TeraCommand.Parameters.Add(WhereParameter);
                             }
                             AssignDynamicParamsforTD(StoredProcParams, ref TeraCommand);
                             TeraCommand.ExecuteNonQuery();
@@ -1361,9 +1361,9 @@ namespace ALReportScheduler
                             Oracmd.CommandTimeout = 300;
                             if (!string.IsNullOrEmpty(WhereClause))
                             {
-                                Oracle.DataAccess.Client.OracleParameter parameter1 = Oracmd.CreateParameter();
+                                Oracle.DataAccess.Client.OracleParameter WhereParameter = Oracmd.CreateParameter();
                                 string StrParam = "WHERE";
-                                parameter1.ParameterName = StrParam.ToUpper();
+                                WhereParameter.ParameterName = StrParam.ToUpper();
                                 // Oracle values can carry a to_timestamp call wrapped in single
                                 // quotes as if it were a string literal. Removing the quote before
                                 // to_timestamp and the one after the closing bracket of the format
@@ -1375,24 +1375,24 @@ namespace ALReportScheduler
                                     WhereClause = WhereClause.Replace("'to_timestamp", "to_timestamp");
                                     WhereClause = WhereClause.Replace("DD-MON-YY HH24.MI.SSXFF')'", "DD-MON-YY HH24.MI.SSXFF')");
                                 }
-                                parameter1.Value = WhereClause;
-                                parameter1.OracleDbType = Oracle.DataAccess.Client.OracleDbType.NVarchar2;
-                                parameter1.Direction = ParameterDirection.Input;
-                                Oracmd.Parameters.Add(parameter1);
+                                WhereParameter.Value = WhereClause;
+                                WhereParameter.OracleDbType = Oracle.DataAccess.Client.OracleDbType.NVarchar2;
+                                WhereParameter.Direction = ParameterDirection.Input;
+                                Oracmd.Parameters.Add(WhereParameter);
                             }
                             AssignDynamicParamsforOracle(StoredProcParams, ref Oracmd);
                             Oracmd.ExecuteNonQuery();
-                            Oracmd1 = new Oracle.DataAccess.Client.OracleCommand();
-                            Oracmd1.Connection = Oracon;
-                            Oracmd1.CommandType = CommandType.Text;
+                            Oracmd_GetGlobalTempTable = new Oracle.DataAccess.Client.OracleCommand();
+                            Oracmd_GetGlobalTempTable.Connection = Oracon;
+                            Oracmd_GetGlobalTempTable.CommandType = CommandType.Text;
                             EnsureSafeTableName(GlobalTempTableName);
-                            Oracmd1.CommandText = " SELECT * FROM " + GlobalTempTableName;
-                            Oracmd1.CommandTimeout = 300;
-                            dataadapter = new Oracle.DataAccess.Client.OracleDataAdapter(Oracmd1);
+                            Oracmd_GetGlobalTempTable.CommandText = " SELECT * FROM " + GlobalTempTableName;
+                            Oracmd_GetGlobalTempTable.CommandTimeout = 300;
+                            dataadapter = new Oracle.DataAccess.Client.OracleDataAdapter(Oracmd_GetGlobalTempTable);
                             dataadapter.Fill(dsReport);
 
                             Oracmd.Dispose();
-                            Oracmd1.Dispose();
+                            Oracmd_GetGlobalTempTable.Dispose();
                             Oracon.Close();
                             Oracon.Dispose();
 
