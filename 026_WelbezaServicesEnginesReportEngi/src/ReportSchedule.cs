@@ -68,47 +68,47 @@ namespace Welbeza.Services.Engines.ReportEngine
             else if (this.MonthlyScheduleType == EnumMonthlyScheduleTypes.DAY)
             {
                 s.Append(Helper.Tag("MONTHLYOPTIONTYPE", "DAY"));
-                string d = null;
-                // Any other value leaves d null, which formats as an empty string and gives e.g. "
+                string Occurrence = null;
+                // Any other value leaves Occurrence null, which formats as an empty string and gives e.g. "
                 // 1".
                 if (this.DayOfWeekValue == EnumMonthlyDayOfWeekValues.FIRST)
                 {
-                    d = "FIRST";
+                    Occurrence = "FIRST";
                 }
                 else if (this.DayOfWeekValue == EnumMonthlyDayOfWeekValues.LAST)
                 {
-                    d = "LAST";
+                    Occurrence = "LAST";
                 }
 
                 // Days are written as numbers 0 to 6, matching the DayOfWeek enum values with
                 // Sunday as 0.
                 if (this.DayOfWeek == System.DayOfWeek.Sunday) 
                 {
-                    s.Append(Helper.Tag("MONTHLYOPTIONDAY", String.Format("{0} {1}", d, "0")));
+                    s.Append(Helper.Tag("MONTHLYOPTIONDAY", String.Format("{0} {1}", Occurrence, "0")));
                 }
                 else if (this.DayOfWeek == System.DayOfWeek.Monday)
                 {
-                    s.Append(Helper.Tag("MONTHLYOPTIONDAY", String.Format("{0} {1}", d, "1")));
+                    s.Append(Helper.Tag("MONTHLYOPTIONDAY", String.Format("{0} {1}", Occurrence, "1")));
                 }
                 else if (this.DayOfWeek == System.DayOfWeek.Tuesday)
                 {
-                    s.Append(Helper.Tag("MONTHLYOPTIONDAY", String.Format("{0} {1}", d, "2")));
+                    s.Append(Helper.Tag("MONTHLYOPTIONDAY", String.Format("{0} {1}", Occurrence, "2")));
                 }
                 else if (this.DayOfWeek == System.DayOfWeek.Wednesday)
                 {
-                    s.Append(Helper.Tag("MONTHLYOPTIONDAY", String.Format("{0} {1}", d, "3")));
+                    s.Append(Helper.Tag("MONTHLYOPTIONDAY", String.Format("{0} {1}", Occurrence, "3")));
                 }
                 else if (this.DayOfWeek == System.DayOfWeek.Thursday)
                 {
-                    s.Append(Helper.Tag("MONTHLYOPTIONDAY", String.Format("{0} {1}", d, "4")));
+                    s.Append(Helper.Tag("MONTHLYOPTIONDAY", String.Format("{0} {1}", Occurrence, "4")));
                 }
                 else if (this.DayOfWeek == System.DayOfWeek.Friday)
                 {
-                    s.Append(Helper.Tag("MONTHLYOPTIONDAY", String.Format("{0} {1}", d, "5")));
+                    s.Append(Helper.Tag("MONTHLYOPTIONDAY", String.Format("{0} {1}", Occurrence, "5")));
                 }
                 else if (this.DayOfWeek == System.DayOfWeek.Saturday)
                 {
-                    s.Append(Helper.Tag("MONTHLYOPTIONDAY", String.Format("{0} {1}", d, "6")));
+                    s.Append(Helper.Tag("MONTHLYOPTIONDAY", String.Format("{0} {1}", Occurrence, "6")));
                 }
             }
 

@@ -319,7 +319,7 @@ namespace Welbeza.Services.Engines.ReportEngine
         {
             XmlNodeList xnlNodes = XmlDoc.SelectNodes("ROW/HEADER/FIELD");
 
-            XmlNodeList xnlNodes1 = null;
+            XmlNodeList xnlRowCells = null;
             string AVersionThumbnail = null;
             string strThumbnailWidth = null;
             string strThumbnailHeight = null;
@@ -354,11 +354,11 @@ namespace Welbeza.Services.Engines.ReportEngine
             {
                 for (int i = 1; i <= intAssetCount; i++)
                 {
-                    xnlNodes1 = XmlDoc.SelectNodes("ROW/DATA/ROW" + i);
-                    if (xnlNodes1.Count > 0)
+                    xnlRowCells = XmlDoc.SelectNodes("ROW/DATA/ROW" + i);
+                    if (xnlRowCells.Count > 0)
                     {
                         HtmlString.Append("<tr>");
-                        foreach (XmlNode xnDCELLNode in xnlNodes1)
+                        foreach (XmlNode xnDCELLNode in xnlRowCells)
                         {
                             AVersionThumbnail = ((XmlElement)xnDCELLNode).GetAttribute("VersionThumbnail");
 
@@ -857,7 +857,7 @@ namespace Welbeza.Services.Engines.ReportEngine
             int R_Width = 150;
             int R_Height = 150;
 
-            double wRatio, hRatio, giWidth;
+            double wRatio, hRatio, scaleRatio;
             bool wasScalingDone = false;
 
             try
@@ -890,11 +890,11 @@ namespace Welbeza.Services.Engines.ReportEngine
             // The smaller ratio governs, so that both sides fit. For example, 300 high by 200 wide
             // gives ratios of 0.417 and 0.625. With 0.417, the result is 125 by 83, truncated
             // toward zero.
-            giWidth = (wRatio < hRatio) ? (wRatio) : (hRatio);
-            if (giWidth <= 1.0)
+            scaleRatio = (wRatio < hRatio) ? (wRatio) : (hRatio);
+            if (scaleRatio <= 1.0)
             {
-                ImageHeight = (int)(giWidth * intHeight);
-                ImageWidth = (int)(giWidth * intWidth);
+                ImageHeight = (int)(scaleRatio * intHeight);
+                ImageWidth = (int)(scaleRatio * intWidth);
                 wasScalingDone = true;
             }
             else

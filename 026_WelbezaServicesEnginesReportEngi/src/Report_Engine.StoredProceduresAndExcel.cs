@@ -99,10 +99,10 @@ namespace Welbeza.Services.Engines.ReportEngine
                     }
                     ScheduledInstanceIDList = PendingIDsList.ToString();
                 }
-                XPathNavigator XPathNavig1 = XPathNavig.SelectSingleNode("SCHEDULEDREPORTDETAILSCOLLECTION/SCHEDULEDREPORTDETAILS/SCHRPT_NEXTRUN/SCHEDULEDREPORTINSTANCES/SCHEDREPORTINSTANCEID");
-                if (XPathNavig1 != null)
+                XPathNavigator NextRunIDNav = XPathNavig.SelectSingleNode("SCHEDULEDREPORTDETAILSCOLLECTION/SCHEDULEDREPORTDETAILS/SCHRPT_NEXTRUN/SCHEDULEDREPORTINSTANCES/SCHEDREPORTINSTANCEID");
+                if (NextRunIDNav != null)
                 {
-                    DisNextRunID = XPathNavig1.InnerXml;
+                    DisNextRunID = NextRunIDNav.InnerXml;
                 }
             }
             return ErrorXML;

@@ -227,19 +227,19 @@ namespace Welbeza.Services.Engines.ReportEngine
             {
                 throw new Exception("Time of Sending Report is incorrect. The format is HHMMXX, where XX is AM or PM");
             }
-            int oneint;
+            int timeComponent;
             // If the hour or minute does not parse as a number, that check is skipped here and no
             // error is raised for it.
-            if (int.TryParse(sts.TimeOfSendingReport.Substring(0, 2), out oneint))
+            if (int.TryParse(sts.TimeOfSendingReport.Substring(0, 2), out timeComponent))
             {
-                if (oneint < 1 || oneint > 12)
+                if (timeComponent < 1 || timeComponent > 12)
                 {
                     throw new Exception("Time of Sending Report is incorrect. The hour component should be between 01 and 12. The format is HHMMXX, where XX is AM or PM");
                 }
             }
-            if (int.TryParse(sts.TimeOfSendingReport.Substring(2, 2), out oneint))
+            if (int.TryParse(sts.TimeOfSendingReport.Substring(2, 2), out timeComponent))
             {
-                if (oneint < 0 || oneint > 59)
+                if (timeComponent < 0 || timeComponent > 59)
                 {
                     throw new Exception("Time of Sending Report is incorrect. The minute component should be between 00 and 59. The format is HHMMXX, where XX is AM or PM");
                 }
@@ -555,10 +555,10 @@ namespace Welbeza.Services.Engines.ReportEngine
         /// </summary>
         private ScheduleInstance GetFirstYearlyDate(DateTime scheduleStartDate, YearlySchedule yearlySchedule, string TimeOfSendingReport)
         {
-            int tempDate;
-            int tempMonth;
-            int.TryParse(yearlySchedule.DateMonth.Substring(0, 2), out tempDate);
-            int.TryParse(yearlySchedule.DateMonth.Substring(2, 2), out tempMonth);
+            int dayOfMonth;
+            int month;
+            int.TryParse(yearlySchedule.DateMonth.Substring(0, 2), out dayOfMonth);
+            int.TryParse(yearlySchedule.DateMonth.Substring(2, 2), out month);
             bool validDateFound = false;
             int yearAddition = 0;
             DateTime givenStartDate = scheduleStartDate;
@@ -566,7 +566,7 @@ namespace Welbeza.Services.Engines.ReportEngine
             {
                 try
                 {
-                    scheduleStartDate = Helper.FixTime(new DateTime(Math.Max(givenStartDate.Year, DateTime.Now.Year) + yearAddition, tempMonth, tempDate), TimeOfSendingReport);
+                    scheduleStartDate = Helper.FixTime(new DateTime(Math.Max(givenStartDate.Year, DateTime.Now.Year) + yearAddition, month, dayOfMonth), TimeOfSendingReport);
                     validDateFound = true;
                 }
                 catch (System.ArgumentOutOfRangeException)
@@ -584,10 +584,10 @@ namespace Welbeza.Services.Engines.ReportEngine
 
         private ScheduleInstance GetNextYearlyDate(DateTime scheduleStartDate, DateTime scheduleEndDate, YearlySchedule yearlySchedule, string TimeOfSendingReport)
         {
-            int tempDate;
-            int tempMonth;
-            int.TryParse(yearlySchedule.DateMonth.Substring(0, 2), out tempDate);
-            int.TryParse(yearlySchedule.DateMonth.Substring(2, 2), out tempMonth);
+            int dayOfMonth;
+            int month;
+            int.TryParse(yearlySchedule.DateMonth.Substring(0, 2), out dayOfMonth);
+            int.TryParse(yearlySchedule.DateMonth.Substring(2, 2), out month);
             bool validDateFound = false;
             int yearAddition = 0;
             while (!validDateFound)
@@ -596,7 +596,7 @@ namespace Welbeza.Services.Engines.ReportEngine
                 {
                     // This first pass can give back the same date as the one passed in; the loop
                     // below always adds at least one year.
-                    scheduleStartDate = Helper.FixTime(new DateTime(scheduleStartDate.Year + yearAddition, tempMonth, tempDate), TimeOfSendingReport);
+                    scheduleStartDate = Helper.FixTime(new DateTime(scheduleStartDate.Year + yearAddition, month, dayOfMonth), TimeOfSendingReport);
                     validDateFound = true;
                 }
                 catch (System.ArgumentOutOfRangeException)
@@ -614,7 +614,7 @@ namespace Welbeza.Services.Engines.ReportEngine
                 {
                     try
                     {
-                        scheduleStartDate = Helper.FixTime(new DateTime(scheduleStartDate.Year + yearAddition, tempMonth, tempDate), TimeOfSendingReport);
+                        scheduleStartDate = Helper.FixTime(new DateTime(scheduleStartDate.Year + yearAddition, month, dayOfMonth), TimeOfSendingReport);
                         validDateFound = true;
                     }
                     catch (System.ArgumentOutOfRangeException)
