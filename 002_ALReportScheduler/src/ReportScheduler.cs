@@ -2578,8 +2578,7 @@ namespace ALReportScheduler
                 }
 
                 else throw new Exception("File not found: " + filename);
-                string[] Tenants = sbAllTenants.ToString().Split(new char[1] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                return Tenants;
+                return sbAllTenants.ToString().Split(new char[1] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             }
             catch (Exception ex)
             {

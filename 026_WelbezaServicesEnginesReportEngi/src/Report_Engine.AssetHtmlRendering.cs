@@ -884,8 +884,8 @@ namespace Welbeza.Services.Engines.ReportEngine
             // is left alone, but one of 160 by 100 becomes 125 by 78.
             R_Width = 125;
             R_Height = 125;
-            hRatio = ((double)R_Width / (double)intHeight);
-            wRatio = ((double)R_Height / (double)intWidth);
+            hRatio = ((double)R_Width / intHeight);
+            wRatio = ((double)R_Height / intWidth);
 
             // The smaller ratio governs, so that both sides fit. For example, 300 high by 200 wide
             // gives ratios of 0.417 and 0.625. With 0.417, the result is 125 by 83, truncated

@@ -1051,8 +1051,7 @@ namespace Welbeza.Services.Engines.ReportEngine
         private DateTime GetBaseDate()
         {
 
-            DateTime dBaseDate = new DateTime(1985, 01, 01);
-            return dBaseDate;
+            return new DateTime(1985, 01, 01);
         }
 
         private void GetConfigurationSettings(out string FiscalMonth)

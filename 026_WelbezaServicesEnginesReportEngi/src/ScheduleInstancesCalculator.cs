@@ -391,8 +391,7 @@ namespace Welbeza.Services.Engines.ReportEngine
                         // scheduleStartDate may still hold the start date when the DateTime
                         // constructor threw; GetNextMonthlyDate adds a month first, so it never
                         // returns that date.
-                        ScheduleInstance NewInstantTemp = GetNextMonthlyDate(scheduleStartDate, ms, TimeOfSendingReport);
-                        return NewInstantTemp;
+                        return GetNextMonthlyDate(scheduleStartDate, ms, TimeOfSendingReport);
                     }
                 }
             }
@@ -402,8 +401,7 @@ namespace Welbeza.Services.Engines.ReportEngine
                 scheduleStartDate = Helper.FixTime(scheduleStartDate, TimeOfSendingReport);
                 if (scheduleStartDate < givenStartDate)
                 {
-                    ScheduleInstance NewInstantTemp = GetNextMonthlyDate(scheduleStartDate, ms, TimeOfSendingReport);
-                    return NewInstantTemp;
+                    return GetNextMonthlyDate(scheduleStartDate, ms, TimeOfSendingReport);
                 }
 
             }
