@@ -669,9 +669,9 @@ namespace Welbeza.ObjectManager.AccessControl
 			XmlDocument TempXmlDoc = null;
 			XmlDocument GroupNodeListDoc = null;
 			XmlNode TempNode = null;
-			XmlNodeList NodeListG = null;
+			XmlNodeList AuthorizationNodeList = null;
 			XmlNode TempAccId = null;
-			XmlNode TempAccIdG = null;
+			XmlNode AuthorizationIDNode = null;
 			XmlNode AccessorTypeNode = null;
 			string Output = null;
 			ulong AccessorID1 = 0;
@@ -704,18 +704,18 @@ namespace Welbeza.ObjectManager.AccessControl
 				TempXmlDoc = new XmlDocument();
 				TempXmlDoc.LoadXml(Output);
 				TempNode = TempXmlDoc.SelectSingleNode("AUTHORIZATIONCOLLECTION");
-				NodeListG = TempNode.SelectNodes("AUTHORIZATION");
-				if(NodeListG.Count>0)
+				AuthorizationNodeList = TempNode.SelectNodes("AUTHORIZATION");
+				if(AuthorizationNodeList.Count>0)
 				{
-					foreach(XmlNode node in NodeListG)
+					foreach(XmlNode node in AuthorizationNodeList)
 					{
-						TempAccIdG = node.SelectSingleNode("AUTHORIZATIONID");
+						AuthorizationIDNode = node.SelectSingleNode("AUTHORIZATIONID");
 						TempAccId = node.SelectSingleNode("ACCESSORID");
 						AccessorTypeNode = node.SelectSingleNode("ACCESSORTYPE");
 						if(AccessorTypeNode.InnerText == "GROUP")
 						{
 							node.SelectSingleNode("PARENTACCESSORID");
-							Error = GetAuthorizationRecordForParentAuthID(TempAccIdG.InnerText,ref Output);
+							Error = GetAuthorizationRecordForParentAuthID(AuthorizationIDNode.InnerText,ref Output);
 							if(Error!=null)
 							{
 								ReturnError = new OMError(OMErrorCodes.NO_SUCH_OBJECT,"Authorization record not found", OMErrorObjectType.Object,"Authorization" ,Error.ErrorType,Error.ExceptionObject );

@@ -335,13 +335,13 @@ ObjectManagerBase
             // Takes AUTHORIZATIONCOLLECTION XML and reports whether any of its authorizations
             // leads to the ADMIN role. Each entry costs three reads.
             XmlDocument AppXmlDOC = null;
-            XmlDocument AppXmlDOC1 = null;
-            XmlDocument AppXmlDOC2 = null;
+            XmlDocument ClauseXmlDoc = null;
+            XmlDocument RoleXmlDoc = null;
             XmlNode AppNodeElmntChild = null;
             XmlNodeList AppNodeList = null;
-            XmlNode AppNodeElmntChild1 = null;
-            XmlNode AppNodeElmntChild2 = null;
-            XmlNode AppNodeElmntChild3 = null;
+            XmlNode ClauseIDNode = null;
+            XmlNode AccessorRoleIDNode = null;
+            XmlNode AccessorRoleNameNode = null;
             string AppOutputXML = null;
             OMError ERR = null;
             OMError NewErr = null;
@@ -364,12 +364,12 @@ ObjectManagerBase
                     // Each listed authorization is followed through ALOM_AUTHORIZATION, its rule
                     // clause and that clause's accessor role. The first role named exactly "ADMIN"
                     // (case-sensitive) grants access and ends the search.
-                    foreach (XmlElement Itr0 in AppNodeList)
+                    foreach (XmlElement AuthorizationElement in AppNodeList)
                     {
                         // Cleared before each read, so the empty check after the read cannot pick
                         // up XML from the previous lookup if a read leaves the string untouched.
                         AppOutputXML = "";
-                        AppNodeElmntChild = Itr0.SelectSingleNode("AUTHORIZATIONID");
+                        AppNodeElmntChild = AuthorizationElement.SelectSingleNode("AUTHORIZATIONID");
                         ERR = OMDataManager.DataProvider.AddClause("AUTHORIZATIONID", OMFieldDataType.INTEGER, OMOperator.EQUAL, AppNodeElmntChild.InnerText, OMConjunction.OR);
                         if ((ERR != null)) { IsAccessVal = false; return ERR; }
                         ERR = OMDataManager.DataProvider.ReadAllRecord("Authorization", "ALOM_AUTHORIZATION", null, ref AppOutputXML);
@@ -392,9 +392,9 @@ ObjectManagerBase
                         AppXmlDOC.LoadXml(AppOutputXML);
                         // Only the first matching node is used; further rows from the lookup are
                         // ignored. A missing node throws NullReferenceException on InnerText.
-                        AppNodeElmntChild1 = AppXmlDOC.SelectSingleNode("AUTHORIZATIONCOLLECTION/AUTHORIZATION/ACCESSRULECLAUSEID");
+                        ClauseIDNode = AppXmlDOC.SelectSingleNode("AUTHORIZATIONCOLLECTION/AUTHORIZATION/ACCESSRULECLAUSEID");
                         AppOutputXML = "";
-                        ERR = OMDataManager.DataProvider.AddClause("ACCESSRULECLAUSEID", OMFieldDataType.INTEGER, OMOperator.EQUAL, AppNodeElmntChild1.InnerText, OMConjunction.OR);
+                        ERR = OMDataManager.DataProvider.AddClause("ACCESSRULECLAUSEID", OMFieldDataType.INTEGER, OMOperator.EQUAL, ClauseIDNode.InnerText, OMConjunction.OR);
                         if ((ERR != null)) { IsAccessVal = false; return ERR; }
                         ERR = OMDataManager.DataProvider.ReadAllRecord("AccessRuleClauses", "ALOM_ACCESSRULECLAUSES", null, ref AppOutputXML);
                         if ((ERR != null))
@@ -409,11 +409,11 @@ ObjectManagerBase
                             return ERR;
                         }
 
-                        AppXmlDOC1 = new XmlDocument();
-                        AppXmlDOC1.LoadXml(AppOutputXML);
-                        AppNodeElmntChild2 = AppXmlDOC1.SelectSingleNode("ACCESSRULECLAUSESCOLLECTION/ACCESSRULECLAUSES/ACCESSORROLEID");
+                        ClauseXmlDoc = new XmlDocument();
+                        ClauseXmlDoc.LoadXml(AppOutputXML);
+                        AccessorRoleIDNode = ClauseXmlDoc.SelectSingleNode("ACCESSRULECLAUSESCOLLECTION/ACCESSRULECLAUSES/ACCESSORROLEID");
                         AppOutputXML = "";
-                        ERR = OMDataManager.DataProvider.AddClause("ACCESSORROLEID", OMFieldDataType.INTEGER, OMOperator.EQUAL, AppNodeElmntChild2.InnerText, OMConjunction.OR);
+                        ERR = OMDataManager.DataProvider.AddClause("ACCESSORROLEID", OMFieldDataType.INTEGER, OMOperator.EQUAL, AccessorRoleIDNode.InnerText, OMConjunction.OR);
                         if ((ERR != null)) { IsAccessVal = false; return ERR; }
 
                         ERR = OMDataManager.DataProvider.ReadAllRecord("AccessorRole", "ALOM_ACCESSORROLE", null, ref AppOutputXML);
@@ -428,11 +428,11 @@ ObjectManagerBase
                             IsAccessVal = false;
                             return ERR;
                         }
-                        AppXmlDOC2 = new XmlDocument();
-                        AppXmlDOC2.LoadXml(AppOutputXML);
-                        AppNodeElmntChild3 = AppXmlDOC2.SelectSingleNode("ACCESSORROLECOLLECTION/ACCESSORROLE/ACCESSORROLENAME");
+                        RoleXmlDoc = new XmlDocument();
+                        RoleXmlDoc.LoadXml(AppOutputXML);
+                        AccessorRoleNameNode = RoleXmlDoc.SelectSingleNode("ACCESSORROLECOLLECTION/ACCESSORROLE/ACCESSORROLENAME");
 
-                        if (AppNodeElmntChild3.InnerText == "ADMIN")
+                        if (AccessorRoleNameNode.InnerText == "ADMIN")
                         {
                             IsAccessVal = true;
                             return null;
@@ -516,9 +516,9 @@ ObjectManagerBase
         {
             // Sets IsAccessVal true when the authorization's rule clause names the given role.
             XmlDocument AppXmlDOC = null;
-            XmlDocument AppXmlDOC1 = null;
+            XmlDocument ClauseXmlDoc = null;
             XmlNode AppNodeElmntChild = null;
-            XmlNode AppNodeElmntChild1 = null;
+            XmlNode ClauseIDNode = null;
             UInt64 AppAccessorRoleID = 0;
             string AppOutputXML = null;
             OMError ERR = null;
@@ -552,9 +552,9 @@ ObjectManagerBase
 
                 AppXmlDOC = new XmlDocument();
                 AppXmlDOC.LoadXml(AppOutputXML);
-                AppNodeElmntChild1 = AppXmlDOC.SelectSingleNode("AUTHORIZATIONCOLLECTION/AUTHORIZATION/ACCESSRULECLAUSEID");
+                ClauseIDNode = AppXmlDOC.SelectSingleNode("AUTHORIZATIONCOLLECTION/AUTHORIZATION/ACCESSRULECLAUSEID");
                 AppOutputXML = "";
-                ERR = OMDataManager.DataProvider.AddClause("ACCESSRULECLAUSEID", OMFieldDataType.INTEGER, OMOperator.EQUAL, AppNodeElmntChild1.InnerText, OMConjunction.OR);
+                ERR = OMDataManager.DataProvider.AddClause("ACCESSRULECLAUSEID", OMFieldDataType.INTEGER, OMOperator.EQUAL, ClauseIDNode.InnerText, OMConjunction.OR);
                 if ((ERR != null)) { IsAccessVal = false; return ERR; }
 
                 ERR = OMDataManager.DataProvider.ReadAllRecord("AccessRuleClauses", "ALOM_ACCESSRULECLAUSES", null, ref AppOutputXML);
@@ -571,9 +571,9 @@ ObjectManagerBase
                     return ERR;
                 }
 
-                AppXmlDOC1 = new XmlDocument();
-                AppXmlDOC1.LoadXml(AppOutputXML);
-                AppNodeElmntChild = AppXmlDOC1.SelectSingleNode("ACCESSRULECLAUSESCOLLECTION/ACCESSRULECLAUSES/ACCESSORROLEID");
+                ClauseXmlDoc = new XmlDocument();
+                ClauseXmlDoc.LoadXml(AppOutputXML);
+                AppNodeElmntChild = ClauseXmlDoc.SelectSingleNode("ACCESSRULECLAUSESCOLLECTION/ACCESSRULECLAUSES/ACCESSORROLEID");
                 AppAccessorRoleID = System.Convert.ToUInt64(AppNodeElmntChild.InnerText);
 
                 // Only the role of the first clause returned for this authorization is compared.
@@ -670,7 +670,7 @@ ObjectManagerBase
             string strCondition = null;
             string strAppObjID = null;
             string strAppTempObjID = null;
-            char[] charSta = null;
+            char[] trimChars = null;
             OMError ERR = null;
             OMError NewErr = null;
             string strFuncEnterMsg = null;
@@ -699,14 +699,14 @@ ObjectManagerBase
                 }
 
                 strCondition = strAppObjID;
-                charSta = new char[1];
-                charSta[0] = ',';
+                trimChars = new char[1];
+                trimChars[0] = ',';
 
                 // strAppObjID stays null when no entry parsed, including for an empty list. Then
                 // nothing is deleted and the method returns success.
                 if (strCondition != null)
                 {
-                    strCondition = strCondition.TrimEnd(charSta);
+                    strCondition = strCondition.TrimEnd(trimChars);
                     // Entries 12, "x" and 7 give "12,7,", which becomes " ( 12,7 )".
                     strCondition = " ( " + strCondition + " )";
                     ERR = OMDataManager.DataProvider.AddClause("AUTHORIZATIONID", OMFieldDataType.INTEGER, OMOperator.IN, strCondition, OMConjunction.OR);
