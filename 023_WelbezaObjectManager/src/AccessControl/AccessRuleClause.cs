@@ -1094,7 +1094,7 @@ namespace Welbeza.ObjectManager.AccessControl
             XmlNode XmlAccesorRoleID = null;
             XmlNode XmlEntityTypID = null;
             XmlNode XmlAccessType = null;
-            XmlNode XmlPrirvID = null;
+            XmlNode XmlNewPrivNm = null;
             XmlNode XmlPrivNm = null;
             XmlNode XmlAssmblyID = null;
             XmlNode XmlRoletypeID = null;
@@ -1103,18 +1103,18 @@ namespace Welbeza.ObjectManager.AccessControl
 
             string InputDocString = null;
             string PrivNm = null;
-            string PrivNm2 = null;
+            string StoredPrivNm = null;
             string OutputXML = null;
-            string OutputXML3 = null;
-            string OutputXML4 = null;
+            string StoredClauseXML = null;
+            string AssemblyListXML = null;
             string RoletypeID = null;
 
-            ulong ClauseID2 = 0;
-            ulong AccessorRoleID2 = 0;
-            ulong AccessorRoleID3 = 0;
-            ulong EntityTypeID3 = 0;
-            ulong EntityTypeID4 = 0;
-            ulong AssmblyTypID2 = 0;
+            ulong ClauseID = 0;
+            ulong StoredAccessorRoleID = 0;
+            ulong NewAccessorRoleID = 0;
+            ulong NewEntityTypeID = 0;
+            ulong StoredEntityTypeID = 0;
+            ulong ContainerID = 0;
 
             Authorization AuthorObj = null;
             AccessorRole AccessorRObj = null;
@@ -1175,7 +1175,7 @@ namespace Welbeza.ObjectManager.AccessControl
                         }
                         // This is set only after the role is confirmed to exist. It stays 0 for
                         // EVERYONE, and the code below treats 0 as no role.
-                        AccessorRoleID3 = System.Convert.ToUInt64(XmlNode.InnerText);
+                        NewAccessorRoleID = System.Convert.ToUInt64(XmlNode.InnerText);
                     }
                     //Check for Object Type Exists
                     XmlNode = XmlDoc1.SelectSingleNode("ACCESSRULECLAUSES/OBJECTTYPEID");
@@ -1186,53 +1186,53 @@ namespace Welbeza.ObjectManager.AccessControl
                         OMReturn = new OMError(CDEF.OMErrorCodes.AccessRuleClauseUpdateFailed, "Entity Type Not Found", CDEF.OMErrorObjectType.AccessRuleClause, "AccessRuleClauses", CDEF.OMErrorType.SystemError);
                         return OMReturn;
                     }
-                    EntityTypeID3 = System.Convert.ToUInt64(XmlNode.InnerText);
+                    NewEntityTypeID = System.Convert.ToUInt64(XmlNode.InnerText);
 
                     XmlClauseID = XmlDoc1.SelectSingleNode("ACCESSRULECLAUSES/ACCESSRULECLAUSEID");
 
                     // A non-numeric, negative or too-large clause id makes Convert.ToUInt64 throw.
                     // The catch block reports this as an update failure.
-                    ClauseID2 = System.Convert.ToUInt64(XmlClauseID.InnerText);
+                    ClauseID = System.Convert.ToUInt64(XmlClauseID.InnerText);
 
                     InternalCall = true;
                     // The stored clause is read before anything changes, so its accessor, object
                     // type and privilege can be compared with the input. The read runs on the same
                     // DataManager as the rest of the update.
-                    OmErrRetn = this.Read(ClauseID2, ref OutputXML3);
+                    OmErrRetn = this.Read(ClauseID, ref StoredClauseXML);
                     if (OmErrRetn != null)
                     {
                         bRollBack = true;
                         OMReturn = new OMError(CDEF.OMErrorCodes.AccessRuleClauseUpdateFailed, "Clause Not Found", CDEF.OMErrorObjectType.AccessRuleClause, "AccessRuleClauses", OmErrRetn.ErrorType, OmErrRetn.ExceptionObject, OmErrRetn.ErrorXML);
                         return OMReturn;
                     }
-                    if (OutputXML3 == null || OutputXML3 == "")
+                    if (StoredClauseXML == null || StoredClauseXML == "")
                     {
                         bRollBack = true;
                         OMReturn = new OMError(CDEF.OMErrorCodes.AccessRuleClauseUpdateFailed, "Clause Not Found", CDEF.OMErrorObjectType.AccessRuleClause, "AccessRuleClauses", CDEF.OMErrorType.NONE);
                         return OMReturn;
                     }
                     XmlDoc = new XmlDocument();
-                    XmlDoc.LoadXml(OutputXML3);
+                    XmlDoc.LoadXml(StoredClauseXML);
                     XmlPrivNm = XmlDoc.SelectSingleNode("ACCESSRULECLAUSES/PRIVILEGENAME");
-                    PrivNm2 = XmlPrivNm.InnerText;
+                    StoredPrivNm = XmlPrivNm.InnerText;
                     AuthorObj = new Authorization(OMDataManager);
                     AuthorObj.InternalCall = true;
                     XmlAccessType = XmlDoc.SelectSingleNode("ACCESSRULECLAUSES/ACCESSORTYPE");
                     // A role change is judged against the stored clause. It counts only when the
                     // stored accessor type is not EVERYONE and the input named an existing role.
-                    if (XmlAccessType.InnerText != "EVERYONE" && AccessorRoleID3 != 0)
+                    if (XmlAccessType.InnerText != "EVERYONE" && NewAccessorRoleID != 0)
                     {
                         XmlAccesorRoleID = XmlDoc.SelectSingleNode("ACCESSRULECLAUSES/ACCESSORID");
 
-                        AccessorRoleID2 = System.Convert.ToUInt64(XmlAccesorRoleID.InnerText);
+                        StoredAccessorRoleID = System.Convert.ToUInt64(XmlAccesorRoleID.InnerText);
 
                         // A changed role revokes every authorization made from this clause before
                         // the row is rewritten. For example, a stored ACCESSORID of 12 and a new
                         // one of 15 revoke everything built for 12, and the reapply step below
                         // builds them again for role 15.
-                        if (AccessorRoleID3 != AccessorRoleID2)//revoke assemblies not part of current accrole 
+                        if (NewAccessorRoleID != StoredAccessorRoleID)//revoke assemblies not part of current accrole 
                         {
-                            OMReturn = AuthorObj.RevokeAuthorizationByClause(ClauseID2);
+                            OMReturn = AuthorObj.RevokeAuthorizationByClause(ClauseID);
                             if (OMReturn != null)
                             {
                                 bRollBack = true;
@@ -1243,13 +1243,13 @@ namespace Welbeza.ObjectManager.AccessControl
                         }
                     }
                     XmlEntityTypID = XmlDoc.SelectSingleNode("ACCESSRULECLAUSES/OBJECTTYPEID");
-                    EntityTypeID4 = System.Convert.ToUInt64(XmlEntityTypID.InnerText);
+                    StoredEntityTypeID = System.Convert.ToUInt64(XmlEntityTypID.InnerText);
                     // The flag stops a second revoke when the role has already changed. With the
                     // same role and an object type changed from 3 to 4, this revoke runs, and the
                     // reapply below uses 4.
-                    if (EntityTypeID3 != EntityTypeID4 && bRevokeAuthorStatus == false)
+                    if (NewEntityTypeID != StoredEntityTypeID && bRevokeAuthorStatus == false)
                     {
-                        OMReturn = AuthorObj.RevokeAuthorizationByClause(ClauseID2);
+                        OMReturn = AuthorObj.RevokeAuthorizationByClause(ClauseID);
                         if (OMReturn != null)
                         {
                             bRollBack = true;
@@ -1278,15 +1278,15 @@ namespace Welbeza.ObjectManager.AccessControl
                         OMError = new OMError(CDEF.OMErrorCodes.AccessRuleClauseUpdateFailed, "Clause Update Failed", CDEF.OMErrorObjectType.AccessRuleClause, "AccessRuleClauses", OMReturn.ErrorType, OMReturn.ExceptionObject, OMReturn.ErrorXML);
                         return OMError;
                     }
-                    // AccessorRoleID3 stays 0 for EVERYONE clauses. Authorizations are reapplied
+                    // NewAccessorRoleID stays 0 for EVERYONE clauses. Authorizations are reapplied
                     // only for a role accessor, and only when one of the revokes above has run.
-                    if (AccessorRoleID3 != 0)//check for roleid
+                    if (NewAccessorRoleID != 0)//check for roleid
                     {
                         if (bApplyAuthorStatus == true || bRevokeAuthorStatus == true)
                         {
                             AccessorRObj = new AccessorRole(OMDataManager);
                             AccessorRObj.InternalCall = true;
-                            OMReturn = AccessorRObj.Read(AccessorRoleID3, ref OutputXML);
+                            OMReturn = AccessorRObj.Read(NewAccessorRoleID, ref OutputXML);
                             if (OMReturn != null)
                             {
                                 bRollBack = true;
@@ -1309,7 +1309,7 @@ namespace Welbeza.ObjectManager.AccessControl
                             // above. The assemblies are therefore looked up with the new object
                             // type id as container type, together with the role's relationship
                             // type id.
-                            OMReturn = GetAccessorIDList(XmlNode.InnerText, RoletypeID, ref OutputXML4);
+                            OMReturn = GetAccessorIDList(XmlNode.InnerText, RoletypeID, ref AssemblyListXML);
                             if (OMReturn != null)
                             {
                                 bRollBack = true;
@@ -1319,14 +1319,14 @@ namespace Welbeza.ObjectManager.AccessControl
                             // An empty assembly list is an error. A role whose relationship type
                             // matches no assemblies fails the whole update, and with a local
                             // DataManager the revokes and the row update are rolled back.
-                            if (OutputXML4 == null || OutputXML4 == "")
+                            if (AssemblyListXML == null || AssemblyListXML == "")
                             {
                                 bRollBack = true;
                                 OMReturn = new OMError(CDEF.OMErrorCodes.AccessRuleClauseUpdateFailed, "Clause Update:ObjectID not found", CDEF.OMErrorObjectType.AccessRuleClause, "AccessRuleClauses", CDEF.OMErrorType.NONE);
                                 return OMReturn;
                             }
                             XmlDocAssmby = new XmlDocument();
-                            XmlDocAssmby.LoadXml(OutputXML4);
+                            XmlDocAssmby.LoadXml(AssemblyListXML);
                             XmlAssnNdList = XmlDocAssmby.SelectNodes("ASSEMBLYCOLLECTION/ASSEMBLY");
                             if (XmlAssnNdList.Count > 0)
                             {
@@ -1336,12 +1336,12 @@ namespace Welbeza.ObjectManager.AccessControl
                                     XmlAssmblyID = AssnNd.SelectSingleNode("CONTAINERID");
                                     string AssmblyID = XmlAssmblyID.InnerText;
 
-                                    AssmblyTypID2 = System.Convert.ToUInt64(AssmblyID);
+                                    ContainerID = System.Convert.ToUInt64(AssmblyID);
                                     // Each assembly's CONTAINERID gets one authorization for this
                                     // clause and the new object type. The first failure ends the
                                     // loop, and the finally block rolls back only when the
                                     // DataManager was created here.
-                                    OMReturn = AuthorObj.ApplyAuthorizationByClause(ClauseID2, EntityTypeID3, AssmblyTypID2);
+                                    OMReturn = AuthorObj.ApplyAuthorizationByClause(ClauseID, NewEntityTypeID, ContainerID);
                                     if (OMReturn != null)
                                     {
                                         bRollBack = true;
@@ -1352,14 +1352,14 @@ namespace Welbeza.ObjectManager.AccessControl
                             }
                         }
                     }
-                    XmlPrirvID = XmlDoc1.SelectSingleNode("ACCESSRULECLAUSES/PRIVILEGENAME");
-                    PrivNm = XmlPrirvID.InnerText;
-                    // PrivNm2 was taken from the stored clause before the update. The
+                    XmlNewPrivNm = XmlDoc1.SelectSingleNode("ACCESSRULECLAUSES/PRIVILEGENAME");
+                    PrivNm = XmlNewPrivNm.InnerText;
+                    // StoredPrivNm was taken from the stored clause before the update. The
                     // authorization privileges are rewritten only when the privilege name in the
                     // input differs from it. This step runs after any reapply above.
-                    if (PrivNm != PrivNm2)
+                    if (PrivNm != StoredPrivNm)
                     {
-                        OmErrRetn = UpdateClauseforPrivilege(ClauseID2, PrivNm);
+                        OmErrRetn = UpdateClauseforPrivilege(ClauseID, PrivNm);
                         if (OmErrRetn != null)
                         {
                             bRollBack = true;
