@@ -281,7 +281,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             StringBuilder sbTemp = null;
             XmlSchema Schema;
-            XmlSchemaInclude abcSchemaInclude;
+            XmlSchemaInclude commonSchemaInclude;
             XmlSchemaElement TypeSchemaElement;
             XmlSchemaSequence objXmlSchemaSequence;
             XmlSchemaElement objXmlSchemaElement;
@@ -303,11 +303,11 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 FieldNodeList = FieldCollectionNode.SelectNodes("FIELD");
 
                 Schema = new XmlSchema();
-                abcSchemaInclude = new XmlSchemaInclude();
+                commonSchemaInclude = new XmlSchemaInclude();
                 // Every type schema includes the shared Common.xsd, located relative to the Type
                 // folder the file is written into.
-                abcSchemaInclude.SchemaLocation = "../System/Common.xsd";
-                Schema.Includes.Add(abcSchemaInclude); 
+                commonSchemaInclude.SchemaLocation = "../System/Common.xsd";
+                Schema.Includes.Add(commonSchemaInclude); 
 
                 XmlNodeList ItemsWithTypeXML = null;
                 // The XPath starts with "//", so it searches the whole owner document of TypeNode,
@@ -329,13 +329,13 @@ namespace Welbeza.ObjectManager.ETFTManagement
                             iXmlRepsoitory.RetrieveXSDPath(TypeNameNode.InnerText.Trim().ToUpper(), item.SelectSingleNode("FIELDNAME").InnerText.Trim().ToUpper(), out strXsdPath);
                             if(strXsdPath !=null && strXsdPath.Trim().Length>0)
                             {
-                                abcSchemaInclude = new XmlSchemaInclude();
+                                commonSchemaInclude = new XmlSchemaInclude();
                                 // The include name is the upper-cased type and field names joined
                                 // by "_": type "Asset" with field "spec" gives
                                 // "../Type/ASSET_SPEC.xsd". The repository value is only tested
                                 // for being non-blank; it is not used as the location.
-                                abcSchemaInclude.SchemaLocation = "../Type/" + TypeNameNode.InnerText.Trim().ToUpper() + "_" + item.SelectSingleNode("FIELDNAME").InnerText.Trim().ToUpper() + ".xsd";
-                                Schema.Includes.Add(abcSchemaInclude);
+                                commonSchemaInclude.SchemaLocation = "../Type/" + TypeNameNode.InnerText.Trim().ToUpper() + "_" + item.SelectSingleNode("FIELDNAME").InnerText.Trim().ToUpper() + ".xsd";
+                                Schema.Includes.Add(commonSchemaInclude);
                             }
                         }
                     }

@@ -64,7 +64,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
             UInt64 AssoFieldNamedHierarchyID = 0;
             UInt64 NamedHierarchyID = 0;
             UInt64 NamedHierarchySchemaID = 0;
-            XmlDocument ds = null;
+            XmlDocument dataTypesDoc = null;
             XmlNode FieldType = null;
             XmlNode fileSize = null;
             XmlNode tnfieldSize = null;
@@ -85,7 +85,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 }
 
                 //Initialize the Variable
-                ds = new XmlDocument();
+                dataTypesDoc = new XmlDocument();
 
                 //Parse the Input XML
                 InputCAXMLDocument = new XmlDocument();
@@ -148,7 +148,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                 }
 
                 // The data type list is fetched once and reused for every field.
-                ds.LoadXml(OMDataManager.DataProvider.GetDataTypesAndTheirSizes());
+                dataTypesDoc.LoadXml(OMDataManager.DataProvider.GetDataTypesAndTheirSizes());
 
                 // Parse Each FIELD
                 foreach (XmlNode FieldNode in FieldNodeList)
@@ -177,7 +177,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                             fileSize = FieldNode.OwnerDocument.CreateElement("FIELDSIZE");
                             FieldNode.AppendChild(fileSize);
                         }
-                        tnfieldSize = ds.DocumentElement.SelectSingleNode(FieldType.InnerText.ToUpper());
+                        tnfieldSize = dataTypesDoc.DocumentElement.SelectSingleNode(FieldType.InnerText.ToUpper());
                         if (tnfieldSize != null)
                             fileSize.InnerText = tnfieldSize.InnerText;
                         else
@@ -1675,20 +1675,20 @@ namespace Welbeza.ObjectManager.ETFTManagement
             string OperationType = null;
             string SchemaID = null;
             UInt64 SchemaIDTemp = 0;
-            XmlDocument ds = null;
+            XmlDocument dataTypesDoc = null;
             XmlNode FieldType = null;
             XmlNode fileSize = null;
             XmlNode tnfieldSize = null;
             try
             {
                 //Initialize the Variable
-                ds = new XmlDocument();
+                dataTypesDoc = new XmlDocument();
 
                 // Parse All FIELD and Build SchemaXML
                 FieldNodeList = FieldCollectionNode.SelectNodes("FIELD");
                 if (FieldNodeList.Count > 0)
                 {
-                    ds.LoadXml(OMDataManager.DataProvider.GetDataTypesAndTheirSizes());
+                    dataTypesDoc.LoadXml(OMDataManager.DataProvider.GetDataTypesAndTheirSizes());
                     // Parse Each FIELD
                     foreach (XmlNode FieldNodeTemp in FieldNodeList)
                     {
@@ -1712,7 +1712,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                                     fileSize = FieldNodeTemp.OwnerDocument.CreateElement("FIELDSIZE");
                                     FieldNodeTemp.AppendChild(fileSize);
                                 }
-                                tnfieldSize = ds.DocumentElement.SelectSingleNode(FieldType.InnerText.ToUpper());
+                                tnfieldSize = dataTypesDoc.DocumentElement.SelectSingleNode(FieldType.InnerText.ToUpper());
                                 if (tnfieldSize != null)
                                     fileSize.InnerText = tnfieldSize.InnerText;
                                 else

@@ -2621,11 +2621,11 @@ namespace Welbeza
                 PageName = "Thread";
                 // For Trace File 
                 string strInstallationDir = ALCommon.GetInstallationDir();
-                int dirLitWord = PageName.LastIndexOf('/');
-                int dirDotWord = PageName.LastIndexOf('.');
-                if (dirLitWord > 0 && dirDotWord > 0)
+                int lastSlashIndex = PageName.LastIndexOf('/');
+                int lastDotIndex = PageName.LastIndexOf('.');
+                if (lastSlashIndex > 0 && lastDotIndex > 0)
                 { // for Removing the Directory structure
-                    PageName = PageName.Substring(dirLitWord + 1, dirDotWord - (dirLitWord + 1));
+                    PageName = PageName.Substring(lastSlashIndex + 1, lastDotIndex - (lastSlashIndex + 1));
                     PageName = PageName.Replace(' ', '_');
                 }
                 string strTraceDirectoryPath = strInstallationDir + "\\" + TenantName + "\\Logs\\" + SolutionName;
@@ -2658,11 +2658,11 @@ namespace Welbeza
                     PageName = "WriteLogError";
                     // For Trace File
                     strInstallationDir = ALCommon.GetInstallationDir();
-                    dirLitWord = PageName.LastIndexOf('/');
-                    dirDotWord = PageName.LastIndexOf('.');
-                    if (dirLitWord > 0 && dirDotWord > 0)
+                    lastSlashIndex = PageName.LastIndexOf('/');
+                    lastDotIndex = PageName.LastIndexOf('.');
+                    if (lastSlashIndex > 0 && lastDotIndex > 0)
                     { // for Removing the Directory structure
-                        PageName = PageName.Substring(dirLitWord + 1, dirDotWord - (dirLitWord + 1));
+                        PageName = PageName.Substring(lastSlashIndex + 1, lastDotIndex - (lastSlashIndex + 1));
                         PageName = PageName.Replace(' ', '_');
                     }
                     strTraceDirectoryPath = strInstallationDir + "\\" + TenantName + "\\Logs\\" + SolutionName;
