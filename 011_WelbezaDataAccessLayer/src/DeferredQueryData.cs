@@ -500,18 +500,18 @@ namespace Welbeza.DataAccessLayer {
         public OMError IsAssociationDeleted(DeferredQueryDataTableName enum_TableName, string str_Query, ref bool b_IsRecordDeleted) {
             OMError objOMError = null;
             DataRow[] arr_DataRow = null;
-            DataTable d_tb = null;
+            DataTable dt_TableForDelete = null;
 
             try {
 
                 switch (enum_TableName) {
 
                     case DeferredQueryDataTableName.ASSEMBLY:
-                        d_tb = this.dt_AssemblyTableForDelete;
+                        dt_TableForDelete = this.dt_AssemblyTableForDelete;
                         break;
 
                     case DeferredQueryDataTableName.ASSOCIATION:
-                        d_tb = this.dt_AssoEntityFacetTableForDelete;
+                        dt_TableForDelete = this.dt_AssoEntityFacetTableForDelete;
                         break;
 
                     default:
@@ -521,16 +521,16 @@ namespace Welbeza.DataAccessLayer {
 
                 // Null table, empty table and no match all return null and leave b_IsRecordDeleted
                 // as passed, so the caller must set it to false before the call.
-                if (d_tb == null) {
+                if (dt_TableForDelete == null) {
                     return null;
                 }
 
-                if (d_tb.Rows.Count == 0) {
+                if (dt_TableForDelete.Rows.Count == 0) {
                     return null;
                 }
 
                 //Selecting matchind rows
-                arr_DataRow = d_tb.Select(str_Query);
+                arr_DataRow = dt_TableForDelete.Select(str_Query);
 
                 if (arr_DataRow.Length == 0) {   //rec not found
                     return null;                
@@ -573,7 +573,7 @@ namespace Welbeza.DataAccessLayer {
         public OMError GetAssociationIdForDeletedRecords(DeferredQueryDataTableName enum_TableName, string str_Query, ref string str_DeletedAssociation) {
             OMError objOMError = null;
             DataRow[] arr_DataRow = null;            
-            DataTable d_tb = null;
+            DataTable dt_TableForDelete = null;
             string str_ColumnName = null;
             StringBuilder sbIds = null;
 
@@ -582,12 +582,12 @@ namespace Welbeza.DataAccessLayer {
                 switch (enum_TableName) {
 
                     case DeferredQueryDataTableName.ASSEMBLY:
-                        d_tb = this.dt_AssemblyTableForDelete;
+                        dt_TableForDelete = this.dt_AssemblyTableForDelete;
                         str_ColumnName = "ASSEMBLYID";
                         break;
 
                     case DeferredQueryDataTableName.ASSOCIATION:
-                        d_tb = this.dt_AssoEntityFacetTableForDelete;
+                        dt_TableForDelete = this.dt_AssoEntityFacetTableForDelete;
                         str_ColumnName = "ASSOCIATIONID";
                         break;                    
 
@@ -597,16 +597,16 @@ namespace Welbeza.DataAccessLayer {
 
                 // If nothing matches, str_DeletedAssociation is left unchanged rather than set to
                 // empty.
-                if (d_tb == null) {
+                if (dt_TableForDelete == null) {
                     return null;
                 }
 
-                if (d_tb.Rows.Count == 0) {
+                if (dt_TableForDelete.Rows.Count == 0) {
                     return null;
                 }
                 
                 //Selecting matchind rows
-                arr_DataRow = d_tb.Select(str_Query);
+                arr_DataRow = dt_TableForDelete.Select(str_Query);
 
                 if (arr_DataRow.Length == 0) {
                     return null;
