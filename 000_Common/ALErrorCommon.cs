@@ -43,10 +43,10 @@ namespace Welbeza
         /// </summary>
         public bool AppendError(string ErrorCode, string NamespaceHierarchy, string FunctionName, Exception ExceptionObj, string InnerXML)
         {
-            XmlDocument xd = null;
+            XmlDocument innerErrorDoc = null;
             XmlNode errorNode = null;
             XmlNode node = null;
-            XmlNode node1 = null;
+            XmlNode exceptionNode = null;
             XmlNode dateTimeNode = null;
             try
             {
@@ -77,9 +77,9 @@ namespace Welbeza
                 else if (InnerXML != null)
                 {
                     // An inner report that was itself an exception keeps the EXCEPTION type.
-                    xd = new XmlDocument();
-                    xd.LoadXml(InnerXML);
-                    if (xd.SelectSingleNode("//ERRORTYPE[text()='EXCEPTION']") != null)
+                    innerErrorDoc = new XmlDocument();
+                    innerErrorDoc.LoadXml(InnerXML);
+                    if (innerErrorDoc.SelectSingleNode("//ERRORTYPE[text()='EXCEPTION']") != null)
                     {
                         node.InnerText = "EXCEPTION";
                     }
@@ -95,11 +95,11 @@ namespace Welbeza
 
                 if (ExceptionObj != null)
                 {
-                    node1 = m_ErrorCollectionDoc.CreateElement("EXCEPTION");
-                    AppendTextElement(node1, "MESSAGE", ExceptionObj.Message);
-                    AppendTextElement(node1, "SOURCE", ExceptionObj.Source);
-                    AppendTextElement(node1, "STACKTRACE", ExceptionObj.StackTrace);
-                    errorNode.AppendChild(node1);
+                    exceptionNode = m_ErrorCollectionDoc.CreateElement("EXCEPTION");
+                    AppendTextElement(exceptionNode, "MESSAGE", ExceptionObj.Message);
+                    AppendTextElement(exceptionNode, "SOURCE", ExceptionObj.Source);
+                    AppendTextElement(exceptionNode, "STACKTRACE", ExceptionObj.StackTrace);
+                    errorNode.AppendChild(exceptionNode);
                 }
 
                 m_ErrorCollectionNode.AppendChild(errorNode);
