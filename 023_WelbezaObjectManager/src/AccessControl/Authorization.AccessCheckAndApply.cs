@@ -467,7 +467,7 @@ namespace Welbeza.ObjectManager.AccessControl
                         // value (a lower value is a wider privilege). For example, a row holding 1
                         // meets a request worth 1, 2 or 3. A value of 4 is always refused here.
                         if ((PrivilegeValue >= Convert.ToInt32(MyMaxPrivilegeNode.InnerText)) &&
-                            PrivilegeValue != 4
+                            PrivilegeValue != (int)OMPrivileges.NOACCESS
                            )
                         {
                             IsAccessVal = true;
@@ -552,7 +552,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     // least the highest stored value, and the value is not 4. For example, with a
                     // stored maximum of 3, a request worth 3 or 5 passes and one worth 2 does not.
                     if ((PrivilegeValue  >= Convert.ToInt32(MyMaxPrivilegeNode.InnerText)) &&
-                        PrivilegeValue != 4
+                        PrivilegeValue != (int)OMPrivileges.NOACCESS
                        )
                     {
                         IsAccessVal = true;
