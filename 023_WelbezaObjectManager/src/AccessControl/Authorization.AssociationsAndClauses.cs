@@ -190,7 +190,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     {
                         foreach (XmlNode Node in Node_LIST_Rules)
                         {
-                            Node_Rule = (XmlNode)Node;
+                            Node_Rule = Node;
                             // XMLNode_ClauseID holds the ACCESSRULEID here. It is reused for the
                             // clause ID further down.
                             XMLNode_ClauseID = Node_Rule.SelectSingleNode("ACCESSRULEID");
@@ -436,7 +436,7 @@ namespace Welbeza.ObjectManager.AccessControl
                         //AccessRule was validated, Access Rule Clauses are validated
                         foreach (XmlNode Node in Node_LIST_Rules)
                         {
-                            Node_Rule = (XmlNode)Node;
+                            Node_Rule = Node;
                             XMLNode_ClauseID = Node_Rule.SelectSingleNode("ACCESSRULEID");
                             omError = AccessRuleClauseBLL.ReadAllClausesByRule(Convert.ToUInt64(XMLNode_ClauseID.InnerText),  ref ClauseXML);
 

@@ -376,7 +376,7 @@ namespace Welbeza.ObjectManager.AccessControl
                                     objGroupNode.AppendChild(objGroupIDNode);
                                 }
 
-                                strGroupIDList = (string)objGroupNode.OuterXml;
+                                strGroupIDList = objGroupNode.OuterXml;
                             }
                         }
                     }

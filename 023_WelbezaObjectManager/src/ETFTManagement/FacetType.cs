@@ -71,7 +71,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
-                if ((object)OMDataManager == null)
+                if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(this.TenantName);
                     IsLocallyCreated = true;
@@ -344,7 +344,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
-                if ((object)OMDataManager == null)
+                if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(this.TenantName);
                     IsLocallyCreated = true;
@@ -493,7 +493,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
-                if ((object)OMDataManager == null)
+                if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(this.TenantName);
                     IsLocallyCreated = true;
@@ -606,7 +606,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
-                if ((object)OMDataManager == null)
+                if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(this.TenantName);
                     IsLocallyCreated = true;
@@ -766,7 +766,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
-                if ((object)OMDataManager == null)
+                if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(this.TenantName);
                     IsLocallyCreated = true;
@@ -918,7 +918,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
-                if ((object)OMDataManager == null)
+                if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(this.TenantName);
                     IsLocallyCreated = true;
@@ -1039,7 +1039,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
-                if ((object)OMDataManager == null)
+                if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(this.TenantName);
                     IsLocallyCreated = true;
@@ -1172,7 +1172,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
 
             try
             {
-                if ((object)OMDataManager == null)
+                if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(this.TenantName);
                     IsLocallyCreated = true;

@@ -411,7 +411,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                 XMLDocRelationshopType = new XmlDocument();
                 XMLDocRelationshopType.LoadXml(tmpstrRelationshipTypeNode);
-                XMLnodeRelationshipTypeID = (XmlNode)XMLDocRelationshopType.SelectSingleNode("RELATIONSHIPTYPE/RELATIONSHIPTYPEID");
+                XMLnodeRelationshipTypeID = XMLDocRelationshopType.SelectSingleNode("RELATIONSHIPTYPE/RELATIONSHIPTYPEID");
                 RelationShipTypeID = Convert.ToUInt64(XMLnodeRelationshipTypeID.InnerText);
 
                 // ReadEx also returns ASSEMBLY_NOT_FOUND for a link already queued for deletion in
@@ -781,7 +781,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                 {
                     XMLDocumentOutput = new XmlDocument();
                     XMLDocumentOutput.LoadXml(OutputXML);
-                    XMLNodeAssemblyCollection = (XmlNode)XMLDocumentOutput.SelectSingleNode("ASSEMBLYCOLLECTION");
+                    XMLNodeAssemblyCollection = XMLDocumentOutput.SelectSingleNode("ASSEMBLYCOLLECTION");
                     XMLNodeListAssembly = (XmlNodeList)(XMLNodeAssemblyCollection.SelectNodes("ASSEMBLY"));
 
                     if (XMLNodeListAssembly.Count > 0)
@@ -994,7 +994,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                 {
                     XMLDocumentOutput = new XmlDocument();
                     XMLDocumentOutput.LoadXml(OutputXML);
-                    XMLNodeAssemblyCollection = (XmlNode)XMLDocumentOutput.SelectSingleNode("ASSEMBLYCOLLECTION");
+                    XMLNodeAssemblyCollection = XMLDocumentOutput.SelectSingleNode("ASSEMBLYCOLLECTION");
                     XMLNodeListAssembly = (XmlNodeList)(XMLNodeAssemblyCollection.SelectNodes("ASSEMBLY"));
 
                     if (XMLNodeListAssembly.Count > 0)
@@ -2882,7 +2882,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                 XMLDocRelationName = new XmlDocument();
                 XMLDocRelationName.LoadXml(tmpstrRelationshipTypeNode);
-                XMLnodeRelationshipTypeID = (XmlNode)XMLDocRelationName.SelectSingleNode("RELATIONSHIPTYPE/RELATIONSHIPTYPEID");
+                XMLnodeRelationshipTypeID = XMLDocRelationName.SelectSingleNode("RELATIONSHIPTYPE/RELATIONSHIPTYPEID");
                 RelationShipTypeID = Convert.ToUInt64(XMLnodeRelationshipTypeID.InnerText);
 
                 // RelationshipType here holds the relationship type's CONTAINERTYPE, not a link
@@ -3268,7 +3268,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                     {
                         return null;
                     }
-                    objOMNode = (XmlNode)(objOMXMLDoc1.SelectSingleNode("ACCESSRULE/ACCESSRULECLAUSESCOLLECTION"));
+                    objOMNode = objOMXMLDoc1.SelectSingleNode("ACCESSRULE/ACCESSRULECLAUSESCOLLECTION");
                     if (objOMNode != null)
                     {
                         objOMNodeListRole = (XmlNodeList)(objOMNode.SelectNodes("ACCESSRULECLAUSES"));
@@ -3406,7 +3406,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                 {
                     return null;
                 }
-                objOMNode = (XmlNode)(objOMXMLDoc1.SelectSingleNode("ACCESSRULE/ACCESSRULECLAUSESCOLLECTION"));
+                objOMNode = objOMXMLDoc1.SelectSingleNode("ACCESSRULE/ACCESSRULECLAUSESCOLLECTION");
                 if (objOMNode != null)
                 {
                     objOMNodeList = (XmlNodeList)(objOMNode.SelectNodes("ACCESSRULECLAUSES"));

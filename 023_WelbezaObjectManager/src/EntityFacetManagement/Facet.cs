@@ -133,7 +133,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             UInt64 ulTypeId = UInt64.MinValue;
             try
             {
-                if ((object)OMDataManager == null)
+                if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     internalTransaction = true;
@@ -289,7 +289,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
-                if ((object)OMDataManager == null)
+                if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     internalTransaction = true;
@@ -441,7 +441,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
-                if ((object)OMDataManager == null)
+                if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     internalTransaction = true;
@@ -620,7 +620,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                         try
                         {
-                            if((object)OMDataManager.FileSystemManager == null)
+                            if(OMDataManager.FileSystemManager == null)
                             {
                                 OMErrorTmp = new OMError(OMErrorCodes.FacetDeletionFailed
                                                  , "Facet Delete Failed. FileSystemManager is NULL in Facet.Delete call."
@@ -721,7 +721,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
             try
             {
-                if ((object)OMDataManager == null)
+                if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     internalTransaction = true;
@@ -858,7 +858,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             bool internalTransaction = false;
             try
             {
-                if ((object)OMDataManager == null)
+                if (OMDataManager == null)
                 {
                     OMDataManager = new DataManager(TenantName);
                     internalTransaction = true;
