@@ -1990,14 +1990,14 @@ namespace Welbeza.ObjectManager.ETFTManagement
             OMError omError = null;
             StringBuilder omErrors = null;
             string relationshipXml = null;
-            string relationshipXml1 = null;
+            string containsRelationshipXml = null;
             XmlDocument xmlDocument = null;
-            XmlDocument xmlDocument1 = null;
+            XmlDocument containsXmlDocument = null;
             RelationshipType _relationshipType = null;
             StringBuilder sb = null;
             XmlNode relationshipTypeCollectionNode = null;
 
-            XmlNode relationshipTypeCollectionNode1 = null;
+            XmlNode containsRelationshipTypeCollectionNode = null;
             bool isTransaction = false;
 
             try
@@ -2027,7 +2027,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     return omErr;
                 // These are the relationships in which this type is the contained one. An empty
                 // result again comes back as an error of type NONE and leaves this side empty.
-                omErr = GetAllContainsEntityTypes(ObjectTypeID, ObjectType, ref relationshipXml1);
+                omErr = GetAllContainsEntityTypes(ObjectTypeID, ObjectType, ref containsRelationshipXml);
 
                 if (omErr != null && omErr.ErrorType != OMErrorType.NONE)
                     return omErr;
@@ -2039,12 +2039,12 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     xmlDocument = new XmlDocument();
                     xmlDocument.LoadXml(relationshipXml);
                     relationshipTypeCollectionNode = xmlDocument.SelectSingleNode("RELATIONSHIPTYPECOLLECTION");
-                    if (relationshipXml1 != null && relationshipXml1 != "")
+                    if (containsRelationshipXml != null && containsRelationshipXml != "")
                     {
-                        xmlDocument1 = new XmlDocument();
-                        xmlDocument1.LoadXml(relationshipXml1);
-                        relationshipTypeCollectionNode1 = xmlDocument1.SelectSingleNode("RELATIONSHIPTYPECOLLECTION");
-                        System.Xml.XmlNodeList xmlNodeList = relationshipTypeCollectionNode1.SelectNodes("RELATIONSHIPTYPE");
+                        containsXmlDocument = new XmlDocument();
+                        containsXmlDocument.LoadXml(containsRelationshipXml);
+                        containsRelationshipTypeCollectionNode = containsXmlDocument.SelectSingleNode("RELATIONSHIPTYPECOLLECTION");
+                        System.Xml.XmlNodeList xmlNodeList = containsRelationshipTypeCollectionNode.SelectNodes("RELATIONSHIPTYPE");
                         List<System.Xml.XmlNode> nodes = new List<System.Xml.XmlNode>();
                         foreach (System.Xml.XmlNode listNode in xmlNodeList)
                             nodes.Add(listNode);
@@ -2058,7 +2058,7 @@ namespace Welbeza.ObjectManager.ETFTManagement
                             // text, so "12" matches "12" but not "012".
                             if (containerTypeIdNode.InnerText.CompareTo(containsTypeIdNode.InnerText) == 0)
                             {
-                                relationshipTypeCollectionNode1.RemoveChild(node);
+                                containsRelationshipTypeCollectionNode.RemoveChild(node);
                             }
                         }
                     }
@@ -2071,9 +2071,9 @@ namespace Welbeza.ObjectManager.ETFTManagement
                     {
                         sb.Append(relationshipTypeCollectionNode.InnerXml);
                     }
-                    if (relationshipTypeCollectionNode1 != null)
+                    if (containsRelationshipTypeCollectionNode != null)
                     {
-                        sb.Append(relationshipTypeCollectionNode1.InnerXml);
+                        sb.Append(containsRelationshipTypeCollectionNode.InnerXml);
                     }
                     sb.Append("</RELATIONSHIPTYPECOLLECTION>");
 
@@ -2088,10 +2088,10 @@ namespace Welbeza.ObjectManager.ETFTManagement
                             return omErr;
                         }
                     }
-                }else if (relationshipXml1 != null && relationshipXml1 != "")
+                }else if (containsRelationshipXml != null && containsRelationshipXml != "")
                 {
                     // Only contains-side rows are present here, so they are formatted as they are.
-                    OutputXML = relationshipXml1;
+                    OutputXML = containsRelationshipXml;
                     if (!string.IsNullOrEmpty(OutputXML))
                     {
                         omErr = FormatRelationshipTypeXML(true, ref OutputXML);

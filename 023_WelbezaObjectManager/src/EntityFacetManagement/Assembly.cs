@@ -213,10 +213,10 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
 
                     }
 
-                    XmlDocument obj1 = new XmlDocument();
-                    obj1.LoadXml(XPath);
-                    String tablename = obj1.SelectSingleNode("TYPE/TABLENAME").InnerText;
-                    String primarykey = obj1.SelectSingleNode("TYPE/PRIMARYKEY").InnerText;
+                    XmlDocument typeXmlDoc = new XmlDocument();
+                    typeXmlDoc.LoadXml(XPath);
+                    String tablename = typeXmlDoc.SelectSingleNode("TYPE/TABLENAME").InnerText;
+                    String primarykey = typeXmlDoc.SelectSingleNode("TYPE/PRIMARYKEY").InnerText;
 
                     // For example, a primary key column K and CONTAINSID 77 give the test K = 77,
                     // which DoesRecordExist runs against that type's table.

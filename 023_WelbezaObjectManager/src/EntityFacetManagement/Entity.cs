@@ -1822,10 +1822,10 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
             OMError objDataError = null;
             try
             {
-            foreach (XmlNode Node4 in AssociatedFacetNode.ChildNodes)
+            foreach (XmlNode FacetNode in AssociatedFacetNode.ChildNodes)
             {
-                strFacetName = Node4.Name;
-                lFacetID = Convert.ToUInt64(Node4.InnerText);
+                strFacetName = FacetNode.Name;
+                lFacetID = Convert.ToUInt64(FacetNode.InnerText);
 
 
                 FacetTypeObject = new FacetType(OMDataManager);

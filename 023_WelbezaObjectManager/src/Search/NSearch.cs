@@ -126,7 +126,7 @@ namespace Welbeza.ObjectManager.Search
             XmlNode TempNode = null, FileNodeAttribute = null, newFileNodeAttribute = null;
             XmlNodeList TempNodeList = null, SiblingList = null;
             XmlNode AuthorizationRequiredNode = null;
-            XmlAttribute Attribute1 = null;
+            XmlAttribute NameAttribute = null;
             StringBuilder TempStringBuilder = null;
             XmlAttribute PageNumberAttribute = null, RecordsPerPageAttribute = null;
             string ObjectAlias = null, FromODS = null;
@@ -289,9 +289,9 @@ namespace Welbeza.ObjectManager.Search
                     
 
                     TempNode = NSearchCommonObj.InputXMLDocument.CreateElement("RELATIONSHIP");
-                    Attribute1 = (XmlAttribute)NSearchCommonObj.InputXMLDocument.CreateAttribute("NAME");
-                    Attribute1.InnerText = "AL$FILESYSTEM_AL$" + TargetEntityTagID.ToString();
-                    TempNode.Attributes.Append(Attribute1);
+                    NameAttribute = (XmlAttribute)NSearchCommonObj.InputXMLDocument.CreateAttribute("NAME");
+                    NameAttribute.InnerText = "AL$FILESYSTEM_AL$" + TargetEntityTagID.ToString();
+                    TempNode.Attributes.Append(NameAttribute);
 
                     OMErrorObj_Temp = GetBinderandFileFields();
                     NSearchCommonObj.IsFileBinderFieldsFetched = true;
