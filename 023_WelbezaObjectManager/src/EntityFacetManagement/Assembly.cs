@@ -782,7 +782,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                     XMLDocumentOutput = new XmlDocument();
                     XMLDocumentOutput.LoadXml(OutputXML);
                     XMLNodeAssemblyCollection = XMLDocumentOutput.SelectSingleNode("ASSEMBLYCOLLECTION");
-                    XMLNodeListAssembly = (XmlNodeList)(XMLNodeAssemblyCollection.SelectNodes("ASSEMBLY"));
+                    XMLNodeListAssembly = XMLNodeAssemblyCollection.SelectNodes("ASSEMBLY");
 
                     if (XMLNodeListAssembly.Count > 0)
                     {
@@ -995,7 +995,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                     XMLDocumentOutput = new XmlDocument();
                     XMLDocumentOutput.LoadXml(OutputXML);
                     XMLNodeAssemblyCollection = XMLDocumentOutput.SelectSingleNode("ASSEMBLYCOLLECTION");
-                    XMLNodeListAssembly = (XmlNodeList)(XMLNodeAssemblyCollection.SelectNodes("ASSEMBLY"));
+                    XMLNodeListAssembly = XMLNodeAssemblyCollection.SelectNodes("ASSEMBLY");
 
                     if (XMLNodeListAssembly.Count > 0)
                     {
@@ -3230,7 +3230,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                 }
                 objOMXMLDoc = new XmlDocument();
                 objOMXMLDoc.LoadXml(OutputXML);
-                objOMNodeList = (XmlNodeList)(objOMXMLDoc.SelectNodes("ACCESSORROLECOLLECTION/ACCESSORROLE"));
+                objOMNodeList = objOMXMLDoc.SelectNodes("ACCESSORROLECOLLECTION/ACCESSORROLE");
                 if (objOMNodeList.Count > 0)
                 {
                     AccessorRoleList = new ArrayList();
@@ -3271,7 +3271,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                     objOMNode = objOMXMLDoc1.SelectSingleNode("ACCESSRULE/ACCESSRULECLAUSESCOLLECTION");
                     if (objOMNode != null)
                     {
-                        objOMNodeListRole = (XmlNodeList)(objOMNode.SelectNodes("ACCESSRULECLAUSES"));
+                        objOMNodeListRole = objOMNode.SelectNodes("ACCESSRULECLAUSES");
                         if (objOMNodeListRole.Count > 0)
                         {
                             foreach (XmlNode objOMNodeInRole in objOMNodeListRole)
@@ -3363,7 +3363,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                 objOMXMLDoc = new XmlDocument();
                 objOMXMLDoc.LoadXml(OutputXML);
 
-                objOMNodeListRole = (XmlNodeList)(objOMXMLDoc.SelectNodes("ACCESSORROLECOLLECTION/ACCESSORROLE"));
+                objOMNodeListRole = objOMXMLDoc.SelectNodes("ACCESSORROLECOLLECTION/ACCESSORROLE");
 
                 if (objOMNodeListRole.Count > 0)
                 {
@@ -3409,7 +3409,7 @@ namespace Welbeza.ObjectManager.EntityFacetManagement
                 objOMNode = objOMXMLDoc1.SelectSingleNode("ACCESSRULE/ACCESSRULECLAUSESCOLLECTION");
                 if (objOMNode != null)
                 {
-                    objOMNodeList = (XmlNodeList)(objOMNode.SelectNodes("ACCESSRULECLAUSES"));
+                    objOMNodeList = objOMNode.SelectNodes("ACCESSRULECLAUSES");
                     if (objOMNodeList.Count > 0)
                     {
                         foreach (XmlNode objOMNodeIn in objOMNodeList)

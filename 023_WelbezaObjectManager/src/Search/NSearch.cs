@@ -187,12 +187,12 @@ namespace Welbeza.ObjectManager.Search
                     if ((this.OMDataManager.DataProvider.IsPagingSupported) && (MaxRecordCountNode.InnerText.CompareTo("0") != 0))
                     {
 
-                        PageNumberAttribute = (XmlAttribute)NSearchCommonObj.InputXMLDocument.CreateAttribute(ConfigConstantAttributes.ATTRIB_PAGE_NUMBER);
+                        PageNumberAttribute = NSearchCommonObj.InputXMLDocument.CreateAttribute(ConfigConstantAttributes.ATTRIB_PAGE_NUMBER);
                         PageNumberAttribute.Value = "1";
                         TargetEntityNodeAsXMLElement.Attributes.Append(PageNumberAttribute);
                         PageNumberAttribute = null;
 
-                        RecordsPerPageAttribute = (XmlAttribute)NSearchCommonObj.InputXMLDocument.CreateAttribute(ConfigConstantAttributes.ATTRIB_RECORDS_PER_PAGE);
+                        RecordsPerPageAttribute = NSearchCommonObj.InputXMLDocument.CreateAttribute(ConfigConstantAttributes.ATTRIB_RECORDS_PER_PAGE);
                         RecordsPerPageAttribute.Value = MaxRecordCountNode.InnerText;
                         TargetEntityNodeAsXMLElement.Attributes.Append(RecordsPerPageAttribute);
                         RecordsPerPageAttribute = null;
@@ -289,7 +289,7 @@ namespace Welbeza.ObjectManager.Search
                     
 
                     TempNode = NSearchCommonObj.InputXMLDocument.CreateElement("RELATIONSHIP");
-                    NameAttribute = (XmlAttribute)NSearchCommonObj.InputXMLDocument.CreateAttribute("NAME");
+                    NameAttribute = NSearchCommonObj.InputXMLDocument.CreateAttribute("NAME");
                     NameAttribute.InnerText = "AL$FILESYSTEM_AL$" + TargetEntityTagID.ToString();
                     TempNode.Attributes.Append(NameAttribute);
 
@@ -2060,13 +2060,13 @@ namespace Welbeza.ObjectManager.Search
                     foreach (DictionaryEntry RelatedFacetType in Hierarchyobj.m_RelatedFacetTypes)
                     {
                         TempRelationshipNodeAsElement = NSearchCommonObj.InputXMLDocument.CreateElement("RELATIONSHIP");
-                        ObjectAttribute = (XmlAttribute)NSearchCommonObj.InputXMLDocument.CreateAttribute("NAME");
+                        ObjectAttribute = NSearchCommonObj.InputXMLDocument.CreateAttribute("NAME");
                         ObjectAttribute.InnerText = RelatedFacetType.Key.ToString();
                         TempRelationshipNodeAsElement.Attributes.Append(ObjectAttribute);
 
                         if (Hierarchyobj.m_IsFileRequired && Hierarchyobj.m_IsSearchAllFacets)
                         {
-                            FileAttribute = (XmlAttribute)NSearchCommonObj.InputXMLDocument.CreateAttribute("FileRequired");
+                            FileAttribute = NSearchCommonObj.InputXMLDocument.CreateAttribute("FileRequired");
                             FileAttribute.InnerText = "YES";
                             TempRelationshipNodeAsElement.Attributes.Append(FileAttribute);
                         }
