@@ -683,8 +683,8 @@ namespace Welbeza
                         UniqueID.Read(ref uid);
                         SchemaID = Convert.ToUInt64(fieldIndex.SelectSingleNode("SCHEMAID").InnerText);
                         NHID = Convert.ToUInt64(fieldIndex.SelectSingleNode("NAMEDHIERARCHYID").InnerText);
-                        ObjectManager.NamedHierarchy.AssoFieldNamedHierarchy objAO = new ObjectManager.NamedHierarchy.AssoFieldNamedHierarchy(OMDataManager);
-                        objOMError = objAO.Create(uid, NHID, SchemaID, "ASC");
+                        ObjectManager.NamedHierarchy.AssoFieldNamedHierarchy objAssoFieldNamedHierarchy = new ObjectManager.NamedHierarchy.AssoFieldNamedHierarchy(OMDataManager);
+                        objOMError = objAssoFieldNamedHierarchy.Create(uid, NHID, SchemaID, "ASC");
                         if (objOMError != null)
                         {
                             omerr = new OMError(OMErrorCodes.NamedHierarchyAssociationFailed, "NamedHierarchy Association Failed in ODS", OMErrorObjectType.ObjectTypeHandler, "AssoFieldNamedHierarchy", objOMError.ErrorType, null, objOMError.ErrorXML);
@@ -1650,7 +1650,7 @@ namespace Welbeza
         {
             OMError omError = null;
             StringBuilder strBuilder = null;
-            long ra = 0;
+            long RowsAffected = 0;
             try
             {
                 TableName = TableName.ToUpper();
@@ -1661,7 +1661,7 @@ namespace Welbeza
                 {
                     strBuilder.AppendFormat(" WHERE {0}", OMODSDataManager.DataProvider.m_Clause);
                 }
-                omError = OMODSDataManager.DataProvider.Execute(strBuilder.ToString(), out ra);
+                omError = OMODSDataManager.DataProvider.Execute(strBuilder.ToString(), out RowsAffected);
                 if (omError != null)
                 {
                     omError = new OMError(OMErrorCodes.RecordUpdationFailed, "Error while deletion of records", OMErrorObjectType.Object, null, OMErrorType.UserWarning, null, null);
