@@ -483,8 +483,8 @@ namespace Welbeza.Services.Engines.DAMEngine
                 SearchObj.MaxResultSize = 1;
                 SearchObj.Init("DAMJOB", "ENTITY");
                 SearchObj.AddFilter("DAMJOBID", "EQUALTO", JobID.ToString(), false, "DAMJOB");
-                SearchObj.AddFields("ENTITY", (string)null, "DAMJOB");
-                SearchObj.AddFields("ENTITY", (string)null, "DAMJOB.DAMJOB_DAMASSETPROCESS");
+                SearchObj.AddFields("ENTITY", null, "DAMJOB");
+                SearchObj.AddFields("ENTITY", null, "DAMJOB.DAMJOB_DAMASSETPROCESS");
 
                 OperationXML = null;
 

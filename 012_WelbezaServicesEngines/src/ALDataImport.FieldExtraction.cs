@@ -305,7 +305,7 @@ namespace Welbeza.Services.Engines
                         {
                             dict_Error.Clear();
                             dict_Error.Add("KEY", "ERR_ENGINECOMMON_INVALID_EXCELCONFIGURATION");
-                            dict_Error.Add("SHEETNAME", ((Worksheet)ObjWorkSheet).Name);
+                            dict_Error.Add("SHEETNAME", ObjWorkSheet.Name);
                             dict_Error.Add("ERRORCOLUMNNAME", str_FieldName);
                             dict_Error.Add("ERRORCOLUMNVALUE", str_FieldValue);
 
@@ -335,7 +335,7 @@ namespace Welbeza.Services.Engines
                         AnnualPlan_CurrentRow = int_StartRow;
                         // Value2 returns the raw cell value without Excel number formatting. Date
                         // cells therefore arrive as serial numbers, not as formatted dates.
-                        object objValue = ((Range)ObjWorkSheet.Cells[(object)int_StartRow, (object)int_StartColumn]).Value2;
+                        object objValue = ((Range)ObjWorkSheet.Cells[int_StartRow, int_StartColumn]).Value2;
                         // An empty cell with AbortImportIfEmptyOrInvalid not set leaves the value
                         // null and lets processing continue. The IsMandatory check further down
                         // then decides what happens.
@@ -364,7 +364,7 @@ namespace Welbeza.Services.Engines
                             }
                             else
                             {
-                                str_FieldValue = string.Format("{0} {2} {1}", ((Worksheet)ObjWorkSheet).Name, str_FieldValue, str_CombinedValueSeperator);
+                                str_FieldValue = string.Format("{0} {2} {1}", ObjWorkSheet.Name, str_FieldValue, str_CombinedValueSeperator);
                             }
                             
                         }
@@ -381,7 +381,7 @@ namespace Welbeza.Services.Engines
                         {
                             dict_Error.Clear();
                             dict_Error.Add("KEY", "ERR_ENGINECOMMON_INVALID_ACTIVITYLEVEL_SPECIFIED");
-                            dict_Error.Add("SHEETNAME", ((Worksheet)ObjWorkSheet).Name);
+                            dict_Error.Add("SHEETNAME", ObjWorkSheet.Name);
                             dict_Error.Add("ERRORCOLUMNNAME", str_FieldName);
                             dict_Error.Add("ERRORCOLUMNVALUE", str_FieldValue);
 
@@ -403,7 +403,7 @@ namespace Welbeza.Services.Engines
                             {
                                 dict_Error.Clear();
                                 dict_Error.Add("KEY", "ERR_ENGINECOMMON_ROWNOTIMPORTED");
-                                dict_Error.Add("SHEETNAME", ((Worksheet)ObjWorkSheet).Name);
+                                dict_Error.Add("SHEETNAME", ObjWorkSheet.Name);
                                 dict_Error.Add("ERRORCOLUMNNAME", str_FieldName);
                                 dict_Error.Add("ERRORCOLUMNVALUE", str_FieldValue);
                                 dict_Error.Add("TABLENAME", ParentNode.LocalName);
@@ -464,7 +464,7 @@ namespace Welbeza.Services.Engines
 
                                         dict_Error.Clear();
                                         dict_Error.Add("KEY", "ERR_ENGINECOMMON_ROWNOTIMPORTED");
-                                        dict_Error.Add("SHEETNAME", ((Worksheet)ObjWorkSheet).Name);
+                                        dict_Error.Add("SHEETNAME", ObjWorkSheet.Name);
                                         dict_Error.Add("ERRORCOLUMNNAME", str_FieldName);
                                         dict_Error.Add("ERRORCOLUMNVALUE", str_FieldValue);
 
@@ -483,7 +483,7 @@ namespace Welbeza.Services.Engines
                                     {
                                         dict_Error.Clear();
                                         dict_Error.Add("KEY", "ERR_ENGINECOMMON_DATANOTIMPORTED_ACTIVITY_NOTPRESENT_IN_PLANHIERARCHY");
-                                        dict_Error.Add("SHEETNAME", ((Worksheet)ObjWorkSheet).Name);
+                                        dict_Error.Add("SHEETNAME", ObjWorkSheet.Name);
                                         dict_Error.Add("ERRORCOLUMNNAME", str_FieldName);
                                         dict_Error.Add("ERRORCOLUMNVALUE", str_FieldValue);
 
@@ -535,7 +535,7 @@ namespace Welbeza.Services.Engines
                                         }
                                         dict_Error.Clear();
                                         dict_Error.Add("KEY", str_ExceptionKey);
-                                        dict_Error.Add("SHEETNAME", ((Worksheet)ObjWorkSheet).Name);
+                                        dict_Error.Add("SHEETNAME", ObjWorkSheet.Name);
                                         dict_Error.Add("ERRORCOLUMNNAME", str_FieldName);
                                         dict_Error.Add("ERRORCOLUMNVALUE", str_FieldValue);
 
@@ -566,7 +566,7 @@ namespace Welbeza.Services.Engines
                                     {
                                         dict_Error.Clear();
                                         dict_Error.Add("KEY", "ERR_ENGINECOMMON_ACTIVITYLEVEL_ALREADYEXISTS");
-                                        dict_Error.Add("SHEETNAME", ((Worksheet)ObjWorkSheet).Name);
+                                        dict_Error.Add("SHEETNAME", ObjWorkSheet.Name);
                                         dict_Error.Add("ERRORCOLUMNNAME", str_FieldName);
                                         dict_Error.Add("ERRORCOLUMNVALUE", str_FieldValue);
 
@@ -592,7 +592,7 @@ namespace Welbeza.Services.Engines
                                 if (!string.IsNullOrEmpty(str_FieldValue))
                                 {
                                     IsValid = ValidateNamedHierarchyData(str_NHFieldName, ParentNode.LocalName, str_FieldValue, xpNav_Fields,
-                                                        ref str_ErrorMessage, ((Worksheet)ObjWorkSheet).Name);
+                                                        ref str_ErrorMessage, ObjWorkSheet.Name);
 
                                     // When the value is invalid but neither abort nor skip is
                                     // configured, the value is still written below.
@@ -625,7 +625,7 @@ namespace Welbeza.Services.Engines
                             {
                                 dict_Error.Clear();
                                 dict_Error.Add("KEY", "ERR_ENGINECOMMON_INVALID_EXCELCONFIGURATION");
-                                dict_Error.Add("SHEETNAME", ((Worksheet)ObjWorkSheet).Name);
+                                dict_Error.Add("SHEETNAME", ObjWorkSheet.Name);
                                 dict_Error.Add("ERRORCOLUMNNAME", str_FieldName);
                                 dict_Error.Add("ERRORCOLUMNVALUE", str_FieldValue);
 
@@ -643,7 +643,7 @@ namespace Welbeza.Services.Engines
                     {
                         dict_Error.Clear();
                         dict_Error.Add("KEY", "ERR_ENGINECOMMON_INVALID_DATATYPE");
-                        dict_Error.Add("SHEETNAME", ((Worksheet)ObjWorkSheet).Name);
+                        dict_Error.Add("SHEETNAME", ObjWorkSheet.Name);
                         dict_Error.Add("TABLENAME", ParentNode.LocalName);
                         dict_Error.Add("ERRORCOLUMNNAME", str_FieldName);
                         dict_Error.Add("ERRORCOLUMNVALUE", str_FieldValue);

@@ -452,7 +452,7 @@ namespace Welbeza.Services.Engines
                     }
                     else
                     {
-                        SearchObj.AddFields("ENTITY", (string)null, xPath.ToString());
+                        SearchObj.AddFields("ENTITY", null, xPath.ToString());
                     }
                 }
 

@@ -1603,7 +1603,7 @@ namespace Welbeza.Services.Engines
 
             try
             {
-                objDocumentElement = (XmlElement)objXMLDocument.CreateElement("FILTERLIST");
+                objDocumentElement = objXMLDocument.CreateElement("FILTERLIST");
                 objXMLDocument.AppendChild(objDocumentElement);
 
                 // A null field name gives an empty FILTERLIST with no Count attribute and no
@@ -1614,28 +1614,28 @@ namespace Welbeza.Services.Engines
                     objAttribute.InnerText = "1";
                     objDocumentElement.Attributes.Append(objAttribute);
 
-                    objElement = (XmlElement)objXMLDocument.CreateElement("FILTER");
-                    objFieldNameElement = (XmlElement)objXMLDocument.CreateElement("FIELDNAME");
+                    objElement = objXMLDocument.CreateElement("FILTER");
+                    objFieldNameElement = objXMLDocument.CreateElement("FIELDNAME");
                     objFieldNameElement.InnerText = FieldName;
-                    objOperator = (XmlElement)objXMLDocument.CreateElement("OPERATOR");
+                    objOperator = objXMLDocument.CreateElement("OPERATOR");
                     // The single filter is always exact equality and case-insensitive.
                     objOperator.InnerText = "EQUALTO";
 
-                    objFieldValueElement = (XmlElement)objXMLDocument.CreateElement("FIELDVALUE");
+                    objFieldValueElement = objXMLDocument.CreateElement("FIELDVALUE");
                     objFieldValueElement.InnerText = FValue;
-                    objNavPathElement = (XmlElement)objXMLDocument.CreateElement("NAVIGATIONPATH");
+                    objNavPathElement = objXMLDocument.CreateElement("NAVIGATIONPATH");
 
                     objNavPathElement.InnerText = NavPath;
-                    objIsCaseSensitive = (XmlElement)objXMLDocument.CreateElement("ISCASESENSITIVE");
+                    objIsCaseSensitive = objXMLDocument.CreateElement("ISCASESENSITIVE");
                     objIsCaseSensitive.InnerText = "NO";
 
-                    objElement.AppendChild((XmlNode)objFieldNameElement);
-                    objElement.AppendChild((XmlNode)objOperator);
-                    objElement.AppendChild((XmlNode)objFieldValueElement);
-                    objElement.AppendChild((XmlNode)objNavPathElement);
-                    objElement.AppendChild((XmlNode)objIsCaseSensitive);
+                    objElement.AppendChild(objFieldNameElement);
+                    objElement.AppendChild(objOperator);
+                    objElement.AppendChild(objFieldValueElement);
+                    objElement.AppendChild(objNavPathElement);
+                    objElement.AppendChild(objIsCaseSensitive);
 
-                    objDocumentElement.AppendChild((XmlNode)objElement);
+                    objDocumentElement.AppendChild(objElement);
                 }
                 strSearchXML = objXMLDocument.OuterXml;
                 return strSearchXML;

@@ -257,7 +257,7 @@ namespace Welbeza.Services.Engines
             }
             catch (Exception e)
             {
-                serviceError = new ServiceError(OMErrorType.SystemError, "Exception occurred", "Search", e, "NSearch", (string)null);
+                serviceError = new ServiceError(OMErrorType.SystemError, "Exception occurred", "Search", e, "NSearch", null);
                 returnErrorXML = serviceError.Serialize();
                 return returnErrorXML;
             }

@@ -1288,7 +1288,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
 
                 objNotificationHelper.Init(strNotificationTypeId, strSenderId);
                 objEmailChannel.AddRecipient("TO", strRecipientId, bIsGroupRecipient);
-                objNotificationHelper.AddChannel((object)objEmailChannel);
+                objNotificationHelper.AddChannel(objEmailChannel);
                 objNotificationHelper.AddMessage(strMessage);
                 objNotificationHelper.AddSubject(strSubject);
 
