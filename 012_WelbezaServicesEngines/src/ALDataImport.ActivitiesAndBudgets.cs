@@ -135,32 +135,32 @@ namespace Welbeza.Services.Engines
         private static int SortListAccordingToLevel(XmlNode left_Node, XmlNode right_Node)
         {
             string str_Level1 = null, str_Level2 = null;
-            XmlNode tmpNode1 = null;
-            XmlNode tmpNode2 = null;
+            XmlNode leftLevelNode = null;
+            XmlNode rightLevelNode = null;
             int nLevel1 = 0, nLevel2 = 0;
             if (left_Node != null && right_Node != null)
             {
-                tmpNode1 = left_Node.SelectSingleNode("ACTIVITYLEVEL");
-                tmpNode2 = right_Node.SelectSingleNode("ACTIVITYLEVEL");
+                leftLevelNode = left_Node.SelectSingleNode("ACTIVITYLEVEL");
+                rightLevelNode = right_Node.SelectSingleNode("ACTIVITYLEVEL");
             }
             // A node without an ACTIVITYLEVEL sorts before every node that has one, and two such
             // nodes compare equal. If either argument is null, both level nodes stay null, so the
             // comparison returns 0.
-            if (tmpNode1 == null)
+            if (leftLevelNode == null)
             {
-                if (tmpNode2 == null)
+                if (rightLevelNode == null)
                 {
                     return 0;
                 }
                 //if left level is null and right node is not null return -1
                 return -1;
             }
-            if (tmpNode2 == null)
+            if (rightLevelNode == null)
             {
                 return 1;
             }
-            str_Level1 = tmpNode1.InnerText;
-            str_Level2 = tmpNode2.InnerText;
+            str_Level1 = leftLevelNode.InnerText;
+            str_Level2 = rightLevelNode.InnerText;
             //Remove the special character ".".
             str_Level1 = str_Level1.Replace(".", "");
             str_Level2 = str_Level2.Replace(".", "");
@@ -184,18 +184,18 @@ namespace Welbeza.Services.Engines
         {
             string str_FromDate = null, str_ToDate = null;
             DateTime StDate, EndDate;
-            XmlNode tmpNode1 = null, tmpNode2 = null;
+            XmlNode startDateNode = null, endDateNode = null;
 
-            tmpNode1 = RelatedDataTblNode.SelectSingleNode(StDateFieldName);
-            tmpNode2 = RelatedDataTblNode.SelectSingleNode(EndDateFieldName);
+            startDateNode = RelatedDataTblNode.SelectSingleNode(StDateFieldName);
+            endDateNode = RelatedDataTblNode.SelectSingleNode(EndDateFieldName);
 
-            if (tmpNode1 != null && !string.IsNullOrEmpty(tmpNode1.InnerText))
+            if (startDateNode != null && !string.IsNullOrEmpty(startDateNode.InnerText))
             {
-                str_FromDate = tmpNode1.InnerText;
+                str_FromDate = startDateNode.InnerText;
             }
-            if (tmpNode2 != null && !string.IsNullOrEmpty(tmpNode2.InnerText))
+            if (endDateNode != null && !string.IsNullOrEmpty(endDateNode.InnerText))
             {
-                str_ToDate = tmpNode2.InnerText;
+                str_ToDate = endDateNode.InnerText;
             }
             // A missing or empty start or end date counts as a valid range. Only when both dates
             // are present does the comparison below apply.

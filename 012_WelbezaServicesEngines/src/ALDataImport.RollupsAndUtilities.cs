@@ -715,8 +715,8 @@ namespace Welbeza.Services.Engines
         private bool ValidateData(string str_DataType, ref string str_value)
         {
             int numDecimals = 0;
-            decimal val1 = 0;
-            double val2 = 0;
+            decimal decimalValue = 0;
+            double doubleValue = 0;
 
 
             string Str_decimalSep = null;
@@ -760,7 +760,7 @@ namespace Welbeza.Services.Engines
                         // unparsable or 0, the value keeps all its digits.
                         int.TryParse(str_NoOfDecims, out numDecimals);
 
-                        if (!decimal.TryParse(str_value, NumberStyles.Number, CultureInfo.InvariantCulture, out val1))
+                        if (!decimal.TryParse(str_value, NumberStyles.Number, CultureInfo.InvariantCulture, out decimalValue))
                         {
                             return false;
                         }
@@ -768,11 +768,11 @@ namespace Welbeza.Services.Engines
                         {
                             if (numDecimals > 0)
                             {
-                                double.TryParse(str_value, out val2);
+                                double.TryParse(str_value, out doubleValue);
                                 // With two digits, 1234.567 becomes 1234.57, and that rounded text
                                 // replaces the input.
-                                val1 = Math.Round(val1, numDecimals);
-                                str_value = val1.ToString(CultureInfo.InvariantCulture);
+                                decimalValue = Math.Round(decimalValue, numDecimals);
+                                str_value = decimalValue.ToString(CultureInfo.InvariantCulture);
                             }
                         }
                         break;

@@ -435,7 +435,7 @@ namespace Welbeza.Services.Engines
 			XmlDocument xd = null;
 			XmlNode errorNode = null;
 			XmlNode node = null;
-			XmlNode node1 = null;
+			XmlNode exceptionNode = null;
 			StringBuilder builder = null;
 			try
 			{
@@ -541,21 +541,21 @@ namespace Welbeza.Services.Engines
 
 				if (ExceptionObj != null)
 				{
-					node1 = m_ErrorCollectionDoc.CreateElement("EXCEPTION");
+					exceptionNode = m_ErrorCollectionDoc.CreateElement("EXCEPTION");
 
 					node = m_ErrorCollectionDoc.CreateElement("MESSAGE");
 					node.InnerText = ExceptionObj.Message;
-					node1.AppendChild(node);
+					exceptionNode.AppendChild(node);
 
 					node = m_ErrorCollectionDoc.CreateElement("SOURCE");
 					node.InnerText = ExceptionObj.Source;
-					node1.AppendChild(node);
+					exceptionNode.AppendChild(node);
 
 					node = m_ErrorCollectionDoc.CreateElement("STACKTRACE");
 					node.InnerText = ExceptionObj.StackTrace;
-					node1.AppendChild(node);
+					exceptionNode.AppendChild(node);
 
-					errorNode.AppendChild(node1);
+					errorNode.AppendChild(exceptionNode);
 				}
 
 				// The ERROR element is attached only at the end. A failure in any earlier step
@@ -580,9 +580,9 @@ namespace Welbeza.Services.Engines
 			XmlDocument xd = null;
 			XmlNode errorNode = null;
 			XmlNode node = null;
-			XmlNode node1 = null;
-			XmlNode node3 = null;
-			XmlNode node4 = null;
+			XmlNode exceptionNode = null;
+			XmlNode additionalInfoNode = null;
+			XmlNode infoNode = null;
 			StringBuilder builder = null;
 			try
 			{
@@ -641,24 +641,24 @@ namespace Welbeza.Services.Engines
 
 				if (strdict_AdditionalInfo != null)
 				{
-					node3 = m_ErrorCollectionDoc.CreateElement("ADDITIONALINFO");
+					additionalInfoNode = m_ErrorCollectionDoc.CreateElement("ADDITIONALINFO");
 					strdict_AdditionalInfo.GetEnumerator();
-					foreach (DictionaryEntry node2 in strdict_AdditionalInfo)
+					foreach (DictionaryEntry infoEntry in strdict_AdditionalInfo)
 					{
 						// Each dictionary key becomes an upper-cased element name, so a key such
 						// as "order id" becomes "ORDER ID". A key that is not a valid XML name
 						// makes CreateElement throw, and the whole call returns false.
-						node4 = m_ErrorCollectionDoc.CreateElement(node2.Key.ToString().ToUpper());
+						infoNode = m_ErrorCollectionDoc.CreateElement(infoEntry.Key.ToString().ToUpper());
 						// A null value still produces an empty element for its key.
-						if (node2.Value != null)
+						if (infoEntry.Value != null)
 						{
 							// The value is set as markup, so its text after
 							// TrimAndReplaceSpecialChars must form valid XML content.
-							node4.InnerXml = ALCommon.TrimAndReplaceSpecialChars(node2.Value.ToString());
+							infoNode.InnerXml = ALCommon.TrimAndReplaceSpecialChars(infoEntry.Value.ToString());
 						}
-						node3.AppendChild(node4);
+						additionalInfoNode.AppendChild(infoNode);
 					}
-					errorNode.AppendChild(node3);
+					errorNode.AppendChild(additionalInfoNode);
 				}
 
 				node = m_ErrorCollectionDoc.CreateElement("ERRORTYPE");
@@ -698,21 +698,21 @@ namespace Welbeza.Services.Engines
 
 				if (ExceptionObj != null)
 				{
-					node1 = m_ErrorCollectionDoc.CreateElement("EXCEPTION");
+					exceptionNode = m_ErrorCollectionDoc.CreateElement("EXCEPTION");
 
 					node = m_ErrorCollectionDoc.CreateElement("MESSAGE");
 					node.InnerText = ExceptionObj.Message;
-					node1.AppendChild(node);
+					exceptionNode.AppendChild(node);
 
 					node = m_ErrorCollectionDoc.CreateElement("SOURCE");
 					node.InnerText = ExceptionObj.Source;
-					node1.AppendChild(node);
+					exceptionNode.AppendChild(node);
 
 					node = m_ErrorCollectionDoc.CreateElement("STACKTRACE");
 					node.InnerText = ExceptionObj.StackTrace;
-					node1.AppendChild(node);
+					exceptionNode.AppendChild(node);
 
-					errorNode.AppendChild(node1);
+					errorNode.AppendChild(exceptionNode);
 				}
 
 				m_ErrorCollectionNode.AppendChild(errorNode);
