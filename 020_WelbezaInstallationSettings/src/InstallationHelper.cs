@@ -2045,7 +2045,7 @@ namespace Welbeza.InstallationSettings
             XPathNavigator nav;
             XmlNode peerServersNode = null;
             XmlNode node = null;
-            System.Net.IPAddress[] hostIP1 = null;
+            System.Net.IPAddress[] hostAddresses = null;
             XPathNodeIterator iterator;
             bool IsHostIPPresent = false;
            
@@ -2070,8 +2070,8 @@ namespace Welbeza.InstallationSettings
 
                     if (nav == null)
                     {
-                        hostIP1 = Dns.GetHostAddresses(Environment.MachineName);
-                        hostIP = hostIP1[0].ToString();
+                        hostAddresses = Dns.GetHostAddresses(Environment.MachineName);
+                        hostIP = hostAddresses[0].ToString();
                         peerServersNode = xmlDoc.CreateNode(XmlNodeType.Element, "PeerServers", "");
                         node = xmlDoc.CreateNode(XmlNodeType.Element, "Peer", "");
                         node.InnerXml = "<Url>http://" + hostIP + "/ALServices/CacheRefresh.aspx?Refresh=True</Url>";
@@ -2084,8 +2084,8 @@ namespace Welbeza.InstallationSettings
                     else
                     {
                         iterator = nav.Select("Peer");
-                        hostIP1 = Dns.GetHostAddresses(Environment.MachineName);
-                        hostIP = hostIP1[0].ToString();
+                        hostAddresses = Dns.GetHostAddresses(Environment.MachineName);
+                        hostIP = hostAddresses[0].ToString();
 
                         while (iterator.MoveNext())
                         {
@@ -3252,9 +3252,9 @@ namespace Welbeza.InstallationSettings
         /// </summary>
         private string GetPhysicalPathofSharedDrive(string RemoteMachine, string SharedDriveName)
         {
-            string bp = null;
+            string sharePath = null;
             SelectQuery oQuery;
-            DirectoryInfo f;
+            DirectoryInfo shareFolder;
             ManagementScope scope;
             ManagementObjectSearcher searcher;
             ConnectionOptions options;
@@ -3309,9 +3309,9 @@ namespace Welbeza.InstallationSettings
                     searcher = new ManagementObjectSearcher(scope, oQuery);
                     foreach (ManagementObject FoundDrives in searcher.Get())
                     {
-                        bp = FoundDrives.Properties["Path"].Value.ToString();
-                        f = new DirectoryInfo(bp);
-                        return f.Parent.Name;
+                        sharePath = FoundDrives.Properties["Path"].Value.ToString();
+                        shareFolder = new DirectoryInfo(sharePath);
+                        return shareFolder.Parent.Name;
 
                     }
                 }
