@@ -881,7 +881,7 @@ namespace Welbeza.Services.Engines
             DataRow[] childRows = null;
             string CurrentRow_ForecastAttribute = null;
             double temp_Amount = 0, Total_ForecastedAmount = 0;
-            object dContext = null, dCurAmt = null;
+            object dForecastAttribute = null, dCurAmt = null;
             string str_CurrentAmount = "";
             if (!IsPlan)
             {
@@ -895,8 +895,8 @@ namespace Welbeza.Services.Engines
             {
                 foreach (DataRow child in childRows)
                 {
-                    dContext = child["NHVALUE"];
-                    CurrentRow_ForecastAttribute = Convert.ToString(dContext);
+                    dForecastAttribute = child["NHVALUE"];
+                    CurrentRow_ForecastAttribute = Convert.ToString(dForecastAttribute);
                     if (string.Compare(CurrentRow_ForecastAttribute, ForecastAttributeName, true) == 0)
                     {
                         dCurAmt = child["AMOUNT"];

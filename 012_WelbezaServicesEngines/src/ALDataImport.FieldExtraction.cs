@@ -1159,7 +1159,7 @@ namespace Welbeza.Services.Engines
             string ParentValueOfLevel1 = null; //Root ParentID
             XPathNavigator Result = null;
             string ParentID = null;
-            NamedHierarchy NHBAO = null;
+            NamedHierarchy NamedHierarchyObj = null;
             string ErrorXml = null;
             string NewNHID = null;
             string RawXML = null;
@@ -1168,7 +1168,7 @@ namespace Welbeza.Services.Engines
 
             if (xpNav_NHRoot != null)
             {
-                NHBAO = new NamedHierarchy(UserID, Language, TenantName);
+                NamedHierarchyObj = new NamedHierarchy(UserID, Language, TenantName);
 
                 //check for the data
                 Result = xpNav_NHRoot.SelectSingleNode("ROOT/NAMEDHIERARCHYID");
@@ -1197,7 +1197,7 @@ namespace Welbeza.Services.Engines
                             // validation or created earlier, are not created again.
                             if (!dt_ParentIds.ContainsKey(j.ToString()))
                             {
-                                RawXML = NHBAO.AddNamedHierarchyValue(ParentValueOfLevel1, ParentValueOfLevel1, str_Value, ref NewNHID, ref ErrorXml);
+                                RawXML = NamedHierarchyObj.AddNamedHierarchyValue(ParentValueOfLevel1, ParentValueOfLevel1, str_Value, ref NewNHID, ref ErrorXml);
                                 if (string.IsNullOrEmpty(RawXML))
                                 {
                                     dt_ParentIds.Add(i.ToString(), NewNHID);
@@ -1216,7 +1216,7 @@ namespace Welbeza.Services.Engines
                             {
                                 j = i - 1;
                                 ParentID = dt_ParentIds[j.ToString()];
-                                RawXML = NHBAO.AddNamedHierarchyValue(ParentValueOfLevel1, ParentID, str_Value, ref NewNHID, ref ErrorXml);
+                                RawXML = NamedHierarchyObj.AddNamedHierarchyValue(ParentValueOfLevel1, ParentID, str_Value, ref NewNHID, ref ErrorXml);
                                 if (string.IsNullOrEmpty(RawXML) && !string.IsNullOrEmpty(ErrorXml))
                                 {
                                     dt_ParentIds.Add(i.ToString(), NewNHID);

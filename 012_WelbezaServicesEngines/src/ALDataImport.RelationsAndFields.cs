@@ -799,17 +799,17 @@ namespace Welbeza.Services.Engines
         private string GetFieldXML(string strDataType, string strValue, string strCurrency)
         {
             DateTime dtCurrentDateTime = DateTime.Now;
-            CultureInfo culturePayload = null;
+            CultureInfo currentCulture = null;
             if (!string.IsNullOrEmpty(strValue))
             {
-                culturePayload = new CultureInfo(getCurrentCulture());
+                currentCulture = new CultureInfo(getCurrentCulture());
 
                 switch (strDataType.ToUpper())
                 {
                     case "CURRENCY":
                         // Remove group separator and format to the culture format.
-                        strValue = strValue.Replace(culturePayload.NumberFormat.CurrencyGroupSeparator, "");
-                        return "<CURRENCY>" + strCurrency + "</CURRENCY><AMOUNT>" + Convert.ChangeType(strValue, typeof(decimal), culturePayload).ToString() + "</AMOUNT>";
+                        strValue = strValue.Replace(currentCulture.NumberFormat.CurrencyGroupSeparator, "");
+                        return "<CURRENCY>" + strCurrency + "</CURRENCY><AMOUNT>" + Convert.ChangeType(strValue, typeof(decimal), currentCulture).ToString() + "</AMOUNT>";
 
                     case "DATETIME":
                         dtCurrentDateTime = DateTime.Parse(strValue);
@@ -825,13 +825,13 @@ namespace Welbeza.Services.Engines
 
                     case "INTEGER":
                         // Remove group separator and format to the culture format.
-                        strValue = strValue.Replace(culturePayload.NumberFormat.NumberGroupSeparator, "");
-                        return Convert.ChangeType(strValue, typeof(Int64), culturePayload).ToString();
+                        strValue = strValue.Replace(currentCulture.NumberFormat.NumberGroupSeparator, "");
+                        return Convert.ChangeType(strValue, typeof(Int64), currentCulture).ToString();
 
                     case "FLOAT":
                         // Remove group separator and format to the culture format.
-                        strValue = strValue.Replace(culturePayload.NumberFormat.NumberGroupSeparator, "");
-                        return Convert.ChangeType(strValue, typeof(Decimal), culturePayload).ToString();
+                        strValue = strValue.Replace(currentCulture.NumberFormat.NumberGroupSeparator, "");
+                        return Convert.ChangeType(strValue, typeof(Decimal), currentCulture).ToString();
 
                     default:
                         // Trim and replace char for uanble to translate chars

@@ -257,7 +257,7 @@ namespace Welbeza.Services.Engines
             double FCActivityAmount = 0;
             string strFC = null;
             string strActivityFC = null;
-            string strup = null;
+            string existingForecastValue = null;
 
             ForecastAttributes = new StringCollection();
 
@@ -374,9 +374,9 @@ namespace Welbeza.Services.Engines
                                         dr_ExistingForecastInfo = PlanForecastInfoChildRows[i];
 
                                         forecastPeriod = Convert.ToString(dr_ExistingForecastInfo["PERIOD"]);
-                                        strup = Convert.ToString(dr_ExistingForecastInfo["NHVALUE"]);
+                                        existingForecastValue = Convert.ToString(dr_ExistingForecastInfo["NHVALUE"]);
 
-                                        if (string.Compare(strup, forecastValue, StringComparison.OrdinalIgnoreCase) == 0 && string.Compare(forecastPeriod, period_Actual, StringComparison.OrdinalIgnoreCase) == 0)
+                                        if (string.Compare(existingForecastValue, forecastValue, StringComparison.OrdinalIgnoreCase) == 0 && string.Compare(forecastPeriod, period_Actual, StringComparison.OrdinalIgnoreCase) == 0)
                                         {
                                             fcAdded = true;
                                             break;

@@ -32,8 +32,8 @@ namespace Welbeza.Services.Engines
         public string CreateRoute(ref string InputXML)
         {
             OMInterface FrameworkObj = null;
-            OperationQueue OpQtest = null;
-            Operation OpDBtest = null;
+            OperationQueue OperationQueueObj = null;
+            Operation OperationObj = null;
             string OperationXML = null;
             string XMLData = null;
             XmlDocument XMLObj = null;
@@ -71,11 +71,11 @@ namespace Welbeza.Services.Engines
                 }
 
                 FrameworkObj = new OMInterface(m_UserID, this.m_CurrentLanguage, m_TenantName);
-                OpQtest = new OperationQueue(false);
-                OpDBtest = new Operation("ENTITY", "CREATEDATA");
-                OpDBtest.AddParameter("INPUTXML", XMLObj.InnerXml);
-                OpQtest.AddOperation(OpDBtest);
-                OperationXML = OpQtest.Xml;
+                OperationQueueObj = new OperationQueue(false);
+                OperationObj = new Operation("ENTITY", "CREATEDATA");
+                OperationObj.AddParameter("INPUTXML", XMLObj.InnerXml);
+                OperationQueueObj.AddOperation(OperationObj);
+                OperationXML = OperationQueueObj.Xml;
                 XMLData = FrameworkObj.Execute(ref OperationXML);
                 return XMLData;
             }
@@ -141,8 +141,8 @@ namespace Welbeza.Services.Engines
         public string DeleteRoute(string RouteID)
         {
 
-            OperationQueue OpQtest = null;
-            Operation OpDBtest = null;
+            OperationQueue OperationQueueObj = null;
+            Operation OperationObj = null;
             OMInterface FrameworkObj = null;
             string XMLData = null;
             string OperationXML = null;
@@ -152,12 +152,12 @@ namespace Welbeza.Services.Engines
                 FrameworkObj = new OMInterface(m_UserID, m_CurrentLanguage, m_TenantName);
 
                 //perform deletion
-                OpQtest = new OperationQueue(false);
-                OpDBtest = new Operation("ENTITY", "DELETE");
-                OpDBtest.AddParameter("ENTITYID", RouteID);
-                OpDBtest.AddParameter("ENTITYTYPENAME", "ROUTE");
-                OpQtest.AddOperation(OpDBtest);
-                OperationXML = OpQtest.Xml;
+                OperationQueueObj = new OperationQueue(false);
+                OperationObj = new Operation("ENTITY", "DELETE");
+                OperationObj.AddParameter("ENTITYID", RouteID);
+                OperationObj.AddParameter("ENTITYTYPENAME", "ROUTE");
+                OperationQueueObj.AddOperation(OperationObj);
+                OperationXML = OperationQueueObj.Xml;
                 XMLData = FrameworkObj.Execute(ref OperationXML);
 
                 return XMLData;
@@ -246,8 +246,8 @@ namespace Welbeza.Services.Engines
         {
 
             OMInterface FrameworkObj = null;      
-            OperationQueue OpQtest = null;
-            Operation OpDBtest = null;
+            OperationQueue OperationQueueObj = null;
+            Operation OperationObj = null;
             String OutPutXML = null;
             string OperationXML = null;
 
@@ -255,7 +255,7 @@ namespace Welbeza.Services.Engines
             try
             {
                 FrameworkObj = new OMInterface(m_UserID, m_CurrentLanguage, m_TenantName);
-                OpQtest = new OperationQueue(false);
+                OperationQueueObj = new OperationQueue(false);
 
                 //decide the method and populate the operation
                 if (MethodName == null)
@@ -271,16 +271,16 @@ namespace Welbeza.Services.Engines
                         MethodName = (ObjectName == "ENTITY") ? "CREATEDATA" : "CREATE";
                     }
                 }
-                OpDBtest = new Operation(ObjectName, MethodName);
-                OpDBtest.AddParameter("INPUTXML", InputXML);
-                OpQtest.AddOperation(OpDBtest);
-                OperationXML = OpQtest.Xml;
+                OperationObj = new Operation(ObjectName, MethodName);
+                OperationObj.AddParameter("INPUTXML", InputXML);
+                OperationQueueObj.AddOperation(OperationObj);
+                OperationXML = OperationQueueObj.Xml;
 
                 InputXML = OperationXML;
 
                 FrameworkObj = null;
-                OpQtest = null;
-                OpDBtest = null;
+                OperationQueueObj = null;
+                OperationObj = null;
                 return OutPutXML;
 
             }
