@@ -56,7 +56,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
 
         public string StampEvent(string SolutionName, string ApplicationType, string EventType, string EventMessageXML, string EventMessageExtraInfo, out string EventID)
         {
-            string XmlOit = null;
+            string ErrorXML = null;
             string EventMessageXMLAsString = null;
             InfrastructureEngineClass InfraEngineObj = null;
             StringBuilder StrBXML;
@@ -76,30 +76,30 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                     StrBXML.Append("</EVENTMESSAGE>");
                     EventMessageXMLAsString = StrBXML.ToString();
                     InfraEngineObj = new InfrastructureEngineClass(SessionID, UserID, Language, TenantName);
-                    XmlOit = InfraEngineObj.CreateEntityInstance(ref EventMessageXMLAsString);
+                    ErrorXML = InfraEngineObj.CreateEntityInstance(ref EventMessageXMLAsString);
 
-                    if (XmlOit == null)
+                    if (ErrorXML == null)
                     {
                         EventID = Welbeza.ALCommon.GetInnerValue(ref EventMessageXMLAsString, "<EVENTMESSAGEID>", "</EVENTMESSAGEID>");
 
                         MediaRequestRouter MediaRequestRouterObj = new MediaRequestRouter(TenantName, UserID.ToString(), SessionID.ToString(), Language, SolutionName);
-                        XmlOit = MediaRequestRouterObj.SendRequestToMediaProcessor(EventMessageXML, ApplicationType, EventID, EventMessageExtraInfo);
+                        ErrorXML = MediaRequestRouterObj.SendRequestToMediaProcessor(EventMessageXML, ApplicationType, EventID, EventMessageExtraInfo);
                     }
 
-                    if (XmlOit != null)
+                    if (ErrorXML != null)
                     {
-                        ALEngineErrorObj.AppendError("EVENTENGINE_STAMPEVENTFAILED", this.GetType().ToString(), "StampEvent", null, XmlOit);
-                        XmlOit = ALEngineErrorObj.ErrorCollectionXML;
+                        ALEngineErrorObj.AppendError("EVENTENGINE_STAMPEVENTFAILED", this.GetType().ToString(), "StampEvent", null, ErrorXML);
+                        ErrorXML = ALEngineErrorObj.ErrorCollectionXML;
                     }
                 }
             }
             catch (Exception ex)
             {
                 ALEngineErrorObj.AppendError("EVENTENGINE_STAMPEVENTFAILED", this.GetType().ToString(), "StampEvent", ex, null);
-                XmlOit = ALEngineErrorObj.ErrorCollectionXML;
+                ErrorXML = ALEngineErrorObj.ErrorCollectionXML;
             }
 
-            return XmlOit;
+            return ErrorXML;
         }
     }
 }
