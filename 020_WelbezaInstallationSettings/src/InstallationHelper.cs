@@ -762,12 +762,12 @@ namespace Welbeza.InstallationSettings
         /// </summary>
         public string GetInstallationDir()
         {
-            string matesDir = null;
-            matesDir = ReadRegistry(@"SOFTWARE\Welbeza", "Installed Path");
+            string installedPath = null;
+            installedPath = ReadRegistry(@"SOFTWARE\Welbeza", "Installed Path");
 
-            if (matesDir != REGISTRYKEYNOTFOUND && matesDir != REGISTRYPATHNOTFOUND)
+            if (installedPath != REGISTRYKEYNOTFOUND && installedPath != REGISTRYPATHNOTFOUND)
             {
-                return matesDir;
+                return installedPath;
             }
             else
             {
@@ -3758,7 +3758,7 @@ namespace Welbeza.InstallationSettings
             XPathNavigator tempNav = null;
             XPathExpression exp;
             XPathNodeIterator results;
-            string OfferOrder = null;
+            string deletedSectionOrder = null;
             int currentSectionOrder = 0;
             int order = 0;
 
@@ -3844,14 +3844,14 @@ namespace Welbeza.InstallationSettings
 
                             subNav = nav.SelectSingleNode(@"TaskPanes/TaskPane [@TaskPaneName='Solutions']/TaskPaneDetails [@TaskPaneTitle='MOM']"
                                         + @"/Section [@SectionName='CMS']");
-                            OfferOrder = subNav.GetAttribute("Order", "");
+                            deletedSectionOrder = subNav.GetAttribute("Order", "");
 
                             //Delete Node
-                            if (!string.IsNullOrEmpty(OfferOrder))
+                            if (!string.IsNullOrEmpty(deletedSectionOrder))
                             {
                                 // Convert.ToInt16 limits Order values to the short range and
                                 // throws on text that is not a number.
-                                currentSectionOrder = Convert.ToInt16(OfferOrder);
+                                currentSectionOrder = Convert.ToInt16(deletedSectionOrder);
                             }
                             subNav.DeleteSelf();
                             nav.MoveToRoot();
@@ -3973,12 +3973,12 @@ namespace Welbeza.InstallationSettings
 
                             subNav = nav.SelectSingleNode(@"TaskPanes/TaskPane [@TaskPaneName='AdminTools']/TaskPaneDetails "
                                     + @"[@TaskPaneTitle='Administration']/Section [@SectionName='ConfigureCamapignManager']");
-                            OfferOrder = subNav.GetAttribute("Order", "");
+                            deletedSectionOrder = subNav.GetAttribute("Order", "");
 
                             //Delete Node
-                            if (!string.IsNullOrEmpty(OfferOrder))
+                            if (!string.IsNullOrEmpty(deletedSectionOrder))
                             {
-                                currentSectionOrder = Convert.ToInt16(OfferOrder);
+                                currentSectionOrder = Convert.ToInt16(deletedSectionOrder);
                             }
                             subNav.DeleteSelf();
                             nav.MoveToRoot();
@@ -4108,12 +4108,12 @@ namespace Welbeza.InstallationSettings
                         if (nav.SelectSingleNode("TASKPANELIST/PAGE [@DisplayName='MOM']/PAGE [@Name='CampaignManager']") != null)
                         {
                             subNav = nav.SelectSingleNode("TASKPANELIST/PAGE [@DisplayName='MOM']/PAGE [@Name='CampaignManager']");
-                            OfferOrder = subNav.GetAttribute("Order", "");
+                            deletedSectionOrder = subNav.GetAttribute("Order", "");
 
                             //Delete Node
-                            if (!string.IsNullOrEmpty(OfferOrder))
+                            if (!string.IsNullOrEmpty(deletedSectionOrder))
                             {
-                                currentSectionOrder = Convert.ToInt16(OfferOrder);
+                                currentSectionOrder = Convert.ToInt16(deletedSectionOrder);
                             }
                             subNav.DeleteSelf();
                             nav.MoveToRoot();
@@ -4179,12 +4179,12 @@ namespace Welbeza.InstallationSettings
                         if (nav.SelectSingleNode("TASKPANELIST/PAGE [@DisplayName='Administration']/PAGE [@Name='Campaign Manager Admin']") != null)
                         {
                             subNav = nav.SelectSingleNode("TASKPANELIST/PAGE [@DisplayName='Administration']/PAGE [@Name='Campaign Manager Admin']");
-                            OfferOrder = subNav.GetAttribute("Order", "");
+                            deletedSectionOrder = subNav.GetAttribute("Order", "");
 
                             //Delete Node
-                            if (!string.IsNullOrEmpty(OfferOrder))
+                            if (!string.IsNullOrEmpty(deletedSectionOrder))
                             {
-                                currentSectionOrder = Convert.ToInt16(OfferOrder);
+                                currentSectionOrder = Convert.ToInt16(deletedSectionOrder);
                             }
                             subNav.DeleteSelf();
                             nav.MoveToRoot();
@@ -4515,7 +4515,7 @@ namespace Welbeza.InstallationSettings
             XPathNavigator tempNav = null;
             XPathExpression exp;
             XPathNodeIterator results;
-            string OfferOrder = null;
+            string deletedSectionOrder = null;
             int currentSectionOrder = 0;
             int order = 0;
 
@@ -4543,12 +4543,12 @@ namespace Welbeza.InstallationSettings
                         {
                             subNav = nav.SelectSingleNode(@"TaskPanes/TaskPane [@TaskPaneName='Solutions']/TaskPaneDetails [@TaskPaneTitle='MOM']"
                                         + @"/Section [@SectionName='Offer Management']");
-                            OfferOrder = subNav.GetAttribute("Order", "");
+                            deletedSectionOrder = subNav.GetAttribute("Order", "");
 
                             //Delete Node
-                            if (!string.IsNullOrEmpty(OfferOrder))
+                            if (!string.IsNullOrEmpty(deletedSectionOrder))
                             {
-                                currentSectionOrder = Convert.ToInt16(OfferOrder);
+                                currentSectionOrder = Convert.ToInt16(deletedSectionOrder);
                             }
                             subNav.DeleteSelf();
                             nav.MoveToRoot();
@@ -4622,12 +4622,12 @@ namespace Welbeza.InstallationSettings
                         {
                             subNav = nav.SelectSingleNode(@"TaskPanes/TaskPane [@TaskPaneName='AdminTools']/TaskPaneDetails "
                                     + @"[@TaskPaneTitle='Administration']/Section [@SectionName='ConfigureOfferManager']");
-                            OfferOrder = subNav.GetAttribute("Order", "");
+                            deletedSectionOrder = subNav.GetAttribute("Order", "");
 
                             //Delete Node
-                            if (!string.IsNullOrEmpty(OfferOrder))
+                            if (!string.IsNullOrEmpty(deletedSectionOrder))
                             {
-                                currentSectionOrder = Convert.ToInt16(OfferOrder);
+                                currentSectionOrder = Convert.ToInt16(deletedSectionOrder);
                             }
                             subNav.DeleteSelf();
                             nav.MoveToRoot();
@@ -4692,12 +4692,12 @@ namespace Welbeza.InstallationSettings
                         if (nav.SelectSingleNode("TASKPANELIST/PAGE [@DisplayName='MOM']/PAGE [@Name='Offer Management']") != null)
                         {
                             subNav = nav.SelectSingleNode("TASKPANELIST/PAGE [@DisplayName='MOM']/PAGE [@Name='Offer Management']");
-                            OfferOrder = subNav.GetAttribute("Order", "");
+                            deletedSectionOrder = subNav.GetAttribute("Order", "");
 
                             //Delete Node
-                            if (!string.IsNullOrEmpty(OfferOrder))
+                            if (!string.IsNullOrEmpty(deletedSectionOrder))
                             {
-                                currentSectionOrder = Convert.ToInt16(OfferOrder);
+                                currentSectionOrder = Convert.ToInt16(deletedSectionOrder);
                             }
                             subNav.DeleteSelf();
                             nav.MoveToRoot();
@@ -4763,12 +4763,12 @@ namespace Welbeza.InstallationSettings
                         if (nav.SelectSingleNode("TASKPANELIST/PAGE [@DisplayName='Administration']/PAGE [@Name='Offer Management Admin']") != null)
                         {
                             subNav = nav.SelectSingleNode("TASKPANELIST/PAGE [@DisplayName='Administration']/PAGE [@Name='Offer Management Admin']");
-                            OfferOrder = subNav.GetAttribute("Order", "");
+                            deletedSectionOrder = subNav.GetAttribute("Order", "");
 
                             //Delete Node
-                            if (!string.IsNullOrEmpty(OfferOrder))
+                            if (!string.IsNullOrEmpty(deletedSectionOrder))
                             {
-                                currentSectionOrder = Convert.ToInt16(OfferOrder);
+                                currentSectionOrder = Convert.ToInt16(deletedSectionOrder);
                             }
                             subNav.DeleteSelf();
                             nav.MoveToRoot();
