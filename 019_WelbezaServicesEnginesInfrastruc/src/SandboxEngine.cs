@@ -37,7 +37,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
             string outputxml=null;
             string errorxml=null;
 
-            XPathDocument ds = null;
+            XPathDocument sandboxDoc = null;
             XPathDocument RelationshipDs = null;
             XPathNavigator RelationshipNav=null;
             XPathNavigator RelationshipDetailsNav=null;
@@ -52,8 +52,8 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
             {
                 Welbeza.ALCommon.WriteLog(TenantName, "StrategicPlanner", "Sandbox.cs", this.SessionID.ToString(),"Engine CreateSandbox Starts");
 
-                ds = new XPathDocument(new StringReader (SandboxXML));
-                XPathNavigator nav = ds.CreateNavigator();
+                sandboxDoc = new XPathDocument(new StringReader (SandboxXML));
+                XPathNavigator nav = sandboxDoc.CreateNavigator();
                 
                 RelationshipDs=new XPathDocument(new StringReader (RelationshipXML));
                 RelationshipNav = RelationshipDs.CreateNavigator();
@@ -120,7 +120,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
             string outputxml=null;
             string errorxml=null;
 
-            XmlDocument ds = null;
+            XmlDocument sandboxDoc = null;
             XmlElement statusNode=null;
             XmlElement lastupdatedonNode=null;
             string sandboxStatus=null;
@@ -128,24 +128,24 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
             try {
                 Welbeza.ALCommon.WriteLog(TenantName, "StrategicPlanner", "Sandbox.cs",this.SessionID.ToString() ,"Engine AbortSandbox Starts");
 
-                ds = new XmlDocument();
-                ds.Load(new StringReader (SandboxXML));
+                sandboxDoc = new XmlDocument();
+                sandboxDoc.Load(new StringReader (SandboxXML));
 
-                lastupdatedonNode=(XmlElement)ds.SelectSingleNode("SANDBOX/LASTUPDATEDON");
+                lastupdatedonNode=(XmlElement)sandboxDoc.SelectSingleNode("SANDBOX/LASTUPDATEDON");
                 if(lastupdatedonNode==null) {
-                    lastupdatedonNode=ds.CreateElement("LASTUPDATEDON");
+                    lastupdatedonNode=sandboxDoc.CreateElement("LASTUPDATEDON");
                     lastupdatedonNode.InnerXml=CreateDate();
-                    ds.DocumentElement.AppendChild(lastupdatedonNode);
+                    sandboxDoc.DocumentElement.AppendChild(lastupdatedonNode);
                 }
                 else {
                     lastupdatedonNode.InnerXml=CreateDate();
                 }
 
-                statusNode=(XmlElement)ds.SelectSingleNode("SANDBOX/STATUS");
+                statusNode=(XmlElement)sandboxDoc.SelectSingleNode("SANDBOX/STATUS");
                 if(statusNode==null) {
-                    statusNode=ds.CreateElement("STATUS");
+                    statusNode=sandboxDoc.CreateElement("STATUS");
                     statusNode.InnerXml="Aborted";
-                    ds.DocumentElement.AppendChild(statusNode);
+                    sandboxDoc.DocumentElement.AppendChild(statusNode);
                 }
                 else {
                     sandboxStatus=statusNode.InnerXml;
@@ -155,7 +155,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                         }
                     }
                 }
-                SandboxXML=ds.InnerXml;
+                SandboxXML=sandboxDoc.InnerXml;
                 optQueue = new OperationQueue(true);
                 opt = new Operation ("ENTITY","UPDATEDATA");
                 opt.AddParameter ("INPUTXML",SandboxXML);
@@ -191,7 +191,7 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
             string outputxml=null;
             string errorxml=null;
 
-            XmlDocument ds = null;
+            XmlDocument sandboxDoc = null;
             XmlElement lastupdatedonNode=null;
 
             string sandboxID=null;
@@ -200,22 +200,22 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
             try {
                 Welbeza.ALCommon.WriteLog(TenantName, "StrategicPlanner", "Sandbox.cs",this.SessionID.ToString() ,"Engine UpdateSandbox Starts");
                 
-                ds = new XmlDocument();
-                ds.Load(new StringReader (SandboxXML));
+                sandboxDoc = new XmlDocument();
+                sandboxDoc.Load(new StringReader (SandboxXML));
 
-                operationElement=(XmlElement)ds.DocumentElement.SelectSingleNode("SANDBOX_SANDBOXLOGINFO/SANDBOXLOGINFO/OPERATION");
+                operationElement=(XmlElement)sandboxDoc.DocumentElement.SelectSingleNode("SANDBOX_SANDBOXLOGINFO/SANDBOXLOGINFO/OPERATION");
 
-                lastupdatedonNode=(XmlElement)ds.SelectSingleNode("SANDBOX/LASTUPDATEDON");
+                lastupdatedonNode=(XmlElement)sandboxDoc.SelectSingleNode("SANDBOX/LASTUPDATEDON");
                 if(lastupdatedonNode==null) {
-                    lastupdatedonNode=ds.CreateElement("LASTUPDATEDON");
+                    lastupdatedonNode=sandboxDoc.CreateElement("LASTUPDATEDON");
                     lastupdatedonNode.InnerXml=CreateDate();
-                    ds.DocumentElement.AppendChild(lastupdatedonNode);
+                    sandboxDoc.DocumentElement.AppendChild(lastupdatedonNode);
                 }
                 else {
                     lastupdatedonNode.InnerXml=CreateDate();
                 }
                 
-                SandboxXML=ds.InnerXml;
+                SandboxXML=sandboxDoc.InnerXml;
 
                 if(operationElement==null || !operationElement.InnerText.ToUpper().Equals("LOCK")) {
                     sandboxID=Welbeza.ALCommon.GetInnerValue(ref SandboxXML, "<SANDBOXID>", "</SANDBOXID>");
