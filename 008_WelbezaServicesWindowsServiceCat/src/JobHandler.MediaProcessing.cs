@@ -58,7 +58,7 @@ namespace Welbeza.Services.WindowsService.CatalogJobProcessor
                     CodePointExpression = XPathExpression.Compile(CodePointExpressionString.ToString());
                     // Only the first matching CODEPOINT node is used. Any later node with the same
                     // name is ignored.
-                    if ((CodePointNode = (XPathNavigator)PluginsXMLDocNav.SelectSingleNode(CodePointExpression)) != null)
+                    if ((CodePointNode = PluginsXMLDocNav.SelectSingleNode(CodePointExpression)) != null)
                     {
                         PluginsXMLDocNodeIter = CodePointNode.Select("PLUGIN");
 

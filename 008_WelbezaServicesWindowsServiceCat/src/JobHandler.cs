@@ -433,8 +433,8 @@ namespace Welbeza.Services.WindowsService.CatalogJobProcessor
                     CatalogerContextObj.SessionInformationObj.LoginName = LoginName;
                     // SessionID and UserID here come from the last Connect, which UpdateCatalogJob
                     // may have just refreshed. That is why this block runs after the update call.
-                    CatalogerContextObj.SessionInformationObj.SessionID = (ulong)SessionID;
-                    CatalogerContextObj.SessionInformationObj.UserID = (ulong)UserID;
+                    CatalogerContextObj.SessionInformationObj.SessionID = SessionID;
+                    CatalogerContextObj.SessionInformationObj.UserID = UserID;
                     CatalogerContextObj.SessionInformationObj.TenantName = TenantName;
                     CatalogerContextObj.JobInformationObj.JobNode = JobNode;
                     InvokePlugin("JOBPROCESSINGSTART", CatalogerContextObj);
@@ -855,8 +855,8 @@ namespace Welbeza.Services.WindowsService.CatalogJobProcessor
         {
             try
             {
-                RequestHeader.SessionID = (ulong)SessionID;
-                RequestHeader.UserID = (ulong)UserID;
+                RequestHeader.SessionID = SessionID;
+                RequestHeader.UserID = UserID;
                 RequestHeader.TenantName = TenantName;
                 RequestHeader.Language = Language;
 

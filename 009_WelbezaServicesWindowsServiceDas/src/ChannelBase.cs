@@ -828,7 +828,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
 
                 if (FilesNode != null && FilesNode.ChildNodes.Count > 0)
                 {
-                    ((Dictionary<String, object>)this.MyContextData.OutputData).Add("ChannelFiles", FilesNode);
+                    this.MyContextData.OutputData.Add("ChannelFiles", FilesNode);
                 }
 
                 FileInputXmlDocument = null;

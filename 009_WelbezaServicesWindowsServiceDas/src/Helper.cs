@@ -1045,7 +1045,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
                 }
                 if (_ChannelNode.ChildNodes.Count > 0)
                 {
-                    ((Dictionary<string, object>)InvokerChannel.MyContextData.OutputData).Add("ChannelFiles", _ChannelNode);
+                    InvokerChannel.MyContextData.OutputData.Add("ChannelFiles", _ChannelNode);
                 }
 
                 _DocumentTemp = null;

@@ -410,7 +410,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.Common
                 //Load XML document in memory stream 
                 MemoryStream memoryStream = new MemoryStream();
                 StreamWriter xmlSW = new StreamWriter(memoryStream);
-                xslTran.Transform((IXPathNavigable)SearchOutputXmlDoc, XsltParameterList, xmlSW);
+                xslTran.Transform(SearchOutputXmlDoc, XsltParameterList, xmlSW);
                 OutputXml = System.Text.Encoding.UTF8.GetString(memoryStream.ToArray());
                 xmlSW.Close();
                 memoryStream.Close();
