@@ -67,8 +67,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
                 _TempNode.InnerXml = ((XmlNode)_DuplicateEliinatorList.GetByIndex(i)).InnerXml; 
                 _OutputNode.AppendChild(_TempNode);
             }
-            XmlNodeList _NodeList = _OutputNode.SelectNodes("Node");
-            return _NodeList;
+            return _OutputNode.SelectNodes("Node");
         }
 
        
@@ -109,8 +108,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
             {
                 _OutputNode.AppendChild(_OutputDoc.ImportNode((System.Xml.XmlNode)_DuplicateEliinatorList.GetByIndex(j), true));
             }
-            XmlNodeList _NodeList = _OutputNode.SelectNodes("*");
-            return _NodeList;
+            return _OutputNode.SelectNodes("*");
         }
 
 
@@ -150,8 +148,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
             {
                 _OutputNode.AppendChild(_OutputDoc.ImportNode((System.Xml.XmlNode)_DuplicateEliinatorList.GetByIndex(j), true));
             }
-            XmlNodeList _NodeList = _OutputNode.SelectNodes("*");
-            return _NodeList;
+            return _OutputNode.SelectNodes("*");
         }
 
         /// <summary>
@@ -190,8 +187,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
             {
                 _OutputNode.AppendChild(_OutputDoc.ImportNode((System.Xml.XmlNode)_DuplicateEliinatorList.GetByIndex(j), true));
             }
-            XmlNodeList _NodeList = _OutputNode.SelectNodes("*");
-            return _NodeList;
+            return _OutputNode.SelectNodes("*");
         }
         
 

@@ -1307,8 +1307,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
             }
             catch (System.Exception Ex)
             {
-                string ExceptioinXML = Welbeza.Solutions.Facade.CampaignManagerFacade.Common.Helper.PrepareExceptionErrorXML(Ex, "CheckUserRoleOnOffer");
-                return ExceptioinXML;
+                return Welbeza.Solutions.Facade.CampaignManagerFacade.Common.Helper.PrepareExceptionErrorXML(Ex, "CheckUserRoleOnOffer");
             }
         }
 
