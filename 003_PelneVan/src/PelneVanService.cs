@@ -16,9 +16,9 @@ namespace PelneVan
         public const double CONST_DEFAULT_TIMER_INTERVAL = 5;
         static readonly ILog log = LogManager.GetLogger("Service");
         private bool IsProcessingOngoing;
-        private Timer testTimer = new System.Timers.Timer();
+        private Timer processingTimer = new System.Timers.Timer();
         private double TimerInterval;
-        private TextCatalogerManager tc;
+        private TextCatalogerManager textCataloger;
 
         public PelneVanService()
         {
@@ -46,13 +46,13 @@ namespace PelneVan
                 if (TimerInterval <= 0)
                     TimerInterval = CONST_DEFAULT_TIMER_INTERVAL;
 
-                tc = new TextCatalogerManager();
+                textCataloger = new TextCatalogerManager();
 
-                testTimer.Enabled = true;
+                processingTimer.Enabled = true;
                 // TimerInterval is in minutes, so the default of 5 gives 5 * 60 * 1000 = 300000
                 // ms.
-                testTimer.Interval = (int)(TimerInterval * 60 * 1000);
-                testTimer.Elapsed += testTimer_Elapsed;
+                processingTimer.Interval = (int)(TimerInterval * 60 * 1000);
+                processingTimer.Elapsed += processingTimer_Elapsed;
                 log.Info("OnStartTimer. Interval = " + TimerInterval);
             }
             catch (Exception ex)
@@ -62,7 +62,7 @@ namespace PelneVan
             }
         }
 
-        private void testTimer_Elapsed(object sender, ElapsedEventArgs e)
+        private void processingTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             log.Info("Timer Event Occurred");
             // Timer ticks run on pool threads, so a tick that arrives during a run returns here
@@ -78,12 +78,12 @@ namespace PelneVan
 
             try
             {
-                tc.ProcessSearchableFilesForAllTenants();
+                textCataloger.ProcessSearchableFilesForAllTenants();
                 log.Info("Processing Ended for Timer Event");
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
-                log.Error("Processing Ended with error " + e2.Message);
+                log.Error("Processing Ended with error " + ex.Message);
             }
             finally
             {
@@ -99,10 +99,10 @@ namespace PelneVan
 
         protected override void OnStop()
         {
-            testTimer.Stop();
-            // tc stays null if OnStart failed before creating it.
-            if (tc != null)
-                tc.Dispose();
+            processingTimer.Stop();
+            // textCataloger stays null if OnStart failed before creating it.
+            if (textCataloger != null)
+                textCataloger.Dispose();
             log.Info("OnStopService");
         }
 
