@@ -64,18 +64,18 @@ namespace Welbeza.Services.WindowsService.CatalogerService
         /// </summary>
         public void Start()
         {
-            Thread t1 = null;
+            Thread mainThread = null;
             try
             {
                 CatalogerHelper.CatalogerHelper.WriteTraceLogs("In Cataloger Start Method",null
                                                               ,System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.ToString() + "." + System.Reflection.MethodBase.GetCurrentMethod().Name); 
-                t1 = new Thread(new ThreadStart(ProcessReadyJobs));
-                t1.Name = "MainThread";
+                mainThread = new Thread(new ThreadStart(ProcessReadyJobs));
+                mainThread.Name = "MainThread";
                 // Must be assigned before the thread starts, because every failure path in
                 // ProcessReadyJobs calls Stop on it. ServiceName has to be set by the owner before
                 // Start is called.
                 ServiceControllerObj = new ServiceController(this.ServiceName);
-                t1.Start();               
+                mainThread.Start();               
             }
             catch (Exception e)
             {
@@ -165,7 +165,7 @@ namespace Welbeza.Services.WindowsService.CatalogerService
             string tenantProperties = null;
             MSMQWrapper msmqlib = null;
             string msmqException = null;
-            string timeim = null;
+            string messageBody = null;
             // The default is 60 when WaitOnQueue is absent. A non-numeric value throws
             // FormatException and one above 32767 throws OverflowException (Convert.ToInt16); both
             // stop the service through the outer catch.
@@ -463,7 +463,7 @@ namespace Welbeza.Services.WindowsService.CatalogerService
                                         //Since, we are reading the message onto an object there is no need to purge the messages from
                                         //the queue. The Receive method picks message and removes the message from the queue.
                                        
-                                        msmqException = msmqlib.ReceiveMessage(new TimeSpan(timeout_hr,timeout_min,timeout_seconds), ref timeim);
+                                        msmqException = msmqlib.ReceiveMessage(new TimeSpan(timeout_hr,timeout_min,timeout_seconds), ref messageBody);
                                         // A non-null result is treated as an error text. An
                                         // expired wait arrives as MSMQReadTimeoutException in the
                                         // catch below, so reaching here without an error means a
