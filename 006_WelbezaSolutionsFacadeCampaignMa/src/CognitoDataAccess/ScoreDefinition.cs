@@ -5,7 +5,7 @@ using System.Xml.Xsl;
 using System.Xml.XPath;
 using Welbeza.WebServices.ALICMService;
 
-using Geek = Welbeza.Solutions.Facade.CampaignManagerFacade.Common;
+using CampaignManagerCommon = Welbeza.Solutions.Facade.CampaignManagerFacade.Common;
 using ALSolutioncommon = Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.CommonFacade;
 
@@ -19,7 +19,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
         private string InstallationDir;
         private string WebServiceUrl;
         private Manager ManagerObj;
-        private Geek.Helper HelperObj;
+        private CampaignManagerCommon.Helper HelperObj;
         private ALICMService ALICMWebService;
 
         /// <summary>
@@ -31,8 +31,8 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
         {
             InstallationDir = ALSolutionCommon.GetInstallationDir();
             ManagerObj = new Manager(SessionID, UserID, TenantName, CurrentLanguage);
-            HelperObj = new Geek.Helper(SessionID, UserID, TenantName, CurrentLanguage);
-            WebServiceUrl = Geek.Settings.GetCampaignManagerWebserviceUrl(TenantName, Geek.Settings.ServiceName.CognitoWebService);
+            HelperObj = new CampaignManagerCommon.Helper(SessionID, UserID, TenantName, CurrentLanguage);
+            WebServiceUrl = CampaignManagerCommon.Settings.GetCampaignManagerWebserviceUrl(TenantName, CampaignManagerCommon.Settings.ServiceName.CognitoWebService);
             if (!string.IsNullOrEmpty(WebServiceUrl))
             {
                 ALICMWebService = new ALICMService();
@@ -71,7 +71,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
             XmlDocument oXmlDoc = null;
             try
             {
-                Geek.Logger.WriteProfileLog("CreateScoreDefinition", "Start");
+                CampaignManagerCommon.Logger.WriteProfileLog("CreateScoreDefinition", "Start");
                 // FolderID is escaped because it is pasted straight into the XML text; a value
                 // such as "a<b" would otherwise break the document.
                 FolderID = SecurityElement.Escape(FolderID);
@@ -80,7 +80,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                 // last children of every SCOREDEFINITION element it contains. If the tag is
                 // absent, nothing is added, and the request goes out without a folder or user.
                 ScoreDefinitionInputXml = ScoreDefinitionInputXml.Replace("</SCOREDEFINITION>", "<FOLDERID>"
-                    + FolderID + "</FOLDERID><USERID>" + Geek.Helper.CognitoAdminID + "</USERID></SCOREDEFINITION>");
+                    + FolderID + "</FOLDERID><USERID>" + CampaignManagerCommon.Helper.CognitoAdminID + "</USERID></SCOREDEFINITION>");
 
                 InputXML = @"<INPUTXML>
 	                            <TRANSACTION>True</TRANSACTION>
@@ -112,7 +112,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                 {
                     // The result of PrepareErrorXML is discarded. The caller receives the
                     // service's own OutputXML.
-                    Geek.Helper.PrepareErrorXML(OutputXML, "CreateScoreDefinition");
+                    CampaignManagerCommon.Helper.PrepareErrorXML(OutputXML, "CreateScoreDefinition");
                 }
             }
 
@@ -120,11 +120,11 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
             {
                 // Any failure, including a null input string hitting Replace, is reported as error
                 // XML and never rethrown.
-                OutputXML = Geek.Helper.PrepareExceptionErrorXML(ex, "CreateScoreDefinition");
+                OutputXML = CampaignManagerCommon.Helper.PrepareExceptionErrorXML(ex, "CreateScoreDefinition");
             }
             finally
             {
-                Geek.Logger.WriteProfileLog("CreateScoreDefinition", "End");
+                CampaignManagerCommon.Logger.WriteProfileLog("CreateScoreDefinition", "End");
             }
             // On success this is null. Null, not an empty string, is the success value.
             return OutputXML;
@@ -150,7 +150,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
             XmlDocument oXmlDoc = null;
             try
             {
-                Geek.Logger.WriteProfileLog("UpdateScoreDefinition", "Start");
+                CampaignManagerCommon.Logger.WriteProfileLog("UpdateScoreDefinition", "Start");
                 // Both values are escaped because they are concatenated into the XML. The caller's
                 // XML body is used as given.
                 ScoreDefinitionID = SecurityElement.Escape(ScoreDefinitionID);
@@ -159,7 +159,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                 // the caller's XML already has an ID or FOLDERID, the element then appears twice.
                 ScoreDefinitionInputXml = ScoreDefinitionInputXml.Replace("</SCOREDEFINITION>", "<ID>"
                     + ScoreDefinitionID + "</ID><FOLDERID>"
-                    + FolderID + "</FOLDERID><USERID>" + Geek.Helper.CognitoAdminID + "</USERID></SCOREDEFINITION>");
+                    + FolderID + "</FOLDERID><USERID>" + CampaignManagerCommon.Helper.CognitoAdminID + "</USERID></SCOREDEFINITION>");
 
                 InputXML = @"<INPUTXML>
 	                            <TRANSACTION>True</TRANSACTION>
@@ -185,17 +185,17 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                 }
                 else
                 {
-                    Geek.Helper.PrepareErrorXML(OutputXML, "UpdateScoreDefinition");
+                    CampaignManagerCommon.Helper.PrepareErrorXML(OutputXML, "UpdateScoreDefinition");
                 }
             }
 
             catch (Exception ex)
             {
-                OutputXML = Geek.Helper.PrepareExceptionErrorXML(ex, "UpdateScoreDefinition");
+                OutputXML = CampaignManagerCommon.Helper.PrepareExceptionErrorXML(ex, "UpdateScoreDefinition");
             }
             finally
             {
-                Geek.Logger.WriteProfileLog("UpdateScoreDefinition", "End");
+                CampaignManagerCommon.Logger.WriteProfileLog("UpdateScoreDefinition", "End");
             }
             return OutputXML;
         }
@@ -212,7 +212,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
             try
             {
                 {
-                    Geek.Logger.WriteProfileLog("DeleteScoreDefinition", "Start");
+                    CampaignManagerCommon.Logger.WriteProfileLog("DeleteScoreDefinition", "Start");
                     // The ID is the only caller value in the request, and it is escaped before
                     // being embedded.
                     ScoreDefinitionID = SecurityElement.Escape(ScoreDefinitionID);
@@ -234,17 +234,17 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                     // A null result means the delete succeeded.
                     if (OutputXml != null)
                     {
-                        Geek.Helper.PrepareErrorXML(OutputXml, "DeleteScoreDefinition");
+                        CampaignManagerCommon.Helper.PrepareErrorXML(OutputXml, "DeleteScoreDefinition");
                     }
                 }
             }
             catch (Exception ex)
             {
-                OutputXml = Geek.Helper.PrepareExceptionErrorXML(ex, "DeleteScoreDefinition");
+                OutputXml = CampaignManagerCommon.Helper.PrepareExceptionErrorXML(ex, "DeleteScoreDefinition");
             }
             finally
             {
-                Geek.Logger.WriteProfileLog("DeleteScoreDefinition", "End");
+                CampaignManagerCommon.Logger.WriteProfileLog("DeleteScoreDefinition", "End");
             }
             return OutputXml;
         }
@@ -267,7 +267,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
             try
             {
                 {
-                    Geek.Logger.WriteProfileLog("GetScoreDefinitionByID", "Start");
+                    CampaignManagerCommon.Logger.WriteProfileLog("GetScoreDefinitionByID", "Start");
                     ScoreDefinitionID = SecurityElement.Escape(ScoreDefinitionID);
                     InputXML = @"<INPUTXML>
                                 <TRANSACTION>True</TRANSACTION>
@@ -288,17 +288,17 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
 
                     if (ErrorXml != null)
                     {
-                        Geek.Helper.PrepareErrorXML(ErrorXml, "GetScoreDefinitionByID");
+                        CampaignManagerCommon.Helper.PrepareErrorXML(ErrorXml, "GetScoreDefinitionByID");
                     }
                 }
             }
             catch (Exception ex)
             {
-                ErrorXml = Geek.Helper.PrepareExceptionErrorXML(ex, "GetScoreDefinitionByID");
+                ErrorXml = CampaignManagerCommon.Helper.PrepareExceptionErrorXML(ex, "GetScoreDefinitionByID");
             }
             finally
             {
-                Geek.Logger.WriteProfileLog("GetScoreDefinitionByID", "End");
+                CampaignManagerCommon.Logger.WriteProfileLog("GetScoreDefinitionByID", "End");
             }
             return ErrorXml;
         }
@@ -324,7 +324,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
             OutputXml = null;
             try
             {
-                Geek.Logger.WriteProfileLog("GetScoreDefinitionList", "Start");
+                CampaignManagerCommon.Logger.WriteProfileLog("GetScoreDefinitionList", "Start");
                 ScoreDefinitionParentFolderID = SecurityElement.Escape(ScoreDefinitionParentFolderID);
                 // Negative counts are clamped to 0, so -5 is sent as <MAXIMUM>0</MAXIMUM>. The
                 // code does not show how the service interprets 0.
@@ -353,16 +353,16 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
 
                 if (OutputXML != null)
                 {
-                    Geek.Helper.PrepareErrorXML(OutputXML, "GetScoreDefinitionList");
+                    CampaignManagerCommon.Helper.PrepareErrorXML(OutputXML, "GetScoreDefinitionList");
                 }
             }
             catch (Exception ex)
             {
-                OutputXML = Geek.Helper.PrepareExceptionErrorXML(ex, "GetScoreDefinitionList");
+                OutputXML = CampaignManagerCommon.Helper.PrepareExceptionErrorXML(ex, "GetScoreDefinitionList");
             }
             finally
             {
-                Geek.Logger.WriteProfileLog("GetScoreDefinitionList", "End");
+                CampaignManagerCommon.Logger.WriteProfileLog("GetScoreDefinitionList", "End");
             }
             return OutputXML;
         }
