@@ -1195,43 +1195,43 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
             // this line throws.
             CognitoScoreDefinitionID = CognitoScoreDefinitionConfigXmlDoc.SelectSingleNode("SCOREDEFINITION/ID").InnerText;
 
-            XmlNode Temp1;
-            XmlNode Temp2;
+            XmlNode LocalFragmentNode;
+            XmlNode CognitoIDNode;
 
             foreach (XmlNode CognitoScoreDefinitionFragmentNode in CognitoScoreDefinitionConfigXmlDoc.SelectNodes("//*[@UID]"))
             {
                 // Only the first local node with a given UID is updated, so UIDs must be unique
                 // within the local XML.
-                Temp1 = ScoreDefinitionConfigXmlDoc.SelectSingleNode("//*[@UID=" + XPathLiteral(CognitoScoreDefinitionFragmentNode.Attributes["UID"].Value) + "]");
+                LocalFragmentNode = ScoreDefinitionConfigXmlDoc.SelectSingleNode("//*[@UID=" + XPathLiteral(CognitoScoreDefinitionFragmentNode.Attributes["UID"].Value) + "]");
 
-                if (Temp1 != null)
+                if (LocalFragmentNode != null)
                 {
-                    Temp2 = null;    
+                    CognitoIDNode = null;    
 
-                    if(Temp1.Name == "SCOREDEFINITIONRULE")
+                    if(LocalFragmentNode.Name == "SCOREDEFINITIONRULE")
                     {
-                        Temp2 = Temp1.SelectSingleNode("SCOREDEFCOGNITOID");
+                        CognitoIDNode = LocalFragmentNode.SelectSingleNode("SCOREDEFCOGNITOID");
 
-                        if (Temp2 == null)
+                        if (CognitoIDNode == null)
                         {
-                            Temp2 = Temp1.OwnerDocument.CreateElement("SCOREDEFCOGNITOID");
-                            Temp1.AppendChild(Temp2);
+                            CognitoIDNode = LocalFragmentNode.OwnerDocument.CreateElement("SCOREDEFCOGNITOID");
+                            LocalFragmentNode.AppendChild(CognitoIDNode);
                         }
 
                         // Every Cognito node that carries a UID must have an ID child.
-                        Temp2.InnerText = CognitoScoreDefinitionFragmentNode.SelectSingleNode("ID").InnerText;
+                        CognitoIDNode.InnerText = CognitoScoreDefinitionFragmentNode.SelectSingleNode("ID").InnerText;
                     }
                     else
                     {
-                        Temp2 = Temp1.SelectSingleNode("STELEMENTCOGNITOID");
+                        CognitoIDNode = LocalFragmentNode.SelectSingleNode("STELEMENTCOGNITOID");
 
-                        if (Temp2 == null)
+                        if (CognitoIDNode == null)
                         {
-                            Temp2 = Temp1.OwnerDocument.CreateElement("STELEMENTCOGNITOID");
-                            Temp1.AppendChild(Temp2);
+                            CognitoIDNode = LocalFragmentNode.OwnerDocument.CreateElement("STELEMENTCOGNITOID");
+                            LocalFragmentNode.AppendChild(CognitoIDNode);
                         }
 
-                        Temp2.InnerText = CognitoScoreDefinitionFragmentNode.SelectSingleNode("ID").InnerText;
+                        CognitoIDNode.InnerText = CognitoScoreDefinitionFragmentNode.SelectSingleNode("ID").InnerText;
                     }
                 }
             }
