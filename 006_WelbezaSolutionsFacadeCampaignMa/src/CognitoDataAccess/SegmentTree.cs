@@ -225,9 +225,9 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                     Helper.PrepareErrorXML(OutputXml, "DeleteSegmentTree");
                 }
             }
-            catch (Exception OXCEx)
+            catch (Exception ex)
             {
-                OutputXml = Helper.PrepareExceptionErrorXML(OXCEx, "DeleteSegmentTree");
+                OutputXml = Helper.PrepareExceptionErrorXML(ex, "DeleteSegmentTree");
             }
             finally
             {
@@ -275,9 +275,9 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                     Helper.PrepareErrorXML(BrokerOutputXml, "GetSegmentTreeByID");                        
                 }
             }
-            catch (Exception OXCEx)
+            catch (Exception ex)
             {
-                BrokerOutputXml = Helper.PrepareExceptionErrorXML(OXCEx, "GetSegmentTreeByID");
+                BrokerOutputXml = Helper.PrepareExceptionErrorXML(ex, "GetSegmentTreeByID");
             }
             finally
             {
@@ -333,9 +333,9 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                     Helper.PrepareErrorXML(BrokerOutputXml, "GetSegmentTreeList");
                 }
             }
-            catch (Exception SCFEx)
+            catch (Exception ex)
             {
-                BrokerOutputXml = Helper.PrepareExceptionErrorXML(SCFEx, "GetSegmentTreeList");
+                BrokerOutputXml = Helper.PrepareExceptionErrorXML(ex, "GetSegmentTreeList");
             }
             finally
             {
@@ -385,9 +385,9 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                     Helper.PrepareErrorXML(BrokerOutputXml, "GetSegmentTreeElementSqlByID");
                 }
             }
-            catch (Exception SCFEx)
+            catch (Exception ex)
             {
-                BrokerOutputXml = Helper.PrepareExceptionErrorXML(SCFEx, "GetSegmentTreeElementSqlByID");
+                BrokerOutputXml = Helper.PrepareExceptionErrorXML(ex, "GetSegmentTreeElementSqlByID");
             }
             finally
             {
@@ -434,9 +434,9 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                     Helper.PrepareErrorXML(BrokerOutputXml, "GetSegmentTreeElementCountByID");
                 }
             }
-            catch (Exception SCFEx)
+            catch (Exception ex)
             {
-                BrokerOutputXml = Helper.PrepareExceptionErrorXML(SCFEx, "GetSegmentTreeElementCountByID");
+                BrokerOutputXml = Helper.PrepareExceptionErrorXML(ex, "GetSegmentTreeElementCountByID");
             }
             finally
             {
@@ -487,9 +487,9 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                     Helper.PrepareErrorXML(BrokerOutputXml, "GetSegmentTreeElementViewDataByID");
                 }
             }
-            catch (Exception SCFEx)
+            catch (Exception ex)
             {
-                BrokerOutputXml = Helper.PrepareExceptionErrorXML(SCFEx, "GetSegmentTreeElementViewDataByID");
+                BrokerOutputXml = Helper.PrepareExceptionErrorXML(ex, "GetSegmentTreeElementViewDataByID");
             }
             finally
             {
