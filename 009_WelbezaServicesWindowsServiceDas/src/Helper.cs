@@ -234,7 +234,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
 
             //Used for extracting the current culture based on user language
             CultureInfo _MyCultureInfo = null;
-            string _CultUrename = null;
+            string _CultureCode = null;
 
             //Temporary variables used to store values until they are written to their final destination.
             string _StrTemp;
@@ -255,7 +255,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
             _Language = ThreadContextData.InputData.Standardparameters.Language;
             _MyCultureInfo = new CultureInfo(Localization.GetCultureName(_Language, _TenantName));
 
-            _StrTemp = ALCommon.GetFormatDetails(_TenantName, ref _CultUrename);
+            _StrTemp = ALCommon.GetFormatDetails(_TenantName, ref _CultureCode);
 
             _Day = OMDataNode.SelectSingleNode("DAY").InnerText;
             _Month = OMDataNode.SelectSingleNode("MONTH").InnerText;
@@ -985,7 +985,7 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
         {
             XmlNode _LastUpdatedOnNode = null;
             string _DateInWordsFormatted = null;
-            string _ATD=null;
+            string _DateTimeFormatted=null;
             if (iSearchOutputDoc != null)
             {
                 _LastUpdatedOnNode = iSearchOutputDoc.SelectSingleNode("//LASTUPDATEDON");
@@ -993,8 +993,8 @@ namespace Welbeza.Services.WindowsService.DashboardGenerator.ChannelGenerators
                 {
                     if (!string.IsNullOrEmpty(_LastUpdatedOnNode.InnerXml))
                     {
-                        GetFormatedDate(ref InvokerChannel.MyContextData, _LastUpdatedOnNode, out _DateInWordsFormatted, out _ATD);
-                        InvokerChannel.ChannelMessage = Localization.GetStringByPath("ALResource", InvokerChannel.MyContextData.InputData.Standardparameters.TenantName, InvokerChannel.MyContextData.InputData.Standardparameters.Language, "DB_AsOn_Shared") + " " + _ATD;
+                        GetFormatedDate(ref InvokerChannel.MyContextData, _LastUpdatedOnNode, out _DateInWordsFormatted, out _DateTimeFormatted);
+                        InvokerChannel.ChannelMessage = Localization.GetStringByPath("ALResource", InvokerChannel.MyContextData.InputData.Standardparameters.TenantName, InvokerChannel.MyContextData.InputData.Standardparameters.Language, "DB_AsOn_Shared") + " " + _DateTimeFormatted;
                     }
                 }
             }
