@@ -159,9 +159,7 @@ namespace Welbeza.Services.WindowsService
             Context objContext = new Context(UserID, SessionID, TenantName, 
                 SolutionName, AdditionalInfo);
 
-            bool blnReturn = SASMOMDirectory.DeleteFolder(FolderPath, Recurrisive, objContext);
-
-            return blnReturn;
+            return SASMOMDirectory.DeleteFolder(FolderPath, Recurrisive, objContext);
         }
 	}
 }
