@@ -2764,10 +2764,10 @@ namespace PostInstallationUpdateForHotFix
 
         private void processMediaRequestRouterXMLForMediaServer()
         {
-            XmlDocument settingsDoc = null;
             XmlDocument backupSettingsDoc = null;
-            XPathNavigator navForDoc1 = null;
-            XPathNavigator navForDoc2 = null;
+            XmlDocument settingsDoc = null;
+            XPathNavigator backupSettingsNav = null;
+            XPathNavigator settingsNav = null;
             XPathNodeIterator enumerator = null;
             XPathNavigator currentNodeInEnumeration = null;
             string backupSettingsFile = null;
@@ -2791,42 +2791,42 @@ namespace PostInstallationUpdateForHotFix
                 backupSettingsFile = HotFixCommon.CreateBackupFolderPath() + "\\Configuration\\XML\\MediaRequestRouter.xml";
                 settingsFile = HotFixCommon.GetInstallationDir() + "Configuration\\XML\\MediaRequestRouter.xml";
 
-                settingsDoc = new XmlDocument();
                 backupSettingsDoc = new XmlDocument();
+                settingsDoc = new XmlDocument();
 
-                // Note which file goes where: settingsDoc is loaded from the backup copy and
-                // backupSettingsDoc from the installed copy. Values flow from the backup into the
+                // Note which file goes where: backupSettingsDoc is loaded from the backup copy and
+                // settingsDoc from the installed copy. Values flow from the backup into the
                 // installed file, which is what gets saved at the end.
-                settingsDoc.Load(backupSettingsFile);
-                backupSettingsDoc.Load(settingsFile);
+                backupSettingsDoc.Load(backupSettingsFile);
+                settingsDoc.Load(settingsFile);
 
-                navForDoc1 = settingsDoc.CreateNavigator();
-                navForDoc2 = backupSettingsDoc.CreateNavigator();
+                backupSettingsNav = backupSettingsDoc.CreateNavigator();
+                settingsNav = settingsDoc.CreateNavigator();
 
                 // A node is copied only when it exists in both documents. If it is missing on
                 // either side, the installed value is left as it is.
-                if (navForDoc1.SelectSingleNode("MEDIAPROCESSORS/UNDELIVEREDQPATH") != null
-                   && navForDoc2.SelectSingleNode("MEDIAPROCESSORS/UNDELIVEREDQPATH") != null)
+                if (backupSettingsNav.SelectSingleNode("MEDIAPROCESSORS/UNDELIVEREDQPATH") != null
+                   && settingsNav.SelectSingleNode("MEDIAPROCESSORS/UNDELIVEREDQPATH") != null)
                 {
-                    navForDoc2.SelectSingleNode("MEDIAPROCESSORS/UNDELIVEREDQPATH").SetValue(navForDoc1.SelectSingleNode("MEDIAPROCESSORS/UNDELIVEREDQPATH").Value);
+                    settingsNav.SelectSingleNode("MEDIAPROCESSORS/UNDELIVEREDQPATH").SetValue(backupSettingsNav.SelectSingleNode("MEDIAPROCESSORS/UNDELIVEREDQPATH").Value);
                 }
 
                 //set media output queue path
-                if (navForDoc1.SelectSingleNode("MEDIAPROCESSORS/MEDIAOUTPUTQPATH") != null
-                    && navForDoc2.SelectSingleNode("MEDIAPROCESSORS/MEDIAOUTPUTQPATH") != null)
+                if (backupSettingsNav.SelectSingleNode("MEDIAPROCESSORS/MEDIAOUTPUTQPATH") != null
+                    && settingsNav.SelectSingleNode("MEDIAPROCESSORS/MEDIAOUTPUTQPATH") != null)
                 {
-                    navForDoc2.SelectSingleNode("MEDIAPROCESSORS/MEDIAOUTPUTQPATH").SetValue(navForDoc1.SelectSingleNode("MEDIAPROCESSORS/MEDIAOUTPUTQPATH").Value);
+                    settingsNav.SelectSingleNode("MEDIAPROCESSORS/MEDIAOUTPUTQPATH").SetValue(backupSettingsNav.SelectSingleNode("MEDIAPROCESSORS/MEDIAOUTPUTQPATH").Value);
                 }
 
                 //set rest of the processors
-                enumerator = navForDoc1.Select("MEDIAPROCESSORS/MEDIAPROCESSOR");
+                enumerator = backupSettingsNav.Select("MEDIAPROCESSORS/MEDIAPROCESSOR");
 
                 while (enumerator.MoveNext())
                 {
                     mediaProcessorName = enumerator.Current.GetAttribute("SOLUTIONNAME", "");
                     // The SOLUTIONNAME value is spliced into the XPath, so a name containing an
                     // apostrophe would make this expression invalid and abort the whole method.
-                    currentNodeInEnumeration = navForDoc2.SelectSingleNode("MEDIAPROCESSORS/MEDIAPROCESSOR [@SOLUTIONNAME='" + mediaProcessorName + "']");
+                    currentNodeInEnumeration = settingsNav.SelectSingleNode("MEDIAPROCESSORS/MEDIAPROCESSOR [@SOLUTIONNAME='" + mediaProcessorName + "']");
 
                     // Processors present only in the backup are not added. Only matching entries
                     // have their inner XML replaced wholesale.
@@ -2839,7 +2839,7 @@ namespace PostInstallationUpdateForHotFix
                     }
                 }
                 // Saved over the installed MediaRequestRouter.xml, not over the backup.
-                backupSettingsDoc.Save(settingsFile);
+                settingsDoc.Save(settingsFile);
             }
             catch (Exception ex)
             {
