@@ -566,12 +566,12 @@ namespace Welbeza.Solutions.Facade.ReportFacade
             XmlNode xnodeTemp = null;
             XmlNode xnodeTemp1 = null;
             XmlNode xnodeTemp2 = null;
-            StringBuilder f1 = new StringBuilder();
-            StringBuilder f2 = new StringBuilder();
-            StringBuilder f3 = new StringBuilder();
-            StringBuilder f4 = new StringBuilder();
-            StringBuilder f5 = new StringBuilder();
-            StringBuilder f6 = new StringBuilder();
+            StringBuilder sbActivityDateFrom = new StringBuilder();
+            StringBuilder sbPlanStartFrom = new StringBuilder();
+            StringBuilder sbPlanStartTo = new StringBuilder();
+            StringBuilder sbPlanEndFrom = new StringBuilder();
+            StringBuilder sbPlanEndTo = new StringBuilder();
+            StringBuilder sbActivityDateTo = new StringBuilder();
 
             XPathNavigator navigator = null;
             XPathNavigator ReportNav = null;
@@ -593,12 +593,12 @@ namespace Welbeza.Solutions.Facade.ReportFacade
             XmlNodeList xmlNodeListTemp = null;
             uint limitsbexcution = 0;
 
-            string id = null;
-            string tmpval1 = null;
+            string sCcValue = null;
+            string sBunitValue = null;
             string sBunitquery = null;
             string sFiscalquery = null;
-            string Cclistquery = null;
-            string Atypapathquery = null;
+            string sAtypequery = null;
+            string sCcquery = null;
             string[] splitDate1 = null;
             string[] splitDate2 = null;
             string[] splitDate3 = null;
@@ -613,15 +613,15 @@ namespace Welbeza.Solutions.Facade.ReportFacade
             string[] splitChar = { "/" };
 
             StringBuilder DisplayBunitlist = new StringBuilder();
-            StringBuilder CultureComma = new StringBuilder();
-            StringBuilder ComparisonCC = new StringBuilder();
-            StringBuilder ChangeData = new StringBuilder();
+            StringBuilder DisplayAtypelist = new StringBuilder();
+            StringBuilder DisplayCclist = new StringBuilder();
+            StringBuilder DisplayFiscalyrlist = new StringBuilder();
 
             objStrategicPlanner_Helper = new Welbeza.Solutions.Facade.StrategicPlannerFacade.StrategicPlanner_Helper(SessionId, UserId, TenantName, Language);
 
             string sPlannedEnddateFrom = "";
             string sPlannedEnddateTo = "";
-            string splitString1 = null;
+            string sAtypePath = null;
 
             string sBackToDate = null;
             string sBackFromDate = null;
@@ -777,20 +777,20 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                 {
                     foreach (XmlNode childnode in xmlNodeListTemp)
                     {
-                        tmpval1 = childnode.InnerText;
+                        sBunitValue = childnode.InnerText;
                         // Display values may arrive HTML-encoded. They are decoded first and then
                         // have their apostrophes doubled. For example, A&#39;s becomes A's, then
                         // A''s.
-                        tmpval1 = tmpval1.Replace("&#39;", "'");
-                        tmpval1 = tmpval1.Replace("&amp;", "&");
-                        tmpval1 = tmpval1.Replace("'", "''");
+                        sBunitValue = sBunitValue.Replace("&#39;", "'");
+                        sBunitValue = sBunitValue.Replace("&amp;", "&");
+                        sBunitValue = sBunitValue.Replace("'", "''");
                         if (sBunitquery == null)
                         {
-                            sBunitquery = sBunitquery + "'" + tmpval1 + "'";
+                            sBunitquery = sBunitquery + "'" + sBunitValue + "'";
                         }
                         else
                         {
-                            sBunitquery = sBunitquery + ", " + "'" + tmpval1 + "'";
+                            sBunitquery = sBunitquery + ", " + "'" + sBunitValue + "'";
                         }
                     }
                 }
@@ -849,15 +849,15 @@ namespace Welbeza.Solutions.Facade.ReportFacade
             {
                 splitDate1 = xnodeTemp1.InnerText.Split(splitStringDate, 3, StringSplitOptions.RemoveEmptyEntries);
                 splitDate2 = splitDate1[1].Split(splitChar, 3, StringSplitOptions.None);
-                f2.Append(splitDate2[1]);
-                f2.Append("/");
-                f2.Append(splitDate2[0]);
-                f2.Append("/");
-                f2.Append(splitDate2[2]);
+                sbPlanStartFrom.Append(splitDate2[1]);
+                sbPlanStartFrom.Append("/");
+                sbPlanStartFrom.Append(splitDate2[0]);
+                sbPlanStartFrom.Append("/");
+                sbPlanStartFrom.Append(splitDate2[2]);
                 // GetFormattedDate receives the parts in their original order for display. Only
-                // the SQL value uses the swapped order built in f2.
+                // the SQL value uses the swapped order built in sbPlanStartFrom.
                 sPlanStartDateFrom = objFormats.FormatDateField(ALSolutionCommon.GetFormattedDate(splitDate2[0], splitDate2[1], splitDate2[2]), culture);
-                sbPlanWhereClause.AppendFormat(" AND TE.FROMDATE &gt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(f2.ToString())));
+                sbPlanWhereClause.AppendFormat(" AND TE.FROMDATE &gt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(sbPlanStartFrom.ToString())));
             }
 
             /*---------PlanStart date-to-first------------*/
@@ -866,13 +866,13 @@ namespace Welbeza.Solutions.Facade.ReportFacade
             {
                 splitDate1 = xnodeTemp1.InnerText.Split(splitStringDate, 3, StringSplitOptions.RemoveEmptyEntries);
                 splitDate2 = splitDate1[1].Split(splitChar, 3, StringSplitOptions.None);
-                f3.Append(splitDate2[1]);
-                f3.Append("/");
-                f3.Append(splitDate2[0]);
-                f3.Append("/");
-                f3.Append(splitDate2[2]);
+                sbPlanStartTo.Append(splitDate2[1]);
+                sbPlanStartTo.Append("/");
+                sbPlanStartTo.Append(splitDate2[0]);
+                sbPlanStartTo.Append("/");
+                sbPlanStartTo.Append(splitDate2[2]);
                 sPlanStartDateTo = objFormats.FormatDateField(ALSolutionCommon.GetFormattedDate(splitDate2[0], splitDate2[1], splitDate2[2]), culture);
-                sbPlanWhereClause.AppendFormat(" AND TE.FROMDATE &lt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(f3.ToString())));
+                sbPlanWhereClause.AppendFormat(" AND TE.FROMDATE &lt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(sbPlanStartTo.ToString())));
             }
 
             /*---------PlanStart date-from-second------------*/
@@ -884,13 +884,13 @@ namespace Welbeza.Solutions.Facade.ReportFacade
             {
                 splitDate3 = xnodeTemp1.InnerText.Split(splitStringDate, 3, StringSplitOptions.RemoveEmptyEntries);
                 splitDate4 = splitDate3[1].Split(splitChar, 3, StringSplitOptions.None);
-                f4.Append(splitDate4[1]);
-                f4.Append("/");
-                f4.Append(splitDate4[0]);
-                f4.Append("/");
-                f4.Append(splitDate4[2]);
+                sbPlanEndFrom.Append(splitDate4[1]);
+                sbPlanEndFrom.Append("/");
+                sbPlanEndFrom.Append(splitDate4[0]);
+                sbPlanEndFrom.Append("/");
+                sbPlanEndFrom.Append(splitDate4[2]);
                 sPlanEndDateFrom = objFormats.FormatDateField(ALSolutionCommon.GetFormattedDate(splitDate4[0], splitDate4[1], splitDate4[2]), culture);
-                sbPlanWhereClause.AppendFormat(" AND TE.TODATE &gt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(f4.ToString())));
+                sbPlanWhereClause.AppendFormat(" AND TE.TODATE &gt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(sbPlanEndFrom.ToString())));
             }
 
             /*---------PlanStart date-to-second------------*/
@@ -899,13 +899,13 @@ namespace Welbeza.Solutions.Facade.ReportFacade
             {
                 splitDate3 = xnodeTemp1.InnerText.Split(splitStringDate, 3, StringSplitOptions.RemoveEmptyEntries);
                 splitDate4 = splitDate3[1].Split(splitChar, 3, StringSplitOptions.None);
-                f5.Append(splitDate4[1]);
-                f5.Append("/");
-                f5.Append(splitDate4[0]);
-                f5.Append("/");
-                f5.Append(splitDate4[2]);
+                sbPlanEndTo.Append(splitDate4[1]);
+                sbPlanEndTo.Append("/");
+                sbPlanEndTo.Append(splitDate4[0]);
+                sbPlanEndTo.Append("/");
+                sbPlanEndTo.Append(splitDate4[2]);
                 sPlanEndDateTo = objFormats.FormatDateField(ALSolutionCommon.GetFormattedDate(splitDate4[0], splitDate4[1], splitDate4[2]), culture);
-                sbPlanWhereClause.AppendFormat(" and TE.TODATE &lt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(f5.ToString())));
+                sbPlanWhereClause.AppendFormat(" and TE.TODATE &lt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(sbPlanEndTo.ToString())));
             }
 
             //---- BUDGET AMOUNT DATE ------------
@@ -922,14 +922,14 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                 limitsbexcution = 1;
                 splitDate1 = xnodeTemp1.InnerText.Split(splitStringDate, 3, StringSplitOptions.RemoveEmptyEntries);
                 splitDate2 = splitDate1[1].Split(splitChar, 3, StringSplitOptions.None);
-                f1.Append(splitDate2[1]);
-                f1.Append("/");
-                f1.Append(splitDate2[0]);
-                f1.Append("/");
-                f1.Append(splitDate2[2]);
+                sbActivityDateFrom.Append(splitDate2[1]);
+                sbActivityDateFrom.Append("/");
+                sbActivityDateFrom.Append(splitDate2[0]);
+                sbActivityDateFrom.Append("/");
+                sbActivityDateFrom.Append(splitDate2[2]);
                 sBackFromDate = objFormats.FormatDateField(ALSolutionCommon.GetFormattedDate(splitDate2[0], splitDate2[1], splitDate2[2]), culture);
                 // The budget amount range filters activities by their planned start date.
-                sbActivityWhereClause.AppendFormat("AND ALENT_MARKETINGACTIVITY_ALIAS.plannedstartdate &gt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(f1.ToString())));
+                sbActivityWhereClause.AppendFormat("AND ALENT_MARKETINGACTIVITY_ALIAS.plannedstartdate &gt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(sbActivityDateFrom.ToString())));
             }
 
             xnodeTemp1 = xmlDocReportInput.SelectSingleNode("/REPORT/SECTION/FIELD[@Name='BudgetAmount']/DateTo");
@@ -937,21 +937,21 @@ namespace Welbeza.Solutions.Facade.ReportFacade
             {
                 splitDate1 = xnodeTemp1.InnerText.Split(splitStringDate, 3, StringSplitOptions.RemoveEmptyEntries);
                 splitDate2 = splitDate1[1].Split(splitChar, 3, StringSplitOptions.None);
-                f6.Append(splitDate2[1]);
-                f6.Append("/");
-                f6.Append(splitDate2[0]);
-                f6.Append("/");
-                f6.Append(splitDate2[2]);
+                sbActivityDateTo.Append(splitDate2[1]);
+                sbActivityDateTo.Append("/");
+                sbActivityDateTo.Append(splitDate2[0]);
+                sbActivityDateTo.Append("/");
+                sbActivityDateTo.Append(splitDate2[2]);
                 sBackToDate = objFormats.FormatDateField(ALSolutionCommon.GetFormattedDate(splitDate2[0], splitDate2[1], splitDate2[2]), culture);
                 // Both branches append the same condition. The state value changes only the letter
                 // case of "and".
                 if (limitsbexcution == 1)
                 {
-                    sbActivityWhereClause.AppendFormat("and ALENT_MARKETINGACTIVITY_ALIAS.plannedstartdate &lt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(f6.ToString())));
+                    sbActivityWhereClause.AppendFormat("and ALENT_MARKETINGACTIVITY_ALIAS.plannedstartdate &lt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(sbActivityDateTo.ToString())));
                 }
                 else
                 {
-                    sbActivityWhereClause.AppendFormat("AND ALENT_MARKETINGACTIVITY_ALIAS.plannedstartdate &lt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(f6.ToString())));
+                    sbActivityWhereClause.AppendFormat("AND ALENT_MARKETINGACTIVITY_ALIAS.plannedstartdate &lt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(sbActivityDateTo.ToString())));
                 }
             }
             else
@@ -974,26 +974,26 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                 {
                     foreach (XmlNode childnode in xmlNodeListTemp)
                     {
-                        id = childnode.InnerText;
-                        id = id.Replace("&#39;", "'");
-                        id = id.Replace("&amp;", "&");
-                        id = id.Replace("'", "''");
+                        sCcValue = childnode.InnerText;
+                        sCcValue = sCcValue.Replace("&#39;", "'");
+                        sCcValue = sCcValue.Replace("&amp;", "&");
+                        sCcValue = sCcValue.Replace("'", "''");
                        
-                        if (Atypapathquery == null)
+                        if (sCcquery == null)
                         {
-                            Atypapathquery = Atypapathquery + "'" + id + "'";
+                            sCcquery = sCcquery + "'" + sCcValue + "'";
                         }
                         else
                         {
-                            Atypapathquery = Atypapathquery + ", " + "'" + id + "'";
+                            sCcquery = sCcquery + ", " + "'" + sCcValue + "'";
                         }
                     }
                 }
-                if (Atypapathquery != null)
+                if (sCcquery != null)
                 {
                     // The cost center list is applied to both the budget allocation clause and the
                     // activity clause.
-                    sbBudgetWhereClause.AppendFormat(" AND ALFCT_BUDGETALLOCATION1.COSTCENTERNAME in ({0})", Atypapathquery);
+                    sbBudgetWhereClause.AppendFormat(" AND ALFCT_BUDGETALLOCATION1.COSTCENTERNAME in ({0})", sCcquery);
                 }
                 
                 if (limitsbexcution == 2)
@@ -1001,16 +1001,16 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                     // Moving to state 3 lets the activity type step treat this case like the other
                     // known states. Either way the same condition text is appended.
                     limitsbexcution = 3;
-                    if (Atypapathquery != null)
+                    if (sCcquery != null)
                     {
-                        sbActivityWhereClause.AppendFormat(" AND ALFCT_BUDGETALLOCATION1.COSTCENTERNAME in ({0})", Atypapathquery);
+                        sbActivityWhereClause.AppendFormat(" AND ALFCT_BUDGETALLOCATION1.COSTCENTERNAME in ({0})", sCcquery);
                     }
                 }
                 else
                 {
-                    if (Atypapathquery != null)
+                    if (sCcquery != null)
                     {
-                        sbActivityWhereClause.AppendFormat(" AND ALFCT_BUDGETALLOCATION1.COSTCENTERNAME in ({0})", Atypapathquery);
+                        sbActivityWhereClause.AppendFormat(" AND ALFCT_BUDGETALLOCATION1.COSTCENTERNAME in ({0})", sCcquery);
                     }
                 }
             }
@@ -1036,50 +1036,50 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                         atypepath = childnode.SelectSingleNode("DISPLAYVALUE").InnerText;
                         // FetchObsoleteValues is set before each lookup, so that the path can also
                         // be resolved for obsolete types. The resolved path comes back in
-                        // splitString1 by reference.
+                        // sAtypePath by reference.
                         objStrategicPlanner_Helper.FetchObsoleteValues = true;
-                        objStrategicPlanner_Helper.getPathForSelectedActivityType(atypelist, atypepath, ref splitString1);
+                        objStrategicPlanner_Helper.getPathForSelectedActivityType(atypelist, atypepath, ref sAtypePath);
                         // The resolved path is decoded and quote-doubled like the other lists,
                         // then matched against ACTIVITYTYPE.
-                        splitString1 = splitString1.Replace("&#39;", "'");
-                        splitString1 = splitString1.Replace("&amp;", "&");
-                        splitString1 = splitString1.Replace("'", "''");
-                        if (Cclistquery == null)
+                        sAtypePath = sAtypePath.Replace("&#39;", "'");
+                        sAtypePath = sAtypePath.Replace("&amp;", "&");
+                        sAtypePath = sAtypePath.Replace("'", "''");
+                        if (sAtypequery == null)
                         {
-                            Cclistquery = Cclistquery + "'" + splitString1 + "'";
+                            sAtypequery = sAtypequery + "'" + sAtypePath + "'";
                         }
                         else
                         {
-                            Cclistquery = Cclistquery + ", " + "'" + splitString1 + "'";
+                            sAtypequery = sAtypequery + ", " + "'" + sAtypePath + "'";
                         }
                     }
                 }
                 // Every state appends the same ACTIVITYTYPE condition whenever the list is
                 // non-null.
-                if ((limitsbexcution == 3 && Cclistquery != null) || (limitsbexcution == 1 && Cclistquery != null) || (limitsbexcution == 0 && Cclistquery != null))
+                if ((limitsbexcution == 3 && sAtypequery != null) || (limitsbexcution == 1 && sAtypequery != null) || (limitsbexcution == 0 && sAtypequery != null))
                 {
-                    sbActivityWhereClause.AppendFormat(" AND ALENT_MARKETINGACTIVITY_ALIAS.ACTIVITYTYPE IN ({0})", Cclistquery);
+                    sbActivityWhereClause.AppendFormat(" AND ALENT_MARKETINGACTIVITY_ALIAS.ACTIVITYTYPE IN ({0})", sAtypequery);
 
                 }
                 else
                 {
-                    if (Cclistquery != null)
+                    if (sAtypequery != null)
                     {
-                        sbActivityWhereClause.AppendFormat(" AND ALENT_MARKETINGACTIVITY_ALIAS.ACTIVITYTYPE IN ({0})", Cclistquery);
+                        sbActivityWhereClause.AppendFormat(" AND ALENT_MARKETINGACTIVITY_ALIAS.ACTIVITYTYPE IN ({0})", sAtypequery);
                     }
                 }
                 xnodeTemp = xnodeTemp1.SelectSingleNode("DISPLAYVALUES");
 
                 if (xnodeTemp != null)
                 {
-                    // Cclistquery is reused from here on as display text. It becomes the
+                    // sAtypequery is reused from here on as display text. It becomes the
                     // DISPLAYVALUES text or the None text, no longer the SQL list.
-                    Cclistquery = xnodeTemp.InnerText;
+                    sAtypequery = xnodeTemp.InnerText;
 
                 }
                 else
                 {
-                    Cclistquery = Welbeza.Localization.GetString("ALResource", TenantName, "None_Shared"); ;
+                    sAtypequery = Welbeza.Localization.GetString("ALResource", TenantName, "None_Shared"); ;
 
                 }
             }
@@ -1089,9 +1089,9 @@ namespace Welbeza.Solutions.Facade.ReportFacade
             splitStringDate = new string[] { "$" };
             splitChar = new string[] { "/" };
 
-            // f1 and f6 were used for the budget dates and are cleared before they are reused for
-            // the planned end dates.
-            f1.Remove(0, f1.Length);
+            // sbActivityDateFrom and sbActivityDateTo were used for the budget dates and are cleared
+            // before they are reused for the planned end dates.
+            sbActivityDateFrom.Remove(0, sbActivityDateFrom.Length);
             xnodeTemp1 = xmlDocReportInput.SelectSingleNode("/REPORT/SECTION/FIELD[@Name='PlannedEndDate']/DateFrom");
             // The PlannedEndDate field must exist, because these nodes are read without a null
             // check.
@@ -1099,27 +1099,27 @@ namespace Welbeza.Solutions.Facade.ReportFacade
             {
                 splitDate1 = xnodeTemp1.InnerText.Split(splitStringDate, 3, StringSplitOptions.RemoveEmptyEntries);
                 splitDate2 = splitDate1[1].Split(splitChar, 3, StringSplitOptions.None);
-                f1.Append(splitDate2[1]);
-                f1.Append("/");
-                f1.Append(splitDate2[0]);
-                f1.Append("/");
-                f1.Append(splitDate2[2]);
+                sbActivityDateFrom.Append(splitDate2[1]);
+                sbActivityDateFrom.Append("/");
+                sbActivityDateFrom.Append(splitDate2[0]);
+                sbActivityDateFrom.Append("/");
+                sbActivityDateFrom.Append(splitDate2[2]);
                 sPlannedEnddateFrom = objFormats.FormatDateField(ALSolutionCommon.GetFormattedDate(splitDate2[0], splitDate2[1], splitDate2[2]), culture);
-                sbActivityWhereClause.AppendFormat("and ALENT_MARKETINGACTIVITY_ALIAS.PLANNEDENDDATE &gt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(f1.ToString())));
+                sbActivityWhereClause.AppendFormat("and ALENT_MARKETINGACTIVITY_ALIAS.PLANNEDENDDATE &gt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(sbActivityDateFrom.ToString())));
             }
-            f6.Remove(0, f6.Length);
+            sbActivityDateTo.Remove(0, sbActivityDateTo.Length);
             xnodeTemp1 = xmlDocReportInput.SelectSingleNode("/REPORT/SECTION/FIELD[@Name='PlannedEndDate']/DateTo");
             if (xnodeTemp1.InnerText != "")
             {
                 splitDate1 = xnodeTemp1.InnerText.Split(splitStringDate, 3, StringSplitOptions.RemoveEmptyEntries);
                 splitDate2 = splitDate1[1].Split(splitChar, 3, StringSplitOptions.None);
-                f6.Append(splitDate2[1]);
-                f6.Append("/");
-                f6.Append(splitDate2[0]);
-                f6.Append("/");
-                f6.Append(splitDate2[2]);
+                sbActivityDateTo.Append(splitDate2[1]);
+                sbActivityDateTo.Append("/");
+                sbActivityDateTo.Append(splitDate2[0]);
+                sbActivityDateTo.Append("/");
+                sbActivityDateTo.Append(splitDate2[2]);
                 sPlannedEnddateTo = objFormats.FormatDateField(ALSolutionCommon.GetFormattedDate(splitDate2[0], splitDate2[1], splitDate2[2]), culture);
-                sbActivityWhereClause.AppendFormat("and ALENT_MARKETINGACTIVITY_ALIAS.PLANNEDENDDATE &lt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(f6.ToString())));
+                sbActivityWhereClause.AppendFormat("and ALENT_MARKETINGACTIVITY_ALIAS.PLANNEDENDDATE &lt;= '{0}'", EscapeSqlLiteral(objReportCommon.ConvertDate(sbActivityDateTo.ToString())));
             }
 
             ALSpecialCharHandling.EncodeSpecialCharacters(ref sbPlanWhereClause);
@@ -1169,13 +1169,13 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                 sBunitquery = Welbeza.Localization.GetString("ALResource", TenantName, "None_Shared"); ;
 
             }
-            if (Cclistquery == null)
+            if (sAtypequery == null)
             {
-                Cclistquery = Welbeza.Localization.GetString("ALResource", TenantName, "None_Shared"); 
+                sAtypequery = Welbeza.Localization.GetString("ALResource", TenantName, "None_Shared"); 
             }
-            if (Atypapathquery == null)
+            if (sCcquery == null)
             {
-                Atypapathquery = Welbeza.Localization.GetString("ALResource", TenantName, "None_Shared");
+                sCcquery = Welbeza.Localization.GetString("ALResource", TenantName, "None_Shared");
             }
             if (sFiscalquery == null)
             {
@@ -1193,18 +1193,18 @@ namespace Welbeza.Solutions.Facade.ReportFacade
             // The doubled SQL quotes are turned back into readable text. For example, 'A''s', 'B'
             // becomes " A's ,  B ". The doubled quotes are kept through a placeholder so that only
             // the wrapping quotes become spaces.
-            CultureComma.Append(Cclistquery);
-            CultureComma.Replace("''", "&#39;");
-            CultureComma.Replace("'", " ");
-            CultureComma.Replace("&#39;", "'");
-            ComparisonCC.Append(Atypapathquery);
-            ComparisonCC.Replace("''", "&#39;");
-            ComparisonCC.Replace("'", " ");
-            ComparisonCC.Replace("&#39;", "'");
-            ChangeData.Append(sFiscalquery);
+            DisplayAtypelist.Append(sAtypequery);
+            DisplayAtypelist.Replace("''", "&#39;");
+            DisplayAtypelist.Replace("'", " ");
+            DisplayAtypelist.Replace("&#39;", "'");
+            DisplayCclist.Append(sCcquery);
+            DisplayCclist.Replace("''", "&#39;");
+            DisplayCclist.Replace("'", " ");
+            DisplayCclist.Replace("&#39;", "'");
+            DisplayFiscalyrlist.Append(sFiscalquery);
             // The fiscal year list has no apostrophes doubled inside its values here, so all of
             // its quotes become spaces.
-            ChangeData.Replace("'", " ");
+            DisplayFiscalyrlist.Replace("'", " ");
 
             string pagesizeparam;
             // Monthly layouts and quarterly layouts with details use the A2 page size text. Only
@@ -1285,7 +1285,7 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                            DisplayBunitlist.ToString(), false, objParameterField); 
             AddReportParameter(objReportCommon, objReportDocument, xmlDocReportInput,
                            "fiscalyr",
-                         ChangeData.ToString(), false, objParameterField);
+                         DisplayFiscalyrlist.ToString(), false, objParameterField);
             AddReportParameter(objReportCommon, objReportDocument, xmlDocReportInput,
                            "fromdate",
                            sBackFromDate, false, objParameterField); 
@@ -1294,10 +1294,10 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                            sBackToDate, false, objParameterField); 
             AddReportParameter(objReportCommon, objReportDocument, xmlDocReportInput,
                            "cclist",
-                           ComparisonCC.ToString(), false, objParameterField); 
+                           DisplayCclist.ToString(), false, objParameterField); 
             AddReportParameter(objReportCommon, objReportDocument, xmlDocReportInput,
                            "atypelist",
-                           CultureComma.ToString(), false, objParameterField); 
+                           DisplayAtypelist.ToString(), false, objParameterField); 
             AddReportParameter(objReportCommon, objReportDocument, xmlDocReportInput,
                            "includegl",
                            includegl, false, objParameterField); 
