@@ -375,7 +375,7 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                                             if (strValue != null)
                                             {
                                                 sbOutputString.AppendFormat("<Value>{0}</Value>", strValue);
-                                                ((XmlElement)xNode).InnerXml = sbOutputString.ToString();
+                                                xNode.InnerXml = sbOutputString.ToString();
                                             }
                                         }
                                         break;
@@ -389,7 +389,7 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                                             {
                                                 ALSpecialCharHandling.EncodeSpecialCharacters(ref strValue);
                                                 sbOutputString.AppendFormat("<Value>{0}</Value>", strValue);
-                                                ((XmlElement)xNode).InnerXml = sbOutputString.ToString();
+                                                xNode.InnerXml = sbOutputString.ToString();
                                             }
                                         }
                                         break;
@@ -405,7 +405,7 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                                                 strValue = FilterDefNodeSet.Current.SelectSingleNode("VALUE").InnerXml;
                                                 ALSpecialCharHandling.EncodeSpecialCharacters(ref strValue);
                                                 sbOutputString.AppendFormat("<Value>{0}</Value>", strValue);
-                                                ((XmlElement)xNode).CreateNavigator().AppendChild(sbOutputString.ToString());
+                                                xNode.CreateNavigator().AppendChild(sbOutputString.ToString());
                                             }
                                         }
                                         break;
@@ -415,7 +415,7 @@ namespace Welbeza.Solutions.Facade.ReportFacade
 
                                             if (strValue != null)
                                             {
-                                                var RadioButtonItem = ((XmlElement)xNode).SelectSingleNode("Item[Value/text()='" + strValue + "']");
+                                                var RadioButtonItem = xNode.SelectSingleNode("Item[Value/text()='" + strValue + "']");
                                                 if (RadioButtonItem != null)
                                                     ((XmlElement)RadioButtonItem).SetAttribute("IsSelected", "1");
                                             }
@@ -430,14 +430,14 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                                             {
                                                 strValue = FilterDefNodeSet.Current.SelectSingleNode("ItemList").OuterXml;
                                                 sbOutputString.AppendFormat("<Value>{0}</Value>", strValue);
-                                                ((XmlElement)xNode).CreateNavigator().AppendChild(sbOutputString.ToString());
+                                                xNode.CreateNavigator().AppendChild(sbOutputString.ToString());
                                             }
                                             else if (FilterDefNodeSet.Current.SelectSingleNode("VALUE") != null)
                                             {
                                                 strValue = FilterDefNodeSet.Current.SelectSingleNode("VALUE").InnerXml;
                                                 ALSpecialCharHandling.EncodeSpecialCharacters(ref strValue);
                                                 sbOutputString.AppendFormat("<Value>{0}</Value>", strValue);
-                                                ((XmlElement)xNode).CreateNavigator().AppendChild(sbOutputString.ToString());
+                                                xNode.CreateNavigator().AppendChild(sbOutputString.ToString());
                                             }
                                         }
                                         break;
@@ -505,7 +505,7 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                                                 {
                                                     for (int i = 0; i < strValArr.Length; i++)
                                                     {
-                                                        var CheckBoxFlag = ((XmlElement)xNode).SelectSingleNode("Item[Value/text()='" + strValArr[i] + "']");
+                                                        var CheckBoxFlag = xNode.SelectSingleNode("Item[Value/text()='" + strValArr[i] + "']");
                                                         if (CheckBoxFlag != null)
                                                             ((XmlElement)CheckBoxFlag).SetAttribute("IsSelected", "1");
                                                     }
@@ -553,7 +553,7 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                                                                     <FromDate>{0}</FromDate>
                                                                     <ToDate>{1}</ToDate>
                                                                 </Value>", strValue, strDisplayValue);
-                                            ((XmlElement)xNode).InnerXml = sbOutputString.ToString();
+                                            xNode.InnerXml = sbOutputString.ToString();
 
                                         }
                                         break;
@@ -571,7 +571,7 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                                             {
                                                 ALSpecialCharHandling.EncodeSpecialCharacters(ref strValue);
                                                 sbOutputString.AppendFormat("<Value>{0}</Value>", strValue);
-                                                ((XmlElement)xNode).InnerXml = sbOutputString.ToString();
+                                                xNode.InnerXml = sbOutputString.ToString();
                                             }
                                             break;
                                         }
