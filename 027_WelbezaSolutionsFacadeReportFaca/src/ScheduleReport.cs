@@ -524,10 +524,10 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                                             {
                                                 if (dateArr[1] != null)
                                                 {
-                                                    var temp = dateArr[1].Split('/');
-                                                    ((XmlElement)xNode).SetAttribute("FromDay", temp[0]);
-                                                    ((XmlElement)xNode).SetAttribute("FromMonth", temp[1]);
-                                                    ((XmlElement)xNode).SetAttribute("FromYear", temp[2]);
+                                                    var dateParts = dateArr[1].Split('/');
+                                                    ((XmlElement)xNode).SetAttribute("FromDay", dateParts[0]);
+                                                    ((XmlElement)xNode).SetAttribute("FromMonth", dateParts[1]);
+                                                    ((XmlElement)xNode).SetAttribute("FromYear", dateParts[2]);
                                                 }
                                                 if (dateArr[0] != null)
                                                     strValue = dateArr[0];
@@ -540,10 +540,10 @@ namespace Welbeza.Solutions.Facade.ReportFacade
                                             {
                                                 if (dateArr[1] != null)
                                                 {
-                                                    var temp = dateArr[1].Split('/');
-                                                    ((XmlElement)xNode).SetAttribute("ToDay", temp[0]);
-                                                    ((XmlElement)xNode).SetAttribute("ToMonth", temp[1]);
-                                                    ((XmlElement)xNode).SetAttribute("ToYear", temp[2]);
+                                                    var dateParts = dateArr[1].Split('/');
+                                                    ((XmlElement)xNode).SetAttribute("ToDay", dateParts[0]);
+                                                    ((XmlElement)xNode).SetAttribute("ToMonth", dateParts[1]);
+                                                    ((XmlElement)xNode).SetAttribute("ToYear", dateParts[2]);
                                                 }
                                                 if (dateArr[0] != null)
                                                     strDisplayValue = dateArr[0];
