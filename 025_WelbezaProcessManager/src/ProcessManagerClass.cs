@@ -40,11 +40,11 @@ namespace Welbeza.ProcessManager
         /// Draws a bordered box for an area comment on the given 1-based page and adds an editable
         /// rectangle annotation carrying the first comment's author, text and date.
         /// </summary>
-        private void AddAreaAnnotation(Hashtable o, Hashtable comments, PdfStamper stamper, PdfReader reader)
+        private void AddAreaAnnotation(Hashtable annotationData, Hashtable comments, PdfStamper stamper, PdfReader reader)
         {
             // PageNo goes through Int16, so values above 32767 throw OverflowException even though
             // the result is stored in an Int32.
-            Int32 pageNo = Convert.ToInt16(o["PageNo"]);
+            Int32 pageNo = Convert.ToInt16(annotationData["PageNo"]);
 
             Rectangle pageSize = PdfReader.GetPageSize(reader.GetPageNRelease(pageNo));
             float pageWidth = pageSize.Width;
@@ -53,10 +53,10 @@ namespace Welbeza.ProcessManager
             // Builds the box as left, bottom, right, top with bottom = y + height and top = y,
             // because the incoming y grows downward; e.g. x=10, y=20, w=100, h=30 gives (10, 50,
             // 110, 20) before getBounds maps it to PDF space.
-            Rectangle reqLocation = new Rectangle(float.Parse(o["x"].ToString()),
-               float.Parse(o["y"].ToString()) + float.Parse(o["height"].ToString()),
-               float.Parse(o["x"].ToString()) + float.Parse(o["width"].ToString()),
-               float.Parse(o["y"].ToString())); //l b r t
+            Rectangle reqLocation = new Rectangle(float.Parse(annotationData["x"].ToString()),
+               float.Parse(annotationData["y"].ToString()) + float.Parse(annotationData["height"].ToString()),
+               float.Parse(annotationData["x"].ToString()) + float.Parse(annotationData["width"].ToString()),
+               float.Parse(annotationData["y"].ToString())); //l b r t
 
 
             // calculate the distance to translate the rectangle to iTextCoOrdinate
@@ -68,7 +68,7 @@ namespace Welbeza.ProcessManager
 
             // The color is a packed ARGB integer; only R, G and B reach the stroke, so the alpha
             // byte has no effect on the drawn border.
-            Color requestColor = Color.FromArgb(Convert.ToInt32(o["color"]));
+            Color requestColor = Color.FromArgb(Convert.ToInt32(annotationData["color"]));
             cb.SetRgbColorStroke(requestColor.R, requestColor.G, requestColor.B);
             reqLocationBounds.Border = Rectangle.BOX;
             reqLocationBounds.BorderWidth = 1f;
@@ -102,34 +102,34 @@ namespace Welbeza.ProcessManager
 
         #region AddHighlightAnnotation
         /// <summary>
-        /// Adds a highlight annotation covering each sub-rectangle in o["rectangles"]; with no
-        /// rectangles nothing is added, not even the outer box.
+        /// Adds a highlight annotation covering each sub-rectangle in annotationData["rectangles"];
+        /// with no rectangles nothing is added, not even the outer box.
         /// </summary>
-        private void AddHighlightAnnotation(Hashtable o, Hashtable comments, PdfStamper stamper, PdfReader reader)
+        private void AddHighlightAnnotation(Hashtable annotationData, Hashtable comments, PdfStamper stamper, PdfReader reader)
         {
 
-            Int32 pageNo = Convert.ToInt16(o["PageNo"]);
+            Int32 pageNo = Convert.ToInt16(annotationData["PageNo"]);
 
             Rectangle pageSize = PdfReader.GetPageSize(reader.GetPageNRelease(pageNo));
             float pageWidth = pageSize.Width;
             float pageHeight = pageSize.Height;
 
-            Rectangle reqLocation = new Rectangle(float.Parse(o["x"].ToString()),
-               float.Parse(o["y"].ToString()) + float.Parse(o["height"].ToString()),
-               float.Parse(o["x"].ToString()) + float.Parse(o["width"].ToString()),
-               float.Parse(o["y"].ToString())); //l b r t
+            Rectangle reqLocation = new Rectangle(float.Parse(annotationData["x"].ToString()),
+               float.Parse(annotationData["y"].ToString()) + float.Parse(annotationData["height"].ToString()),
+               float.Parse(annotationData["x"].ToString()) + float.Parse(annotationData["width"].ToString()),
+               float.Parse(annotationData["y"].ToString())); //l b r t
 
 
             // calculate the distance to translate the rectangle to iTextCoOrdinate
             Rectangle reqLocationBounds = getBounds(stamper, pageNo, pageWidth, pageHeight, reqLocation);
             // The "as" cast yields null for a missing key or a non-ArrayList value, and the check
             // below then skips the whole annotation.
-            ArrayList rectangles = o["rectangles"] as ArrayList;
+            ArrayList rectangles = annotationData["rectangles"] as ArrayList;
 
             // This is how you get the original content layer
             PdfContentByte cb = stamper.GetOverContent(pageNo);
 
-            Color requestColor = Color.FromArgb(Convert.ToInt32(o["color"]));
+            Color requestColor = Color.FromArgb(Convert.ToInt32(annotationData["color"]));
 
             // QuadPoints takes eight numbers per rectangle, in the order top-left, top-right,
             // bottom-left, bottom-right, so every loop pass must add exactly eight values.
@@ -192,29 +192,29 @@ namespace Welbeza.ProcessManager
         /// Same as the highlight path, but it adds a strike-out annotation; its quads mark the text
         /// to be struck through.
         /// </summary>
-        private void AddStrikeoutAnnotation(Hashtable o, Hashtable comments, PdfStamper stamper, PdfReader reader)
+        private void AddStrikeoutAnnotation(Hashtable annotationData, Hashtable comments, PdfStamper stamper, PdfReader reader)
         {
 
-            Int32 pageNo = Convert.ToInt16(o["PageNo"]);
+            Int32 pageNo = Convert.ToInt16(annotationData["PageNo"]);
 
             Rectangle pageSize = PdfReader.GetPageSize(reader.GetPageNRelease(pageNo));
             float pageWidth = pageSize.Width;
             float pageHeight = pageSize.Height;
 
-            Rectangle reqLocation = new Rectangle(float.Parse(o["x"].ToString()),
-               float.Parse(o["y"].ToString()) + float.Parse(o["height"].ToString()),
-               float.Parse(o["x"].ToString()) + float.Parse(o["width"].ToString()),
-               float.Parse(o["y"].ToString())); //l b r t
+            Rectangle reqLocation = new Rectangle(float.Parse(annotationData["x"].ToString()),
+               float.Parse(annotationData["y"].ToString()) + float.Parse(annotationData["height"].ToString()),
+               float.Parse(annotationData["x"].ToString()) + float.Parse(annotationData["width"].ToString()),
+               float.Parse(annotationData["y"].ToString())); //l b r t
 
 
             // calculate the distance to translate the rectangle to iTextCoOrdinate
             Rectangle reqLocationBounds = getBounds(stamper, pageNo, pageWidth, pageHeight, reqLocation);
-            ArrayList rectangles = o["rectangles"] as ArrayList;
+            ArrayList rectangles = annotationData["rectangles"] as ArrayList;
 
             // This is how you get the original content layer
             PdfContentByte cb = stamper.GetOverContent(pageNo);
 
-            Color requestColor = Color.FromArgb(Convert.ToInt32(o["color"]));
+            Color requestColor = Color.FromArgb(Convert.ToInt32(annotationData["color"]));
             PdfArray quadPoints = new PdfArray();
 
             if (rectangles != null && rectangles.Count > 0)
