@@ -310,10 +310,10 @@ namespace Welbeza.ProcessManager
                     // The guid is put into the XPath unescaped, so a guid containing an apostrophe
                     // breaks the expression.
                     XPathExpression expression = xpathNavigator.Compile("POST/comments/*[@annoId='" + Selectedguid + "']");
-                    XPathExpression expression1 = xpathNavigator.Compile("@DateTime");
+                    XPathExpression dateTimeSortKey = xpathNavigator.Compile("@DateTime");
                     // Sorts by the DateTime attribute with DateTimeComparer, so orderIndex follows
                     // time, not document order.
-                    expression.AddSort(expression1, new DateTimeComparer());
+                    expression.AddSort(dateTimeSortKey, new DateTimeComparer());
                     XPathNodeIterator selectedCommentOrder = xpathNavigator.Select(expression);
                     int index = 0;
                     while (selectedCommentOrder.MoveNext())
@@ -321,26 +321,26 @@ namespace Welbeza.ProcessManager
                         // The node is found again through TempDoc because the sorted iterator is
                         // read-only; annoId plus guid must identify one comment, or only the first
                         // match is renumbered.
-                        XmlNode updateTempDoc = TempDoc.SelectSingleNode("POST/comments/*[@annoId='" + Selectedguid + "' and @guid='" + selectedCommentOrder.Current.GetAttribute("guid", "") + "']");
-                        if (updateTempDoc != null)
+                        XmlNode commentNode = TempDoc.SelectSingleNode("POST/comments/*[@annoId='" + Selectedguid + "' and @guid='" + selectedCommentOrder.Current.GetAttribute("guid", "") + "']");
+                        if (commentNode != null)
                         {
-                            XmlElement ParentElement1 = (XmlElement)updateTempDoc;
+                            XmlElement commentElement = (XmlElement)commentNode;
 
                             // The helper attributes are removed so the output keeps only the
                             // original "data" attribute; comments whose annotation never appears
                             // keep theirs.
-                            ParentElement1.RemoveAttribute("orderIndex");
-                            ParentElement1.RemoveAttribute("annoId");
-                            ParentElement1.RemoveAttribute("guid");
-                            ParentElement1.RemoveAttribute("DateTime");
+                            commentElement.RemoveAttribute("orderIndex");
+                            commentElement.RemoveAttribute("annoId");
+                            commentElement.RemoveAttribute("guid");
+                            commentElement.RemoveAttribute("DateTime");
 
-                            XmlAttribute tempNode = updateTempDoc.Attributes["data"];
+                            XmlAttribute tempNode = commentNode.Attributes["data"];
                             string tempComment = enc.GetString(Convert.FromBase64String(tempNode.Value));
                             Hashtable decodedTempObj = (Hashtable)JSON.JsonDecode(tempComment);
                             // index counts only comments that were updated, so numbering stays
                             // gapless within one annotation.
                             decodedTempObj["orderIndex"] = index;
-                            ((XmlElement)updateTempDoc).SetAttribute("data", Convert.ToBase64String(Encoding.UTF8.GetBytes(JSON.JsonEncode(decodedTempObj))));
+                            ((XmlElement)commentNode).SetAttribute("data", Convert.ToBase64String(Encoding.UTF8.GetBytes(JSON.JsonEncode(decodedTempObj))));
                             index++;
                         }
                     }
