@@ -625,7 +625,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
             StringBuilder stringbuilder_FormConfigPath = null;
             string[] str_FileNames = null;
             string strformcontent = null;
-            string strformcontent1 = null;
+            string strformconfigcontent = null;
             StringDictionary sdReplaceDisplayText = new StringDictionary();
 
             try
@@ -692,10 +692,10 @@ namespace Welbeza.Solutions.Facade.PMFacade
                         // The configuration file is read from disk again on each pass, so entries
                         // written by earlier passes are kept. Inserting before the literal
                         // </FormConfiguration> needs that exact closing tag to be present.
-                        strformcontent1 = File.ReadAllText(stringbuilder_FormConfigPath.ToString());
-                        strformcontent1 = strformcontent1.Replace("</FormConfiguration>", str_FormNodeOuterXml + "</FormConfiguration>");
-                        File.WriteAllText(stringbuilder_FormConfigPath.ToString(), strformcontent1);
-                        strformcontent1 = null;
+                        strformconfigcontent = File.ReadAllText(stringbuilder_FormConfigPath.ToString());
+                        strformconfigcontent = strformconfigcontent.Replace("</FormConfiguration>", str_FormNodeOuterXml + "</FormConfiguration>");
+                        File.WriteAllText(stringbuilder_FormConfigPath.ToString(), strformconfigcontent);
+                        strformconfigcontent = null;
 
                     }
                 }

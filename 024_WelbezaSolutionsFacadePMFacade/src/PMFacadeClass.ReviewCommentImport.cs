@@ -465,7 +465,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
             string strUCErrCode = null;
             XPathDocument objXD = null;
             XPathNavigator xNav = null;
-            XPathNavigator xE2 = null;
+            XPathNavigator xNavErrorType = null;
             StringBuilder sbFileCollection = null;
             string strFileCollection = null;
             XPathDocument xDocFileCollection = null;
@@ -650,15 +650,15 @@ namespace Welbeza.Solutions.Facade.PMFacade
                             if (!string.IsNullOrEmpty(strResult))
                             {
                                 strUCErrCode = null;
-                                xE2 = null;
+                                xNavErrorType = null;
                                 objXD = new XPathDocument(new StringReader(strResult));
                                 xNav = objXD.CreateNavigator();
                                 // Only the first ERROR's ERRORTYPE is examined. WARNING in any
                                 // letter case is treated as success and the result is cleared.
-                                xE2 = xNav.SelectSingleNode("ERRORCOLLECTION/ERROR/ERRORTYPE");
-                                if (xE2 != null)
+                                xNavErrorType = xNav.SelectSingleNode("ERRORCOLLECTION/ERROR/ERRORTYPE");
+                                if (xNavErrorType != null)
                                 {
-                                    strUCErrCode = xE2.InnerXml.ToString();
+                                    strUCErrCode = xNavErrorType.InnerXml.ToString();
                                     if (strUCErrCode.ToUpper().Equals("WARNING"))
                                     {
                                         strResult = null;

@@ -42,7 +42,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
             System.Xml.XPath.XPathNavigator WFProcessAttribute29 = null;
             System.Xml.XPath.XPathNavigator WFProcessAttribute30 = null;
             System.Xml.XPath.XPathNavigator WFProcessAttribute31 = null;
-            System.Xml.XmlNode WFProcessAttribute34 = null;
+            System.Xml.XmlNode WFProcessNodeInXPDL = null;
             System.Xml.XmlNode WFProcessAttribute35 = null;
             System.Xml.XmlNode WFProcessAttribute36 = null;
             System.Xml.XmlNode WFProcessAttribute37 = null;
@@ -197,13 +197,13 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                 WFProcessAttribute = processNode.Attributes.GetNamedItem("Id");
                                 if ((WFProcessAttribute != null)) {
                                     if (processNode.Attributes.GetNamedItem("Id").Value != null && processNode.Attributes.GetNamedItem("Id").Value != "") {
-                                        // WFProcessAttribute34 is the same process looked up again
+                                        // WFProcessNodeInXPDL is the same process looked up again
                                         // by Id in xmlFileDoc, the document parsed from InputXPDL.
                                         // The later defaults are written into this node, not into
                                         // processNode, so this lookup must run before any of them.
                                         // If two processes share the Id, the first match in
                                         // document order is the one corrected.
-                                        WFProcessAttribute34 = xmlFileDoc.SelectSingleNode("Package/WorkflowProcesses/WorkflowProcess[@Id='" + processNode.Attributes.GetNamedItem("Id").Value + "']");
+                                        WFProcessNodeInXPDL = xmlFileDoc.SelectSingleNode("Package/WorkflowProcesses/WorkflowProcess[@Id='" + processNode.Attributes.GetNamedItem("Id").Value + "']");
                                         // Process Definition - Name : Check if the Process Definition Name is Provided or Not
                                         WFProcessAttribute3 = processNode.Attributes.GetNamedItem("Name");
                                         if ((WFProcessAttribute3 != null)) {
@@ -285,7 +285,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                         attrValue = ((System.Xml.XmlElement) processNode).GetAttribute("FinishMode");
                                         if (string.IsNullOrEmpty(attrValue))
                                         {
-                                            ((System.Xml.XmlElement)WFProcessAttribute34).SetAttribute("FinishMode", "Manual");
+                                            ((System.Xml.XmlElement)WFProcessNodeInXPDL).SetAttribute("FinishMode", "Manual");
 
                                             attrValue = "Manual";
                                             strWarning = new System.Text.StringBuilder();
@@ -299,7 +299,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                         }
 
                                         // Process Definition - Redefinable Header : Process Definition Header Created Date
-                                        WFProcessAttribute5 = WFProcessAttribute34.SelectSingleNode("ProcessHeader");
+                                        WFProcessAttribute5 = WFProcessNodeInXPDL.SelectSingleNode("ProcessHeader");
                                         if ((WFProcessAttribute5 != null)) {
                                             // don't use lastModified attribute in process XPDL
                                             WFProcessAttribute8 = WFProcessAttribute5.Attributes.GetNamedItem("LastModified");
@@ -440,7 +440,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                             WFProcessAttribute5.AppendChild(WFProcessAttribute6);
 
                                             // Adding to Process Definition
-                                            WFProcessAttribute34.AppendChild(WFProcessAttribute5);
+                                            WFProcessNodeInXPDL.AppendChild(WFProcessAttribute5);
 
                                             // log warning message
                                             strWarning = new System.Text.StringBuilder();
@@ -454,7 +454,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                         }
 
                                         //Process Definition - Redefinable Header 1. Author Created Date
-                                        WFProcessAttribute7 = WFProcessAttribute34.SelectSingleNode("RedefinableHeader");
+                                        WFProcessAttribute7 = WFProcessNodeInXPDL.SelectSingleNode("RedefinableHeader");
                                         if ((WFProcessAttribute7 != null)) {
                                             //Setting the Author Name and Version Number if the that process field is present in the user XPDL
                                             WFProcessAttribute8 = WFProcessAttribute7.SelectSingleNode("Author");
@@ -547,7 +547,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
                                             WFProcessAttribute7.AppendChild(WFProcessAttribute9);
 
-                                            WFProcessAttribute34.AppendChild(WFProcessAttribute7);
+                                            WFProcessNodeInXPDL.AppendChild(WFProcessAttribute7);
 
                                             strWarning = new System.Text.StringBuilder();
                                             hashVariable.Add("PROCESSNAME", strProcessName);
@@ -574,17 +574,17 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                             // attributes and data fields.
                                             strMapping = GetFacetTypeFieldsByName(strFacetName, ref strTypeXml);
                                             if (strMapping == null) {
-                                                if ((WFProcessAttribute34 != null)) {
+                                                if ((WFProcessNodeInXPDL != null)) {
                                                     xmlFileDoc1.LoadXml(strTypeXml);
                                                     forNodeList = xmlFileDoc1.SelectNodes("TYPE/FIELDCOLLECTION/FIELD");
                                                     if ((forNodeList.Count > 0)) {
-                                                        WFProcessAttribute11 = WFProcessAttribute34.SelectSingleNode("DataFields");
+                                                        WFProcessAttribute11 = WFProcessNodeInXPDL.SelectSingleNode("DataFields");
                                                         if ((WFProcessAttribute11 != null)) {
                                                             // Existing DataFields are dropped and rebuilt from
                                                             // the facet type fields. They are only rebuilt when
                                                             // the type has at least one field, so any RDFs
                                                             // defined in the input are replaced.
-                                                            WFProcessAttribute34.RemoveChild(WFProcessAttribute11);
+                                                            WFProcessNodeInXPDL.RemoveChild(WFProcessAttribute11);
                                                         }
                                                         WFProcessAttribute11 = xmlFileDoc.CreateElement("DataFields");
                                                         // Creating DataFields Node
@@ -634,10 +634,10 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                             WFProcessAttribute12.AppendChild(WFProcessAttribute15);
                                                             WFProcessAttribute11.AppendChild(WFProcessAttribute12);
                                                         }
-                                                        WFProcessAttribute34.AppendChild(WFProcessAttribute11);
+                                                        WFProcessNodeInXPDL.AppendChild(WFProcessAttribute11);
                                                     }
                                                     //Facet Type Id Should be extracted and set from the given Facet
-                                                    WFProcessAttribute11 = WFProcessAttribute34.SelectSingleNode("ExtendedAttributes/ExtendedAttribute[@Name = 'FacetTypeId']");
+                                                    WFProcessAttribute11 = WFProcessNodeInXPDL.SelectSingleNode("ExtendedAttributes/ExtendedAttribute[@Name = 'FacetTypeId']");
                                                     if ((WFProcessAttribute11 != null)) {
                                                         WFProcessAttribute11.Attributes.GetNamedItem("Value").InnerText = xmlFileDoc1.SelectSingleNode("TYPE/TYPEID").InnerText;
                                                         strFacetTypeID = xmlFileDoc1.SelectSingleNode("TYPE/TYPEID").InnerText;
@@ -658,7 +658,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
                                                         WFProcessAttribute11.Attributes.Append(newAttr5);
 
-                                                        WFProcessAttribute17 = WFProcessAttribute34.SelectSingleNode("ExtendedAttributes");
+                                                        WFProcessAttribute17 = WFProcessNodeInXPDL.SelectSingleNode("ExtendedAttributes");
 
                                                         if ((WFProcessAttribute17 != null)) {
                                                             WFProcessAttribute17.AppendChild(WFProcessAttribute11);
@@ -676,7 +676,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                     // P1 and facet Invoice give RDF_P1_Invoice.
                                                     sRelationShipQuery.AppendFormat("RDF_{0}_{1}", strProcessId, strFacetName);
 
-                                                    WFProcessAttribute11 = WFProcessAttribute34.SelectSingleNode("ExtendedAttributes/ExtendedAttribute[@Name = 'ProcessFacetRelationship']");
+                                                    WFProcessAttribute11 = WFProcessNodeInXPDL.SelectSingleNode("ExtendedAttributes/ExtendedAttribute[@Name = 'ProcessFacetRelationship']");
 
                                                     if ((WFProcessAttribute11 != null)) {
                                                         WFProcessAttribute11.Attributes.GetNamedItem("Value").InnerText = sRelationShipQuery.ToString();
@@ -695,7 +695,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
                                                         WFProcessAttribute11.Attributes.Append(newAttr5);
 
-                                                        WFProcessAttribute17 = WFProcessAttribute34.SelectSingleNode("ExtendedAttributes");
+                                                        WFProcessAttribute17 = WFProcessNodeInXPDL.SelectSingleNode("ExtendedAttributes");
 
                                                         if ((WFProcessAttribute17 != null)) {
                                                             WFProcessAttribute17.AppendChild(WFProcessAttribute11);
@@ -727,7 +727,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                             } else {
                                                 // Remove the facet and relationship extended attribute;
 
-                                                WFProcessAttribute17 = WFProcessAttribute34.SelectSingleNode("ExtendedAttributes/ExtendedAttribute[@Name = 'FacetTypeId']");
+                                                WFProcessAttribute17 = WFProcessNodeInXPDL.SelectSingleNode("ExtendedAttributes/ExtendedAttribute[@Name = 'FacetTypeId']");
 
                                                 if ((WFProcessAttribute17 != null)) {
                                                     WFProcessAttribute19 = WFProcessAttribute17.ParentNode;
@@ -735,7 +735,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                     WFProcessAttribute19.RemoveChild(WFProcessAttribute17);
                                                 }
 
-                                                WFProcessAttribute17 = WFProcessAttribute34.SelectSingleNode("ExtendedAttributes/ExtendedAttribute[@Name = 'FacetTypeName']");
+                                                WFProcessAttribute17 = WFProcessNodeInXPDL.SelectSingleNode("ExtendedAttributes/ExtendedAttribute[@Name = 'FacetTypeName']");
 
                                                 if ((WFProcessAttribute17 != null)) {
                                                     WFProcessAttribute19 = WFProcessAttribute17.ParentNode;
@@ -743,7 +743,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                     WFProcessAttribute19.RemoveChild(WFProcessAttribute17);
                                                 }
 
-                                                WFProcessAttribute17 = WFProcessAttribute34.SelectSingleNode("ExtendedAttributes/ExtendedAttribute[@Name = 'ProcessFacetRelationship']");
+                                                WFProcessAttribute17 = WFProcessNodeInXPDL.SelectSingleNode("ExtendedAttributes/ExtendedAttribute[@Name = 'ProcessFacetRelationship']");
 
                                                 if ((WFProcessAttribute17 != null)) {
                                                     WFProcessAttribute19 = WFProcessAttribute17.ParentNode;
@@ -751,10 +751,10 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                     WFProcessAttribute19.RemoveChild(WFProcessAttribute17);
                                                 }
 
-                                                WFProcessAttribute11 = WFProcessAttribute34.SelectSingleNode("DataFields");
+                                                WFProcessAttribute11 = WFProcessNodeInXPDL.SelectSingleNode("DataFields");
 
                                                 if ((WFProcessAttribute11 != null)) {
-                                                    WFProcessAttribute34.RemoveChild(WFProcessAttribute11);
+                                                    WFProcessNodeInXPDL.RemoveChild(WFProcessAttribute11);
                                                 }
                                                 FoundWarning(Localization.GetString("ALResource", this.TenantName, "PD_ActivityDefinitionDetails_RelevantDataFields"), Localization.GetString("ALErrorResource", this.TenantName, "ERR_PD_ValidateXPDL_RelevantDataFieldsHaveBeenRemoved"), strProcessName);
                                                 IsWarning = true;
@@ -814,13 +814,13 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                             newAttrCopy2.InnerText = "0";
                                             WFProcessAttribute34Copy.Attributes.Append(newAttrCopy1);
                                             WFProcessAttribute34Copy.Attributes.Append(newAttrCopy2);
-                                            WFProcessAttributeCopy = WFProcessAttribute34.SelectSingleNode("ExtendedAttributes");
+                                            WFProcessAttributeCopy = WFProcessNodeInXPDL.SelectSingleNode("ExtendedAttributes");
                                             if ((WFProcessAttributeCopy != null)) {
                                                 WFProcessAttributeCopy.AppendChild(WFProcessAttribute34Copy);
                                             } else {
                                                 WFProcessAttributeCopy = xmlFileDoc.CreateElement("ExtendedAttributes");
                                                 WFProcessAttributeCopy.AppendChild(WFProcessAttribute34Copy);
-                                                WFProcessAttribute34.AppendChild(WFProcessAttributeCopy);
+                                                WFProcessNodeInXPDL.AppendChild(WFProcessAttributeCopy);
                                             }
                                         }
 
@@ -877,7 +877,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
                                             WFProcessAttribute13.Attributes.Append(newAttr1);
                                             WFProcessAttribute13.Attributes.Append(newAttr2);
-                                            WFProcessAttribute14 = WFProcessAttribute34.SelectSingleNode("ExtendedAttributes");
+                                            WFProcessAttribute14 = WFProcessNodeInXPDL.SelectSingleNode("ExtendedAttributes");
 
                                             if ((WFProcessAttribute14 != null)) {
                                                 WFProcessAttribute14.AppendChild(WFProcessAttribute13);
@@ -885,7 +885,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                             else {
                                                 WFProcessAttribute14 = xmlFileDoc.CreateElement("ExtendedAttributes");
                                                 WFProcessAttribute14.AppendChild(WFProcessAttribute13);
-                                                WFProcessAttribute34.AppendChild(WFProcessAttribute14);
+                                                WFProcessNodeInXPDL.AppendChild(WFProcessAttribute14);
                                             }
                                         }
 
@@ -942,7 +942,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
                                             WFProcessAttribute13.Attributes.Append(newAttr1);
                                             WFProcessAttribute13.Attributes.Append(newAttr2);
-                                            WFProcessAttribute14 = WFProcessAttribute34.SelectSingleNode("ExtendedAttributes");
+                                            WFProcessAttribute14 = WFProcessNodeInXPDL.SelectSingleNode("ExtendedAttributes");
 
                                             if ((WFProcessAttribute14 != null)) {
                                                 WFProcessAttribute14.AppendChild(WFProcessAttribute13);
@@ -950,7 +950,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                             else {
                                                 WFProcessAttribute14 = xmlFileDoc.CreateElement("ExtendedAttributes");
                                                 WFProcessAttribute14.AppendChild(WFProcessAttribute13);
-                                                WFProcessAttribute34.AppendChild(WFProcessAttribute14);
+                                                WFProcessNodeInXPDL.AppendChild(WFProcessAttribute14);
                                             }
                                         }
 
@@ -994,7 +994,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
                                             WFProcessAttribute13.Attributes.Append(newAttr1);
                                             WFProcessAttribute13.Attributes.Append(newAttr2);
-                                            WFProcessAttribute14 = WFProcessAttribute34.SelectSingleNode("ExtendedAttributes");
+                                            WFProcessAttribute14 = WFProcessNodeInXPDL.SelectSingleNode("ExtendedAttributes");
 
                                             if ((WFProcessAttribute14 != null)) {
                                                 WFProcessAttribute14.AppendChild(WFProcessAttribute13);
@@ -1002,7 +1002,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                             else {
                                                 WFProcessAttribute14 = xmlFileDoc.CreateElement("ExtendedAttributes");
                                                 WFProcessAttribute14.AppendChild(WFProcessAttribute13);
-                                                WFProcessAttribute34.AppendChild(WFProcessAttribute14);
+                                                WFProcessNodeInXPDL.AppendChild(WFProcessAttribute14);
                                             }
                                         }
 
@@ -1059,7 +1059,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
                                             WFProcessAttribute13.Attributes.Append(newAttr1);
                                             WFProcessAttribute13.Attributes.Append(newAttr2);
-                                            WFProcessAttribute14 = WFProcessAttribute34.SelectSingleNode("ExtendedAttributes");
+                                            WFProcessAttribute14 = WFProcessNodeInXPDL.SelectSingleNode("ExtendedAttributes");
 
                                             if ((WFProcessAttribute14 != null)) {
                                                 WFProcessAttribute14.AppendChild(WFProcessAttribute13);
@@ -1067,7 +1067,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                             else {
                                                 WFProcessAttribute14 = xmlFileDoc.CreateElement("ExtendedAttributes");
                                                 WFProcessAttribute14.AppendChild(WFProcessAttribute13);
-                                                WFProcessAttribute34.AppendChild(WFProcessAttribute14);
+                                                WFProcessNodeInXPDL.AppendChild(WFProcessAttribute14);
                                             }
                                         }
 
@@ -1076,7 +1076,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                         // header, data field and extended attribute changes made
                                         // above. Facet, data field and activity checks below read
                                         // through it.
-                                        WFProcessAttribute30 = WFProcessAttribute34.CreateNavigator();
+                                        WFProcessAttribute30 = WFProcessNodeInXPDL.CreateNavigator();
                                         // Work Flow Definition - Related Facet Condition - if Workflow Related Facet Tag Exists (If Additional Facet exists)
                                         //If Facet Exists in the System do the following processing.
                                         if (strStartActivityId == null) {
@@ -1097,7 +1097,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                         strrelationshipName = iteratorwfProcessObj.Current.GetAttribute("RelationshipName", "");
                                                         if (iteratorwfProcessNodes.GetAttribute("RelationshipName", "") == strrelationshipName) {
                                                             // Set Facet Type ID
-                                                            ((System.Xml.XmlElement)WFProcessAttribute34).SetAttribute("FacetTypeId", iteratorwfProcessNodes.SelectSingleNode("TYPEID").Value);
+                                                            ((System.Xml.XmlElement)WFProcessNodeInXPDL).SetAttribute("FacetTypeId", iteratorwfProcessNodes.SelectSingleNode("TYPEID").Value);
                                                             // Set IsFacetSeries to False
                                                             if (string.IsNullOrEmpty(iteratorwfProcessObj.Current.GetAttribute("IsFacetSeries", ""))) {
                                                                 // A missing IsFacetSeries is set to False for
@@ -1151,7 +1151,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                                     if (string.IsNullOrEmpty(WFProcessAttribute28.GetAttribute("IsFacetSeries", ""))) {
                                                                         WFProcessAttribute28.CreateAttribute("", "IsFacetSeries", "", "True");
                                                                     }
-                                                                    ValidateComponentUniqueIdentifier(WFProcessAttribute34.SelectSingleNode("ComponentFacet/Facet"), iteratorwfProcessNodes, ref IsError, ref IsWarning, strProcessName);
+                                                                    ValidateComponentUniqueIdentifier(WFProcessNodeInXPDL.SelectSingleNode("ComponentFacet/Facet"), iteratorwfProcessNodes, ref IsError, ref IsWarning, strProcessName);
                                                                 } else {
                                                                     strErrorInfo = new System.Text.StringBuilder(100);
                                                                     strErrorInfo.Append(Localization.GetString("ALErrorResource", this.TenantName, "ERR_PD_ImportXPDL_ValidateSubflowProcess_PrimaryKeyIsDifferent"));
@@ -1242,7 +1242,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                     }
                                                 }
                                             }
-                                            ValidateTargetVault(WFProcessAttribute34.SelectSingleNode("TargetVault"), ProcessNavigatorList, WFProcessAttribute30.SelectSingleNode("RelatedFacets"), ref IsWarning, strProcessName);
+                                            ValidateTargetVault(WFProcessNodeInXPDL.SelectSingleNode("TargetVault"), ProcessNavigatorList, WFProcessAttribute30.SelectSingleNode("RelatedFacets"), ref IsWarning, strProcessName);
                                         } else {
                                             strErrorInfo = new System.Text.StringBuilder(100);
                                             strErrorInfo.Append(Localization.GetString("ALErrorResource", this.TenantName, "ERR_PD_ImportXPDL_ValidateSubflowProcess_AssociatedFacetforProcessFailed"));
@@ -1272,7 +1272,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                             strrelationshipName = iteratorStartActivityObj.Current.GetAttribute("RelationshipName", "");
                                                             if (iteratorwfProcessNodes.GetAttribute("RelationshipName", "") == strrelationshipName) {
                                                                 // Set Facet Type ID
-                                                                ((System.Xml.XmlElement)WFProcessAttribute34).SetAttribute("FacetTypeId", iteratorwfProcessNodes.SelectSingleNode("TYPEID").Value);
+                                                                ((System.Xml.XmlElement)WFProcessNodeInXPDL).SetAttribute("FacetTypeId", iteratorwfProcessNodes.SelectSingleNode("TYPEID").Value);
                                                                 // Set IsFacetSeries to False
                                                                 if (string.IsNullOrEmpty(iteratorStartActivityObj.Current.GetAttribute("IsFacetSeries", ""))) {
                                                                     iteratorStartActivityObj.Current.CreateAttribute("", "IsFacetSeries", "", "False");
@@ -1492,7 +1492,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                             if (DeclaredTypeNavigator != null && DeclaredTypeNavigator.GetAttribute("Id", "") != String.Empty && DeclaredTypeNavigator.GetAttribute("Id", "").ToUpper() == "BINDER" && string.IsNullOrEmpty(iteratorTempEntityTypeImplObj2.Current.GetAttribute("OverwriteBinderFiles", ""))) {
                                                 // Release 2.1
                                                 // if binder set overwritebinderfiles property to false (as we need to ask user what to do with this field)
-                                                WFProcessAttribute13 = WFProcessAttribute34.SelectSingleNode("DataFields/DataField[@Id='" + iteratorTempEntityTypeImplObj2.Current.GetAttribute("Id", "") + "']");
+                                                WFProcessAttribute13 = WFProcessNodeInXPDL.SelectSingleNode("DataFields/DataField[@Id='" + iteratorTempEntityTypeImplObj2.Current.GetAttribute("Id", "") + "']");
                                                 if ((WFProcessAttribute13 != null)) {
                                                     ((System.Xml.XmlElement)WFProcessAttribute13).SetAttribute("OverwriteBinderFiles", "FALSE");
                                                     strWarningInfo = new System.Text.StringBuilder(50);
@@ -1508,8 +1508,8 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                         }
                                         // fix for MT function 59841
                                         // Remove all formal Parameters that are not in RDF list.
-                                        FormalDataParametersList = WFProcessAttribute34.SelectNodes("FormalParameters/FormalParameter");
-                                        WFProcessAttribute13 = WFProcessAttribute34.SelectSingleNode("DataFields");
+                                        FormalDataParametersList = WFProcessNodeInXPDL.SelectNodes("FormalParameters/FormalParameter");
+                                        WFProcessAttribute13 = WFProcessNodeInXPDL.SelectSingleNode("DataFields");
                                         foreach (System.Xml.XmlNode nods in FormalDataParametersList) {
                                             fieldName = nods.Attributes.GetNamedItem("Id").Value;
                                             strParamName = nods.Attributes.GetNamedItem("Name").Value;
@@ -1529,7 +1529,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                         }
 
                                         // Work Flow Definition - Participant Condition - if Workflow Participant Tag Exists
-                                        WFProcessAttribute11 = WFProcessAttribute34.SelectSingleNode("Participants");
+                                        WFProcessAttribute11 = WFProcessNodeInXPDL.SelectSingleNode("Participants");
                                         if ((WFProcessAttribute11 != null) && WFProcessAttribute11.HasChildNodes) {
                                             // By default not group exists
                                             boolGroupExists = false;
@@ -1606,7 +1606,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                     // This If is to avoid Duplicate Participant Id Back to back Errors and Warnings
                                                     nods.Attributes.GetNamedItem("Id").Value = strXMLNamedHierarchyValue;
 
-                                                    setNodes = WFProcessAttribute34.SelectNodes("Activities/Activity[@StartActivity != 'True' and @EndActivity != 'True']");
+                                                    setNodes = WFProcessNodeInXPDL.SelectNodes("Activities/Activity[@StartActivity != 'True' and @EndActivity != 'True']");
                                                     foreach (System.Xml.XmlNode setNode in setNodes) {
                                                         IteratorcompFacet1 = setNode.SelectNodes("Implementation/Task/TaskManual/Performers/Performer");
                                                         foreach (System.Xml.XmlNode IteratorcompFacet123 in IteratorcompFacet1) {
@@ -1810,7 +1810,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                             }
                                         }
 
-                                        WFProcessAttribute35 = WFProcessAttribute34.SelectSingleNode("UsersGroups");
+                                        WFProcessAttribute35 = WFProcessNodeInXPDL.SelectSingleNode("UsersGroups");
                                         if ((WFProcessAttribute35 != null)) {
                                             // ---------------- SAVE USERS (User id or User names) --------------------------------
                                             // check and validate users and store the userId in the subflow's XPDLdata.
@@ -1945,19 +1945,19 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                         }
 
                                         // Activity Definition
-                                        ValidateActiviites(ref IsError, ref IsWarning, ExistingPackDefRootNode, ExistingCostUnitRootNode, ref WFProcessAttribute34, strProcessName, attrValue, InputXPDL, ref boolProcessError, ref boolProcessWarning);
+                                        ValidateActiviites(ref IsError, ref IsWarning, ExistingPackDefRootNode, ExistingCostUnitRootNode, ref WFProcessNodeInXPDL, strProcessName, attrValue, InputXPDL, ref boolProcessError, ref boolProcessWarning);
 
                                         // Transition Definition
-                                        ValidateTransitions(ref IsError, ref IsWarning, ref WFProcessAttribute34, strProcessName, ref boolProcessError, ref boolProcessWarning);
+                                        ValidateTransitions(ref IsError, ref IsWarning, ref WFProcessNodeInXPDL, strProcessName, ref boolProcessError, ref boolProcessWarning);
 
                                         // The corrected process is copied from the loaded input
                                         // document into the output document with ImportNode
                                         // (deep). Every default and fix applied above to
-                                        // WFProcessAttribute34 and its children is therefore
+                                        // WFProcessNodeInXPDL and its children is therefore
                                         // carried into the returned XML, but changes made only to
                                         // processNode are not. This step runs only for processes
                                         // that are current versions and have a non-empty Id.
-                                        xmlOutputDoc.SelectSingleNode("WorkflowProcesses").AppendChild(xmlOutputDoc.ImportNode(WFProcessAttribute34, true));
+                                        xmlOutputDoc.SelectSingleNode("WorkflowProcesses").AppendChild(xmlOutputDoc.ImportNode(WFProcessNodeInXPDL, true));
                                     } else {
                                         this.FoundError(Localization.GetString("ALErrorResource", this.TenantName, "ERR_PD_ValidateXPDL_ProcessIDIsNotProvided"), strProcessName);
                                         IsError = true;
