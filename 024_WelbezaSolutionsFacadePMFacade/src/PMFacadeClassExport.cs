@@ -167,8 +167,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                         if (WFProcessAttribute != null) {
                             if (processNode.Attributes.GetNamedItem("Id").Value != null && processNode.Attributes.GetNamedItem("Id").Value != "") {
                                 System.Text.StringBuilder strfileName = new System.Text.StringBuilder();
-                                string strtemppath = ALSolutionCommon.GetTempPath(SessionID);
-                                strfileName.AppendFormat("{0}UploadStatus.xml", strtemppath);
+                                strfileName.AppendFormat("{0}UploadStatus.xml", ALSolutionCommon.GetTempPath(SessionID));
                                 xmlTempDoc.Load(strfileName.ToString());
                                 // The Id is placed inside a quoted XPath literal without escaping.
                                 // An Id that contains a single quote makes this expression
@@ -2005,8 +2004,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                         // end of if no current version
                         if (UploadNode != null) {
                             System.Text.StringBuilder strfileName = new System.Text.StringBuilder();
-                            string strtemppath = ALSolutionCommon.GetTempPath(SessionID);
-                            strfileName.AppendFormat("{0}UploadStatus.xml", strtemppath);
+                            strfileName.AppendFormat("{0}UploadStatus.xml", ALSolutionCommon.GetTempPath(SessionID));
                             // Any error gives the done-with-error status, whether or not there
                             // were warnings. Warnings alone give done-with-warnings, and a process
                             // with neither is marked with the literal text Done. The first and
@@ -2036,8 +2034,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                 // is saved once more. This also happens when the list was empty, in which case
                 // xmlTempDoc was never loaded and holds no root.
                 System.Text.StringBuilder strfileName1 = new System.Text.StringBuilder();
-                string strtemppath1 = ALSolutionCommon.GetTempPath(SessionID);
-                strfileName1.AppendFormat("{0}UploadStatus.xml", strtemppath1);
+                strfileName1.AppendFormat("{0}UploadStatus.xml", ALSolutionCommon.GetTempPath(SessionID));
                 node1 = null;
                 node1 = xmlTempDoc.SelectSingleNode("UPLOADSTATUS");
                 if ((node1 != null)) {
