@@ -443,8 +443,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                 if (string.IsNullOrEmpty(FileName) || string.IsNullOrEmpty(SolutionName))
                 {
 
-                    ApplicationException appexc_Execption = new ApplicationException("Arguments can not be null");
-                    throw appexc_Execption;
+                    throw new ApplicationException("Arguments can not be null");
                 }
 
                 // The extension is the text after the last dot. A name with no dot uses the whole

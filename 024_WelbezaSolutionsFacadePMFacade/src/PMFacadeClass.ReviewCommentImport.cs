@@ -375,11 +375,9 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
             try
             {
-                Type ty1 = System.Type.GetTypeFromProgID("AcroExch.App");
-                pAcroApp = Activator.CreateInstance(ty1) as CAcroApp;
+                pAcroApp = Activator.CreateInstance(System.Type.GetTypeFromProgID("AcroExch.App")) as CAcroApp;
 
-                Type ty2 = System.Type.GetTypeFromProgID("AcroExch.AVDoc");
-                pDoc = Activator.CreateInstance(ty2) as CAcroAVDoc;
+                pDoc = Activator.CreateInstance(System.Type.GetTypeFromProgID("AcroExch.AVDoc")) as CAcroAVDoc;
 
                 //lock the environment
                 pAcroApp.Lock("ALADMIN");
@@ -393,8 +391,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                     pAcroApp.Show();
                     pPDDoc = pDoc.GetPDDoc() as CAcroPDDoc;
                     
-                    Type type = System.Type.GetTypeFromProgID("AformAut.App");
-                    AFormApp objAFrom = Activator.CreateInstance(type) as AFormApp;
+                    AFormApp objAFrom = Activator.CreateInstance(System.Type.GetTypeFromProgID("AformAut.App")) as AFormApp;
                     // The Fields collection is not bound to pDoc. Imports act on the document open
                     // in the Acrobat viewer, so the PDF must be opened and shown first.
                     Fields objFields = objAFrom.Fields as Fields;

@@ -978,8 +978,7 @@ namespace Welbeza.Solutions.Facade.PMFacade
                     PackageDocument.LoadXml(PackageXML);
                     if (string.IsNullOrEmpty(ProcessDefIds))
                     {
-                        string parentNode = "Package/WorkflowProcesses";
-                        PackageNode = PackageDocument.SelectSingleNode(parentNode);
+                        PackageNode = PackageDocument.SelectSingleNode("Package/WorkflowProcesses");
                         WorkflowNodes = PackageDocument.SelectNodes(@"Package/WorkflowProcesses/WorkflowProcess[@CurrentVersion='No']");
                         foreach (XmlNode Node in WorkflowNodes)
                         {
