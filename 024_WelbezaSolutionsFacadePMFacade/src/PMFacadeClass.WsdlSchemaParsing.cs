@@ -729,8 +729,8 @@ namespace Welbeza.Solutions.Facade.PMFacade
             XmlDocument obj_Parameters = null;
             XmlNodeList obj_Nodes = null;
             XmlNode obj_XmlNode = null;
-            XmlNode obj_XmlNode_1 = null;
-            XmlNode obj_XmlNode_MessageSeqNo = null;
+            XmlNode obj_XmlNode_DataType = null;
+            XmlNode obj_XmlNode_OutParameter = null;
             XmlNode obj_XmlNode_MessageOutSeqNo = null;
             XmlAttribute obj_XmlAttribute = null;
 
@@ -745,24 +745,24 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
                 if (obj_Nodes.Count > 0)
                 {
-                    foreach (XmlNode obj_XmlNode1 in obj_Nodes)
+                    foreach (XmlNode obj_XmlNode_InParameter in obj_Nodes)
                     {
-                        obj_XmlNode = obj_XmlNode1.SelectSingleNode("NAME");
-                        obj_XmlNode_1 = obj_XmlNode1.SelectSingleNode("DATATYPE");
+                        obj_XmlNode = obj_XmlNode_InParameter.SelectSingleNode("NAME");
+                        obj_XmlNode_DataType = obj_XmlNode_InParameter.SelectSingleNode("DATATYPE");
 
-                        if ((obj_XmlNode != null) && (obj_XmlNode_1 != null))
+                        if ((obj_XmlNode != null) && (obj_XmlNode_DataType != null))
                         {
                             // Finds an OUT parameter with the same NAME and DATATYPE as this IN
                             // parameter. The values are spliced into the XPath literal, so a name
                             // or type containing an apostrophe breaks the expression and
                             // SelectSingleNode throws.
-                            obj_XmlNode_MessageSeqNo = obj_Parameters.SelectSingleNode("PARAMETERCOLLECTION/PARAMETER[MODE='OUT' and  NAME='" + obj_XmlNode.InnerText + "' and DATATYPE='" + obj_XmlNode_1.InnerText + "']");
-                            if (obj_XmlNode_MessageSeqNo != null)
+                            obj_XmlNode_OutParameter = obj_Parameters.SelectSingleNode("PARAMETERCOLLECTION/PARAMETER[MODE='OUT' and  NAME='" + obj_XmlNode.InnerText + "' and DATATYPE='" + obj_XmlNode_DataType.InnerText + "']");
+                            if (obj_XmlNode_OutParameter != null)
                             {
-                                obj_XmlNode = obj_XmlNode1.SelectSingleNode("MODE");
+                                obj_XmlNode = obj_XmlNode_InParameter.SelectSingleNode("MODE");
                                 if (obj_XmlNode != null)
                                 {
-                                    obj_XmlNode_MessageOutSeqNo = obj_XmlNode_MessageSeqNo.SelectSingleNode("SEQUENCENUMBER");
+                                    obj_XmlNode_MessageOutSeqNo = obj_XmlNode_OutParameter.SelectSingleNode("SEQUENCENUMBER");
                                     // The IN entry is kept and relabelled INOUT, and the OUT twin
                                     // is removed below. The pair therefore ends up as one
                                     // parameter that keeps the IN sequence number and records the
@@ -778,13 +778,13 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                     }
                                     obj_XmlNode.Attributes.Append(obj_XmlAttribute);
 
-                                    if (obj_XmlNode_MessageSeqNo.ParentNode != null)
+                                    if (obj_XmlNode_OutParameter.ParentNode != null)
                                     {
                                         // The OUT node is removed only after its sequence number
                                         // has been read. Because it is gone, a later IN parameter
                                         // with the same name and type no longer matches it and
                                         // stays IN.
-                                        obj_XmlNode_MessageSeqNo.ParentNode.RemoveChild(obj_XmlNode_MessageSeqNo);
+                                        obj_XmlNode_OutParameter.ParentNode.RemoveChild(obj_XmlNode_OutParameter);
                                     }
                                 }
                             }
