@@ -260,7 +260,7 @@ namespace Welbeza.ProcessManager
         {
 
 
-            string str_Temp = null;
+            string str_Error = null;
             string str_SubflowActivityXML = null;
             XPathDocument objXpathDoc_SubflowActivity = null;
             XPathNavigator navXPath_SubflowActivity = null;
@@ -291,9 +291,9 @@ namespace Welbeza.ProcessManager
 
             // A null or empty result means the subflow activity XML was loaded. Any other text is
             // returned unchanged at the end.
-            str_Temp = GetFormalParametersAndActualParametersForSubflow(SubflowActivityID, out str_SubflowActivityXML);
+            str_Error = GetFormalParametersAndActualParametersForSubflow(SubflowActivityID, out str_SubflowActivityXML);
 
-            if (string.IsNullOrEmpty(str_Temp))
+            if (string.IsNullOrEmpty(str_Error))
             {
                 objXpathDoc_SubflowActivity = new XPathDocument(new StringReader(str_SubflowActivityXML));
 
@@ -316,7 +316,7 @@ namespace Welbeza.ProcessManager
 
 
                 // When the child declares no formal parameters, nothing is transferred and
-                // str_Temp keeps the lookup result.
+                // str_Error keeps the lookup result.
                 if (navXPath_FormalParameters != null && !string.IsNullOrEmpty(navXPath_FormalParameters.InnerXml))
                 {
                     objEntityFacetCollectionCol = new List<EntityFacetCollection>();
@@ -405,8 +405,8 @@ namespace Welbeza.ProcessManager
 
                     // Fills in values for every collected entity. A non-null result skips the
                     // update and is returned as the method result.
-                    str_Temp = GetDataFieldValues(ref objEntityFacetCollectionCol);
-                    if (str_Temp == null)
+                    str_Error = GetDataFieldValues(ref objEntityFacetCollectionCol);
+                    if (str_Error == null)
                     {
                         ALCommon.WriteLog(this.TenantName, "Process Manager", "ProcessManager", this.SessionID.ToString(), "After GetDataFieldValues() function.");
                         ALCommon.WriteLog(this.TenantName, "Process Manager", "ProcessManager", this.SessionID.ToString(), "Before UpdateProcessDataFieldsOnProcessInitialization() function.");
@@ -415,13 +415,13 @@ namespace Welbeza.ProcessManager
                         if (navXPath_ChildFormalParameters != null && objEntityFacetCollectionCol.Count > 0)
                         {
                             // The subflow category and the state are passed on to the update.
-                            str_Temp = UpdateProcessDataFieldsOnProcessInitialization(objEntityFacetCollectionCol, navXPath_ChildFormalParameters, str_SubflowCategory, str_Status);                            
+                            str_Error = UpdateProcessDataFieldsOnProcessInitialization(objEntityFacetCollectionCol, navXPath_ChildFormalParameters, str_SubflowCategory, str_Status);                            
                         }                        
                     }
                 }
             }
 
-            return str_Temp;
+            return str_Error;
 
         }
 
@@ -433,7 +433,7 @@ namespace Welbeza.ProcessManager
         /// <returns></returns>
         private string TransferDataOnProcessCompletion(string ProcessID, string SubflowActivityID)
         {
-            string str_Temp = null;
+            string str_Error = null;
             string str_SubflowXML = null;
             XPathDocument objXPath_SubflowDoc = null;
             XPathNavigator navXPath_Subflow = null;
@@ -473,11 +473,11 @@ namespace Welbeza.ProcessManager
 
             //Getting the formal and actual parameters for process and it's subflow activity.
             ALCommon.WriteLog(this.TenantName, "Process Manager", "ProcessManager", this.SessionID.ToString(), "Before GetFormalParametersAndActualParametersForProcess() function.");
-            str_Temp = GetFormalParametersAndActualParametersForProcess(ProcessID, SubflowActivityID, out str_SubflowXML);
+            str_Error = GetFormalParametersAndActualParametersForProcess(ProcessID, SubflowActivityID, out str_SubflowXML);
             ALCommon.WriteLog(this.TenantName, "Process Manager", "ProcessManager", this.SessionID.ToString(), "After GetFormalParametersAndActualParametersForProcess() function.");
             
             // A null error with null XML skips all work and returns null.
-            if (str_Temp == null && str_SubflowXML != null)
+            if (str_Error == null && str_SubflowXML != null)
             {
                 // The XML is a process document with the subflow activity nested inside it, which
                 // is the opposite nesting to the initialisation path.
@@ -672,50 +672,50 @@ namespace Welbeza.ProcessManager
 
                     // A failure while fetching values returns wrapped error XML, and no update is
                     // made.
-                    str_Temp = GetDataFieldValues(ref objEntityFacetCollectionCol);
-                    if (str_Temp != null)
+                    str_Error = GetDataFieldValues(ref objEntityFacetCollectionCol);
+                    if (str_Error != null)
                     {
                         objSDPropertyBag = new System.Collections.Specialized.StringDictionary();
                         objSDPropertyBag.Add("MOREINFO", "Error while getting data field values.");
                         objALEError = new Welbeza.Services.Engines.ALEngineError();
-                        objALEError.AppendError("GET_DATAFIELDS_FAILED", this.GetType().ToString(), "TransferDataOnProcessCompletion()", null, str_Temp);
-                        str_Temp = objALEError.ErrorCollectionXML;
-                        return str_Temp;
+                        objALEError.AppendError("GET_DATAFIELDS_FAILED", this.GetType().ToString(), "TransferDataOnProcessCompletion()", null, str_Error);
+                        str_Error = objALEError.ErrorCollectionXML;
+                        return str_Error;
                     }
 
                     ALCommon.WriteLog(this.TenantName, "Process Manager", "ProcessManager", this.SessionID.ToString(), "Before UpdateProcessDataFieldsOnCompletion() function.");
                     // Values are written back to the data fields of the subflow activity.
-                    str_Temp = UpdateProcessDataFieldsOnCompletion(objEntityFacetCollectionCol, SubflowActivityID);
+                    str_Error = UpdateProcessDataFieldsOnCompletion(objEntityFacetCollectionCol, SubflowActivityID);
                     // An update failure is returned as wrapped error XML, so the end log line is
                     // not written.
-                    if (str_Temp != null)
+                    if (str_Error != null)
                     {
                         objSDPropertyBag = new System.Collections.Specialized.StringDictionary();
                         objSDPropertyBag.Add("SUBFLOWACTIVITYID", SubflowActivityID);
                         objSDPropertyBag.Add("MOREINFO", "Error while updating data fields on process completion.");
                         objALEError = new Welbeza.Services.Engines.ALEngineError();
-                        objALEError.AppendError("UPDATE_DATAFIELDS_FOR_PROCESS_FAILED", this.GetType().ToString(), "TransferDataOnProcessCompletion()", null, str_Temp);
-                        str_Temp = objALEError.ErrorCollectionXML;
-                        return str_Temp;
+                        objALEError.AppendError("UPDATE_DATAFIELDS_FOR_PROCESS_FAILED", this.GetType().ToString(), "TransferDataOnProcessCompletion()", null, str_Error);
+                        str_Error = objALEError.ErrorCollectionXML;
+                        return str_Error;
                     }
                     ALCommon.WriteLog(this.TenantName, "Process Manager", "ProcessManager", this.SessionID.ToString(), "After UpdateProcessDataFieldsOnCompletion() function.");
                 }
             }
-            else if(str_Temp != null)
+            else if(str_Error != null)
             {
                 objSDPropertyBag = new System.Collections.Specialized.StringDictionary();
                 objSDPropertyBag.Add("WORKFLOWPROCESSID", ProcessID);
                 objSDPropertyBag.Add("SUBFLOWACTIVITYID", SubflowActivityID);
                 objSDPropertyBag.Add("MOREINFO", "Error while getting formal and actual parameters for process.");
                 objALEError = new Welbeza.Services.Engines.ALEngineError();
-                objALEError.AppendError("GET_FORMAL_ACTUAL_PARAMETERS_FOR_PROCESS_FAILED", this.GetType().ToString(), "TransferDataOnProcessCompletion()", null, str_Temp);
-                str_Temp = objALEError.ErrorCollectionXML;
-                return str_Temp;
+                objALEError.AppendError("GET_FORMAL_ACTUAL_PARAMETERS_FOR_PROCESS_FAILED", this.GetType().ToString(), "TransferDataOnProcessCompletion()", null, str_Error);
+                str_Error = objALEError.ErrorCollectionXML;
+                return str_Error;
             }
 
             ALCommon.WriteLog(this.TenantName, "Process Manager", "ProcessManager", this.SessionID.ToString(), "End TransferDataOnProcessCompletion() function.");
             // Null means either that every step succeeded or that no XML was returned.
-            return str_Temp;
+            return str_Error;
         }
         #endregion
     }
