@@ -10,7 +10,7 @@ using Xunit;
 namespace Welbeza.Tests.Part030
 {
     [Collection(ServedApplication.Collection)]
-    public class PlannerHelperMendsTests : DatabaseTenant
+    public class PlannerUserSearchTests : DatabaseTenant
     {
         [Fact]
         public void EachChosenUserGetsAnActivitySearchWithoutAnOperationName()

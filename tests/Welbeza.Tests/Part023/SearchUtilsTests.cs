@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Welbeza.Tests.Part023
 {
-    public class SearchMendsTests
+    public class SearchUtilsTests
     {
         [Fact]
         public void AnObjectTypeOtherThanEntityOrFacetIsReportedAsNotFound()

@@ -8,7 +8,7 @@ namespace Welbeza.Tests.Part023
 {
     /// <summary>Runs on one DataManager whose transaction is never committed, so nothing stays.</summary>
     [Collection(Part011.TestInstallation.Collection)]
-    public class ObjectManagerMendsTests : Part019.DatabaseTenant
+    public class HierarchyDeleteTests : Part019.DatabaseTenant
     {
         static ulong NewID()
         {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Welbeza.Tests.Part024
 {
-    public class PMFacadeMendsTests
+    public class ReviewersAndFormsTests
     {
         [Fact]
         public void AReviewerWhoseLoginHoldsAnotherLoginIsNoDuplicate()

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Welbeza.Tests.Part026
 {
-    public class AdHocGroupingMendsTests
+    public class AdHocGroupingTests
     {
         static XElement Col(string rel, string obj, string field, string group, string aggregation) =>
             new XElement("CONFIGCOLUMNS", new XElement("RELATIONSHIPNAME", rel), new XElement("OBJECTNAME", obj), new XElement("FIELDNAME", field), new XElement("FIELDDATATYPE", "STRING"),
