@@ -1,7 +1,7 @@
 // Stand-in for the application servers whose logic the commit does not hold (ALStrategicPlannerWS,
 // ALICMService, ALMarketingWorkBenchWS, ALCampaignManagerWS, ALFormWS, Utility, ..., and the
 // operations of the other services that no engine serves). It handles every *.asmx page of the
-// web application (000_WebServices/web.config): a call whose page has an .asmx file whose class
+// web application (ALServices/web.config): a call whose page has an .asmx file whose class
 // holds the requested operation goes to ASP.NET's own web-service handler; any other SOAP call is
 // answered with a well-formed response (wrapped, literal, in the request's namespace) that echoes
 // the parameters it was sent, so the caller reads its ref parameters back, and holds no result.

@@ -9,7 +9,7 @@ using Xunit;
 namespace Welbeza.Tests
 {
     /// <summary>
-    /// Starts the web application (000_WebServices) under the web server of stubs/AspNetHost at
+    /// Starts the web application (ALServices) under the web server of stubs/AspNetHost at
     /// http://localhost/, the address the code's URLs name, for the tests of one collection; the
     /// services work on the PostgreSQL tenant of setup-tenant.sh (WELBEZA_TEST_TENANT in
     /// WELBEZA_HOME), through the same Mono registry as the tests.
@@ -24,7 +24,7 @@ namespace Welbeza.Tests
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Welbeza.sln")))
                 root = Path.GetDirectoryName(root.TrimEnd('/'));
-            m_Host = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(root, "stubs/AspNetHost/bin/Debug/AspNetHost.exe") + "\" \"" + Path.Combine(root, "000_WebServices") + "\"")
+            m_Host = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(root, "stubs/AspNetHost/bin/Debug/AspNetHost.exe") + "\" \"" + Path.Combine(root, "ALServices") + "\"")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,

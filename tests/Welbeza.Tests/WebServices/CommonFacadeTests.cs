@@ -6,13 +6,13 @@ using Welbeza.Solutions.Facade.CommonFacade;
 using Welbeza.Solutions.Facade.NotificationFacade;
 using Welbeza.Solutions.Facade.TMSFacade;
 using Welbeza.Solutions.Facade.UGMFacade;
-using Welbeza.Tests.Part019;
+using Welbeza.Tests.InfrastructureEngine;
 using Xunit;
 
 namespace Welbeza.Tests.WebServices
 {
     /// <summary>
-    /// The common facades (000_CommonFacade) against the served application: the notification
+    /// The common facades (Welbeza.Solutions.Facade.CommonFacade) against the served application: the notification
     /// service, and the type, named hierarchy, user and file services served over their engines.
     /// </summary>
     [Collection(ServedApplication.Collection)]

@@ -1,7 +1,7 @@
 using System.IO;
 using System.Xml;
 using Welbeza.Solutions.Facade.CommonFacade;
-using Welbeza.Tests.Part019;
+using Welbeza.Tests.InfrastructureEngine;
 using Xunit;
 
 namespace Welbeza.Tests.WebServices

@@ -1,7 +1,7 @@
 using System;
 using System.Xml;
 using Welbeza.Framework;
-using Welbeza.Tests.Part019;
+using Welbeza.Tests.InfrastructureEngine;
 using Xunit;
 
 namespace Welbeza.Tests.WebServices

@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Xml;
+using Welbeza.Solutions.Facade.MktgWorkBenchFacade;
+using Welbeza.Tests.InfrastructureEngine;
+using Xunit;
+
+namespace Welbeza.Tests.MktgWorkBenchFacade
+{
+    [Collection(ServedApplication.Collection)]
+    public class MktgWorkBenchFacadeTests : DatabaseTenant
+    {
+        [Fact]
+        public void ReverseTimeLineWritesTheServedDurationsIntoTheDeliverable()
+        {
+            var facade = new MktgWorkBenchFacadeClass("0", "101", Tenant, "English");
+            string deliverable = "<WORKFLOWPROCESS><WORKFLOWPROCESSID>7</WORKFLOWPROCESSID><PROCESS_ACTIVITY><ACTIVITY><SUBFLOWACTIVITY><WORKFLOWPROCESS>"
+                + "<WORKFLOWPROCESSID>8</WORKFLOWPROCESSID><PROCESS_INFORMATION><WORKFLOWPROCESSINFO><DURATION>7200</DURATION></WORKFLOWPROCESSINFO></PROCESS_INFORMATION>"
+                + "</WORKFLOWPROCESS></SUBFLOWACTIVITY></ACTIVITY></PROCESS_ACTIVITY></WORKFLOWPROCESS>";
+            string screen = "<List><Data><Group GroupByValue='8'><Row><Column Name='ACTIVITYID'>0</Column><Column Name='DURATION'>5</Column></Row></Group></Data></List>";
+
+            string status;
+            using (new AppSetting("ALMarketingWorkBenchWS"))
+            using (new AppSetting("ALProcessManagerWS"))
+                status = facade.CalculateReverseTimeLine(ref deliverable, screen, "VIEW", new DateTime(2024, 3, 8),
+                    out double duration, out DateTime start, out string updatedDates);
+
+            Assert.Null(status);
+            // The grid's 5 days went to the process manager service for minutes (8-hour days); its
+            // answer stands in the deliverable the workbench service sent back.
+            var result = new XmlDocument();
+            result.LoadXml(deliverable);
+            Assert.Equal("2400", result.SelectSingleNode("//SUBFLOWACTIVITY/WORKFLOWPROCESS/PROCESS_INFORMATION/WORKFLOWPROCESSINFO/DURATION").InnerText);
+        }
+
+        [Fact]
+        public void CalculateReverseTimeLine_BadScreenXml_ReturnsErrorCollection()
+        {
+            MktgWorkBenchFacadeClass facade = new MktgWorkBenchFacadeClass("501", "42", "Acme", "English");
+            string deliverable = "<WORKFLOWPROCESS/>";
+
+            string status = facade.CalculateReverseTimeLine(ref deliverable, "not xml", "EDIT",
+                new DateTime(2024, 3, 8), out double duration, out DateTime start, out string updatedDates);
+
+            XmlDocument error = new XmlDocument();
+            error.LoadXml(status);
+            Assert.Equal("MWBFACADE_DELIVERABLE_REVERSETIMELINE_FAILED", error.SelectSingleNode("ERRORCOLLECTION/ERROR/ERRORCODE").InnerText);
+            Assert.Equal("EXCEPTION", error.SelectSingleNode("ERRORCOLLECTION/ERROR/ERRORTYPE").InnerText);
+            Assert.Equal(new DateTime(1, 1, 1), start);
+        }
+
+        [Fact]
+        public void DueDateInASixDayWeekCountsTheMondayAfterSunday()
+        {
+            string tenant = "Wd" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string path = ALCommon.GetTenantXMLPath(tenant);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, "<CONFIGURATION><DATECALCULATION><WORKINGDAYS>6</WORKINGDAYS><WORKINGHOURS>8</WORKINGHOURS></DATECALCULATION></CONFIGURATION>");
+            try
+            {
+                // Four 8-hour days from Friday 8 March 2024: Friday, Saturday, Monday, Tuesday.
+                new MktgWorkBenchFacadeClass("0", "101", tenant, "English").GetDueDate(new DateTime(2024, 3, 8), "1920", out DateTime due);
+                Assert.Equal(new DateTime(2024, 3, 12), due);
+            }
+            finally
+            {
+                Directory.Delete(ALCommon.GetTenantPath(tenant), true);
+            }
+        }
+
+        [Fact]
+        public void ExpandingASubProcessWithARowAlreadyListedInsertsTheOthers()
+        {
+            var facade = new MktgWorkBenchFacadeClass("0", "101", Tenant, "English");
+            string current = "<List NumberOfRows='2'><Data><Group EndRow='2'>"
+                + "<Row Order='1'><Column Name='ACTIVITYID'>10</Column><Column Name='ACTIVITYNAME'>&lt;div/&gt;</Column></Row>"
+                + "<Row Order='2'><Column Name='ACTIVITYID'>21</Column></Row></Group></Data></List>";
+            string subProcess = "<List><Data><Group>"
+                + "<Row Order='1'><Column Name='ACTIVITYID'>20</Column></Row>"
+                + "<Row Order='2'><Column Name='ACTIVITYID'>21</Column></Row>"
+                + "<Row Order='3'><Column Name='ACTIVITYID'>22</Column></Row></Group></Data></List>";
+
+            facade.MergeCurrentAndSubProcessActivitiesXML("10", current, subProcess, "btn", out string merged);
+
+            var result = new XmlDocument();
+            result.LoadXml(merged);
+            XmlNodeList ids = result.SelectNodes("List/Data/Group/Row/Column[@Name='ACTIVITYID']");
+            Assert.Equal(new[] { "10", "20", "22", "21" }, new[] { ids[0].InnerText, ids[1].InnerText, ids[2].InnerText, ids[3].InnerText });
+            Assert.Equal("4", result.SelectSingleNode("List/@NumberOfRows").Value);
+        }
+    }
+}
