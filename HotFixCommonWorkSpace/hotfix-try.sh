@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Lays out a hot-fix install for a try of the tools 013-017 on this machine (see README):
+# Lays out a hot-fix install for a try of the hot-fix tools on this machine (see README):
 # an install folder with the hot-fix list "SASMOM HotFixes/SASMOMHotFixesList.xml" and
 # "Welbeza Updates/MigrationConfiguration.xml", and the values under HKLM\SOFTWARE\Welbeza that
 # the tools read (Installed Path ending in \, as the Windows installer writes it). Mono keeps that registry in the folder named by MONO_REGISTRY_PATH (default

@@ -6,7 +6,7 @@ using Welbeza.Services.Engines.DAMEngine;
 namespace ALServices
 {
     /// <summary>
-    /// ALDAMWS.asmx: the DAM operations the Cataloger calls, handed on to the DAM engine (010):
+    /// ALDAMWS.asmx: the DAM operations the Cataloger calls, handed on to the DAM engine:
     /// file watchers, file formats and XMP facet configuration of the tenants, catalog jobs, digital
     /// assets and job errors. The ALServiceHeader gives the engine's session, user, language and
     /// tenant.

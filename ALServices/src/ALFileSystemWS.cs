@@ -5,7 +5,7 @@ using Welbeza.Services.Engines;
 namespace ALServices
 {
     /// <summary>
-    /// ALFileSystemWS.asmx: the files of an object, handed on to 012's ALFile as the
+    /// ALFileSystemWS.asmx: the files of an object, handed on to the engines' ALFile as the
     /// ALServiceHeader's user, language and tenant.
     /// </summary>
     [WebService(Namespace = "Welbeza.WebServices")]

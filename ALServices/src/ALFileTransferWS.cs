@@ -5,7 +5,7 @@ using Welbeza.Services.Engines;
 namespace ALServices
 {
     /// <summary>
-    /// ALFileTransferWS.asmx: the Cataloger's (008) file transfer, the same FileTransfer as ALMTOMWS.
+    /// ALFileTransferWS.asmx: the Cataloger's file transfer, the same FileTransfer as ALMTOMWS.
     /// </summary>
     [WebService(Namespace = "Welbeza.WebServices")]
     public class ALFileTransferWS : WebService

@@ -8,7 +8,7 @@ namespace ALServices
 {
     /// <summary>
     /// ALInfrastructureWS.asmx: sign-in, sessions, tenants, personalization and data transfer,
-    /// handed on to the infrastructure engine (019). The ALServiceHeader gives the engine's
+    /// handed on to the infrastructure engine. The ALServiceHeader gives the engine's
     /// session, user, language and tenant.
     /// </summary>
     [WebService(Namespace = "Welbeza.WebServices")]

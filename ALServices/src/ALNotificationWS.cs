@@ -6,7 +6,7 @@ using Welbeza.Services.Engines.NotificationEngine;
 namespace ALServices
 {
     /// <summary>
-    /// ALNotificationWS.asmx: notifications, handed on to the notification engine (019) as the
+    /// ALNotificationWS.asmx: notifications, handed on to the notification engine as the
     /// ALServiceHeader's user, language and tenant.
     /// </summary>
     [WebService(Namespace = "Welbeza.WebServices")]

@@ -7,7 +7,7 @@ namespace ALServices
 {
     /// <summary>
     /// ALReportWS.asmx: report schedules, their runs and ad hoc exports, handed on to the report
-    /// engine (026) as the ALServiceHeader's session, user, language and tenant.
+    /// engine as the ALServiceHeader's session, user, language and tenant.
     /// </summary>
     [WebService(Namespace = "Welbeza.WebServices")]
     public class ALReportWS : WebService

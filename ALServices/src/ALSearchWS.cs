@@ -5,7 +5,7 @@ using Welbeza.Services.Engines;
 namespace ALServices
 {
     /// <summary>
-    /// ALSearchWS.asmx (class Search of its clients): searches, handed on to WelbezaSearch (012)
+    /// ALSearchWS.asmx (class Search of its clients): searches, handed on to WelbezaSearch
     /// as the ALServiceHeader's user, language and tenant.
     /// </summary>
     [WebService(Namespace = "Welbeza.WebServices")]
@@ -13,7 +13,7 @@ namespace ALServices
     {
         public ALServiceHeader ALServiceHeaderValue;
 
-        // The engine takes the session from the search's SESSIONINFO; some callers (e.g. 006's
+        // The engine takes the session from the search's SESSIONINFO; some callers (e.g. the campaign-manager facade's
         // Helper) send no header.
         private WelbezaSearch Engine()
         {

@@ -6,8 +6,8 @@ using Welbeza.Services.Engines.TMSEngine;
 namespace ALServices
 {
     /// <summary>
-    /// ALTMSWS.asmx: type information, handed on to the type engine (019 TMEngine), and named
-    /// hierarchy values, handed on to 012's NamedHierarchy, as the ALServiceHeader's user,
+    /// ALTMSWS.asmx: type information, handed on to the type engine (TMEngine), and named
+    /// hierarchy values, handed on to the engines' NamedHierarchy, as the ALServiceHeader's user,
     /// language and tenant.
     /// </summary>
     [WebService(Namespace = "Welbeza.WebServices")]

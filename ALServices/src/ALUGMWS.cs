@@ -5,7 +5,7 @@ using Welbeza.Services.Engines;
 namespace ALServices
 {
     /// <summary>
-    /// ALUGMWS.asmx: users, handed on to 012's UserGroup as the ALServiceHeader's user, language
+    /// ALUGMWS.asmx: users, handed on to the engines' UserGroup as the ALServiceHeader's user, language
     /// and tenant.
     /// </summary>
     [WebService(Namespace = "Welbeza.WebServices")]

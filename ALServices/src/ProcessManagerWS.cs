@@ -8,7 +8,7 @@ namespace ALServices
 {
     /// <summary>
     /// ProcessManagerWS.asmx (the proxy's page) and ALProcessManagerWS.asmx (the page of the
-    /// facades' setting key): the registered WSDLs of the process manager (025) and its durations
+    /// facades' setting key): the registered WSDLs of the process manager and its durations
     /// in the tenant's working days and minutes, as the ALServiceHeader's session, user, language
     /// and tenant. Its other operations have no engine in the commit; the stand-in
     /// (stubs/ServiceStandIn) answers them.

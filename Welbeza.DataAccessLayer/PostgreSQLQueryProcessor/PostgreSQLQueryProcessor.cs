@@ -1470,7 +1470,7 @@ namespace Welbeza.DataAccessLayer
             else if (Value is DateTime)
             {
                 // A date reads back in the parts it is written in (DAY, MONTH, YEAR, and the time
-                // when it has one), as the engines read it (e.g. 026 XmlToDateTime).
+                // when it has one), as the engines read it (e.g. the report engine's XmlToDateTime).
                 DateTime dtValue = (DateTime)Value;
                 Output.Append("<" + Name + "><DAY>" + dtValue.Day + "</DAY><MONTH>" + dtValue.Month + "</MONTH><YEAR>" + dtValue.Year + "</YEAR>"
                     + (dtValue.TimeOfDay == TimeSpan.Zero ? "" : "<HOUR>" + dtValue.Hour + "</HOUR><MINUTE>" + dtValue.Minute + "</MINUTE><SECOND>" + dtValue.Second + "</SECOND>") + "</" + Name + ">");

@@ -5,7 +5,7 @@
 #     PostgreSQLQueryProcessor plug-in, Npgsql and XMLManager.dll;
 #   - the registry value HKLM\SOFTWARE\WELBEZA "Installed Path" (Mono's registry);
 #   - the tenant list Configuration/XML/Welbeza.xml and the media processors' queue and job folders
-#     Configuration/XML/MediaRequestRouter.xml (from 012's src/MediaRequestRouter.xml);
+#     Configuration/XML/MediaRequestRouter.xml (from Welbeza.Services.Engines/src/MediaRequestRouter.xml);
 #   - the tenant configuration {Installed Path}<tenant>/Configuration/XML/TenantConfiguration.xml,
 #     its connection strings written with ALCommon.Encrypt.
 # Usage: setup-tenant.sh TENANT   (run as root, PostgreSQL running; builds the plug-in first)
@@ -90,8 +90,8 @@ cat > "${INSTALL}$TENANT/Configuration/XML/TenantConfiguration.xml" <<XML
 </CONFIGURATION>
 XML
 
-# The strategic planner's solution settings: its fiscal year (the calendar year), which the planner (030)
-# and the report facade (027, when it schedules a report) read.
+# The strategic planner's solution settings: its fiscal year (the calendar year), which the planner
+# and the report facade (when it schedules a report) read.
 mkdir -p "${INSTALL}$TENANT/StrategicPlanner/Configuration/XML"
 echo "<SolutionConfiguration><FISCALMONTH>JANUARY</FISCALMONTH><FISCALMONTHFORPREVIOUSYEAR>NO</FISCALMONTHFORPREVIOUSYEAR><FISCALYEARREQUIRED>YES</FISCALYEARREQUIRED></SolutionConfiguration>" > "${INSTALL}$TENANT/StrategicPlanner/Configuration/XML/SolutionConfiguration.xml"
 

@@ -1,3 +1,3 @@
-// The infrastructure engine's SessionManagerInterfaceClass (part 019) applies the tenant's
+// The infrastructure engine's SessionManagerInterfaceClass applies the tenant's
 // login rules that TenantSettings reads.
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Welbeza.Services.Engines.InfrastructureEngine")]

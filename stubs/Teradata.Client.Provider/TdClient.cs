@@ -1,5 +1,5 @@
 // Stand-in for the Teradata .NET data provider (Teradata.Client.Provider) as the report scheduler
-// (002) and the report engine (026) call it: connection, stored-procedure and text commands,
+// and the report engine call it: connection, stored-procedure and text commands,
 // parameters, data adapter and TdType. The served package no longer has TdType.LongVarChar, which
 // the code uses, and no Teradata database can run here: Open always fails.
 using System;

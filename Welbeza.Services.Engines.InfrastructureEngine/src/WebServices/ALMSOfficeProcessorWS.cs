@@ -1,6 +1,6 @@
 //------------------------------------------------------------------------------
 // Client proxy of the MS Office processor web service (ALMSOfficeProcessorWS), in the
-// style wsdl.exe generates; only the operations that the engines (019, 026) call.
+// style wsdl.exe generates; only the operations that the infrastructure and report engines call.
 //------------------------------------------------------------------------------
 
 namespace Welbeza.WebServices.ALMSOfficeProcessorWS

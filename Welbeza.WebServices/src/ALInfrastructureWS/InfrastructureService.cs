@@ -1,6 +1,6 @@
 // Client proxy of the ALInfrastructureWS.asmx web service, in the style of a generated
 // "Web Reference"; it holds only the operations its callers use (the windows-service common part,
-// 028, and the facades: personalization, data transfer). Callers set Url from
+// ServiceCommon, and the facades: personalization, data transfer). Callers set Url from
 // ALCommon.GetWebServiceURL / BaseFacade.GetWebServiceURL("ALInfrastructureWS"), so the default
 // below is only a local fallback.
 namespace Welbeza.WebServices.ALInfrastructureWS {

@@ -1,6 +1,6 @@
 // Client proxy of the ALNotificationWS.asmx web service, in the style of a generated
 // "Web Reference"; it holds only the operations its callers use (StampNotification for the
-// windows-service Notification, 028; SendNotification and StampNotification for the facades).
+// windows-service Notification of ServiceCommon; SendNotification and StampNotification for the facades).
 // Callers set Url from ALCommon.GetWebServiceURL / BaseFacade.GetWebServiceURL("ALNotificationWS"),
 // so the default below is only a local fallback.
 namespace Welbeza.WebServices.ALNotificationWS {

@@ -8,7 +8,7 @@ namespace Welbeza.WebServices.ALSearchWS {
     using System.ComponentModel;
     
     
-    // DoSearch operation of the ALSearchWS client (marketing-workbench facade, 021).
+    // DoSearch operation of the ALSearchWS client (marketing-workbench facade).
     public partial class Search {
         
         /// <remarks/>

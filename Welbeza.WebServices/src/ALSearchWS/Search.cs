@@ -9,7 +9,7 @@ namespace Welbeza.WebServices.ALSearchWS {
     
     
     // Client for the ALSearchWS web service (class Search), in the style wsdl.exe generates, with only
-    // the operations callers use (GetHierarchialData for the campaign-manager facade, 006); other
+    // the operations callers use (GetHierarchialData for the campaign-manager facade); other
     // parts add the operations they call beside it (the class is partial).
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.5420")]

@@ -181,7 +181,7 @@ namespace Welbeza.Tests.ALReportScheduler
             Assert.Contains("ERR_REPORTSCHEDULER_EXPORTFAILED", analyticalError);
             Assert.DoesNotContain("could not be configured", analyticalError);
 
-            // The report facade (027) resends the run that failed.
+            // The report facade resends the run that failed.
             using (new AppSetting("ALReportWS"))
             {
                 bool exists = false;

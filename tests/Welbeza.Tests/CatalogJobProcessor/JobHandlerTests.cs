@@ -16,7 +16,7 @@ using Xunit;
 namespace Welbeza.Tests.CatalogJobProcessor
 {
     /// <summary>
-    /// A catalog job put in the tenant by 010's DAMJob.CreateJob, run by the Cataloger's job
+    /// A catalog job put in the tenant by the DAM engine's DAMJob.CreateJob, run by the Cataloger's job
     /// processor and job handler against the served DAM, infrastructure and notification services.
     /// </summary>
     [Collection(ServedApplication.Collection)]

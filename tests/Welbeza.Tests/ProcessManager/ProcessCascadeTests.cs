@@ -47,7 +47,7 @@ namespace Welbeza.Tests.ProcessManager
         }
     }
 
-    /// <summary>The cascade on the PostgreSQL tenant of setup-tenant.sh, with the 025 types of schema.sql.</summary>
+    /// <summary>The cascade on the PostgreSQL tenant of setup-tenant.sh, with the process manager's types of schema.sql.</summary>
     [Collection(DataAccessLayer.TestInstallation.Collection)]
     public class ProcessCascadeDatabaseTests : InfrastructureEngine.DatabaseTenant
     {

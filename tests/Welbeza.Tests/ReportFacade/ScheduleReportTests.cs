@@ -8,7 +8,7 @@ using Xunit;
 namespace Welbeza.Tests.ReportFacade
 {
     /// <summary>
-    /// The report facade's schedules, through the served ALReportWS and the report engine (026).
+    /// The report facade's schedules, through the served ALReportWS and the report engine.
     /// </summary>
     [Collection(ServedApplication.Collection)]
     public class ScheduleReportTests : DatabaseTenant
