@@ -1,4 +1,4 @@
--- Schema of the object manager (023) for the PostgreSQL query processor: the tables and
+-- Schema of the object manager for the PostgreSQL query processor: the tables and
 -- columns the object manager names, in their plainest form. Identifiers are unquoted, so
 -- PostgreSQL folds them to lower case and the upper-case names of the code match them.
 -- Columns ending in ID hold the 64-bit IDs, the order/count/privilege columns integers, the rest text.
@@ -257,7 +257,7 @@ CREATE TABLE ALFS_DURABLELOG (
 
 -- Seed rows the code reads: the rule every new type is added to (EntityType.addClauseInDefaultRule
 -- reads "DEFAULT RULE" and the EVERYONE accessor role), the built-in USER entity type whose ID the
--- authorization checks read, the administrator user, and group 104 that the report engine (026)
+-- authorization checks read, the administrator user, and group 104 that the report engine
 -- grants rights to.
 INSERT INTO ALOM_ENTITYTYPE (ENTITYTYPEID, ENTITYTYPENAME, TABLENAME, ISBUILTIN, PRIMARYKEY, TYPEDESCRIPTION)
     VALUES (1, 'USER', 'ALENT_USER', '1', 'USERID', 'User');
@@ -267,9 +267,9 @@ INSERT INTO ALOM_SCHEMA (SCHEMAID, OBJECTTYPEID, OBJECTTYPE, TYPENAME, TABLENAME
     VALUES (11, 1, 'ENTITY', 'USER', 'ALENT_USER', 'LOGINNAME', 'STRING', '255', 'TRUE', 'FALSE', 'FALSE', 1);
 INSERT INTO ALOM_SCHEMA (SCHEMAID, OBJECTTYPEID, OBJECTTYPE, TYPENAME, TABLENAME, FIELDNAME, FIELDTYPE, FIELDSIZE, ISMANDATORY, ISPRIMARYKEY, ISNAMEDHIERARCHY, DISPLAYORDER)
     VALUES (21, 2, 'ENTITY', 'GROUP', 'ALENT_GROUP', 'GROUPNAME', 'STRING', '255', 'TRUE', 'FALSE', 'FALSE', 1);
--- The user fields the sign-in checks (019 SessionManagerInterfaceClass) read and write, the
+-- The user fields the sign-in checks (the infrastructure engine's SessionManagerInterfaceClass) read and write, the
 -- USERSESSION entity of a signed-in user (relation USER_USERSESSION) and the USERPERSONALIZATION
--- facet of a user (relation USER_PERSONALIZATION, 019 UserPersonalization).
+-- facet of a user (relation USER_PERSONALIZATION, the infrastructure engine's UserPersonalization).
 INSERT INTO ALOM_SCHEMA (SCHEMAID, OBJECTTYPEID, OBJECTTYPE, TYPENAME, TABLENAME, FIELDNAME, FIELDTYPE, FIELDSIZE, ISMANDATORY, ISPRIMARYKEY, ISNAMEDHIERARCHY) VALUES
     (12, 1, 'ENTITY', 'USER', 'ALENT_USER', 'USERID', 'INTEGER', '0', 'TRUE', 'TRUE', 'FALSE'),
     (13, 1, 'ENTITY', 'USER', 'ALENT_USER', 'PASSWORD', 'STRING', '255', 'FALSE', 'FALSE', 'FALSE'),
@@ -338,7 +338,7 @@ INSERT INTO ALOM_AUTHORIZATION (AUTHORIZATIONID, ACCESSRULECLAUSEID, ACCESSORID,
     (1, 1, 500, 'EVERYONE', 0, 101, 'ENTITY', 'READ', 3),
     (2, 3, 500, 'EVERYONE', 0, 101, 'ENTITY', 'WRITE', 2);
 
--- The report scheduler's (002) types, which it searches through the object manager: schedules
+-- The report scheduler's types, which it searches through the object manager: schedules
 -- (entity SCHEDULEDREPORTDETAILS) with their instances (entity SCHEDULEDREPORTINSTANCES), the
 -- analytical report (facet) or ad hoc report (entity) a schedule runs, its e-mail recipients
 -- (facet), and the owner, users and groups it is sent to, with the user STATUS and group ISDELETED
@@ -440,10 +440,10 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
     (202, 1, 500, 'ROLE', 'ENTITY', 202, 'DELETE', 1);
 
 -- The types of the engines' ID series, cart and configurations: the object ID series of the
--- infrastructure engine (019, entity NEXTID), the cart of a user (012 Cart, entity CART with
--- relation USER_CART) and the named configurations of 012 ALConfiguration (entity CONFIGURATION,
+-- infrastructure engine (entity NEXTID), the cart of a user (the engines' Cart, entity CART with
+-- relation USER_CART) and the named configurations of the engines' ALConfiguration (entity CONFIGURATION,
 -- CONFIGVALUE an XML field), each read and written by every user (READ and WRITE for EVERYONE in
--- the default rule); configurations are also deleted (012 DeleteConfiguration, 019
+-- the default rule); configurations are also deleted (the engines' DeleteConfiguration, the infrastructure engine's
 -- DeleteEntityInstances), so CONFIGURATION has the default rule's EVERYONE DELETE clause, as
 -- EntityType gives each type it creates.
 CREATE TABLE ALENT_NEXTID (
@@ -501,12 +501,12 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
     (3009, 1, 500, 'ROLE', 'ENTITY', 3002, 'READ', 3),
     (3010, 1, 500, 'ROLE', 'ENTITY', 3003, 'READ', 3),
     (3013, 1, 500, 'ROLE', 'ENTITY', 3003, 'DELETE', 1);
--- Report schedules and ad hoc reports are updated by their users (026), as write access is checked.
+-- Report schedules and ad hoc reports are updated by their users through the report engine, as write access is checked.
 INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID, ACCESSORTYPE, OBJECTTYPE, OBJECTTYPEID, PRIVILEGENAME, PRIVILEGEVALUE) VALUES
     (3011, 1, 500, 'ROLE', 'ENTITY', 201, 'WRITE', 2),
     (3012, 1, 500, 'ROLE', 'ENTITY', 202, 'WRITE', 2);
 
--- The notifications the notification engine (019 NotificationEngine.StampNotification) stores as
+-- The notifications the notification engine (NotificationEngine.StampNotification) stores as
 -- entity NOTIFICATION, as NotificationHelper builds them: type, sender, channels, subject,
 -- message, links and the files attached (FILECOLLECTION), with the time they were stamped.
 CREATE TABLE ALENT_NOTIFICATION (
@@ -539,9 +539,9 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
            (5003, 1, 500, 'ROLE', 'ENTITY', 5001, 'WRITE', 2),
            (5004, 1, 500, 'ROLE', 'ENTITY', 5001, 'READ', 3);
 
--- The personalization column of the strategic planner's controls (019
+-- The personalization column of the strategic planner's controls (the infrastructure engine's
 -- UpdateUserPersonalizationForControl with column PLANNERPERSONALIZATION), and the data-transfer
--- configurations 019 DataTransferEngine.IsDataTransferConfigurationExist looks up by name.
+-- configurations the infrastructure engine's DataTransferEngine.IsDataTransferConfigurationExist looks up by name.
 ALTER TABLE ALFCT_USERPERSONALIZATION ADD COLUMN PLANNERPERSONALIZATION TEXT;
 CREATE TABLE ALENT_DATATRANSFERCONFIG (
     DTCONFIGID BIGINT NOT NULL PRIMARY KEY,
@@ -556,7 +556,7 @@ INSERT INTO ALOM_SCHEMA (SCHEMAID, OBJECTTYPEID, OBJECTTYPE, TYPENAME, TABLENAME
 INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID, ACCESSORTYPE, OBJECTTYPE, OBJECTTYPEID, PRIVILEGENAME, PRIVILEGEVALUE)
     VALUES (5034, 1, 500, 'ROLE', 'ENTITY', 5031, 'DELETE', 1);
 
--- The process manager's (025) status cascade (ActivityStatusChanged, ProcessStatusChanged): the
+-- The process manager's status cascade (ActivityStatusChanged, ProcessStatusChanged): the
 -- workflow process (entity WORKFLOWPROCESS) with its activities (PROCESS_ACTIVITY), start and end
 -- activity, transitions (entity TRANSITION, PROCESS_TRANSITION) and the sub-process a subflow
 -- activity runs (SUBFLOWACTIVITY), with the fields the cascade reads and writes.
@@ -607,9 +607,9 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
     (4053, 1, 500, 'ROLE', 'ENTITY', 4003, 'DELETE', 1),
     (4054, 1, 500, 'ROLE', 'ENTITY', 4001, 'WRITE', 2),
     (4055, 1, 500, 'ROLE', 'ENTITY', 4002, 'WRITE', 2);
--- The campaign manager's (006) campaigns and the folders that hold them (relation FOLDER_CAMPAIGN),
+-- The campaign manager's campaigns and the folders that hold them (relation FOLDER_CAMPAIGN),
 -- which the campaign facade counts through the search service when it files a new campaign, and
--- the WSDLs registered through the process manager (025 CreateWSDL, UpdateWSDL).
+-- the WSDLs registered through the process manager (CreateWSDL, UpdateWSDL).
 CREATE TABLE ALENT_CAMPAIGN (
     CAMPAIGNID BIGINT NOT NULL PRIMARY KEY,
     NAME TEXT,
@@ -674,8 +674,8 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
     (8058, 1, 500, 'ROLE', 'ENTITY', 8002, 'READ', 3),
     (8059, 1, 500, 'ROLE', 'ENTITY', 8003, 'READ', 3);
 
--- The report engine's (026) schedules and ad hoc reports, as its web service ALReportWS and the
--- scheduler (002) use them: the timing a schedule is saved with (SaveScheduleReportInstanceDetails)
+-- The report engine's schedules and ad hoc reports, as its web service ALReportWS and the
+-- scheduler use them: the timing a schedule is saved with (SaveScheduleReportInstanceDetails)
 -- and its runs are worked out from, the ad hoc filter it runs with, its next and last run, the
 -- error of a run and the notification that sent it (with that notification's recipients and their
 -- diagnostics, which the scheduler's delivery check reads), and an ad hoc report's name and
@@ -736,7 +736,7 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
     (6204, 1, 500, 'ROLE', 'ENTITY', 203, 'WRITE', 2),
     (6205, 1, 500, 'ROLE', 'ENTITY', 203, 'READ', 3);
 
--- The DAM's types (010 DAMJob and RecycleBin, and the Cataloger's ALDAMWS operations): catalog
+-- The DAM's types (the DAM engine's DAMJob and RecycleBin, and the Cataloger's ALDAMWS operations): catalog
 -- jobs with their creator and errors, digital assets in sections with their content revisions and
 -- renditions (size, depth, resolution and the stored file), collections, the recycle bin, the file
 -- formats the cataloger knows and the tenant's file watchers, DAM jobs with their asset process.
@@ -943,7 +943,7 @@ INSERT INTO ALOM_ACCESSRULECLAUSES (ACCESSRULECLAUSEID, ACCESSRULEID, ACCESSORID
     (7063, 1, 500, 'ROLE', 'ENTITY', 7011, 'DELETE', 1),
     (7064, 1, 500, 'ROLE', 'ENTITY', 7012, 'DELETE', 1);
 
--- The strategic planner's forecast configurations (030 ForecastConfigurationFacade) with their
+-- The strategic planner's forecast configurations (ForecastConfigurationFacade) with their
 -- periods, whose fiscal year the planner (StrategicPlanner_Helper.CalculateFisalYear_Year) finds by
 -- the PERIOD-type configuration that has a period covering a date. Every user may read, write and
 -- delete them.
