@@ -94,7 +94,7 @@ ObjectManagerBase
                 if (OMDataManager.TraceEnabled)
                     ExceptionTracing.TraceLog(strFuncEnterMsg, "Authorization", this.TenantName, DateTime.Now);
 
-                Err = OMDataManager.DataProvider.AddClause("ENTITYTYEIID", OMFieldDataType.INTEGER, OMOperator.EQUAL, ObjectTypeID, OMConjunction.OR);
+                Err = OMDataManager.DataProvider.AddClause("ENTITYTYPEID", OMFieldDataType.INTEGER, OMOperator.EQUAL, ObjectTypeID, OMConjunction.OR);
                 if ((Err != null)) return Err;
 
                 Err = OMDataManager.DataProvider.ReadAllRecord("AccessRule", "ALOM_ACCESSRULE", null, ref ObjDetailsXML);
