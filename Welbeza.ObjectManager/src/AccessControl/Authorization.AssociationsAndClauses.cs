@@ -318,9 +318,9 @@ namespace Welbeza.ObjectManager.AccessControl
             ulong ContainsID, ulong ContainsTypeID)
         {
             // Links a contained entity into a container and records authorizations for both.
-            // Clauses from the contained type's rules, and then from the rule named "Default Rule"
-            // for the contained type, are each applied to the container and to the contained
-            // object, in that order. The transaction rules match
+            // Clauses from the contained type's rules, or, when that type has none, from the rule
+            // named "Default Rule" for the contained type, are each applied to the container and
+            // to the contained object, in that order. The transaction rules match
             // ApplyAuthorizationForAssociateEntityFacet.
             XmlDocument XMLDoc_AccessRule = null;
             XmlDocument XMLDoc_Clause = null;
@@ -508,7 +508,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     }
                 }
 
-                if (strAccessRuleXML != null || strAccessRuleXML != "")
+                if (strAccessRuleXML == null || strAccessRuleXML == "")
                 {
                     // The default rule's clauses are filtered by the contained type's ID but
                     // applied to both objects, so the container also receives clauses chosen for
@@ -538,9 +538,7 @@ namespace Welbeza.ObjectManager.AccessControl
                         return omErrorProcessed;
                     }
 
-                    // Missing default clauses fail the call even if type-based authorizations were
-                    // already written. Those are undone only when this method owns the
-                    // transaction.
+                    // Missing default clauses fail the call.
                     if (ClauseXML == null || ClauseXML == "")
                     {
                         IsErrorProcessed = true;

@@ -1,0 +1,34 @@
+using System;
+using Welbeza.DataAccessLayer;
+using Welbeza.ObjectManager.AccessControl;
+using Xunit;
+
+namespace Welbeza.Tests.ObjectManager
+{
+    /// <summary>Runs on one DataManager whose transaction is never committed, so nothing stays.</summary>
+    [Collection(DataAccessLayer.TestInstallation.Collection)]
+    public class AuthorizationTests : InfrastructureEngine.DatabaseTenant
+    {
+        static ulong NewID()
+        {
+            ulong id = 0;
+            ALCommon.GenerateUniqueID(ref id);
+            return id % 1000000000000UL;
+        }
+
+        [Fact]
+        public void AContainedTypeWithItsOwnRuleTakesOnlyThatRulesClauses()
+        {
+            DataManager dm = new DataManager(Tenant);
+            try
+            {
+                ulong containerType = NewID(), containsType = NewID(), rule = NewID(), clause = NewID();
+                Assert.Null(dm.DataProvider.CreateRecord("ALOM_ACCESSRULE", "<ROOT><ACCESSRULEID>" + rule + "</ACCESSRULEID><ACCESSRULENAME>Catalogues</ACCESSRULENAME><ENTITYTYPEID>" + containsType + "</ENTITYTYPEID></ROOT>"));
+                Assert.Null(dm.DataProvider.CreateRecord("ALOM_ACCESSRULECLAUSES", "<ROOT><ACCESSRULECLAUSEID>" + clause + "</ACCESSRULECLAUSEID><ACCESSRULEID>" + rule + "</ACCESSRULEID><ACCESSORID>500</ACCESSORID><ACCESSORTYPE>EVERYONE</ACCESSORTYPE><OBJECTTYPE>ENTITY</OBJECTTYPE><OBJECTTYPEID>" + containsType + "</OBJECTTYPEID><PRIVILEGENAME>READ</PRIVILEGENAME><PRIVILEGEVALUE>3</PRIVILEGEVALUE></ROOT>"));
+                // The default rule has no clause for this type, so reaching it would fail the call.
+                Assert.Null(new Authorization(dm).ApplyAuthorizationForAssociateEntityEntity(NewID(), containerType, NewID(), containsType));
+            }
+            finally { dm.DataProvider.Close(); }
+        }
+    }
+}
