@@ -942,9 +942,8 @@ namespace Welbeza.ObjectManager.AccessControl
                     return objReturnError;
                 }
 
-                // objOMError.ErrorType is read here, so this line throws if the first Read
-                // returned null with an empty result; the exception is rethrown to the caller.
-                if (strRelnXML == "" && objOMError.ErrorType == OMErrorType.None)
+                // An empty result with no error, or with an error of type None, is read once more.
+                if (strRelnXML == "" && (objOMError == null || objOMError.ErrorType == OMErrorType.None))
                 {
                     objOMError = objRelationshipObjectTypes.Read(ObjectTypeID, AccessorEntityTypeID, ref strRelnXML);
                     if ((objOMError != null) && (objOMError.ErrorType != OMErrorType.None))
