@@ -634,12 +634,16 @@ namespace Welbeza.ObjectManager.GroupHierarchy
 
                         CheckIfPathExist(ChildGroupID, FinalPath.ToString(), ref PathExist);
 
-                        // The delete is keyed on the row's own GROUPHIERARCHYID, so only that row
-                        // goes and other paths of the same group remain.
+                        // The update or delete is keyed on the row's own GROUPHIERARCHYID, so only
+                        // that row changes and other paths of the same group remain. A row whose
+                        // rewritten path is already stored goes; any other row keeps the new path.
                         omError = OMDataManager.DataProvider.AddClause("GROUPHIERARCHYID", OMFieldDataType.Integer, OMOperator.Equal, PathID.ToString(), OMConjunction.And);
                         if (omError != null)
                             return omError;
-                        omError = OMDataManager.DataProvider.DeleteRecord("ALOM_GROUPHIERARCHY");
+                        if (PathExist)
+                            omError = OMDataManager.DataProvider.DeleteRecord("ALOM_GROUPHIERARCHY");
+                        else
+                            omError = OMDataManager.DataProvider.UpdateRecord("ALOM_GROUPHIERARCHY", Node.OuterXml);
                         if (omError != null)
                             return omError;
                     }

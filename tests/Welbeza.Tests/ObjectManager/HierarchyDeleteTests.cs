@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Welbeza.DataAccessLayer;
 using Welbeza.ObjectManager.NamedHierarchy;
 using Xunit;
@@ -33,6 +34,25 @@ namespace Welbeza.Tests.ObjectManager
                 Assert.Null(groups.DeleteGroup("<GROUPIDLIST><GROUPID>" + parent + "</GROUPID></GROUPIDLIST>"));
                 Assert.Null(groups.ReadAncestorHierarchy("<GROUPIDLIST><GROUPID>" + child + "</GROUPID></GROUPIDLIST>", ref ancestors));
                 Assert.Equal(child.ToString(), ancestors);
+            }
+            finally { dm.DataProvider.Close(); }
+        }
+
+        [Fact]
+        public void DeletingAMiddleGroupHangsItsChildFromTheGrandparent()
+        {
+            DataManager dm = new DataManager(Tenant);
+            try
+            {
+                ulong grandparent = NewID(), parent = NewID(), child = NewID();
+                string ancestors = null;
+                Groups groups = new Groups(dm);
+                Assert.Null(groups.AddMembership(grandparent, null, null));
+                Assert.Null(groups.AddMembership(parent, "<PARENTCOLLECTION><PARENTID>" + grandparent + "</PARENTID></PARENTCOLLECTION>", null));
+                Assert.Null(groups.AddMembership(child, "<PARENTCOLLECTION><PARENTID>" + parent + "</PARENTID></PARENTCOLLECTION>", null));
+                Assert.Null(groups.DeleteGroup("<GROUPIDLIST><GROUPID>" + parent + "</GROUPID></GROUPIDLIST>"));
+                Assert.Null(groups.ReadAncestorHierarchy("<GROUPIDLIST><GROUPID>" + child + "</GROUPID></GROUPIDLIST>", ref ancestors));
+                Assert.Equal(new[] { child.ToString(), grandparent.ToString() }, ancestors.Split(',').OrderBy(id => id == grandparent.ToString()));
             }
             finally { dm.DataProvider.Close(); }
         }
