@@ -77,6 +77,11 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                 if (ht.Contains("INPUTXMLPATH"))
                 {
                     inputXmlPath = (string)ht["INPUTXMLPATH"];
+                    // The input XML is expected in the session's temp folder, like the other files read here.
+                    if (!Path.GetFullPath(inputXmlPath).StartsWith(Path.GetFullPath(ALSolutionCommon.GetTempPath(sessionID)), StringComparison.OrdinalIgnoreCase))
+                    {
+                        throw new ArgumentException("Input XML path must refer to a file inside the session's temporary folder.", "customData");
+                    }
                     localisedTextNode = GetLocalizedMessageNode(tenantName, Language);
                     inputXML = File.ReadAllText(inputXmlPath);
                     inputXML = inputXML.Replace("$AL$Messages$AL$", localisedTextNode);

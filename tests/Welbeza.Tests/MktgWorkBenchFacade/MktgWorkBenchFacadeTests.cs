@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Xml;
 using Welbeza.Solutions.Facade.MktgWorkBenchFacade;
 using Welbeza.Tests.InfrastructureEngine;
@@ -87,6 +88,17 @@ namespace Welbeza.Tests.MktgWorkBenchFacade
             XmlNodeList ids = result.SelectNodes("List/Data/Group/Row/Column[@Name='ACTIVITYID']");
             Assert.Equal(new[] { "10", "20", "22", "21" }, new[] { ids[0].InnerText, ids[1].InnerText, ids[2].InnerText, ids[3].InnerText });
             Assert.Equal("4", result.SelectSingleNode("List/@NumberOfRows").Value);
+        }
+
+        [Fact]
+        public void DiagramInputXmlOutsideTheSessionTempFolderIsRefused()
+        {
+            Type workflow = typeof(MktgWorkBenchFacadeClass).Assembly.GetType("Welbeza.Solutions.Facade.MktgWorkBenchFacade.MWB_VisualWorkflow");
+            // The tenant's configuration file sits outside the session's temp folder.
+            object[] args = { "7", Tenant, "MarketingWorkbench", "501", "101", "English", "InputXMLPath=" + ALCommon.GetTenantXMLPath(Tenant) };
+
+            var error = Assert.Throws<TargetInvocationException>(() => workflow.GetMethod("GetDiagram").Invoke(Activator.CreateInstance(workflow), args));
+            Assert.IsType<ArgumentException>(error.InnerException);
         }
     }
 }
