@@ -69,10 +69,12 @@ namespace Welbeza.Services.Engines
                 OM = new OMInterface(UserID, Language, TenantName);
                 VersionString.Append(@"<INPUTXML><TRANSACTION>False</TRANSACTION><OPERATION>");
                 VersionString.Append(@"<OBJECTNAME>ENTITY</OBJECTNAME><METHOD>UPDATEDATA</METHOD><PARAM Name=""INPUTXML"">");
+                ALSpecialCharHandling.EncodeSpecialCharacters(ref FilterValue);
                 VersionString.AppendFormat(@"<{0}><{1}>{2}</{1}>", EntityName.ToUpper(), FilterKey.ToUpper(), FilterValue);
                 VersionString.AppendFormat(@"<{0} TYPE=""RELATION"">", VersionFacetRelationShip.ToUpper());
                 VersionString.AppendFormat(@"<VERSIONFACET><VERSIONDATE><DAY>{0}</DAY><MONTH>{1}</MONTH><YEAR>{2}</YEAR><HOUR>{3}</HOUR><MINUTE>{4}</MINUTE><SECOND>{5}</SECOND></VERSIONDATE>",
                                         CurrentTime.Day.ToString(), CurrentTime.Month.ToString(), CurrentTime.Year.ToString(), CurrentTime.Hour.ToString(), CurrentTime.Minute.ToString(), CurrentTime.Second.ToString());
+                ALSpecialCharHandling.EncodeSpecialCharacters(ref LoginName);
                 VersionString.AppendFormat(@"<CREATORLOGIN>{0}</CREATORLOGIN>", LoginName);
                 ALSpecialCharHandling.EncodeSpecialCharacters(ref Firstname);
                 VersionString.AppendFormat(@"<CREATORFIRSTNAME>{0}</CREATORFIRSTNAME>", Firstname);
@@ -80,6 +82,7 @@ namespace Welbeza.Services.Engines
                 VersionString.AppendFormat(@"<CREATORLASTNAME>{0}</CREATORLASTNAME>", Lastname);
                 ALSpecialCharHandling.EncodeSpecialCharacters(ref Comment);
                 VersionString.AppendFormat(@"<COMMENTS>{0}</COMMENTS>", Comment);
+                ALSpecialCharHandling.EncodeSpecialCharacters(ref AdditionInfo);
                 VersionString.AppendFormat(@"<ADDITIONALINFO>{0}</ADDITIONALINFO>", AdditionInfo);
                 VersionString.AppendFormat(@"<VERSIONDATA>{0}</VERSIONDATA></VERSIONFACET>", InputXML);
                 VersionString.AppendFormat(@"</{0}>", VersionFacetRelationShip.ToUpper());
