@@ -2210,8 +2210,6 @@ namespace Welbeza.Services.Engines.InfrastructureEngine
                     xmlNodeListFileFields = xmlNodeEntity.SelectSingleNode(XPathNode);
                     if (xmlNodeListFileFields != null)
                     {
-                        xmlNodeListFileFields = xmlNodeListFileFields.ParentNode;
-
                         ((XmlElement)xmlNodeListFileFields).SetAttribute("COPYFILES", "FALSE");
                         xmlNodeListFileFields.ParentNode.RemoveChild(xmlNodeListFileFields);
                     }

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using Welbeza.Framework;
 using Welbeza.Services.Engines.InfrastructureEngine;
 using Welbeza.SessionManager;
 using Xunit;
@@ -45,6 +47,42 @@ namespace Welbeza.Tests.InfrastructureEngine
                 Assert.Null(personalization.GetUserPersonalization("ADHOCREPORTFILTERPERSONALIZATION", "RPT_7", out read));
                 Assert.Equal("<RPT_7>" + value + "</RPT_7>", System.Text.RegularExpressions.Regex.Replace(read, @">\s+<", "><"));
             }
+        }
+
+        [Fact]
+        public void CopyLeavesOutOnlyTheOmittedFileField()
+        {
+            ulong NewID() { ulong id = 0; ALCommon.GenerateUniqueID(ref id); return id % 1000000000000UL; }
+            ulong typeID = NewID(), docID = NewID();
+            string type = "DOC" + typeID, fields = "", files = "", folder = Path.Combine(Path.GetTempPath(), type);
+            Directory.CreateDirectory(folder);
+            foreach (string field in new[] { "DOCID INTEGER", "NAME STRING", "SCAN FILE", "COVER FILE" })
+            {
+                string[] f = field.Split(' ');
+                fields += "<FIELD><SCHEMAID>" + NewID() + "</SCHEMAID><OBJECTTYPEID>" + typeID + "</OBJECTTYPEID><OBJECTTYPE>ENTITY</OBJECTTYPE><FIELDNAME>" + f[0] + "</FIELDNAME><FIELDTYPE>" + f[1] +
+                    "</FIELDTYPE><FIELDSIZE>255</FIELDSIZE><ISMANDATORY>FALSE</ISMANDATORY><ISPRIMARYKEY>" + (f[0] == "DOCID" ? "TRUE" : "FALSE") + "</ISPRIMARYKEY><ISNAMEDHIERARCHY>FALSE</ISNAMEDHIERARCHY></FIELD>";
+                if (f[1] == "FILE")
+                {
+                    File.WriteAllText(Path.Combine(folder, f[0] + ".pdf"), f[0]);
+                    files += "<FILE><NAME>" + f[0] + ".pdf</NAME><PATH>" + Path.Combine(folder, f[0] + ".pdf") + "</PATH><FIELDNAME>" + f[0] + "</FIELDNAME></FILE>";
+                }
+            }
+            foreach (string operation in new[] { "<OBJECTNAME>ENTITYTYPE</OBJECTNAME><METHOD>CREATE</METHOD><PARAM Name=\"INPUTXML\"><TYPE><TYPEID>" + typeID + "</TYPEID><TYPENAME>" + type +
+                "</TYPENAME><PRIMARYKEY>DOCID</PRIMARYKEY><FIELDCOLLECTION>" + fields + "</FIELDCOLLECTION></TYPE></PARAM>", "<OBJECTNAME>ENTITY</OBJECTNAME><METHOD>CREATE</METHOD><PARAM Name=\"INPUTXML\"><" + type +
+                "><DOCID>" + docID + "</DOCID><NAME>Scanned</NAME><FILESYSTEM>" + files + "</FILESYSTEM></" + type + "></PARAM>" })
+            {
+                string input = "<INPUTXML><OPERATION>" + operation + "</OPERATION></INPUTXML>", error = new OMInterface(101, "en-US", Tenant).Execute(ref input);
+                Assert.True(error == null, error);
+            }
+
+            string details = null, copy = null;
+            Assert.Null(new InfrastructureEngineClass(0, 101, "en-US", Tenant).CopyEntityInstance(docID, ref details, "<ENTITY Name=\"" + type + "\" PrimaryKayName=\"DOCID\"><TRACKCHANGES>NO</TRACKCHANGES>" +
+                "<SOLUTIONNAME_FOR_CHANGEMGMT/><OMITTEDFILEFIELDS><FIELD Name=\"SCAN\" DataType=\"FILE\"/></OMITTEDFILEFIELDS></ENTITY>"));
+            Assert.Null(new OMInterface(101, "en-US", Tenant).GetHierarchialData("<SEARCH><TARGETOBJECT>" + type + "</TARGETOBJECT><TARGETOBJECTTYPE>ENTITY</TARGETOBJECTTYPE><AUTHORIZATIONREQUIRED>FALSE</AUTHORIZATIONREQUIRED>" +
+                "<TARGETENTITY><FILTERLIST><FILTER><EXPRESSION>DOCID</EXPRESSION><OPERATOR>NOTEQUALTO</OPERATOR><EXPRESSIONVALUE>" + docID + "</EXPRESSIONVALUE><ISCASESENSITIVE>False</ISCASESENSITIVE></FILTER></FILTERLIST></TARGETENTITY></SEARCH>", ref copy));
+            Assert.Contains("<NAME>Scanned</NAME>", copy);
+            Assert.Contains("<NAME>COVER.pdf</NAME>", copy);
+            Assert.DoesNotContain("<NAME>SCAN.pdf</NAME>", copy);
         }
     }
 }
