@@ -419,12 +419,12 @@ namespace Welbeza.Services.Engines.ReportEngine
                         TdSQLCommandObj.CommandType = CommandType.Text;
                         if (!string.IsNullOrEmpty(strOrderByClause))
                         {
-                            TdSQLCommandObj.CommandText = " SELECT * FROM " + TableName + " " + strOrderByClause;
+                            TdSQLCommandObj.CommandText = " SELECT * FROM " + quotedTableName(TableName) + " " + checkedOrderByClause(strOrderByClause);
                             strOrderByClause = null;
                         }
                         else
                         {
-                            TdSQLCommandObj.CommandText = " SELECT * FROM " + TableName;
+                            TdSQLCommandObj.CommandText = " SELECT * FROM " + quotedTableName(TableName);
                         }
                         
 
@@ -475,12 +475,12 @@ namespace Welbeza.Services.Engines.ReportEngine
                         OraSelectCommand.CommandType = CommandType.Text;
                         if (!string.IsNullOrEmpty(strOrderByClause))
                         {
-                            OraSelectCommand.CommandText = " SELECT * FROM " + TableName + " " + strOrderByClause;
+                            OraSelectCommand.CommandText = " SELECT * FROM " + quotedTableName(TableName) + " " + checkedOrderByClause(strOrderByClause);
                             strOrderByClause = null;
                         }
                         else
                         {
-                            OraSelectCommand.CommandText = " SELECT * FROM " + TableName;
+                            OraSelectCommand.CommandText = " SELECT * FROM " + quotedTableName(TableName);
                         }
 
 
@@ -503,6 +503,33 @@ namespace Welbeza.Services.Engines.ReportEngine
             {
                 throw SqlEx;
             }
+        }
+        /// <summary>
+        /// The table name as a quoted identifier: each dot-separated part upper-cased, as the
+        /// database reads an unquoted name, and its double quotes doubled, so the name cannot carry
+        /// SQL of its own.
+        /// </summary>
+        private static string quotedTableName(string TableName)
+        {
+            string[] NameParts = TableName.Split('.');
+            for (int i = 0; i < NameParts.Length; i++)
+            {
+                NameParts[i] = "\"" + NameParts[i].Trim().ToUpper().Replace("\"", "\"\"") + "\"";
+            }
+            return string.Join(".", NameParts);
+        }
+        /// <summary>
+        /// The ORDER BY clause cut from a parameter value, which cannot be bound as a parameter:
+        /// it is used only when it lists columns (names or positions), each optionally ASC or
+        /// DESC; anything else is refused.
+        /// </summary>
+        private static string checkedOrderByClause(string OrderByClause)
+        {
+            if (!System.Text.RegularExpressions.Regex.IsMatch(OrderByClause, @"^ORDER BY\s+[\w$#.]+(\s+(ASC|DESC))?(\s*,\s*[\w$#.]+(\s+(ASC|DESC))?)*\s*$", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+            {
+                throw new ArgumentException("The ORDER BY clause may only list columns, each optionally ASC or DESC: " + OrderByClause);
+            }
+            return OrderByClause;
         }
         private void AssignDynamicParamsforSQL(string SPDynamicParams, ref SqlCommand SQLCmdObj)
         {
