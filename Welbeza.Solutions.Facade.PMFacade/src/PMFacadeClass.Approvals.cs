@@ -662,13 +662,13 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                             {
                                                 if (System.IO.File.Exists(str_TempPhysicalFilePath))
                                                 {
-                                                    // Spins until the temp PDF can be opened for reading
+                                                    // Waits until the temp PDF can be opened for reading
                                                     // with shared read/write access, so the import does
                                                     // not start while another process still holds it
-                                                    // exclusively. There is no retry limit or delay: if
-                                                    // the file stays locked, this loop never ends and
-                                                    // the request thread is held.
-                                                    while (true)
+                                                    // exclusively. It tries every 100 ms; if the file
+                                                    // is still locked after 100 tries (about 10 s), the
+                                                    // IOException is rethrown to the caller.
+                                                    for (int int_Try = 1; ; int_Try++)
                                                     {
                                                         try
                                                         {
@@ -680,6 +680,11 @@ namespace Welbeza.Solutions.Facade.PMFacade
 
                                                         catch (IOException ioexception)
                                                         {
+                                                            if (int_Try >= 100)
+                                                            {
+                                                                throw;
+                                                            }
+                                                            System.Threading.Thread.Sleep(100);
                                                         }
                                                     }
 

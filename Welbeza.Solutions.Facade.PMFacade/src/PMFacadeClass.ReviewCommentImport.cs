@@ -251,10 +251,10 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                         {
                                             // Retries until the PDF can be opened for reading with
                                             // ReadWrite sharing. An IOException means another
-                                            // process still holds it exclusively. There is no
-                                            // delay and no retry limit, and exceptions other than
-                                            // IOException end the call.
-                                            while (true)
+                                            // process still holds it exclusively. It tries every
+                                            // 100 ms and rethrows the IOException after 100 tries
+                                            // (about 10 s); other exceptions end the call at once.
+                                            for (int int_Try = 1; ; int_Try++)
                                             {
                                                 try
                                                 {
@@ -264,7 +264,11 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                 }
                                                 catch (System.IO.IOException)
                                                 {
-
+                                                    if (int_Try >= 100)
+                                                    {
+                                                        throw;
+                                                    }
+                                                    System.Threading.Thread.Sleep(100);
                                                 }
                                             }
                                             // Merges are serialized because each one ends by
