@@ -710,16 +710,16 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade
                                                                     <AMOUNT>{1}</AMOUNT>
                                                                 </AMOUNTTOCHECK>
                                                             </CURRENCYCONVERSION>",
-                                                                    ParentCurrncyType,
+                                                                    CurrencyType,
                                                                     Amount);
           t_CurrencyConversionClass = new CurrencyConversionClass(SessionID,
                                                                                      UserID,
                                                                                      TenantName,
                                                                                      CurrentLanguage);
-          // The amount is tagged with the parent currency and converted to CurrencyType at today's
-          // rate.
+          // The amount is tagged with the child's currency and converted to the parent currency at
+          // today's rate.
           ConvertResponse = t_CurrencyConversionClass.ConvertToCurrencyType(InputXML.ToString(),
-                                                                                                              CurrencyType,
+                                                                                                              ParentCurrncyType,
                                                                                                               DateTime.Now,
                                                                                                               out ConvertedCurrency);
           // A null response means success. On failure, a missing AMOUNT node or unparseable text,
