@@ -147,9 +147,9 @@ namespace Welbeza.Services.WindowsService.CatalogJobProcessor
         /// <summary>
         /// Builds the ORIGINAL, PREVIEW and THUMBNAIL rendition nodes and transfers the files. When
         /// LastChild is true, it also registers the asset with the asset web service and records
-        /// the processing details. On every path where UpdatedCatalogProcess stays false, the
-        /// finally block records a failed processing entry, so each call writes exactly one
-        /// processing record.
+        /// the processing details. On every failing path where UpdatedCatalogProcess stays false,
+        /// the finally block records a failed processing entry, so each failed call writes
+        /// exactly one processing record; a call that succeeds records no failure.
         /// </summary>
         private bool CreateDigitalAsset(ThreadContext ThreadContextObj,bool LastChild)
         {
@@ -399,6 +399,9 @@ namespace Welbeza.Services.WindowsService.CatalogJobProcessor
                     }
                 }
 
+                // Only the last child writes the success record; an earlier child's success
+                // sets the flag here so that the finally block records no failure for it.
+                UpdatedCatalogProcess = true;
                 return true;
             }
             catch (Exception excep)
