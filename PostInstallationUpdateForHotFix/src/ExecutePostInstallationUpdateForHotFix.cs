@@ -181,6 +181,8 @@ namespace PostInstallationUpdateForHotFix
 
                 MSOfficeProcessor = HotFixCommon.ReadMigrationConfiguration("MigrationConfiguration/DeploymentDetails/MSOfficeProcessor");
                 SolutionMachineIP = HotFixCommon.ReadMigrationConfiguration("MigrationConfiguration/DeploymentDetails/Solutions");
+                // The ASP.NET state service runs on the solutions machine, which accepts remote connections.
+                ASPSessionForLoadBalance = SolutionMachineIP;
 
                 // When the installation directory differs from the base path, this machine is one
                 // node of a shared layout and files should point at the web service virtual IP.
@@ -2324,8 +2326,7 @@ namespace PostInstallationUpdateForHotFix
                             {
                                 XMLContents = XMLContents.Replace("$SHAREDRIVEROOT$", SharedDriveRootForMultiMachine);
                             }
-                            // Nothing in this method assigns ASPSessionForLoadBalance, so this
-                            // removes the state service placeholder.
+                            // The state service placeholder takes the solutions machine's address.
                             XMLContents = XMLContents.Replace("$ASPNETSTATESERVICEIP$", ASPSessionForLoadBalance);
                             sw = new System.IO.StreamWriter(FilePath);
                             sw.Write(XMLContents);

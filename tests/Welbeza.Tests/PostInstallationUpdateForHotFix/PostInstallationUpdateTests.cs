@@ -35,5 +35,25 @@ namespace Welbeza.Tests.PostInstallationUpdateForHotFix
                 Assert.Equal(config, File.ReadAllText(dir + "Binaries/ReplicationAgent.exe.Config"));
             }
         }
+
+        [Fact]
+        public void PointsTheClientSessionStateOfALoadBalancedInstallAtTheSolutionsMachine()
+        {
+            string dir = m_Install.InstalledPath;
+            using (var setup = new HotFixSetup(dir, "<WelbezaHotFix Order='1' " + HotFixSetup.Step + "/>"))
+            {
+                setup.SetRegistry("SolutionsInstalled", "1");
+                Directory.CreateDirectory(dir + "ClientTemplate");
+                Directory.CreateDirectory(dir + "Welbeza Updates");
+                File.WriteAllText(dir + "ClientTemplate/Web.Config", "<configuration><system.web><sessionState mode='StateServer' stateConnectionString='tcpip=$ASPNETSTATESERVICEIP$:42424'/></system.web></configuration>");
+                File.WriteAllText(dir + "Welbeza Updates/MigrationConfiguration.xml",
+                    "<MigrationConfiguration><DeploymentDetails><WebServices>ws01</WebServices><Solutions>sol01</Solutions><SharedDriveRoot_Solutions>/srv/share/</SharedDriveRoot_Solutions></DeploymentDetails></MigrationConfiguration>");
+                File.WriteAllText(dir + "ALBackupFileList_60__R14_U1_HF1.xml", "<File>" + dir + "ClientTemplate\\Web.Config</File>");
+
+                HotFixSetup.Run("PostInstallationUpdateForHotFix", "PostInstallationUpdateForHotFix.ExecutePostInstallationUpdateForHotFix", "ExcuteUpdates");
+
+                Assert.Contains("tcpip=sol01:42424", File.ReadAllText(dir + "ClientTemplate/Web.Config"));
+            }
+        }
     }
 }
