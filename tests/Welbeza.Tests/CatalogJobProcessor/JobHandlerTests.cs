@@ -141,6 +141,32 @@ namespace Welbeza.Tests.CatalogJobProcessor
             Assert.Contains("Cataloging job " + Prefix + " failed", Search("NOTIFICATION", Select("SUBJECTXML")).OuterXml);
         }
 
+        private static void SetAdminLogin(string LoginName)
+        {
+            string Input = "<INPUTXML><OPERATION><OBJECTNAME>ENTITY</OBJECTNAME><METHOD>UPDATEDATA</METHOD><PARAM Name=\"INPUTXML\"><USER><USERID>101</USERID><LOGINNAME>"
+                + LoginName + "</LOGINNAME></USER></PARAM></OPERATION></INPUTXML>";
+            string Error = new OMInterface(101, "English", Tenant).Execute(ref Input);
+            Assert.True(Error == null, Error);
+        }
+
+        [Fact]
+        public void ANotificationThatCannotSignInAsAdminIsLoggedOnTheJob()
+        {
+            // The notification impersonates the "Admin" login, which the creator no longer has.
+            string JobID;
+            SetAdminLogin("admin" + Prefix);
+            try
+            {
+                JobID = RunJob("Released", "");
+            }
+            finally
+            {
+                SetAdminLogin("admin");
+            }
+
+            Assert.Contains("CATALOGJOBPROCESSOR_JOBHANDLER_STAMPNOTIFICATIONFAILED", ReadJob(JobID).OuterXml);
+        }
+
         [Fact]
         public void AnInProgressJobPastTheRetryLimitIsCancelled()
         {

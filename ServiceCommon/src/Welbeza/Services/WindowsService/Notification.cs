@@ -54,9 +54,9 @@ namespace Welbeza.Services.WindowsService
             try
             {
                 // Each stamp impersonates "Admin" again, so RequestHeader carries a fresh session
-                // before the call. When Connect returns false no service call is made and null is
-                // returned.
-                if(Connect("Admin"))
+                // before the call. When Connect returns false no service call is made and the
+                // impersonation error, if any, is returned.
+                if(Connect("Admin", ref strError))
                 {
                     Welbeza.WebServices.ALNotificationWS.ALNotificationWS NotificationService = new Welbeza.WebServices.ALNotificationWS.ALNotificationWS();
 
@@ -73,7 +73,7 @@ namespace Welbeza.Services.WindowsService
 			return strError;
 		}
 
-		private bool Connect(string UserLoginName)
+		private bool Connect(string UserLoginName, ref string ConnectError)
 		{
 			string strError=null;
 			string strErrorMsg=null;
@@ -106,6 +106,7 @@ namespace Welbeza.Services.WindowsService
 				}
 				else
 				{
+					ConnectError = strError;
 					return false;
 				}
 				return true;
