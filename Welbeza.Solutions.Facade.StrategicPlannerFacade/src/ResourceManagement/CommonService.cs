@@ -481,7 +481,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
 
                     objIS_General = new InfrastructureFacadeClass(SessionID, UserID, TenantName, Language);
 
-                    // The out parameter replaces personalizationXML with what the infrastructure
+                    // The ref parameter sends personalizationXML and is replaced with what the infrastructure
                     // service returns, and that value is appended to the chart.
                     strSearchOP_BU = objIS_General.UpdateUserPersonalizationForControl(ScreenName, ControlID, Helper.GetColumnNameForSolution(SolutionName), ref personalizationXML);
                     str_PersonalizationXML = personalizationXML;
@@ -1142,7 +1142,7 @@ namespace Welbeza.Solutions.Facade.StrategicPlannerFacade.ResourceManagement
 
             InfrastructureFacadeClass objIS_General = new InfrastructureFacadeClass(SessionID, UserID, TenantName, Language);
 
-            // The out parameter replaces the XML built above with the service's result, which the
+            // The ref parameter sends the XML built above and is replaced with the service's result, which the
             // method returns.
             objIS_General.UpdateUserPersonalizationForControl(str_ScreenName, str_CtrlID, Helper.GetColumnNameForSolution(SolutionName), ref personalizationXML);           
 
