@@ -739,8 +739,8 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                         {
                             //Collect other Treatment details.
                             strCognitoTreatmentID = objTreatmentNode.SelectSingleNode("TREATMENTCOGNITOELEMENTID").InnerText;
-                            strTreatmentName = objTreatmentNode.SelectSingleNode("TREATMENTNAME").InnerXml;
-                            strTreatmentDescription = objTreatmentNode.SelectSingleNode("TREATMENTDESCRIPTION").InnerXml;
+                            strTreatmentName = objTreatmentNode.SelectSingleNode("TREATMENTNAME").InnerText;
+                            strTreatmentDescription = objTreatmentNode.SelectSingleNode("TREATMENTDESCRIPTION").InnerText;
                             strTreatmentChannelType = objTreatmentNode.SelectSingleNode("TREATMENTCHANNELUSED").InnerXml;
                             if (!string.IsNullOrEmpty(ExtractTemplateID))
                             {
@@ -773,11 +773,11 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                             {
                                 if (objTreatmentEmailContentNode.SelectSingleNode("SUBJECT") != null)
                                 {
-                                    strEmailSubject = objTreatmentEmailContentNode.SelectSingleNode("SUBJECT").InnerXml;
+                                    strEmailSubject = objTreatmentEmailContentNode.SelectSingleNode("SUBJECT").InnerText;
                                 }
                                 if (objTreatmentEmailContentNode.SelectSingleNode("EMAILFROM") != null)
                                 {
-                                    strEmailFrom = objTreatmentEmailContentNode.SelectSingleNode("EMAILFROM").InnerXml;
+                                    strEmailFrom = objTreatmentEmailContentNode.SelectSingleNode("EMAILFROM").InnerText;
                                 }
                                 if (objTreatmentEmailContentNode.SelectSingleNode("CONTENTSOURCE") != null)
                                 {
@@ -785,7 +785,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                                 }
                                 if (objTreatmentEmailContentNode.SelectSingleNode("EMAILTEXTCONTENT") != null)
                                 {
-                                    objTreatmentEmailContentNode.SelectSingleNode("EMAILTEXTCONTENT").InnerXml = TextEmailContent;
+                                    objTreatmentEmailContentNode.SelectSingleNode("EMAILTEXTCONTENT").InnerText = TextEmailContent;
                                 }
                             }
 

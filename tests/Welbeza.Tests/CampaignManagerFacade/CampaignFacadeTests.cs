@@ -1,9 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using System.Xml;
+using System.Xml.Linq;
 using Microsoft.Win32;
 using Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager;
+using CognitoTreatment = Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess.Treatment;
 using Welbeza.Tests.DataAccessLayer;
 using Welbeza.Tests.InfrastructureEngine;
 using Xunit;
@@ -93,6 +100,126 @@ namespace Welbeza.Tests.CampaignManagerFacade
             var doc = new XmlDocument();
             doc.LoadXml("<F>" + xml + "</F>");
             return doc.SelectNodes("F/FILTER").Cast<XmlElement>().ToArray();
+        }
+    }
+
+    /// <summary>
+    /// What the campaign engine is sent, and the treatment content copied for it, with a stand-in
+    /// for the engine (and, where a test points them at it, the services) on a free local port.
+    /// </summary>
+    [Collection(TestInstallation.Collection)]
+    public class CampaignEngineRequestTests : IDisposable
+    {
+        readonly TestInstallation m_Install;
+        readonly string m_Tenant = "Ce" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        readonly EngineStandIn m_Engine = new EngineStandIn();
+        readonly string m_Content;
+
+        public CampaignEngineRequestTests(TestInstallation install)
+        {
+            m_Install = install;
+            install.WriteTenantConfiguration(m_Tenant, "<CONFIGURATION><CAMPAIGNMANAGERSETTINGS><PROTOCOL>http</PROTOCOL><WEBSERIVCEIP>"
+                + m_Engine.Address + "</WEBSERIVCEIP><WEBSERIVCENAME>ALServices</WEBSERIVCENAME></CAMPAIGNMANAGERSETTINGS></CONFIGURATION>");
+            m_Content = Path.Combine(install.InstalledPath, m_Tenant, "Content");
+            Directory.CreateDirectory(m_Content);
+        }
+
+        public void Dispose()
+        {
+            m_Engine.Dispose();
+        }
+
+        [Fact]
+        public void TreatmentTextReachesTheEngineAsWritten()
+        {
+            Assert.Null(new CognitoTreatment("11", "7", m_Tenant, "en-US").CreateTreatment("Fish & Chips", "<b>Friday</b>", "F40", "EMAIL", 2, null,
+                "Tom & Jerry", "Q&A", "Sales <sales@example.com>", "3", true, out string id, false, m_Content, "http://example.com/content"));
+
+            Assert.Equal(new[] { "CreateElement", "UpdateElement" }, m_Engine.Calls.Select(c => c.Name.LocalName));
+            foreach (XElement element in m_Engine.Calls.Select(c => XElement.Parse((string)c.Elements().First()).Descendants("ELEMENT").Single()))
+            {
+                Assert.Equal("Fish & Chips", (string)element.Element("NAME"));
+                Assert.Equal("<b>Friday</b>", (string)element.Element("DESCRIPTION"));
+                Assert.Equal("Q&A", (string)element.Element("SUBJECTLINE"));
+                Assert.Equal("Sales <sales@example.com>", (string)element.Element("FROMADDRESS"));
+            }
+            Assert.Equal("Tom & Jerry", (string)XElement.Parse((string)m_Engine.Calls[1].Elements().First()).Descendants("TEXTEMAILCONTENT").Single());
+        }
+
+        [Fact]
+        public void AttachmentNamesReachTheEngineAsWritten()
+        {
+            string attachment = SourceFolder("Terms & Conditions.txt") + "Terms & Conditions.txt";
+
+            Assert.Null(new CognitoTreatment("11", "7", m_Tenant, "en-US").CopyTreatmentAttachments("5", attachment, true, m_Content, "EMAIL"));
+
+            XElement files = XElement.Parse((string)m_Engine.Calls.Single(c => c.Name.LocalName == "SaveFile").Elements().First());
+            Assert.Equal(attachment, (string)files.Element("FILE").Element("PATH"));
+        }
+
+        // A folder holding files that contain their own names, named as on Windows (ending in '\'):
+        // Mono lists its files as the folder, '/' and the name, and the code takes what follows the last '\'.
+        string SourceFolder(params string[] files)
+        {
+            string folder = Path.Combine(m_Install.InstalledPath, m_Tenant, "Source" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            foreach (string file in files)
+                File.WriteAllText(Path.Combine(folder, file), file);
+            return folder + "\\";
+        }
+
+        /// <summary>
+        /// Answers every SOAP call as the served application's stand-in does (the call's parameters
+        /// echoed, no result), with Replies' values in place of the parameters they name, and keeps the calls.
+        /// </summary>
+        sealed class EngineStandIn : IDisposable
+        {
+            readonly HttpListener m_Listener = new HttpListener();
+            public readonly string Address;
+            public readonly List<XElement> Calls = new List<XElement>();
+            public readonly Dictionary<string, string> Replies = new Dictionary<string, string>();
+
+            public EngineStandIn()
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                Address = "127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                m_Listener.Prefixes.Add("http://" + Address + "/");
+                m_Listener.Start();
+                new Thread(Serve) { IsBackground = true }.Start();
+            }
+
+            void Serve()
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext context = m_Listener.GetContext();
+                        XElement envelope = XDocument.Load(context.Request.InputStream).Root;
+                        XElement call = envelope.Element(envelope.Name.Namespace + "Body").Elements().First();
+                        lock (Calls) Calls.Add(call);
+                        var answer = new XElement(call.Name.Namespace + (call.Name.LocalName + "Response"),
+                            call.Elements().Where(p => !Replies.ContainsKey(p.Name.LocalName)),
+                            Replies.Select(r => new XElement(call.Name.Namespace + r.Key, r.Value)));
+                        byte[] body = Encoding.UTF8.GetBytes(new XElement(envelope.Name.Namespace + "Envelope",
+                            new XElement(envelope.Name.Namespace + "Body", answer)).ToString(SaveOptions.DisableFormatting));
+                        context.Response.ContentType = "text/xml; charset=utf-8";
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                    // The listener was closed.
+                }
+            }
+
+            public void Dispose()
+            {
+                m_Listener.Close();
+            }
         }
     }
 }
