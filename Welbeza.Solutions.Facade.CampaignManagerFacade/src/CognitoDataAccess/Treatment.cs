@@ -112,7 +112,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                         String FileContent;
                         FileContent = File.ReadAllText(HTMLFilePath);
                         String imgFileName;
-                        foreach (String Path in System.IO.Directory.GetFiles(FolderPath + "\\Images"))
+                        foreach (String Path in System.IO.Directory.Exists(FolderPath + "\\Images") ? System.IO.Directory.GetFiles(FolderPath + "\\Images") : new String[0])
                         {
                             imgFileName = Path.Substring(Path.LastIndexOf("\\") + 1); ;
                             FileContent = Regex.Replace(FileContent, Regex.Escape("'Images/" + imgFileName + "'"), "'" + CognitoEmailContentVirtualDirectory + "/" + TreatmentFolderName + "/Images/" + System.Web.HttpUtility.UrlEncode(imgFileName).Replace("+", " ") + "'", RegexOptions.IgnoreCase);
@@ -488,7 +488,9 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                     if (File.Exists(SourcePath))
                     {
                         FirstFilePath = DestinationFolderPath + "\\" + SourcePath.Substring(SourcePath.LastIndexOf("\\") + 1);
-                        File.Copy(SourcePath, FirstFilePath);
+                        if (!Directory.Exists(DestinationFolderPath))
+                            Directory.CreateDirectory(DestinationFolderPath);
+                        File.Copy(SourcePath, FirstFilePath, true);
                     }
                     else if (Directory.Exists(SourcePath))
                     {
@@ -513,7 +515,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess
                         {
                             String path = DestinationFolderPath + "\\" + Path.Substring(Path.LastIndexOf("\\") + 1);
 
-                            File.Copy(Path, path);
+                            File.Copy(Path, path, true);
                             if (FirstFilePath == null)
                                 FirstFilePath = path;
                         }

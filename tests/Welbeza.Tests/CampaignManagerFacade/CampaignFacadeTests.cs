@@ -157,6 +157,36 @@ namespace Welbeza.Tests.CampaignManagerFacade
             Assert.Equal(attachment, (string)files.Element("FILE").Element("PATH"));
         }
 
+        [Fact]
+        public void EmailContentWithoutImagesIsCopied()
+        {
+            string source = SourceFolder("Email.htm");
+
+            Assert.Null(UpdateContent(source));
+            Assert.Equal("Email.htm", File.ReadAllText(Path.Combine(m_Content, "TREATMENT_5", "Email.htm")));
+        }
+
+        [Fact]
+        public void UpdatingTheContentAgainReplacesTheCopiedFiles()
+        {
+            string source = SourceFolder("Offer.txt");
+            Assert.Null(UpdateContent(source));
+            File.WriteAllText(source.TrimEnd('\\') + "/Offer.txt", "changed");
+
+            Assert.Null(UpdateContent(source));
+            Assert.Equal("changed", File.ReadAllText(Path.Combine(m_Content, "TREATMENT_5", "Offer.txt")));
+        }
+
+        [Fact]
+        public void ASingleContentFileIsCopiedIntoANewTreatmentFolder()
+        {
+            string source = SourceFolder("Letter.txt") + "Letter.txt";
+
+            Assert.Null(UpdateContent(source));
+            Assert.Null(UpdateContent(source));
+            Assert.Equal("Letter.txt", File.ReadAllText(Path.Combine(m_Content, "TREATMENT_5", "Letter.txt")));
+        }
+
         // A folder holding files that contain their own names, named as on Windows (ending in '\'):
         // Mono lists its files as the folder, '/' and the name, and the code takes what follows the last '\'.
         string SourceFolder(params string[] files)
@@ -166,6 +196,12 @@ namespace Welbeza.Tests.CampaignManagerFacade
             foreach (string file in files)
                 File.WriteAllText(Path.Combine(folder, file), file);
             return folder + "\\";
+        }
+
+        string UpdateContent(string source)
+        {
+            return new CognitoTreatment("11", "7", m_Tenant, "en-US").UpdateTreatment("5", "Spring", "d", "F40", "EMAIL", 1, source, null,
+                "s", "f", "3", true, false, m_Content, "http://example.com/content");
         }
 
         /// <summary>
