@@ -680,7 +680,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                         // create cognito campaign
                         ErrorXml = CreateCognitoCampaign(CampaignName, CognitoCampaignDescription, CampaignCode,
                             (CampaignIndividualsInclusionRule)Enum.Parse(typeof(CampaignFacade.CampaignIndividualsInclusionRule),
-                            CampaignRule), CognitoFolderID, ref CampaignConfigurationXml, out SourceCognitoCampaignID);
+                            CampaignRule ?? CampaignIndividualsInclusionRule.None.ToString()), CognitoFolderID, ref CampaignConfigurationXml, out SourceCognitoCampaignID);
                     }
 
                     if (ErrorXml == null)

@@ -187,6 +187,20 @@ namespace Welbeza.Tests.CampaignManagerFacade
             Assert.Equal("Letter.txt", File.ReadAllText(Path.Combine(m_Content, "TREATMENT_5", "Letter.txt")));
         }
 
+        [Fact]
+        public void CopyingACampaignWithNoEngineCampaignCreatesOneWithNoRestriction()
+        {
+            // The searches answer that folder 40 is linked to engine folder 9 and name no engine campaign.
+            m_Engine.Replies["ResultXML"] = "<FOLDERREFERENCEENTITYID>9</FOLDERREFERENCEENTITYID>";
+            string input = "<CAMPAIGN><NAME>Copy</NAME></CAMPAIGN>";
+            using (new WelbezaValue("WebServicesURL", "http://" + m_Engine.Address + "/ALServices/"))
+            using (new WelbezaValue("IsCampaignManagerSupported", "1"))
+                new CampaignFacade("11", "7", m_Tenant, "en-US", "CampaignManager", "").CopyCampaign("3", "Copy", "40", ref input, null, true, out string id);
+
+            XElement created = XElement.Parse((string)m_Engine.Calls.Single(c => c.Name.LocalName == "CreateCampaign").Elements().First());
+            Assert.Equal("0", (string)created.Descendants("RESTRICTIONS").Single());
+        }
+
         // A folder holding files that contain their own names, named as on Windows (ending in '\'):
         // Mono lists its files as the folder, '/' and the name, and the code takes what follows the last '\'.
         string SourceFolder(params string[] files)
@@ -202,6 +216,32 @@ namespace Welbeza.Tests.CampaignManagerFacade
         {
             return new CognitoTreatment("11", "7", m_Tenant, "en-US").UpdateTreatment("5", "Spring", "d", "F40", "EMAIL", 1, source, null,
                 "s", "f", "3", true, false, m_Content, "http://example.com/content");
+        }
+
+        /// <summary>A value under SOFTWARE\WELBEZA for one test.</summary>
+        sealed class WelbezaValue : IDisposable
+        {
+            readonly string m_Name;
+            readonly object m_Old;
+
+            public WelbezaValue(string name, string value)
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\WELBEZA"))
+                {
+                    m_Name = name;
+                    m_Old = key.GetValue(name);
+                    key.SetValue(name, value);
+                }
+            }
+
+            public void Dispose()
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\WELBEZA"))
+                {
+                    if (m_Old == null) key.DeleteValue(m_Name, false);
+                    else key.SetValue(m_Name, m_Old);
+                }
+            }
         }
 
         /// <summary>
