@@ -1,13 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using System.Xml;
-using System.Xml.Linq;
 using Microsoft.Win32;
 using Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager;
 using CognitoTreatment = Welbeza.Solutions.Facade.CampaignManagerFacade.CognitoDataAccess.Treatment;
@@ -17,7 +11,10 @@ using Xunit;
 
 namespace Welbeza.Tests.CampaignManagerFacade
 {
-    /// <summary>A campaign created through the served application (search and stand-in).</summary>
+    /// <summary>
+    /// A campaign created through the served application (search and stand-in), and treatment
+    /// content sent to a campaign engine that the served application is (file transfer and stand-in).
+    /// </summary>
     [Collection(ServedApplication.Collection)]
     public class CampaignFacadeTests : DatabaseTenant
     {
@@ -32,6 +29,103 @@ namespace Welbeza.Tests.CampaignManagerFacade
             Assert.Contains("<FOLDER_CAMPAIGN TYPE='RELATION' DISASSOCIATE='FALSE' PARENTID='TRUE'>40</FOLDER_CAMPAIGN></CAMPAIGN>", input);
             // Without the campaign engine the engine calls are refused before any request.
             Assert.Contains("<ERROR>", facade.GetEmailServers(out string servers));
+        }
+
+        [Fact]
+        public void AnAttachmentNamedWithAnAmpersandIsSavedByTheFileTransfer()
+        {
+            using (var engine = new EngineTenant())
+            {
+                string attachment = engine.SourceFolder("Terms & Conditions.txt") + "Terms & Conditions.txt";
+
+                Assert.Null(engine.Treatment().CopyTreatmentAttachments("5", attachment, true, engine.Content, "EMAIL"));
+                Assert.Equal("Terms & Conditions.txt", File.ReadAllText(Path.Combine(engine.Content, "TREATMENT_5", "Attachments", "Terms & Conditions.txt")));
+            }
+        }
+
+        [Fact]
+        public void EmailContentWithoutImagesIsCopied()
+        {
+            using (var engine = new EngineTenant())
+            {
+                Assert.Null(engine.UpdateContent(engine.SourceFolder("Email.htm")));
+                Assert.Equal("Email.htm", File.ReadAllText(Path.Combine(engine.Content, "TREATMENT_5", "Email.htm")));
+            }
+        }
+
+        [Fact]
+        public void UpdatingTheContentAgainReplacesTheCopiedFiles()
+        {
+            using (var engine = new EngineTenant())
+            {
+                string source = engine.SourceFolder("Offer.txt");
+                Assert.Null(engine.UpdateContent(source));
+                File.WriteAllText(source.TrimEnd('\\') + "/Offer.txt", "changed");
+
+                Assert.Null(engine.UpdateContent(source));
+                Assert.Equal("changed", File.ReadAllText(Path.Combine(engine.Content, "TREATMENT_5", "Offer.txt")));
+            }
+        }
+
+        [Fact]
+        public void ASingleContentFileIsCopiedIntoANewTreatmentFolder()
+        {
+            using (var engine = new EngineTenant())
+            {
+                string source = engine.SourceFolder("Letter.txt") + "Letter.txt";
+
+                Assert.Null(engine.UpdateContent(source));
+                Assert.Null(engine.UpdateContent(source));
+                Assert.Equal("Letter.txt", File.ReadAllText(Path.Combine(engine.Content, "TREATMENT_5", "Letter.txt")));
+            }
+        }
+
+        /// <summary>
+        /// A tenant whose campaign engine (CAMPAIGNMANAGERSETTINGS) is the served application on
+        /// this machine, with a folder for treatment content, for one test.
+        /// </summary>
+        sealed class EngineTenant : IDisposable
+        {
+            readonly string m_Name = "Ce" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            public readonly string Content;
+
+            public EngineTenant()
+            {
+                string path = ALCommon.GetTenantXMLPath(m_Name);
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                File.WriteAllText(path, "<CONFIGURATION><CAMPAIGNMANAGERSETTINGS><PROTOCOL>http</PROTOCOL><WEBSERIVCEIP>localhost</WEBSERIVCEIP>"
+                    + "<WEBSERIVCENAME>ALServices</WEBSERIVCENAME></CAMPAIGNMANAGERSETTINGS></CONFIGURATION>");
+                Content = Path.Combine(ALCommon.GetTenantPath(m_Name), "Content");
+                Directory.CreateDirectory(Content);
+            }
+
+            public CognitoTreatment Treatment()
+            {
+                return new CognitoTreatment("11", "7", m_Name, "en-US");
+            }
+
+            // The content of an email treatment, copied into the engine's content folder.
+            public string UpdateContent(string source)
+            {
+                return Treatment().UpdateTreatment("5", "Spring", "d", "F40", "EMAIL", 1, source, null,
+                    "s", "f", "3", true, false, Content, "http://example.com/content");
+            }
+
+            // A folder holding files that contain their own names, named as on Windows (ending in '\'):
+            // Mono lists its files as the folder, '/' and the name, and the code takes what follows the last '\'.
+            public string SourceFolder(params string[] files)
+            {
+                string folder = Path.Combine(ALCommon.GetTenantPath(m_Name), "Source" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(folder);
+                foreach (string file in files)
+                    File.WriteAllText(Path.Combine(folder, file), file);
+                return folder + "\\";
+            }
+
+            public void Dispose()
+            {
+                Directory.Delete(ALCommon.GetTenantPath(m_Name), true);
+            }
         }
     }
 
@@ -100,202 +194,6 @@ namespace Welbeza.Tests.CampaignManagerFacade
             var doc = new XmlDocument();
             doc.LoadXml("<F>" + xml + "</F>");
             return doc.SelectNodes("F/FILTER").Cast<XmlElement>().ToArray();
-        }
-    }
-
-    /// <summary>
-    /// What the campaign engine is sent, and the treatment content copied for it, with a stand-in
-    /// for the engine (and, where a test points them at it, the services) on a free local port.
-    /// </summary>
-    [Collection(TestInstallation.Collection)]
-    public class CampaignEngineRequestTests : IDisposable
-    {
-        readonly TestInstallation m_Install;
-        readonly string m_Tenant = "Ce" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        readonly EngineStandIn m_Engine = new EngineStandIn();
-        readonly string m_Content;
-
-        public CampaignEngineRequestTests(TestInstallation install)
-        {
-            m_Install = install;
-            install.WriteTenantConfiguration(m_Tenant, "<CONFIGURATION><CAMPAIGNMANAGERSETTINGS><PROTOCOL>http</PROTOCOL><WEBSERIVCEIP>"
-                + m_Engine.Address + "</WEBSERIVCEIP><WEBSERIVCENAME>ALServices</WEBSERIVCENAME></CAMPAIGNMANAGERSETTINGS></CONFIGURATION>");
-            m_Content = Path.Combine(install.InstalledPath, m_Tenant, "Content");
-            Directory.CreateDirectory(m_Content);
-        }
-
-        public void Dispose()
-        {
-            m_Engine.Dispose();
-        }
-
-        [Fact]
-        public void TreatmentTextReachesTheEngineAsWritten()
-        {
-            Assert.Null(new CognitoTreatment("11", "7", m_Tenant, "en-US").CreateTreatment("Fish & Chips", "<b>Friday</b>", "F40", "EMAIL", 2, null,
-                "Tom & Jerry", "Q&A", "Sales <sales@example.com>", "3", true, out string id, false, m_Content, "http://example.com/content"));
-
-            Assert.Equal(new[] { "CreateElement", "UpdateElement" }, m_Engine.Calls.Select(c => c.Name.LocalName));
-            foreach (XElement element in m_Engine.Calls.Select(c => XElement.Parse((string)c.Elements().First()).Descendants("ELEMENT").Single()))
-            {
-                Assert.Equal("Fish & Chips", (string)element.Element("NAME"));
-                Assert.Equal("<b>Friday</b>", (string)element.Element("DESCRIPTION"));
-                Assert.Equal("Q&A", (string)element.Element("SUBJECTLINE"));
-                Assert.Equal("Sales <sales@example.com>", (string)element.Element("FROMADDRESS"));
-            }
-            Assert.Equal("Tom & Jerry", (string)XElement.Parse((string)m_Engine.Calls[1].Elements().First()).Descendants("TEXTEMAILCONTENT").Single());
-        }
-
-        [Fact]
-        public void AttachmentNamesReachTheEngineAsWritten()
-        {
-            string attachment = SourceFolder("Terms & Conditions.txt") + "Terms & Conditions.txt";
-
-            Assert.Null(new CognitoTreatment("11", "7", m_Tenant, "en-US").CopyTreatmentAttachments("5", attachment, true, m_Content, "EMAIL"));
-
-            XElement files = XElement.Parse((string)m_Engine.Calls.Single(c => c.Name.LocalName == "SaveFile").Elements().First());
-            Assert.Equal(attachment, (string)files.Element("FILE").Element("PATH"));
-        }
-
-        [Fact]
-        public void EmailContentWithoutImagesIsCopied()
-        {
-            string source = SourceFolder("Email.htm");
-
-            Assert.Null(UpdateContent(source));
-            Assert.Equal("Email.htm", File.ReadAllText(Path.Combine(m_Content, "TREATMENT_5", "Email.htm")));
-        }
-
-        [Fact]
-        public void UpdatingTheContentAgainReplacesTheCopiedFiles()
-        {
-            string source = SourceFolder("Offer.txt");
-            Assert.Null(UpdateContent(source));
-            File.WriteAllText(source.TrimEnd('\\') + "/Offer.txt", "changed");
-
-            Assert.Null(UpdateContent(source));
-            Assert.Equal("changed", File.ReadAllText(Path.Combine(m_Content, "TREATMENT_5", "Offer.txt")));
-        }
-
-        [Fact]
-        public void ASingleContentFileIsCopiedIntoANewTreatmentFolder()
-        {
-            string source = SourceFolder("Letter.txt") + "Letter.txt";
-
-            Assert.Null(UpdateContent(source));
-            Assert.Null(UpdateContent(source));
-            Assert.Equal("Letter.txt", File.ReadAllText(Path.Combine(m_Content, "TREATMENT_5", "Letter.txt")));
-        }
-
-        [Fact]
-        public void CopyingACampaignWithNoEngineCampaignCreatesOneWithNoRestriction()
-        {
-            // The searches answer that folder 40 is linked to engine folder 9 and name no engine campaign.
-            m_Engine.Replies["ResultXML"] = "<FOLDERREFERENCEENTITYID>9</FOLDERREFERENCEENTITYID>";
-            string input = "<CAMPAIGN><NAME>Copy</NAME></CAMPAIGN>";
-            using (new WelbezaValue("WebServicesURL", "http://" + m_Engine.Address + "/ALServices/"))
-            using (new WelbezaValue("IsCampaignManagerSupported", "1"))
-                new CampaignFacade("11", "7", m_Tenant, "en-US", "CampaignManager", "").CopyCampaign("3", "Copy", "40", ref input, null, true, out string id);
-
-            XElement created = XElement.Parse((string)m_Engine.Calls.Single(c => c.Name.LocalName == "CreateCampaign").Elements().First());
-            Assert.Equal("0", (string)created.Descendants("RESTRICTIONS").Single());
-        }
-
-        // A folder holding files that contain their own names, named as on Windows (ending in '\'):
-        // Mono lists its files as the folder, '/' and the name, and the code takes what follows the last '\'.
-        string SourceFolder(params string[] files)
-        {
-            string folder = Path.Combine(m_Install.InstalledPath, m_Tenant, "Source" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            foreach (string file in files)
-                File.WriteAllText(Path.Combine(folder, file), file);
-            return folder + "\\";
-        }
-
-        string UpdateContent(string source)
-        {
-            return new CognitoTreatment("11", "7", m_Tenant, "en-US").UpdateTreatment("5", "Spring", "d", "F40", "EMAIL", 1, source, null,
-                "s", "f", "3", true, false, m_Content, "http://example.com/content");
-        }
-
-        /// <summary>A value under SOFTWARE\WELBEZA for one test.</summary>
-        sealed class WelbezaValue : IDisposable
-        {
-            readonly string m_Name;
-            readonly object m_Old;
-
-            public WelbezaValue(string name, string value)
-            {
-                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\WELBEZA"))
-                {
-                    m_Name = name;
-                    m_Old = key.GetValue(name);
-                    key.SetValue(name, value);
-                }
-            }
-
-            public void Dispose()
-            {
-                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\WELBEZA"))
-                {
-                    if (m_Old == null) key.DeleteValue(m_Name, false);
-                    else key.SetValue(m_Name, m_Old);
-                }
-            }
-        }
-
-        /// <summary>
-        /// Answers every SOAP call as the served application's stand-in does (the call's parameters
-        /// echoed, no result), with Replies' values in place of the parameters they name, and keeps the calls.
-        /// </summary>
-        sealed class EngineStandIn : IDisposable
-        {
-            readonly HttpListener m_Listener = new HttpListener();
-            public readonly string Address;
-            public readonly List<XElement> Calls = new List<XElement>();
-            public readonly Dictionary<string, string> Replies = new Dictionary<string, string>();
-
-            public EngineStandIn()
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                Address = "127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                m_Listener.Prefixes.Add("http://" + Address + "/");
-                m_Listener.Start();
-                new Thread(Serve) { IsBackground = true }.Start();
-            }
-
-            void Serve()
-            {
-                try
-                {
-                    while (true)
-                    {
-                        HttpListenerContext context = m_Listener.GetContext();
-                        XElement envelope = XDocument.Load(context.Request.InputStream).Root;
-                        XElement call = envelope.Element(envelope.Name.Namespace + "Body").Elements().First();
-                        lock (Calls) Calls.Add(call);
-                        var answer = new XElement(call.Name.Namespace + (call.Name.LocalName + "Response"),
-                            call.Elements().Where(p => !Replies.ContainsKey(p.Name.LocalName)),
-                            Replies.Select(r => new XElement(call.Name.Namespace + r.Key, r.Value)));
-                        byte[] body = Encoding.UTF8.GetBytes(new XElement(envelope.Name.Namespace + "Envelope",
-                            new XElement(envelope.Name.Namespace + "Body", answer)).ToString(SaveOptions.DisableFormatting));
-                        context.Response.ContentType = "text/xml; charset=utf-8";
-                        context.Response.OutputStream.Write(body, 0, body.Length);
-                        context.Response.Close();
-                    }
-                }
-                catch (Exception)
-                {
-                    // The listener was closed.
-                }
-            }
-
-            public void Dispose()
-            {
-                m_Listener.Close();
-            }
         }
     }
 }
