@@ -35,13 +35,6 @@ namespace Welbeza.Tests.ALReportScheduler
             base.Dispose();
         }
 
-        static ulong NewID()
-        {
-            ulong id = 0;
-            ALCommon.GenerateUniqueID(ref id);
-            return id % 1000000000000UL;
-        }
-
         static string Date(DateTime d) => "<DAY>" + d.Day + "</DAY><MONTH>" + d.Month + "</MONTH><YEAR>" + d.Year + "</YEAR><HOUR>" + d.Hour + "</HOUR><MINUTE>" + d.Minute + "</MINUTE><SECOND>" + d.Second + "</SECOND>";
 
         static void Create(string entityXml)

@@ -30,15 +30,8 @@ namespace Welbeza.Tests.Engines
         [Fact]
         public void VersionKeepsTheLoginAndInfoAsGiven()
         {
-            ulong NewID() { ulong id = 0; ALCommon.GenerateUniqueID(ref id); return id % 1000000000000UL; }
-            string Execute(string operation)
-            {
-                string input = "<INPUTXML><OPERATION>" + operation + "</OPERATION></INPUTXML>";
-                return new ObjectManagerClass(101, "en-US", Tenant, false).Execute(ref input);
-            }
-            string Fields(ulong typeID, string objectType, params string[] fields) => string.Concat(fields.Select(f => "<FIELD><SCHEMAID>" + NewID() + "</SCHEMAID><OBJECTTYPEID>" + typeID +
-                "</OBJECTTYPEID><OBJECTTYPE>" + objectType + "</OBJECTTYPE><FIELDNAME>" + f.Split(' ')[0] + "</FIELDNAME><FIELDTYPE>" + f.Split(' ')[1] + "</FIELDTYPE><FIELDSIZE>255</FIELDSIZE><ISMANDATORY>FALSE</ISMANDATORY><ISPRIMARYKEY>" +
-                (f == fields[0] ? "TRUE" : "FALSE") + "</ISPRIMARYKEY><ISNAMEDHIERARCHY>FALSE</ISNAMEDHIERARCHY></FIELD>"));
+            string Fields(ulong typeID, string objectType, params string[] fields) =>
+                string.Concat(fields.Select(f => Field(typeID, objectType, f.Split(' ')[0], f.Split(' ')[1], f == fields[0])));
             // VERSIONFACET stays in the tenant once made, so a second run finds it there under the same ID.
             ulong versionType = 7701, docType = NewID(), doc = NewID();
             Execute("<OBJECTNAME>FACETTYPE</OBJECTNAME><METHOD>CREATE</METHOD><PARAM Name=\"INPUTXML\"><TYPE><TYPEID>" + versionType + "</TYPEID><TYPENAME>VERSIONFACET</TYPENAME><PRIMARYKEY>VERSIONID</PRIMARYKEY><FIELDCOLLECTION>" +

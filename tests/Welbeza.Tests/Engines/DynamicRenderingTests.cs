@@ -14,23 +14,6 @@ namespace Welbeza.Tests.Engines
     [Collection(DataAccessLayer.TestInstallation.Collection)]
     public class DynamicRenderingTests : InfrastructureEngine.DatabaseTenant
     {
-        static string Execute(string operation)
-        {
-            string input = "<INPUTXML><OPERATION>" + operation + "</OPERATION></INPUTXML>";
-            return new ObjectManagerClass(101, "en-US", Tenant, false).Execute(ref input);
-        }
-
-        static string Field(ulong typeID, string name, string type, bool key) =>
-            "<FIELD><SCHEMAID>" + NewID() + "</SCHEMAID><OBJECTTYPEID>" + typeID + "</OBJECTTYPEID><OBJECTTYPE>ENTITY</OBJECTTYPE><FIELDNAME>" + name + "</FIELDNAME><FIELDTYPE>" + type +
-            "</FIELDTYPE><ISMANDATORY>" + key.ToString().ToUpper() + "</ISMANDATORY><ISPRIMARYKEY>" + key.ToString().ToUpper() + "</ISPRIMARYKEY><ISNAMEDHIERARCHY>FALSE</ISNAMEDHIERARCHY></FIELD>";
-
-        static ulong NewID()
-        {
-            ulong id = 0;
-            ALCommon.GenerateUniqueID(ref id);
-            return id % 1000000000000UL;
-        }
-
         [Fact]
         public void RenderIsQueuedForTheMediaProcessorOfTheFileFormat()
         {
@@ -46,8 +29,8 @@ namespace Welbeza.Tests.Engines
                 // FILEFORMAT stays in the tenant once made, so a second run finds it there.
                 ulong type = NewID();
                 Execute("<OBJECTNAME>ENTITYTYPE</OBJECTNAME><METHOD>CREATE</METHOD><PARAM Name=\"INPUTXML\"><TYPE><TYPEID>" + type + "</TYPEID><TYPENAME>FILEFORMAT</TYPENAME><PRIMARYKEY>FILEFORMATID</PRIMARYKEY><FIELDCOLLECTION>" +
-                    Field(type, "FILEFORMATID", "INTEGER", true) + Field(type, "FILEEXTENSION", "STRING", false) + Field(type, "PREVIEWGENERATOR", "STRING", false) +
-                    Field(type, "APPLICATIONTYPE", "STRING", false) + Field(type, "GENERATORTYPE", "STRING", false) + "</FIELDCOLLECTION></TYPE></PARAM>");
+                    Field(type, "ENTITY", "FILEFORMATID", "INTEGER", true) + Field(type, "ENTITY", "FILEEXTENSION", "STRING", false) + Field(type, "ENTITY", "PREVIEWGENERATOR", "STRING", false) +
+                    Field(type, "ENTITY", "APPLICATIONTYPE", "STRING", false) + Field(type, "ENTITY", "GENERATORTYPE", "STRING", false) + "</FIELDCOLLECTION></TYPE></PARAM>");
                 string extension = "p" + NewID();
                 ulong format = NewID();
                 string created = Execute("<OBJECTNAME>ENTITY</OBJECTNAME><METHOD>CREATE</METHOD><PARAM Name=\"INPUTXML\"><FILEFORMAT><FILEFORMATID>" + format + "</FILEFORMATID><FILEEXTENSION>" + extension +

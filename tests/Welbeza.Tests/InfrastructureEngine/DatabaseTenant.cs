@@ -33,12 +33,30 @@ namespace Welbeza.Tests.InfrastructureEngine
             }
         }
 
-        /// <summary>Creates a user through OMInterface and returns its ID.</summary>
-        protected static ulong CreateUser(string loginName, string password)
+        /// <summary>A unique ID that fits the tables' integer keys.</summary>
+        protected static ulong NewID()
         {
             ulong id = 0;
             ALCommon.GenerateUniqueID(ref id);
-            id %= 1000000000000UL;
+            return id % 1000000000000UL;
+        }
+
+        /// <summary>One field of a type's FIELDCOLLECTION; the key field is mandatory.</summary>
+        protected static string Field(ulong typeID, string objectType, string name, string type, bool key) =>
+            "<FIELD><SCHEMAID>" + NewID() + "</SCHEMAID><OBJECTTYPEID>" + typeID + "</OBJECTTYPEID><OBJECTTYPE>" + objectType + "</OBJECTTYPE><FIELDNAME>" + name +
+            "</FIELDNAME><FIELDTYPE>" + type + "</FIELDTYPE><ISMANDATORY>" + key.ToString().ToUpper() + "</ISMANDATORY><ISPRIMARYKEY>" + key.ToString().ToUpper() + "</ISPRIMARYKEY><ISNAMEDHIERARCHY>FALSE</ISNAMEDHIERARCHY></FIELD>";
+
+        /// <summary>Runs one operation through the object manager as user 101; null or "" means success.</summary>
+        protected static string Execute(string operation)
+        {
+            string input = "<INPUTXML><OPERATION>" + operation + "</OPERATION></INPUTXML>";
+            return new ObjectManagerClass(101, "en-US", Tenant, false).Execute(ref input);
+        }
+
+        /// <summary>Creates a user through OMInterface and returns its ID.</summary>
+        protected static ulong CreateUser(string loginName, string password)
+        {
+            ulong id = NewID();
             string input = "<INPUTXML><OPERATION><OBJECTNAME>ENTITY</OBJECTNAME><METHOD>CREATEDATA</METHOD><PARAM Name=\"INPUTXML\"><USER><USERID>" + id +
                 "</USERID><LOGINNAME>" + loginName + "</LOGINNAME><FIRSTNAME>Test</FIRSTNAME><LASTNAME>User</LASTNAME><PASSWORD>" + password + "</PASSWORD></USER></PARAM></OPERATION></INPUTXML>";
             string error = new OMInterface(101, "en-US", Tenant).Execute(ref input);

@@ -52,15 +52,13 @@ namespace Welbeza.Tests.InfrastructureEngine
         [Fact]
         public void CopyLeavesOutOnlyTheOmittedFileField()
         {
-            ulong NewID() { ulong id = 0; ALCommon.GenerateUniqueID(ref id); return id % 1000000000000UL; }
             ulong typeID = NewID(), docID = NewID();
             string type = "DOC" + typeID, fields = "", files = "", folder = Path.Combine(Path.GetTempPath(), type);
             Directory.CreateDirectory(folder);
             foreach (string field in new[] { "DOCID INTEGER", "NAME STRING", "SCAN FILE", "COVER FILE" })
             {
                 string[] f = field.Split(' ');
-                fields += "<FIELD><SCHEMAID>" + NewID() + "</SCHEMAID><OBJECTTYPEID>" + typeID + "</OBJECTTYPEID><OBJECTTYPE>ENTITY</OBJECTTYPE><FIELDNAME>" + f[0] + "</FIELDNAME><FIELDTYPE>" + f[1] +
-                    "</FIELDTYPE><FIELDSIZE>255</FIELDSIZE><ISMANDATORY>FALSE</ISMANDATORY><ISPRIMARYKEY>" + (f[0] == "DOCID" ? "TRUE" : "FALSE") + "</ISPRIMARYKEY><ISNAMEDHIERARCHY>FALSE</ISNAMEDHIERARCHY></FIELD>";
+                fields += Field(typeID, "ENTITY", f[0], f[1], f[0] == "DOCID");
                 if (f[1] == "FILE")
                 {
                     File.WriteAllText(Path.Combine(folder, f[0] + ".pdf"), f[0]);

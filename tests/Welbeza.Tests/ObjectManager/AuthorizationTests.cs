@@ -9,13 +9,6 @@ namespace Welbeza.Tests.ObjectManager
     [Collection(DataAccessLayer.TestInstallation.Collection)]
     public class AuthorizationTests : InfrastructureEngine.DatabaseTenant
     {
-        static ulong NewID()
-        {
-            ulong id = 0;
-            ALCommon.GenerateUniqueID(ref id);
-            return id % 1000000000000UL;
-        }
-
         [Fact]
         public void AContainedTypeWithItsOwnRuleTakesOnlyThatRulesClauses()
         {

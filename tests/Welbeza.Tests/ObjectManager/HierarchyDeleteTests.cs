@@ -11,13 +11,6 @@ namespace Welbeza.Tests.ObjectManager
     [Collection(DataAccessLayer.TestInstallation.Collection)]
     public class HierarchyDeleteTests : InfrastructureEngine.DatabaseTenant
     {
-        static ulong NewID()
-        {
-            ulong id = 0;
-            ALCommon.GenerateUniqueID(ref id);
-            return id % 1000000000000UL;
-        }
-
         [Fact]
         public void AGroupIsUnlinkedFromItsParentAndTheParentIsDeleted()
         {

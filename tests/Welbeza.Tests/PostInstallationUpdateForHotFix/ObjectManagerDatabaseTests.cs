@@ -14,21 +14,10 @@ namespace Welbeza.Tests.PostInstallationUpdateForHotFix
     [Collection(DataAccessLayer.TestInstallation.Collection)]
     public class ObjectManagerDatabaseTests : InfrastructureEngine.DatabaseTenant
     {
-        static ulong NewID()
-        {
-            ulong id = 0;
-            ALCommon.GenerateUniqueID(ref id);
-            return id % 1000000000000UL;
-        }
-
         static string Operation(string objectName, string method, string parameters) =>
             "<OPERATION><OBJECTNAME>" + objectName + "</OBJECTNAME><METHOD>" + method + "</METHOD>" + parameters + "</OPERATION>";
 
         static string Param(string name, string value) => "<PARAM Name=\"" + name + "\">" + value + "</PARAM>";
-
-        static string Field(ulong typeID, string objectType, string name, string type, bool key) =>
-            "<FIELD><SCHEMAID>" + NewID() + "</SCHEMAID><OBJECTTYPEID>" + typeID + "</OBJECTTYPEID><OBJECTTYPE>" + objectType + "</OBJECTTYPE><FIELDNAME>" + name +
-            "</FIELDNAME><FIELDTYPE>" + type + "</FIELDTYPE><ISMANDATORY>" + key.ToString().ToUpper() + "</ISMANDATORY><ISPRIMARYKEY>" + key.ToString().ToUpper() + "</ISPRIMARYKEY><ISNAMEDHIERARCHY>FALSE</ISNAMEDHIERARCHY></FIELD>";
 
         static string TypeXml(ulong id, string name, string objectType, string key, string field) =>
             "<TYPE><TYPEID>" + id + "</TYPEID><TYPENAME>" + name + "</TYPENAME><PRIMARYKEY>" + key + "</PRIMARYKEY><FIELDCOLLECTION>" +

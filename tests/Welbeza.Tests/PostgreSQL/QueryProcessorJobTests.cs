@@ -15,13 +15,6 @@ namespace Welbeza.Tests.PostgreSQL
     [Collection(DataAccessLayer.TestInstallation.Collection)]
     public class QueryProcessorJobTests : InfrastructureEngine.DatabaseTenant
     {
-        static ulong NewID()
-        {
-            ulong id = 0;
-            ALCommon.GenerateUniqueID(ref id);
-            return id % 1000000000000UL;
-        }
-
         static string Op(string objectName, string method, string parameters) =>
             "<OPERATION><OBJECTNAME>" + objectName + "</OBJECTNAME><METHOD>" + method + "</METHOD>" + parameters + "</OPERATION>";
 

@@ -51,13 +51,6 @@ namespace Welbeza.Tests.ProcessManager
     [Collection(DataAccessLayer.TestInstallation.Collection)]
     public class ProcessCascadeDatabaseTests : InfrastructureEngine.DatabaseTenant
     {
-        static ulong NewID()
-        {
-            ulong id = 0;
-            ALCommon.GenerateUniqueID(ref id);
-            return id % 1000000000000UL;
-        }
-
         static string Activity(ulong id, string status) =>
             "<ACTIVITY><ACTIVITYID>" + id + "</ACTIVITYID><ACTIVITYNAME>Step</ACTIVITYNAME><STATUS>" + status + "</STATUS><STARTMODE>AUTOMATIC</STARTMODE></ACTIVITY>";
 
