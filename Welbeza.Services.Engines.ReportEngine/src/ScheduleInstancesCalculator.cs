@@ -631,16 +631,15 @@ namespace Welbeza.Services.Engines.ReportEngine
 
         private ScheduleInstance GetFirstFortnightlyDate(DateTime scheduleStartDate, FortnightlySchedule fortnightlySchedule, string TimeOfSendingReport)
         {
-            // When the start date is not in the past, the first send is 15 days after it, not on
-            // the start date itself.
+            // When the start date is not in the past, the first send is on the start date itself.
             if (Helper.IsPastDate(scheduleStartDate))
                 return null;
             else
-                return new ScheduleInstance { ScheduledDateTime = scheduleStartDate.AddDays(15) };
+                return new ScheduleInstance { ScheduledDateTime = scheduleStartDate };
         }
 
         /// <summary>
-        /// Adds 15 days at a time until a date that is not in the past is found, or returns null
+        /// Adds 14 days at a time until a date that is not in the past is found, or returns null
         /// once the end date is passed.
         /// </summary>
         private ScheduleInstance GetNextFortnightlyDate(DateTime scheduleStartDate, DateTime scheduleEndDate, FortnightlySchedule fortnightlySchedule, string TimeOfSendingReport)
@@ -648,7 +647,7 @@ namespace Welbeza.Services.Engines.ReportEngine
             ScheduleInstance returnSchedule = null;
             while (returnSchedule == null && scheduleStartDate <= scheduleEndDate)
             {
-                scheduleStartDate = scheduleStartDate.AddDays(15);
+                scheduleStartDate = scheduleStartDate.AddDays(14);
                 if (!Helper.IsPastDate(scheduleStartDate))
                 {
                     returnSchedule = new ScheduleInstance();

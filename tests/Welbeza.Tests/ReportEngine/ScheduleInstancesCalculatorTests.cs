@@ -32,12 +32,10 @@ namespace Welbeza.Tests.ReportEngine
         }
 
         [Fact]
-        public void FortnightlyStepsFifteenDays()
+        public void FortnightlyRunsOnTheStartDateAndEveryFourteenDays()
         {
             DateTime[] runs = Run(new SchedulerTimeStructure { RunCycle = EnumRunCycleTypes.FORTNIGHTLY, StartDate = new DateTime(Year, 1, 1), EndDate = new DateTime(Year, 2, 28), fortnightlySchedule = new FortnightlySchedule() });
-            Assert.True(runs.Length >= 3);
-            for (int i = 1; i < runs.Length; i++)
-                Assert.Equal(15, (runs[i] - runs[i - 1]).Days);
+            Assert.Equal(Enumerable.Range(0, 5).Select(i => new DateTime(Year, 1, 1, 9, 30, 0).AddDays(14 * i)), runs);
         }
 
         [Fact]
