@@ -2263,8 +2263,8 @@ namespace ALReportScheduler
             * If Not Applicable - CalculateFromDate = 0; CalculateToDate = 0
             * 
             * If RunCycle = 'Fortnightly', Check ReportDateType
-            * If Future Period - CalculateFromDate = 0 ; CalculateToDate = 15
-            * If Past Period - CalculateFromDate = -15; CalculateToDate = 0
+            * If Future Period - CalculateFromDate = 0 ; CalculateToDate = 14
+            * If Past Period - CalculateFromDate = -14; CalculateToDate = 0
             * If Not Applicable - CalculateFromDate = 0; CalculateToDate = 0
              * 
             * If RunCycle = 'Monthly', Check ReportDateType
@@ -2353,11 +2353,11 @@ namespace ALReportScheduler
                                     if (ReportDateType == "FUTUREPERIOD")
                                     {
                                         CalculateFromDate = 0;
-                                        CalculateToDate = 15;
+                                        CalculateToDate = 14;
                                     }
                                     else if (ReportDateType == "PASTPERIOD")
                                     {
-                                        CalculateFromDate = -15;
+                                        CalculateFromDate = -14;
                                         CalculateToDate = 0;
                                     }
                                     else if (ReportDateType == "NOTAPPLICABLE")
