@@ -2362,9 +2362,9 @@ namespace Welbeza.ObjectManager.AccessControl
                 XmlNode outputNode = objNameXmlDoc.SelectSingleNode("ACCESSRULECOLLECTION");
                 objRuleNode = outputNode.SelectNodes("ACCESSRULE");
 
-                // OutputXML is set only when exactly one rule matched; in every other case it is
-                // left as the caller passed it.
-                if (objRuleNode.Count == 1)
+                // The default rule and the entity type's own rule, where it has one, each get
+                // their clauses for the object type.
+                if (objRuleNode.Count > 0)
                 {
                     // Child details
                     objAccessRuleClause = new AccessRuleClause(OMDataManager);
