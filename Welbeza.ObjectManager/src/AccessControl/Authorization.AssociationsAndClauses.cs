@@ -719,40 +719,38 @@ namespace Welbeza.ObjectManager.AccessControl
                 }
                 else
                 {
-                    // When no applied rows exist, neither update runs and nothing is committed.
-                    // The method still returns success.
-                    if (ObjectsDS.Count > 0)
+                    ObjectID = "";
+                    for (i = 0; i < ObjectsDS.Count; i++)
                     {
-                        
-                        ObjectID = "";
-                        for (i = 0; i < ObjectsDS.Count; i++)
-                        {
-                            // Example: IDs 7, 9 and 12 become "7,9,12," and then "7,9,12" after
-                            // the trim, for the IN list.
-                            ObjectIDList = ObjectsDS[i].ToString();
+                        // Example: IDs 7, 9 and 12 become "7,9,12," and then "7,9,12" after
+                        // the trim, for the IN list.
+                        ObjectIDList = ObjectsDS[i].ToString();
 
-                            ObjectID = ObjectID + ObjectIDList + ",";
+                        ObjectID = ObjectID + ObjectIDList + ",";
 
-                        }
-                        ObjectID = ObjectID.TrimEnd(',');
+                    }
+                    ObjectID = ObjectID.TrimEnd(',');
 
-                        sqlCommand_1 = "Update ALOM_AUTHORIZATIONAPPLIED set privilegename = '";
-                        sqlCommand_1 = sqlCommand_1 + PrivilegeText + "' ,PrivilegeValue =" + PrivilegeValue + " where AUTHORIZATIONID in (" + ObjectID + ")";
+                    sqlCommand_1 = "Update ALOM_AUTHORIZATIONAPPLIED set privilegename = '";
+                    sqlCommand_1 = sqlCommand_1 + PrivilegeText + "' ,PrivilegeValue =" + PrivilegeValue + " where AUTHORIZATIONID in (" + ObjectID + ")";
 
-                        // The ALOM_AUTHORIZATION row is updated before the applied rows. ObjectsDS
-                        // is only passed as the result holder; its ID list has already been turned
-                        // into text.
-                        omErrorProcessed = OMDataManager.DataProvider.ExecuteQuery(sqlCommand, ref ObjectsDS);
+                    // The ALOM_AUTHORIZATION row is updated before the applied rows. ObjectsDS
+                    // is only passed as the result holder; its ID list has already been turned
+                    // into text.
+                    omErrorProcessed = OMDataManager.DataProvider.ExecuteQuery(sqlCommand, ref ObjectsDS);
 
-                        if (omErrorProcessed != null)
-                        {
-                            IsErrorProcessed = true;
-                            returnValue = new OMError(OMErrorCodes.OM_AUTUHORIZATION_CONTROL_UPDATE_FAILED_EXCEPTION,
-                                "Error in Update Authorization Records", OMErrorObjectType.ACCESSRULE, "Authorization",
-                                omErrorProcessed.ErrorType, omErrorProcessed.ExceptionObject, omErrorProcessed.ErrorXML);
-                            return returnValue;
-                        }
+                    if (omErrorProcessed != null)
+                    {
+                        IsErrorProcessed = true;
+                        returnValue = new OMError(OMErrorCodes.OM_AUTUHORIZATION_CONTROL_UPDATE_FAILED_EXCEPTION,
+                            "Error in Update Authorization Records", OMErrorObjectType.ACCESSRULE, "Authorization",
+                            omErrorProcessed.ErrorType, omErrorProcessed.ExceptionObject, omErrorProcessed.ErrorXML);
+                        return returnValue;
+                    }
 
+                    // Without applied rows there are none to update.
+                    if (ObjectID != "")
+                    {
                         omErrorProcessed = OMDataManager.DataProvider.ExecuteQuery(sqlCommand_1, ref ObjectsDS);
 
                         if (omErrorProcessed != null)
@@ -763,14 +761,13 @@ namespace Welbeza.ObjectManager.AccessControl
                                 omErrorProcessed.ErrorType, omErrorProcessed.ExceptionObject, omErrorProcessed.ErrorXML);
                             return returnValue;
                         }
+                    }
 
 
-                        //Commit only if Update initiated the transaction
-                        if (IsSelfTransaction)
-                        {
-                            OMDataManager.DataProvider.Commit();
-                        }
-
+                    //Commit only if Update initiated the transaction
+                    if (IsSelfTransaction)
+                    {
+                        OMDataManager.DataProvider.Commit();
                     }
 
                 }

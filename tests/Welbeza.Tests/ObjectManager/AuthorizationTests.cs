@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using Welbeza.DataAccessLayer;
 using Welbeza.ObjectManager.AccessControl;
 using Xunit;
@@ -22,6 +23,27 @@ namespace Welbeza.Tests.ObjectManager
                 Assert.Null(new Authorization(dm).ApplyAuthorizationForAssociateEntityEntity(NewID(), containerType, NewID(), containsType));
             }
             finally { dm.DataProvider.Close(); }
+        }
+
+        [Fact]
+        public void AClausesNewPrivilegeReachesAnAuthorizationNotYetApplied()
+        {
+            DataManager dm = new DataManager(Tenant);
+            try
+            {
+                ulong clause = NewID(), authorization = NewID();
+                Assert.Null(dm.DataProvider.CreateRecord("ALOM_AUTHORIZATION", "<ROOT><AUTHORIZATIONID>" + authorization + "</AUTHORIZATIONID><ACCESSRULECLAUSEID>" + clause + "</ACCESSRULECLAUSEID><ACCESSORID>500</ACCESSORID><ACCESSORTYPE>EVERYONE</ACCESSORTYPE><PRIVILEGENAME>READ</PRIVILEGENAME><PRIVILEGEVALUE>3</PRIVILEGEVALUE></ROOT>"));
+                Assert.Null(new Authorization(dm).Update(clause, "WRITE"));
+                Assert.Equal("WRITE", Value(dm, "select PRIVILEGENAME from ALOM_AUTHORIZATION where AUTHORIZATIONID = " + authorization));
+            }
+            finally { dm.DataProvider.Close(); }
+        }
+
+        static string Value(DataManager dm, string query)
+        {
+            ArrayList values = null;
+            Assert.Null(dm.DataProvider.ExecuteQuery(query, ref values));
+            return values.Count == 0 ? null : values[0].ToString();
         }
     }
 }
