@@ -70,6 +70,7 @@ namespace Welbeza.ObjectManager.AccessControl
                     // Getting all the Attributes of Authorization from the XML and removing the empty ones
                     
                     objInputNodeAUTHORIZATIONID = objInputNodeAUTHORIZATION.SelectSingleNode("AUTHORIZATIONID");
+                    strAuthorizationID = null;
                     if (objInputNodeAUTHORIZATIONID != null)
                     {
                         strAuthorizationID = objInputNodeAUTHORIZATIONID.InnerText;

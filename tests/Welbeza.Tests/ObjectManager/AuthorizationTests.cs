@@ -39,6 +39,21 @@ namespace Welbeza.Tests.ObjectManager
             finally { dm.DataProvider.Close(); }
         }
 
+        [Fact]
+        public void AnAuthorizationWithoutIDLeavesTheOneBeforeItAlone()
+        {
+            DataManager dm = new DataManager(Tenant);
+            try
+            {
+                ulong authorization = NewID();
+                Assert.Null(dm.DataProvider.CreateRecord("ALOM_AUTHORIZATION", "<ROOT><AUTHORIZATIONID>" + authorization + "</AUTHORIZATIONID><ACCESSORID>500</ACCESSORID><ACCESSORTYPE>EVERYONE</ACCESSORTYPE><PRIVILEGENAME>READ</PRIVILEGENAME><PRIVILEGEVALUE>3</PRIVILEGEVALUE></ROOT>"));
+                Assert.Null(new Authorization(dm).UpdateAuthorization("<AUTHORIZATIONLIST><AUTHORIZATION><AUTHORIZATIONID>" + authorization + "</AUTHORIZATIONID><PRIVILEGENAME>WRITE</PRIVILEGENAME></AUTHORIZATION>" +
+                    "<AUTHORIZATION><PRIVILEGENAME>DELETE</PRIVILEGENAME></AUTHORIZATION></AUTHORIZATIONLIST>"));
+                Assert.Equal("WRITE", Value(dm, "select PRIVILEGENAME from ALOM_AUTHORIZATION where AUTHORIZATIONID = " + authorization));
+            }
+            finally { dm.DataProvider.Close(); }
+        }
+
         static string Value(DataManager dm, string query)
         {
             ArrayList values = null;
