@@ -524,14 +524,12 @@ namespace Welbeza.ObjectManager.AccessControl
                                 return objOMError;
                             }
 
-                            // ParentAuthID is reassigned before recursing, so a second subgroup in
-                            // the same loop is parented to the previous subgroup's record, not to
-                            // the original parent.
-                            ParentAuthID = ulAuthID;
+                            // The subgroup's record is the parent of its own members' records;
+                            // ParentAuthID stays the parent of every subgroup in this loop.
                             // The recursion has no depth limit or visited set, so a group
                             // hierarchy that loops back on itself keeps recursing until the stack
                             // is exhausted.
-                            objOMError = ApplyAuthForGroup(ObjectID, AccessorID, ClauseID, UserEntityTypeID, GroupEntityTypeID, ObjectType, AccessorType, Privilege, PrivilegeVal, ParentAuthID, ref ReturnFlag);
+                            objOMError = ApplyAuthForGroup(ObjectID, AccessorID, ClauseID, UserEntityTypeID, GroupEntityTypeID, ObjectType, AccessorType, Privilege, PrivilegeVal, ulAuthID, ref ReturnFlag);
 
                             if (objOMError != null)
                             {

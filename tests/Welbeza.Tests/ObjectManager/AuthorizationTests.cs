@@ -54,6 +54,27 @@ namespace Welbeza.Tests.ObjectManager
             finally { dm.DataProvider.Close(); }
         }
 
+        [Fact]
+        public void EverySubgroupOfAGroupHangsFromTheGroupsAuthorization()
+        {
+            DataManager dm = new DataManager(Tenant);
+            try
+            {
+                ulong objectType = NewID(), obj = NewID(), clause = NewID(), group = NewID(), first = NewID(), second = NewID();
+                Assert.Null(dm.DataProvider.CreateRecord("ALOM_ACCESSRULECLAUSES", "<ROOT><ACCESSRULECLAUSEID>" + clause + "</ACCESSRULECLAUSEID><ACCESSRULEID>1</ACCESSRULEID><ACCESSORID>" + group + "</ACCESSORID><ACCESSORTYPE>GROUP</ACCESSORTYPE><OBJECTTYPE>ENTITY</OBJECTTYPE><OBJECTTYPEID>" + objectType + "</OBJECTTYPEID><PRIVILEGENAME>READ</PRIVILEGENAME><PRIVILEGEVALUE>3</PRIVILEGEVALUE></ROOT>"));
+                // Two subgroups of the group, each with one user.
+                foreach (ulong[] link in new[] { new ulong[] { group, first, 2 }, new ulong[] { group, second, 2 }, new ulong[] { first, NewID(), 1 }, new ulong[] { second, NewID(), 1 } })
+                {
+                    Assert.Null(dm.DataProvider.CreateRecord("ALOM_ASSEMBLY", "<ROOT><ASSEMBLYID>" + NewID() + "</ASSEMBLYID><CONTAINERID>" + link[0] + "</CONTAINERID><CONTAINERTYPEID>2</CONTAINERTYPEID><CONTAINSID>" + link[1] + "</CONTAINSID><CONTAINSTYPEID>" + link[2] + "</CONTAINSTYPEID><RELATIONSHIPTYPE>COMPOSITION</RELATIONSHIPTYPE></ROOT>"));
+                }
+                Assert.Null(new Authorization(dm).ApplyAuthorizationByClause(clause, objectType, obj));
+                string groupAuthorization = Value(dm, "select AUTHORIZATIONID from ALOM_AUTHORIZATION where OBJECTID = " + obj + " and ACCESSORID = " + group);
+                Assert.Equal(groupAuthorization, Value(dm, "select PARENTACCESSORID from ALOM_AUTHORIZATION where OBJECTID = " + obj + " and ACCESSORID = " + first));
+                Assert.Equal(groupAuthorization, Value(dm, "select PARENTACCESSORID from ALOM_AUTHORIZATION where OBJECTID = " + obj + " and ACCESSORID = " + second));
+            }
+            finally { dm.DataProvider.Close(); }
+        }
+
         static string Value(DataManager dm, string query)
         {
             ArrayList values = null;
