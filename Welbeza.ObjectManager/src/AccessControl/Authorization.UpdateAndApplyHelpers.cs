@@ -761,7 +761,7 @@ namespace Welbeza.ObjectManager.AccessControl
                                
                                     // From each linked instance, the role's own relationship type
                                     // is followed to the accessors it contains.
-                                    objOMError = objAssemblyManageAssembly.ReadContainerIDByRelationShipType(ulParentType, ulChildInstID, ulRelationShipID, ref strAssemblyXML);
+                                    objOMError = objAssemblyManageAssembly.ReadContainerIDByRelationShipType(ulChildTypeID, ulChildInstID, ulRelationShipID, ref strAssemblyXML);
                                     if (objOMError != null)
                                     {
                                         objOMError_WHILE = new OMError(OMErrorCodes.EntityNotFound, "Associated Objects Not Found in Assembly.", OMErrorObjectType.Authorization, "Authorization", objOMError.ErrorType, objOMError.ExceptionObject, objOMError.ErrorXML);

@@ -75,6 +75,26 @@ namespace Welbeza.Tests.ObjectManager
             finally { dm.DataProvider.Close(); }
         }
 
+        [Fact]
+        public void ARoleReachesTheUsersOfTheObjectsLinkedInstance()
+        {
+            DataManager dm = new DataManager(Tenant);
+            try
+            {
+                ulong objectType = NewID(), obj = NewID(), projectType = NewID(), project = NewID(), user = NewID();
+                ulong toProject = NewID(), toUser = NewID(), role = NewID(), clause = NewID();
+                // The object contains a project, whose members the role names.
+                Assert.Null(dm.DataProvider.CreateRecord("ALOM_RELATIONSHIPTYPES", "<ROOT><RELATIONSHIPTYPEID>" + toProject + "</RELATIONSHIPTYPEID><RELATIONSHIPNAME>OBJECT_PROJECT</RELATIONSHIPNAME><RELATIONSHIPTYPE>ASSOCIATION</RELATIONSHIPTYPE><CONTAINERTYPE>ENTITY</CONTAINERTYPE><CONTAINERTYPEID>" + objectType + "</CONTAINERTYPEID><CONTAINSTYPE>ENTITY</CONTAINSTYPE><CONTAINSTYPEID>" + projectType + "</CONTAINSTYPEID></ROOT>"));
+                Assert.Null(dm.DataProvider.CreateRecord("ALOM_ACCESSORROLE", "<ROOT><ACCESSORROLEID>" + role + "</ACCESSORROLEID><ACCESSORROLENAME>Project members</ACCESSORROLENAME><ENTITYTYPEID>" + projectType + "</ENTITYTYPEID><ACCESSORTYPE>USER</ACCESSORTYPE><RELATIONSHIPTYPEID>" + toUser + "</RELATIONSHIPTYPEID></ROOT>"));
+                Assert.Null(dm.DataProvider.CreateRecord("ALOM_ASSEMBLY", "<ROOT><ASSEMBLYID>" + NewID() + "</ASSEMBLYID><CONTAINERID>" + obj + "</CONTAINERID><CONTAINERTYPEID>" + objectType + "</CONTAINERTYPEID><CONTAINSID>" + project + "</CONTAINSID><CONTAINSTYPEID>" + projectType + "</CONTAINSTYPEID><RELATIONSHIPTYPEID>" + toProject + "</RELATIONSHIPTYPEID></ROOT>"));
+                Assert.Null(dm.DataProvider.CreateRecord("ALOM_ASSEMBLY", "<ROOT><ASSEMBLYID>" + NewID() + "</ASSEMBLYID><CONTAINERID>" + project + "</CONTAINERID><CONTAINERTYPEID>" + projectType + "</CONTAINERTYPEID><CONTAINSID>" + user + "</CONTAINSID><CONTAINSTYPEID>1</CONTAINSTYPEID><RELATIONSHIPTYPEID>" + toUser + "</RELATIONSHIPTYPEID></ROOT>"));
+                Assert.Null(dm.DataProvider.CreateRecord("ALOM_ACCESSRULECLAUSES", "<ROOT><ACCESSRULECLAUSEID>" + clause + "</ACCESSRULECLAUSEID><ACCESSRULEID>1</ACCESSRULEID><ACCESSORID>" + role + "</ACCESSORID><ACCESSORTYPE>ROLE</ACCESSORTYPE><OBJECTTYPE>ENTITY</OBJECTTYPE><OBJECTTYPEID>" + objectType + "</OBJECTTYPEID><PRIVILEGENAME>READ</PRIVILEGENAME><PRIVILEGEVALUE>3</PRIVILEGEVALUE></ROOT>"));
+                Assert.Null(new Authorization(dm).ApplyAuthorizationByClause(clause, objectType, obj));
+                Assert.Equal("READ", Value(dm, "select PRIVILEGENAME from ALOM_AUTHORIZATION where OBJECTID = " + obj + " and ACCESSORID = " + user));
+            }
+            finally { dm.DataProvider.Close(); }
+        }
+
         static string Value(DataManager dm, string query)
         {
             ArrayList values = null;
