@@ -855,10 +855,11 @@ namespace Welbeza.ObjectManager.AccessControl
                         objChildInstNode = objAssembly.SelectSingleNode("CONTAINSID");
                         ulChildInstID = Convert.ToUInt64(objChildInstNode.InnerText);
                         ulParentAuthID = 0;
-                        // The error from this call is not checked, so the GROUP or USER handling
-                        // below runs even if the record was not created; ulAuthID then holds the
-                        // ID from the previous loop pass, or 0 on the first pass.
                         objOMError = CreateAuthorzationInfo(ObjectID, ulChildInstID, ObjectType, AccessorType, ClauseID, ulParentAuthID, PrivilegeName, PrivilegeVal, ref ulAuthID);
+                        if (objOMError != null)
+                        {
+                            return objOMError;
+                        }
 
                         // AccessorType is compared case-sensitively, so only the exact texts
                         // "GROUP" and "USER" trigger member handling.
