@@ -464,12 +464,15 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                 {
                     // In a sequential route, the transition leading into the end activity starts
                     // at the current last step. That step and the transition ID are kept so that
-                    // GetTransitionXML can rewire the chain. This lookup assumes such a transition
-                    // exists.
+                    // GetTransitionXML can rewire the chain. A route with no such transition yet
+                    // leaves both unset.
                     sb_stepPath.AppendFormat("PROCESS_TRANSITION/TRANSITION[TOACTIVITY/ACTIVITY/ACTIVITYID='{0}']", strEndActivityID);
                     xpNav_TransitionNode = xpNav_TaskDetailXML.SelectSingleNode(sb_stepPath.ToString());
-                    strNewToActivityID = xpNav_TransitionNode.SelectSingleNode("FROMACTIVITY/ACTIVITY/ACTIVITYID").Value;
-                    strTransitionID = xpNav_TransitionNode.SelectSingleNode("TRANSITIONID").Value;
+                    if (xpNav_TransitionNode != null)
+                    {
+                        strNewToActivityID = xpNav_TransitionNode.SelectSingleNode("FROMACTIVITY/ACTIVITY/ACTIVITYID").Value;
+                        strTransitionID = xpNav_TransitionNode.SelectSingleNode("TRANSITIONID").Value;
+                    }
                 }
             }
             xpNav_StartActivityNode = xpNav_TaskDetailXML.SelectSingleNode("PROCESS_ACTIVITY/ACTIVITY[STARTACTIVITY/text()='True']");

@@ -595,6 +595,11 @@ namespace Welbeza.Solutions.Facade.MktgWorkBenchFacade
                         xpathNav_ActivityToLookUp = xpathNav_ProcessActivity.SelectSingleNode("ACTIVITY[ACTIVITYID='" + xpathNav_TransitionToAlter.SelectSingleNode("FROMACTIVITY/ACTIVITY/ACTIVITYID").Value + "']");
                         str_FromSequenceNo = xpathNav_ActivityToLookUp.SelectSingleNode("SEQUENCENUMBER").Value;
                     }
+                    else
+                    {
+                        // No transition leads into the end activity yet, so the chain starts at the start activity.
+                        str_FromSequenceNo = xpathNav_ProcessActivity.SelectSingleNode("ACTIVITY[STARTACTIVITY='True']/SEQUENCENUMBER").Value;
+                    }
 
 
                     sb_ReturnXml.Append("<PROCESS_TRANSITION TYPE='RELATION'>");

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Xml;
+using System.Xml.XPath;
 using Welbeza.Solutions.Facade.MktgWorkBenchFacade;
 using Welbeza.Tests.InfrastructureEngine;
 using Xunit;
@@ -88,6 +89,53 @@ namespace Welbeza.Tests.MktgWorkBenchFacade
             XmlNodeList ids = result.SelectNodes("List/Data/Group/Row/Column[@Name='ACTIVITYID']");
             Assert.Equal(new[] { "10", "20", "22", "21" }, new[] { ids[0].InnerText, ids[1].InnerText, ids[2].InnerText, ids[3].InnerText });
             Assert.Equal("4", result.SelectSingleNode("List/@NumberOfRows").Value);
+        }
+
+        [Fact]
+        public void ASequentialRouteWithoutATransitionIntoItsEndChainsTheNewStepFromTheStart()
+        {
+            var facade = new MktgWorkBenchFacadeClass("0", "101", Tenant, "English");
+            var process = new XmlDocument();
+            process.LoadXml("<P><PROCESS_ACTIVITY>"
+                + "<ACTIVITY><ACTIVITYID>11</ACTIVITYID><STARTACTIVITY>True</STARTACTIVITY><ENDACTIVITY>False</ENDACTIVITY><SEQUENCENUMBER>1</SEQUENCENUMBER></ACTIVITY>"
+                + "<ACTIVITY><ACTIVITYID>13</ACTIVITYID><STARTACTIVITY>False</STARTACTIVITY><ENDACTIVITY>True</ENDACTIVITY><SEQUENCENUMBER>3</SEQUENCENUMBER></ACTIVITY>"
+                + "<ACTIVITY New='True'><ACTIVITYID>12</ACTIVITYID><STARTACTIVITY>False</STARTACTIVITY><ENDACTIVITY>False</ENDACTIVITY><SEQUENCENUMBER>2</SEQUENCENUMBER></ACTIVITY>"
+                + "</PROCESS_ACTIVITY><PROCESS_TRANSITION/></P>");
+
+            string transitions = facade.PrepareTransitionsInputXML("ROUTE", "Sequential",
+                process.SelectSingleNode("P/PROCESS_ACTIVITY").CreateNavigator(), process.SelectSingleNode("P/PROCESS_TRANSITION").CreateNavigator());
+
+            var result = new XmlDocument();
+            result.LoadXml("<R>" + transitions + "</R>");
+            XmlNodeList links = result.SelectNodes("R/PROCESS_TRANSITION/TRANSITION");
+            Assert.Equal(new[] { "11>12", "12>13" }, new[] { links[0]["FROMACTIVITY"].InnerText.Trim() + ">" + links[0]["TOACTIVITY"].InnerText.Trim(),
+                links[1]["FROMACTIVITY"].InnerText.Trim() + ">" + links[1]["TOACTIVITY"].InnerText.Trim() });
+        }
+
+        [Fact]
+        public void AContributorAddedToASequentialRouteWithoutATransitionIntoItsEndIsChainedFromTheStart()
+        {
+            var facade = new MktgWorkBenchFacadeClass("0", "101", Tenant, "English");
+            var task = new XmlDocument();
+            task.LoadXml("<WORKFLOWPROCESSCOLLECTION><WORKFLOWPROCESS><WORKFLOWPROCESSID>7</WORKFLOWPROCESSID><STATUS>New</STATUS>"
+                + "<STARTDATE><DAY>8</DAY><MONTH>3</MONTH><YEAR>2024</YEAR><HOUR>9</HOUR><MINUTE>0</MINUTE><SECOND>0</SECOND></STARTDATE>"
+                + "<PROCESS_INFORMATION><WORKFLOWPROCESSINFO><PACKAGEDEFINITIONID>1</PACKAGEDEFINITIONID><PROCESSDEFINITIONID>2</PROCESSDEFINITIONID></WORKFLOWPROCESSINFO></PROCESS_INFORMATION>"
+                + "<WORKFLOWPROCESS_WORKFLOWINFORMATION><WORKFLOWINFORMATION><ROUTEMETHOD>Sequential</ROUTEMETHOD><WORKFLOWSUBCATEGORY>Email</WORKFLOWSUBCATEGORY></WORKFLOWINFORMATION></WORKFLOWPROCESS_WORKFLOWINFORMATION>"
+                + "<PROCESS_ACTIVITY><ACTIVITY><ACTIVITYID>11</ACTIVITYID><STARTACTIVITY>True</STARTACTIVITY><ENDACTIVITY>False</ENDACTIVITY><SEQUENCENUMBER>1</SEQUENCENUMBER></ACTIVITY>"
+                + "<ACTIVITY><ACTIVITYID>13</ACTIVITYID><STARTACTIVITY>False</STARTACTIVITY><ENDACTIVITY>True</ENDACTIVITY><SEQUENCENUMBER>2</SEQUENCENUMBER></ACTIVITY></PROCESS_ACTIVITY>"
+                + "</WORKFLOWPROCESS></WORKFLOWPROCESSCOLLECTION>");
+            var state = new XPathDocument(new StringReader("<ACTIVITYCOLLECTION><ACTIVITY><ACTIVITYID>12</ACTIVITYID><USERID>101</USERID><USERNAME>Ann</USERNAME></ACTIVITY></ACTIVITYCOLLECTION>"));
+
+            string update;
+            using (new AppSetting("ALMarketingWorkBenchWS"))
+                update = facade.GetUpdateXMLForContributors(state, task, "ROUTE", "Sequential", null, null, out string contributors, out bool timeline);
+
+            // The update sent to the workbench service links start, new step and end in turn.
+            var sent = new XmlDocument();
+            sent.LoadXml(update);
+            XmlNodeList links = sent.SelectNodes("WORKFLOWPROCESS/PROCESS_TRANSITION/TRANSITION");
+            Assert.Equal(new[] { "11>12", "12>13" }, new[] { links[0]["FROMACTIVITY"].InnerText + ">" + links[0]["TOACTIVITY"].InnerText,
+                links[1]["FROMACTIVITY"].InnerText + ">" + links[1]["TOACTIVITY"].InnerText });
         }
 
         [Fact]
