@@ -489,7 +489,8 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     if (RetVal == null)
                     {
                         // The source must carry a SCOREDEFCOGNITOID node. Its text may be
-                        // empty, in which case the Cognito source is not fetched.
+                        // empty, in which case the source is not in Cognito and is copied
+                        // locally only.
                         CognitoScoreDefinitionID = ScoreDefinitionXmlDOC.SelectSingleNode("SCOREDEFINITIONCOLLECTION/SCOREDEFINITION/SCOREDEFCOGNITOID").InnerText;
                     }
 
@@ -499,7 +500,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                         RetVal = GetCognitoScoreDefinitionByID(CognitoScoreDefinitionID, out CognitoScoreDefinitionXmlDOC);
                     }
                                         
-                    if (RetVal == null)
+                    if (RetVal == null && CognitoScoreDefinitionXmlDOC != null)
                     {
                         // Gives each Cognito node and its local twin a shared fresh UID and strips
                         // the Cognito IDs, so the Cognito create builds new objects that
@@ -532,7 +533,7 @@ namespace Welbeza.Solutions.Facade.CampaignManagerFacade.CampaignManager
                     // that the store inserts new rows instead of touching the source's rows.
                     PrepareScoreDefinitionInputXML(ref ScoreDefinitionXmlDOC);
 
-                    if (CreateInCognitoSystem)
+                    if (CreateInCognitoSystem && CognitoScoreDefinitionXmlDOC != null)
                     {
                         // Remove the Cognito ID Info from Xml
                         XmlNode wipNode = ScoreDefinitionXmlDOC.SelectSingleNode("SCOREDEFINITIONCOLLECTION/SCOREDEFINITION/SCOREDEFCOGNITOID");

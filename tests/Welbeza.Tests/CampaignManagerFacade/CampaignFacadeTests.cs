@@ -12,8 +12,9 @@ using Xunit;
 namespace Welbeza.Tests.CampaignManagerFacade
 {
     /// <summary>
-    /// A campaign created through the served application (search and stand-in), and treatment
-    /// content sent to a campaign engine that the served application is (file transfer and stand-in).
+    /// A campaign created and a score definition copied through the served application (search and
+    /// stand-in), and treatment content sent to a campaign engine that the served application is
+    /// (file transfer and stand-in).
     /// </summary>
     [Collection(ServedApplication.Collection)]
     public class CampaignFacadeTests : DatabaseTenant
@@ -29,6 +30,40 @@ namespace Welbeza.Tests.CampaignManagerFacade
             Assert.Contains("<FOLDER_CAMPAIGN TYPE='RELATION' DISASSOCIATE='FALSE' PARENTID='TRUE'>40</FOLDER_CAMPAIGN></CAMPAIGN>", input);
             // Without the campaign engine the engine calls are refused before any request.
             Assert.Contains("<ERROR>", facade.GetEmailServers(out string servers));
+        }
+
+        [Fact]
+        public void AScoreDefinitionThatIsNotInTheEngineIsCopiedLocallyWhenTheEngineIsAskedFor()
+        {
+            // SCOREDEFINITION and its folder relation stay in the tenant once made, so a second run finds them there.
+            ulong newType = NewID();
+            Execute("<OBJECTNAME>ENTITYTYPE</OBJECTNAME><METHOD>CREATE</METHOD><PARAM Name=\"INPUTXML\"><TYPE><TYPEID>" + newType + "</TYPEID><TYPENAME>SCOREDEFINITION</TYPENAME><PRIMARYKEY>SCOREDEFINITIONID</PRIMARYKEY><FIELDCOLLECTION>"
+                + Field(newType, "ENTITY", "SCOREDEFINITIONID", "INTEGER", true) + Field(newType, "ENTITY", "SCOREDEFNAME", "STRING", false) + Field(newType, "ENTITY", "SCOREDEFCOGNITOID", "STRING", false) + "</FIELDCOLLECTION></TYPE></PARAM>");
+            Execute("<OBJECTNAME>RELATION</OBJECTNAME><METHOD>ASSOCIATETYPE</METHOD><PARAM Name=\"INPUTXML\"><RELATIONSHIPTYPE><RELATIONSHIPTYPEID>" + NewID() + "</RELATIONSHIPTYPEID><RELATIONSHIPNAME>FOLDER_SCOREDEFINITION</RELATIONSHIPNAME>"
+                + "<RELATIONSHIPTYPE>CHILD</RELATIONSHIPTYPE><CONTAINERTYPE>ENTITY</CONTAINERTYPE><CONTAINERTYPEID>8002</CONTAINERTYPEID><CONTAINSTYPE>ENTITY</CONTAINSTYPE><CONTAINSTYPEID>" + newType + "</CONTAINSTYPEID></RELATIONSHIPTYPE></PARAM>");
+            string typeXml = null;
+            new Welbeza.ObjectManager.ETFTManagement.EntityType(101, "en-US", Tenant).Read("SCOREDEFINITION", ref typeXml);
+            var typeDoc = new XmlDocument();
+            typeDoc.LoadXml(typeXml);
+            string type = typeDoc.SelectSingleNode("//TYPEID").InnerText;
+            // The source sits in a folder that has a Cognito folder, and has no Cognito ID itself.
+            ulong folder = NewID(), source = NewID();
+            string created = Execute("<OBJECTNAME>ENTITY</OBJECTNAME><METHOD>CREATE</METHOD><PARAM Name=\"INPUTXML\"><FOLDER><FOLDERID>" + folder + "</FOLDERID><FOLDERNAME>Scores</FOLDERNAME><FOLDERREFERENCEENTITYID>F11</FOLDERREFERENCEENTITYID></FOLDER></PARAM>")
+                + Execute("<OBJECTNAME>ENTITY</OBJECTNAME><METHOD>CREATE</METHOD><PARAM Name=\"INPUTXML\"><SCOREDEFINITION><SCOREDEFINITIONID>" + source + "</SCOREDEFINITIONID><SCOREDEFNAME>Spring</SCOREDEFNAME><SCOREDEFCOGNITOID></SCOREDEFCOGNITOID></SCOREDEFINITION></PARAM>")
+                + Execute("<OBJECTNAME>RELATION</OBJECTNAME><METHOD>ASSOCIATEINSTANCE</METHOD><PARAM Name=\"INPUTXML\"><ASSEMBLY><ASSEMBLYID>" + NewID() + "</ASSEMBLYID><TYPE>ENTITY</TYPE><CONTAINERID>" + folder + "</CONTAINERID><CONTAINERTYPEID>8002</CONTAINERTYPEID>"
+                + "<CONTAINSID>" + source + "</CONTAINSID><CONTAINSTYPEID>" + type + "</CONTAINSTYPEID><RELATIONSHIPNAME>FOLDER_SCOREDEFINITION</RELATIONSHIPNAME></ASSEMBLY></PARAM>");
+            foreach (string instance in new[] { folder + "</OBJECTID><OBJECTTYPE>ENTITY</OBJECTTYPE><OBJECTTYPENAME>FOLDER", source + "</OBJECTID><OBJECTTYPE>ENTITY</OBJECTTYPE><OBJECTTYPENAME>SCOREDEFINITION" })
+                created += Execute("<OBJECTNAME>AUTHORIZATION</OBJECTNAME><METHOD>CREATE</METHOD><PARAM Name=\"INPUTXML\"><AUTHORIZATION><OBJECTINSTANCE><OBJECTID>" + instance + "</OBJECTTYPENAME>"
+                    + "<ACCESSCONTROLLIST><ACCESSCONTROLENTRY><PRIVILEGENAME>READ</PRIVILEGENAME><ACCESSORTYPE>EVERYONE</ACCESSORTYPE><ACCESSORID>1</ACCESSORID></ACCESSCONTROLENTRY></ACCESSCONTROLLIST></OBJECTINSTANCE></AUTHORIZATION></PARAM>");
+            Assert.True(string.IsNullOrEmpty(created), created);
+            var facade = new ScoreDefinitionFacade("0", "101", Tenant, "English", "CampaignManager", "");
+            string copy = "<SCOREDEFINITION><SCOREDEFNAME>Summer</SCOREDEFNAME></SCOREDEFINITION>";
+
+            string error = facade.CopyScoreDefinition(source.ToString(), "Summer", folder.ToString(), ref copy, "", true, out string id);
+
+            // The copy went to the campaign manager service (the stand-in) under its new name.
+            Assert.True(error == null, error);
+            Assert.Contains("<SCOREDEFNAME>Summer</SCOREDEFNAME>", copy);
         }
 
         [Fact]
