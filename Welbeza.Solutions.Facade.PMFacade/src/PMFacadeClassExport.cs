@@ -1724,10 +1724,11 @@ namespace Welbeza.Solutions.Facade.PMFacade
                                                             boolProcessWarning = true;
                                                         }
                                                     }
-                                                } else {
+                                                } else if (ExistingCostUnitRootNode != null) {
                                                     // With no CostUnit attribute, an existing unit is
                                                     // added when the participant has an
-                                                    // ExtendedAttributes element.
+                                                    // ExtendedAttributes element. Without existing
+                                                    // cost units, as above, nothing is checked.
                                                     partNodeList1 = ExistingCostUnitRootNode.SelectNodes("descendant::NAME");
                                                     if (partNodeList1.Count > 1) {
                                                         WFProcessAttribute3 = nods.SelectSingleNode("ExtendedAttributes");
