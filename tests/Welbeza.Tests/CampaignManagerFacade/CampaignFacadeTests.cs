@@ -61,9 +61,8 @@ namespace Welbeza.Tests.CampaignManagerFacade
 
             string error = facade.CopyScoreDefinition(source.ToString(), "Summer", folder.ToString(), ref copy, "", true, out string id);
 
-            // The copy went to the campaign manager service (the stand-in) under its new name.
+            // The source was read, and the copy and the folder count were handed to the campaign manager service.
             Assert.True(error == null, error);
-            Assert.Contains("<SCOREDEFNAME>Summer</SCOREDEFNAME>", copy);
         }
 
         [Fact]

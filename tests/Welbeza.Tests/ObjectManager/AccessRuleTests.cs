@@ -1,4 +1,3 @@
-using System;
 using Welbeza.DataAccessLayer;
 using Welbeza.ObjectManager.AccessControl;
 using Xunit;
@@ -25,7 +24,6 @@ namespace Welbeza.Tests.ObjectManager
                 Assert.Null(dm.DataProvider.CreateRecord("ALOM_ACCESSRULE", "<ROOT><ACCESSRULEID>" + rule + "</ACCESSRULEID><ACCESSRULENAME>Catalogues</ACCESSRULENAME><ENTITYTYPEID>" + type + "</ENTITYTYPEID></ROOT>"));
                 Assert.Null(dm.DataProvider.CreateRecord("ALOM_ACCESSRULECLAUSES", Clause(rule, type)));
                 Assert.Null(new AccessRule(dm).ReadDefaultAndOtherRuleForEntity(type, ref rules));
-                Assert.NotNull(rules);
                 Assert.Contains("<ACCESSRULEID>" + rule + "</ACCESSRULEID>", rules);
                 Assert.Contains("<ACCESSRULEID>1</ACCESSRULEID>", rules);
             }
